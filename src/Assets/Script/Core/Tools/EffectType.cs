@@ -1,0 +1,7 @@
+public delegate void FloatFun(float str);
+
+public enum EffectType{
+	PopUP = 0,
+	slipping,
+	poker,
+};

@@ -1,0 +1,3 @@
+public delegate void Fun();
+public delegate void IntFun(int data);
+public delegate void GameObjectFun(UnityEngine.GameObject data);

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum LootType{
+	NORMAL = 0,
+	BOSS,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum FashType
+{
+	Carter = 0,
+	Skill = 1,
+};

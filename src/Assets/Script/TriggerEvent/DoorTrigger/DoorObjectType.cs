@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public enum DoorObjectType{
+	Door = 0,
+	Mechanism,
+};

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum CallFWay
+{
+	begine = 4,
+	upDate = 5,
+	end = 6,
+};

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public enum CraterPattern{
+	timing = 0,
+	trigger,
+	call,
+};

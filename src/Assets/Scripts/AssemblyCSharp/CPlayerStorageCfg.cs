@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class CPlayerStorageCfg
+	{
+		public CPlayerStorageCfg ()
+		{
+		}
+	}
+}

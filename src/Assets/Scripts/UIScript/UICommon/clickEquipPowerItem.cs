@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class clickEquipPowerItem : MonoBehaviour {
+	public Trigger trigger;
+	
+	void Start () {
+	    
+	}
+	
+	void Update () {
+	
+	}
+	
+	void OnClick () {
+	    if (enabled && trigger == Trigger.OnClick) {
+			UIStorageUpdate storageUI = Message.Client.getStorageUIInstance();
+
+			if( null == storageUI )
+				return;
+
+			storageUI.EquipPowerItem();
+		}
+	}
+	
+	public enum Trigger {
+	    OnClick,
+	    OnMouseOver,
+	    OnMouseOut,
+	    OnPress,
+	    OnRelease,
+	}
+	
+}

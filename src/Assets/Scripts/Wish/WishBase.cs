@@ -1,0 +1,5 @@
+    public enum WishListType
+    {
+        WishDamage,
+        WishFly
+    }

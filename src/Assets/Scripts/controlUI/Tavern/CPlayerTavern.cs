@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace TavernNameSpace
+{
+    public class CPlayerTavern
+    {
+        private CPlayerTavern()
+        {      
+        }
+    }
+}

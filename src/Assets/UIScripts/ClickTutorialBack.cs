@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class ClickTutorialBack : MonoBehaviour {
+
+	// Use this for initialization
+	void Start ()
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+
+	void OnClick()
+	{
+		if(enabled)	
+		{
+			UIMainMenuUpdate mainMenuUIScript  = Message.Client.getMainMenuUIInstance ();
+			if(mainMenuUIScript != null)
+			{
+				mainMenuUIScript.CloseTutorialList () ;
+			}
+		}
+
+	}
+
+}

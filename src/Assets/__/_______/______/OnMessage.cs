@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class OnMessage : MonoBehaviour 
+{
+	public GameObject targetObj;
+	public string targetName;
+	public string function;
+	public int id;
+
+	void OnClick () 
+	{
+		SendMsg();
+	}
+	
+	void SendMsg()
+	{
+		if (targetObj == null)
+		{
+			targetObj = GameObject.Find(targetName);
+		}
+		targetObj.SendMessage(function, id, SendMessageOptions.DontRequireReceiver);
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum D3D2Type
+{
+	Head = 0,
+	OutScreen,
+	MainScreen,
+	BaseHead,
+};

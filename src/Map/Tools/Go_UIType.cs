@@ -1,0 +1,5 @@
+public enum UIType
+{
+	MainUI,
+	MapUI
+}

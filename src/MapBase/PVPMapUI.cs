@@ -1,0 +1,5 @@
+public enum PVPmapType
+{
+    RankType_Normal,
+    RankType_Rank,
+}

@@ -1,0 +1,5 @@
+public enum PVPTransportType
+{
+    Normal = 1,
+    Trigger,
+}

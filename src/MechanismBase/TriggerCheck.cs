@@ -1,0 +1,6 @@
+public enum TriggerEventType
+{
+    logic_or,
+    logic_and,
+    logic_not,
+}

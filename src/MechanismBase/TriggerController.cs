@@ -1,0 +1,5 @@
+public enum TriggerType
+{
+    Msg_sender=0,
+    Msg_taker,
+}

@@ -1,0 +1,6 @@
+public enum Mechanism_Type
+{
+    Once,
+    Continue,
+    frequency
+}

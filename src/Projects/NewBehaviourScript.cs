@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NewBehaviourScript : MonoBehaviour {
+    private void Start()
+    {
+    
+    }
+    private void Update()
+    {
+    }
+}

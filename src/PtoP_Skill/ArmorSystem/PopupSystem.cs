@@ -1,0 +1,9 @@
+public enum PopupSystem_PopupType
+{
+	AngerTips,
+	SkillTips,
+	doorOpen,
+	pvpKill,
+	PVPKillCrystal,
+	PVPBuff
+}

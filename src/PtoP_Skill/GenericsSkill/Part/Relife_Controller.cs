@@ -1,0 +1,5 @@
+public enum Relife_CastWay
+{
+	CastItem,
+	CastMoney,
+}

@@ -1,0 +1,6 @@
+public enum ShowHitType
+{
+    Bonus = 0,
+    PlayerDisappear = 1,
+    PlayerAppear,
+}

@@ -1,0 +1,7 @@
+public enum SoundAnimType
+{
+	none,
+	close,
+	open,
+	loop
+}

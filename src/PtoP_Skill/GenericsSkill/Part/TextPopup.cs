@@ -1,0 +1,4 @@
+public enum TextState
+{
+	Absorb = 0,
+}

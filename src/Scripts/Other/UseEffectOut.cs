@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UseEffectOut : MonoBehaviour
+{
+	void Update ()
+	{
+		transform.parent = null;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PVPCDetahEffect : MonoBehaviour {
+
+	void Init(DeathInfo Info)
+	{
+	}
+}

@@ -1,0 +1,7 @@
+public enum TestAnimType
+{
+	Normal,
+	Effect,
+	Bullet,
+	OnSelf,
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using Message;
+
+public class ClickChangeUser : MonoBehaviour 
+{
+	public enum Trigger
+	{
+		OnClick,
+		OnMouseOver,
+		OnMouseOut,
+		OnPress,
+		OnRelease,
+	}
+	public Trigger trigger = Trigger.OnClick;
+	
+	private void Start()
+	{	
+	}
+	
+	private void Update()
+	{
+	}
+	
+	private void OnClick() 
+	{
+		if (enabled && trigger == Trigger.OnClick) 
+		{
+			UIMainMenuUpdate tmpMainMenuUpdate = Client.getMainMenuUIInstance();
+			if(tmpMainMenuUpdate != null)
+			{
+				tmpMainMenuUpdate.ChangeSettingToUser();
+			}
+		}
+	}
+}

@@ -1,0 +1,10 @@
+public enum PVPKillEffect
+{
+    FirstBlood,
+    kill,
+    doublekill,
+    triplekill,
+    quadrakill,
+    pentakill,
+    stop,
+}

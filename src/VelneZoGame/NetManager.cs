@@ -1,0 +1,7 @@
+internal enum NetError
+{
+	None,
+	NetIsDown,
+	NoFile,
+	Other
+}

@@ -1,0 +1,12 @@
+public enum term
+{
+	GreaterThan,
+	SmallerThan
+}
+public enum belong
+{
+	loot,
+	powerUP,
+	Pet,
+	Stuff,
+}

@@ -1,0 +1,6 @@
+public enum monsterShowUpType
+{
+	default_,
+	oneByone,
+	random
+}

@@ -304,6 +304,7 @@ namespace Message
 
         public static void mapBonusInit(int[] index, int[] type, int[] itemID1, int[] count1, int[] itemID2, int[] count2, int[] itemID3, int[] count3, int[] itemID4, int[] count4)
         {
+            MapBonusMgr.Instance().InitAllMapBonus(index, type, itemID1, count1, itemID2, count2, itemID3, count3, itemID4, count4);
         }
         #endregion Bonus 
 

@@ -44,6 +44,26 @@ namespace Config
 
 			selfTeam = null;
 		}
+
+		// 冠军,亚军,四强,八强,十六强 的队名
+		public string[] GetRankName(ChampionsShip champions)
+		{
+			string[] names = new string[5];
+			if (champions.rankMembers == null)
+			{
+				return names;
+			}
+			foreach (JoinedTeam team in champions.rankMembers)
+			{
+				if (team == null || team.rank < ArenaCfg.ChampionsRank_1 || team.rank > ArenaCfg.ChampionsRank_16)
+				{
+					continue;
+				}
+				int i = team.rank - 1;
+				names[i] = names[i] == null ? team.name : names[i] + ", " + team.name;
+			}
+			return names;
+		}
 	}
 
 	

@@ -443,6 +443,11 @@ namespace Config
 
         public const int MaxHeroLvl = 45;
 
+        public enum SkinQuality
+        {
+            White = 1,
+        }
+
         public int heroID;
         public int level;
         public int exp;

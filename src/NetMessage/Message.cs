@@ -6,7 +6,8 @@ namespace Message
 		WorldBoss,
 		PVP,
 		RushGame,
-		FirstBattle
+		FirstBattle,
+		None
 	}
 
     public struct playerPotential

@@ -167,7 +167,8 @@ public class ChatUI : MonoBehaviour
 	void RefreshDraw()
 	{
 		string str = string.Empty;
-		for( int i = 0, j = 0; i < gUi.Datas.Count; i ++ )
+		int j = 0;
+		for( int i = 0; i < gUi.Datas.Count; i ++ )
 		{
 			Message.ChatMessage d = gUi.Datas[i];
 			if( !CheckDraw(mChannel, d) )

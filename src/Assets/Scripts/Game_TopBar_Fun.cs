@@ -19,7 +19,7 @@ public class GameTopBarFun : MonoBehaviour
 	{
 		if(UIPanelMgr.Instance().getCurPanelIndex() == 0)
 		{
-			UIPanelMgr.Instance().setCurPanelIndex((int)UIPanelMgr.PanelIndex.PieceProperty);
+			UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexTavern);
 			UIPanelMgr.Instance().UIPanelLoad();
 		}
 	}
@@ -37,7 +37,7 @@ public class GameTopBarFun : MonoBehaviour
 
     private void ClickBtnShop()
     {
-		UIPanelMgr.Instance().setCurPanelIndex((int)UIPanelMgr.PanelIndex.ItemShop);
+		UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexShop);
 		UIPanelMgr.Instance().UIPanelLoad();
     }
 }

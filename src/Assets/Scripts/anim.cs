@@ -14,6 +14,7 @@ public enum AinmeState
     AINME_DASH,
     AINME_HURT,
     AINME_SAVE,
+    AINME_DEFAULT,
 }
 #endregion
 
@@ -354,7 +355,7 @@ public class anim : MonoBehaviour
             Debug.Log(name + " play error" +  Clip.name);
         }
     }
-    public void PlayAnimeByClip(AnimationClip Clip, float Speed)//播放动画通用方法
+    public void PlayAnimeByClip(AnimationClip Clip, float Speed = 1f)//播放动画通用方法
     {
         animIndex++;
         animation.Play(Clip.name);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICommon ;
 using Message ;
 using MessageBoxSpace ;
 using Config ;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICommon;
 using Message;
 using Config;
 using MessageBoxSpace;

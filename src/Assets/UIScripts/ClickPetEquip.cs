@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICommon;
 using Message;
 
 public class ClickPetEquip : MonoBehaviour

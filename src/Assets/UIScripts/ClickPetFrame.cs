@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICommon;
 using Config;
 using Message;
 

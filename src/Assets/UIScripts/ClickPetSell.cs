@@ -1,6 +1,5 @@
 using UnityEngine;
 using Message;
-using UICommon;
 using UnityEngine;
 using MessageBoxSpace;
 using Config;

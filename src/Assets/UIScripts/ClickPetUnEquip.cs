@@ -1,5 +1,4 @@
 using UnityEngine;
-using UICommon;
 using Message;
 
 public class ClickPetUnEquip : MonoBehaviour

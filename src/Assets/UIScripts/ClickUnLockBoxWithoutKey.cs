@@ -1,6 +1,5 @@
 using UnityEngine;
 using Message ;
-using UICommon ;
 using MessageBoxSpace ;
 using Config ;
 

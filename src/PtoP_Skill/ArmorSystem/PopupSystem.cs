@@ -5,5 +5,6 @@ public enum PopupSystem_PopupType
 	doorOpen,
 	pvpKill,
 	PVPKillCrystal,
-	PVPBuff
+	PVPBuff,
+	angerFull
 }

@@ -8,6 +8,47 @@ namespace Config
 {
     public class StorageItem
 	{
+		public enum ItemType
+		{
+			ITEM_EQUITP = 1,
+			ITEM_EQUITP_WEAPON = 1,
+			Box = 4,
+			ITEM_EQUITP_CLOTHES = 5,
+			ITEM_EQUITP_HELMET = 6,
+			RuneBox = 9,
+		}
+
+		public enum SubType
+		{
+			Equip = 1,
+			Power = 2,
+			Pet = 6,
+			SUBTYPE_PERSONAL = 1,
+			SUBTYPE_GROUP = 2,
+			SUBTYPE_HOMETOWN = 3,
+		}
+
+		public enum PosType
+		{
+			Backpack = 1,
+			Equipment = 5,
+			Stuff = 8,
+			Rune = 9,
+			Gem1 = 10,
+			Gem2 = 11,
+			Gem3 = 12,
+			Gem4 = 13,
+		}
+
+		public enum QualityType
+		{
+			QUALITY_TYPE_WHITE = 1,
+			QUALITY_TYPE_GREEN = 2,
+			QUALITY_TYPE_BLUE = 3,
+			QUALITY_TYPE_PURPLE = 4,
+			QUALITY_TYPE_ORANGE = 5,
+		}
+
 		public int		id;
 		public string   name;
 		public string   icon;

@@ -1510,7 +1510,7 @@ namespace Message
 			Net.Send(BaseServer.gStream);
 		}
 
-		public static void RefreshMsgList(long startId)
+		public static void RefreshMsgList(long startId = 0)
 		{
 			BaseServer.gStream.SetLength(0L);
 			BaseServer.Write_Int16(1980);
@@ -1528,7 +1528,7 @@ namespace Message
 			Net.Send(BaseServer.gStream);
 		}
 
-		public static void RefreshFriendList(long timeIndex)
+		public static void RefreshFriendList(long timeIndex = 0)
 		{
 			BaseServer.gStream.SetLength(0L);
 			BaseServer.Write_Int16(1980);
@@ -1537,7 +1537,7 @@ namespace Message
 			Net.Send(BaseServer.gStream);
 		}
 
-		public static void RefreshBlockList(long timeIndex)
+		public static void RefreshBlockList(long timeIndex = 0)
 		{
 			BaseServer.gStream.SetLength(0L);
 			BaseServer.Write_Int16(1980);

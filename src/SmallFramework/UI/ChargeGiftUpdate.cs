@@ -1,10 +1,8 @@
 using UnityEngine;
 using System.Collections;
 
-using StorageHandle;
 
 using Config;
-using Player;
 using Message;
 public class ChargeGiftUpdate : MonoBehaviour
 {
@@ -1043,7 +1041,7 @@ public class ChargeGiftUpdate : MonoBehaviour
 	{
 		CloseChargePanel();
 		UIShopUpdate.extraShopDetailIndex = 2;
-		UIPanelMgr.Instance().setCurPanelIndex((int)UIPanelType.UIShop);
+		UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexShop);
 		UIPanelMgr.Instance().UIPanelLoad();
 
 	}

@@ -4,8 +4,6 @@ using MessageBoxSpace;
 using Config;
 using System.Collections.Generic;
 using Message;
-using Gods;
-using Game;
 
 public class UIMagicGateUpdate : MonoBehaviour {
 	[HideInInspector]

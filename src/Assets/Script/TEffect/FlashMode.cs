@@ -9,7 +9,7 @@ internal class TurnBackDelay : DelayRun
     {
         mObj = obj;
         mRunTIme = Time.realtimeSinceStartup + delayTime;
-        DelayRun.DelayRuns_Add(this);
+        DelayRuns_Add(this);
     }
     protected override void RunFun()
     {

@@ -3,6 +3,10 @@ public class SoundEeffect : UnityEngine.MonoBehaviour
     public UnityEngine.AudioClip Effect;
     public float DelayTime;
     public SoundAnimType type;
+    public static class Type
+    {
+        public const SoundAnimType Auto = SoundAnimType.normal;
+    }
     public bool isRelateDis = true; //是否相对于玩家
     int shot = 0;
     // Use this for initialization

@@ -2,13 +2,17 @@ namespace Message
 {
 using System;
 
-internal class ClientHandle : BaseHandle
+internal partial class ClientHandle : BaseHandle
 {
     public const int ID_runeFuseAck = 61;
     public const int ID_askForRemainTimeAck = 64;
     public const int ID_initTreasureMapAck = 69;
     public const int ID_buyStockAddAck = 326;
     public const int ID_requestMagicGateTeamLstAck = 194;
+    public const int ID_TestAck = 17;
+    public const int ID_BattleMaps = 18;
+    public const int ID_BindingAck = 85;
+    public const int ID_ChangeUserAck = 86;
     private static void OnsendAddedActs(byte[] buffer, ref int pos)
     {
         short _204_len = BaseHandle.Read_Int16(buffer, ref pos);

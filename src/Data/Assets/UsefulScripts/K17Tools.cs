@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System;
 using Config;
 using Message;
-using UIGuideSpace;
 
 public class K17Tools : MonoBehaviour
 {
@@ -574,7 +573,7 @@ public class K17Tools : MonoBehaviour
     /// <param name="Y">服务器Y坐标</param>
     /// <param name="offset">高度偏移值</param>
     /// <returns>正确的Y坐标值</returns>
-    public static Vector3 MakeVector3FromSeverToClient(float X, float Y, float offset)
+    public static Vector3 MakeVector3FromSeverToClient(float X, float Y, float offset = 0f)
     {
         return new Vector3(X, RayNavMeshY(X, Y) + offset, Y);
     }
@@ -1268,6 +1267,21 @@ public class K17Tools : MonoBehaviour
 	}
 
 	
+    public static void SetSprite(Transform transSprite, string name)
+    {
+        SetSprite(transSprite, name, true);
+    }
+
+    public static void SetSprite(Transform transSprite, string name, bool isItemAtlas)
+    {
+        SetSprite(transSprite, name, isItemAtlas ? 1 : 0);
+    }
+
+    public static void SetSprite(Transform parent, string spritepath, string name, bool isItemAtlas)
+    {
+        SetSprite(parent, spritepath, name, isItemAtlas ? 1 : 0);
+    }
+
     /// <summary>
     /// 设置图片
     /// </summary>

@@ -6,4 +6,5 @@ public enum D3D2Type
 	OutScreen,
 	MainScreen,
 	BaseHead,
+	DamageText,
 };

@@ -772,7 +772,7 @@ public class UIPetUpdate : MonoBehaviour
 		Server.clearPetNew();
 		PlayerPetManager.Instance().ClearPetNew();
 		UnloadPetModule();
-		UIPanelMgr.Instance().setCurPanelIndex( (int)UIPanelTypeEnum.UIPanelType_Main );
+		UIPanelMgr.Instance().setCurPanelIndex( UIPanelMgr.PanelIndexMainMenu );
 		UIPanelMgr.Instance().UIPanelLoad();
 	}
 	

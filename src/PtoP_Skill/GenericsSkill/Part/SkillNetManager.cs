@@ -11,13 +11,16 @@ public enum SynchroAnimeType
 	SynchroAnime_Save = 0,
 }
 
+namespace Message
+{
 public enum StatAnime
 {
 	State_SavePeople = 0,
 	State_Idel = 1,
 }
+}
 
 public enum SkillState
 {
-	normal,sheep,swoon
+	normal,sheep,swoon,nothing
 }

@@ -3,5 +3,6 @@ public enum SoundAnimType
 	none,
 	close,
 	open,
-	loop
+	loop,
+	normal
 }

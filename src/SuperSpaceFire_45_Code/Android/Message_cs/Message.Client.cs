@@ -396,15 +396,15 @@ namespace Message
 
 		public static void PlatformInfo(string id, string name, string Token)
 		{
-			Message.PlatformAPI.CallFunc("SetUserName", new object[]
+			PlatformAPI.CallFunc("SetUserName", new object[]
 			{
 				name
 			});
-			Message.PlatformAPI.CallFunc("SetPlatformID", new object[]
+			PlatformAPI.CallFunc("SetPlatformID", new object[]
 			{
 				id
 			});
-			Message.PlatformAPI.CallFunc("SetPlatformToken", new object[]
+			PlatformAPI.CallFunc("SetPlatformToken", new object[]
 			{
 				Token
 			});
@@ -429,10 +429,10 @@ namespace Message
 
 		public static void Version(int version, string note)
 		{
-			int verDate = Message.NetSingletonInit.gSelf.VerDate;
+			int verDate = NetSingletonInit.gSelf.VerDate;
 			if (version > verDate)
 			{
-				MessageBoxSpace.MessageBox.CreateConfirmBox(Config.StringImport.GetText(252), Config.StringImport.GetText(251), new MessageBoxSpace.MessageBox.MessageCallBack(Message.NetSingletonInit.gSelf.msgDownload));
+				MessageBoxSpace.MessageBox.CreateConfirmBox(Config.StringImport.GetText(252), Config.StringImport.GetText(251), new MessageBoxSpace.MessageBox.MessageCallBack(NetSingletonInit.gSelf.msgDownload));
 				UnityEngine.Object.Destroy(Message.Net.self.gameObject);
 				return;
 			}
@@ -459,13 +459,13 @@ namespace Message
 		{
 			if (note != string.Empty)
 			{
-				Message.Notice.str = note;
+				Notice.str = note;
 				UnityEngine.GameObject gameObject = K17Tools.ShowUI("Prefab/Server/noticeUI");
 				gameObject.transform.localPosition = new UnityEngine.Vector3(0f, 0f, -50f);
 			}
 			else
 			{
-				Message.PlatformAPI.LoginServer();
+				PlatformAPI.LoginServer();
 			}
 		}
 
@@ -609,7 +609,7 @@ namespace Message
 				gameObject.name = string.Empty + infos[i].id;
 				PlayerDB component = gameObject.GetComponent<PlayerDB>();
 				component.SetDisname(infos[i].name);
-				component.SetFace((int)infos[i].heroId, (int)infos[i].face);
+				component.SetFace(infos[i].heroId, infos[i].face);
 				component.MoveMent = 6.5f;
 				K17Tools.ShowMainWeaponEffect(gameObject, infos[i].weaponQ);
 				Message.Client.worldChangPet(infos[i].id, infos[i].petId);
@@ -681,7 +681,7 @@ namespace Message
 				string disname = component.GetDisname();
 				component = gameObject2.GetComponent<PlayerDB>();
 				component.SetDisname(disname);
-				component.SetFace((int)heroId, (int)face);
+				component.SetFace(heroId, face);
 				component.MoveMent = 6.5f;
 				UnityEngine.Object.Destroy(gameObject);
 				Message.Client.HashObj(gameObject2, id);
@@ -718,7 +718,7 @@ namespace Message
 
 		public static void UsedFacebook()
 		{
-			Message.PlatformAPI.gSelf.UsedFaceBook = true;
+			PlatformAPI.gSelf.UsedFaceBook = true;
 		}
 
 		public static void BindFacebookHasData()
@@ -733,12 +733,12 @@ namespace Message
 
 		public static void CancelDoBind()
 		{
-			Message.PlatformAPI.ShowWaitting(false);
+			PlatformAPI.ShowWaitting(false);
 		}
 
 		public static void BindFacebookOk(string key, string pwd)
 		{
-			Message.PlatformAPI.ShowWaitting(false);
+			PlatformAPI.ShowWaitting(false);
 			string @string = UnityEngine.PlayerPrefs.GetString("FacebookName");
 			UnityEngine.PlayerPrefs.SetString("BindFacebook", @string);
 			UnityEngine.PlayerPrefs.SetString("name", key);
@@ -805,7 +805,7 @@ namespace Message
 		{
 			UIShopUpdate.gPriceFloat = money;
 			UIShopUpdate.gemValue = gems;
-			if (Message.NetSingletonInit.gSelf.language == Message.NetSingletonInit.ELanguageType.Type_SimplifiedChinese && UIShopUpdate.gPrice == null)
+			if (NetSingletonInit.gSelf.language == NetSingletonInit.ELanguageType.Type_SimplifiedChinese && UIShopUpdate.gPrice == null)
 			{
 				UIShopUpdate.gPrice = new string[money.Length];
 				byte[] bytes = new byte[]

@@ -20,4 +20,5 @@ public enum WeponEffectBipChoose
     LeftHand = 0,
     RightHand,
     Both,
+    leftelHand = LeftHand,
 }

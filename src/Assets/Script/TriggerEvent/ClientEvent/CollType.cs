@@ -12,4 +12,6 @@ public enum CollType
 	anger,
 	box,
 	key,
+	eatPet,
+	gold = money,
 }

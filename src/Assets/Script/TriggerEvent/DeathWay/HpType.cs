@@ -14,5 +14,6 @@ public enum HpType
 	hp_Elite_Summon,
 	hp_Boss,
 	hp_WB,
-	hp_WE
+	hp_WE,
+	hp_Elite = hp_Elite_normal
 }

@@ -46,7 +46,7 @@ public class PopupSysteam : MonoBehaviour
 	/// <param name='SkillName'>
 	/// Skill name. if Is Use skill popUP you need to write whis
 	/// </param>
-	public static void AddNewPopUPtips(PopupSystem_PopupType Type,string SkillName,GameObject PopUpObject)
+	public static void AddNewPopUPtips(PopupSystem_PopupType Type,string SkillName = "",GameObject PopUpObject = null)
 	{
 		GameObject GameObj=GameObject.Find(popUpBasepoint);//PopUp_Systeam_BasePoint
 		if (!GameObj ) {

@@ -499,7 +499,7 @@ public class UIGuildUpdate : MonoBehaviour
     // 点击返回主界面
     void ClickBtnBack()
     {
-        UIPanelMgr.Instance().setCurPanelIndex((int)PANEL.Main);
+        UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexMainMenu);
         UIPanelMgr.Instance().UIPanelLoad();
     }
 
@@ -511,7 +511,7 @@ public class UIGuildUpdate : MonoBehaviour
             if (GuildMgr.s_selfGuild != null)
             {
                 curPage = 1;
-                UIPanelMgr.Instance().setCurPanelIndex((int)PANEL.Guild);
+                UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.panelIndexGuild);
                 UIPanelMgr.Instance().UIPanelLoad();
             }
             else

@@ -23,7 +23,7 @@ public class UIMGBtnMgr : MonoBehaviour
     {
         if (mgUI.curMGPage == 1)
         {
-            UIPanelMgr.Instance().setCurPanelIndex((int)PANEL.Main);
+            UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexMainMenu);
             UIPanelMgr.Instance().UIPanelLoad();
         }
         else if (mgUI.curMGPage == 4)
@@ -191,7 +191,7 @@ public class UIMGBtnMgr : MonoBehaviour
 
     void OnEnterArena()
     {
-        UIPanelMgr.Instance().setCurPanelIndex((int)PANEL.Arena);
+        UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexArena);
         UIPanelMgr.Instance().UIPanelLoad();
     }
  

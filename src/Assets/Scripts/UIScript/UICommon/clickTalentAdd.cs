@@ -1,4 +1,5 @@
 using UnityEngine;
+using Config;
 [RequireComponent (typeof(UIButton))]
 public class clickTalentAdd : MonoBehaviour {
 	public Trigger trigger;

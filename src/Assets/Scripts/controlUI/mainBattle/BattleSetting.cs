@@ -149,7 +149,7 @@ public class BattleSetting : MonoBehaviour
                                           null,
                                           StringImport.GetText(118),
                                           StringImport.GetText(119));
-		if(Message.Client.getEnterMapType() == (int)EMapType.Normal)
+		if(Message.Client.getEnterMapType() == MapType.Normal)
 		{
 			InfoBox.CreateInfoBoxTips(StringImport.GetText(337));
 		}
@@ -161,7 +161,7 @@ public class BattleSetting : MonoBehaviour
 	/// </summary>
 	void ClickBtnReset()
 	{
-		if(Message.Client.getEnterMapType() == (int)EMapType.Normal)
+		if(Message.Client.getEnterMapType() == MapType.Normal)
 		{
             MessageBox.createConfirmCancelBox(StringImport.GetText(678),
                                               StringImport.GetText("ResetQ"),

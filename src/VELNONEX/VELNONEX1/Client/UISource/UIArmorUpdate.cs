@@ -667,7 +667,7 @@ public class UIArmorUpdate : MonoBehaviour
 
     void ClickBtnArmorBack()
     {
-        UIPanelMgr.Instance().setCurPanelIndex((int)UIPanelMgr.PanelType.HeroPanel);
+        UIPanelMgr.Instance().setCurPanelIndex(UIPanelMgr.PanelIndexTavern);
         UIPanelMgr.Instance().UIPanelLoad();
     }
 

@@ -27,6 +27,10 @@ public class ActorDB : MonoBehaviour
 
 	[HideInInspector]
 	public int m_flag;
+	public enum AIFlag
+	{
+		Shelter = 1,
+	}
 
 	
 	[HideInInspector]

@@ -200,7 +200,7 @@ namespace Config
                     continue;
                 }
 
-                Message.StorageItem si = StorageItemCfg.Instance().getStorageItem(playerOrna.id);
+                StorageItem si = StorageItemCfg.Instance().getStorageItem(playerOrna.id);
                 Config.ItemEffect ie = ItemEffectMgr.Instance().getItemEffect(si.equipType);
                 if (ie.attrType == attrType)
                 {

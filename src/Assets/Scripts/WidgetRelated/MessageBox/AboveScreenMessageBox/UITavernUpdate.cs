@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using MessageBoxSpace;
-using MessageInfoSpace;
 
 public class UITavernUpdate : MonoBehaviour {
     [HideInInspector]

@@ -2,5 +2,7 @@ public enum monsterShowUpType
 {
 	default_,
 	oneByone,
-	random
+	random,
+	ByPromptly,
+	ByManual
 }

@@ -56,7 +56,7 @@ public class UIGuideMainmenuMgr : MonoBehaviour {
         }
     }
 
-    public void MoveNextStep(float delay)
+    public void MoveNextStep(float delay = 0.5f)
     {
         if(curStep >= (int)Global.GuideStep.STEP_SUM - 2)
         {

@@ -1,0 +1,192 @@
+// Example host: plays Unity's part for the game client — builds the scenes' objects that the scripts look up,
+// runs the engine stand-in's frame loop, and passes a player's actions in from standard input, one a line:
+//   click <object path>        taps the object through NGUI's UICamera (then runs one frame)
+//   type <object path> <text>  sets the text of the object's UIInput (then runs one frame)
+//   wait <seconds>             runs frames (30 a second, in real time, so the server's answers arrive)
+//   show [<object path>]       prints the object's children and what their labels, sprites and inputs show
+//   quit
+// An object path is a GameObject.Find path of an active object, e.g. RootOfAllUI/Plaform/Enter.
+// Options: --data <folder> (PlayerPrefs, persistentDataPath), --resources <folder> (default src/Assets/Resources).
+// The server address is NetSingletonInit's setting: 127.0.0.1:9000, or GAME_SERVER_IP / GAME_SERVER_PORT.
+using System;
+using System.Globalization;
+using System.Threading;
+using UnityEngine;
+
+static class Program
+{
+    const float FrameTime = 1f / 30f;
+
+    static int Main(string[] args)
+    {
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            if (args[i] == "--data") Engine.DataFolder = args[i + 1];
+            else if (args[i] == "--resources") Engine.ResourcesRoot = args[i + 1];
+        }
+
+        // The build's scene list: 0 the start, 1 the hometown, then map n at index n + 1
+        // (Download.LoadLevelAsync), named by the map table's file name; then the hero choice.
+        Engine.RegisterScene("Start", BuildStart);
+        Engine.RegisterScene("Hometown", BuildHometown);
+        Config.MapDataMgr maps = Config.MapDataMgr.Instance();
+        for (int i = 0; i < maps.GetMapCount(); i++)
+        {
+            string file = maps.GetMapDataByIndex(i).fileName;
+            Engine.RegisterScene(file.Replace(".unity", ""), BuildMap);
+        }
+        Engine.RegisterScene("SelectHero", BuildSelectHero);
+
+        Engine.LoadScene("Start");
+        Frames(1);
+        while (!Engine.QuitRequested)
+        {
+            string line = Console.ReadLine();
+            if (line == null) break;
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+            string cmd = parts[0];
+            if (cmd == "quit") break;
+            if (cmd == "wait" && parts.Length > 1)
+            {
+                float seconds = float.Parse(parts[1], CultureInfo.InvariantCulture);
+                Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+                continue;
+            }
+            if (cmd == "show" && parts.Length == 1)
+            {
+                foreach (GameObject go in UnityEngine.Object.FindObjectsOfType<GameObject>())
+                    if (go.transform.parent == null) Show(go.transform, "");
+                continue;
+            }
+            GameObject target = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
+            if (target == null)
+            {
+                Console.WriteLine(parts.Length > 1 ? "no active object " + parts[1] : "usage: click|type|wait|show|quit");
+                continue;
+            }
+            if (cmd == "click")
+            {
+                UICamera.Tap(target);
+                Frames(1);
+            }
+            else if (cmd == "type")
+            {
+                UIInput input = target.GetComponent<UIInput>();
+                if (input == null) Console.WriteLine(parts[1] + " has no UIInput");
+                else input.text = parts.Length > 2 ? parts[2] : "";
+                Frames(1);
+            }
+            else if (cmd == "show") Show(target.transform, "");
+            else Console.WriteLine("unknown command " + cmd);
+        }
+        Application.Quit();
+        return 0;
+    }
+
+    static void Frames(int count)
+    {
+        for (int i = 0; i < count && !Engine.QuitRequested; i++)
+        {
+            Engine.Step(FrameTime);
+            Thread.Sleep((int)(FrameTime * 1000));
+        }
+    }
+
+    static void Show(Transform t, string indent)
+    {
+        string text = indent + t.name;
+        GameObject go = t.gameObject;
+        UILabel label = go.GetComponent<UILabel>();
+        if (label != null) text += " label=\"" + label.text.Replace("\n", "\\n") + "\"";
+        UISprite sprite = go.GetComponent<UISprite>();
+        if (sprite != null) text += " sprite=" + sprite.spriteName + (sprite.enabled ? "" : " (off)");
+        UIInput input = go.GetComponent<UIInput>();
+        if (input != null) text += " input=\"" + input.text + "\"";
+        UICheckbox box = go.GetComponent<UICheckbox>();
+        if (box != null) text += box.isChecked ? " [x]" : " [ ]";
+        if (!go.activeSelf)
+        {
+            Console.WriteLine(text + " (hidden)");
+            return;
+        }
+        Console.WriteLine(text);
+        for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    // Scene 0: the UI root (its camera and the message panel's anchors, where MessageBox puts boxes) and the object
+    // holding PlatformAPI and NetSingletonInit, which start the game, load its tables and open the login screens.
+    static void BuildStart()
+    {
+        GameObject root = Child(null, "RootOfAllUI");
+        GameObject camera = Child(root, "Camera");
+        Camera cam = camera.AddComponent<Camera>();
+        cam.orthographic = true;
+        camera.AddComponent<UICamera>();
+        GameObject msgPanel = Child(root, "MsgPanel");
+        msgPanel.AddComponent<UIPanel>();
+        foreach (string side in new[] { "Anchor-Center", "Anchor-Right", "Anchor-Left" })
+        {
+            GameObject anchor = Child(msgPanel, side);
+            anchor.AddComponent<UIAnchor>().uiCamera = cam;
+            Child(anchor, "offset");
+        }
+
+        // Built inactive and then switched on, as a scene loads: every Awake sees the fields set.
+        GameObject main = Child(null, "UIMainScence_1");
+        main.SetActive(false);
+        main.AddComponent<PlatformAPI>();
+        main.AddComponent<NetSingletonInit>().uiRoot = root;
+        main.SetActive(true);
+    }
+
+    static GameObject MainCamera(GameObject parent)
+    {
+        GameObject camera = Child(parent, "Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioListener>();
+        return camera;
+    }
+
+    // Scene 1: the hometown (UIRootLoad opens the main menu in the UI root; the player appears at StartPos).
+    static void BuildHometown()
+    {
+        GameObject scene = Child(null, "UIMainScence");
+        scene.SetActive(false);
+        scene.AddComponent<UIRootLoad>();
+        MainCamera(scene).AddComponent<MainScenceDrag>();
+        Child(Child(scene, "Lights"), "Directional light Main").AddComponent<Light>();
+        scene.SetActive(true);
+        GameObject startPos = Child(null, "StartPos");
+        startPos.AddComponent<MainScenceSetting>();
+        Child(startPos, "Pos1");
+    }
+
+    // A map: its camera and the level root; actors come from the server's answers.
+    static void BuildMap()
+    {
+        MainCamera(null);
+        Child(null, "Level");
+    }
+
+    // The hero choice after naming a new player: the heroes' models and the scene that UIChooseHeroUpdate switches.
+    static void BuildSelectHero()
+    {
+        MainCamera(null);
+        GameObject heroRoot = Child(null, "HeroRoot");
+        Child(heroRoot, "Camera1").AddComponent<Camera>();
+        for (int id = 1; id <= 4; id++) Child(heroRoot, "Hero_" + id).SetActive(false);
+        Child(null, "scene");
+        Child(null, "SelectHero").AddComponent<SelectHero>();
+    }
+}

@@ -1,0 +1,5 @@
+public enum PetAnimChioce
+{
+	PetFeedAnim = 1,
+	PetLvlUpAnim = 2,
+}

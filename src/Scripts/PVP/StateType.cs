@@ -1,0 +1,4 @@
+public static class StateType
+{
+	public const AinmeState SKILL = AinmeState.AINME_ATTACK;
+}

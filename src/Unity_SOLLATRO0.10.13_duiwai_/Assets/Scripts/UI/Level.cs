@@ -1,0 +1,7 @@
+public class Level
+{
+	public enum SceneType
+	{
+		Hometown = 1,
+	}
+}

@@ -1,0 +1,4 @@
+public static class PowerState
+{
+    public const AinmeState Alive = AinmeState.AINME_IDEL;
+}

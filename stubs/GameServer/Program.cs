@@ -1,0 +1,50 @@
+// Stand-in for the game's server: the console program around GameServer.Stand (it holds no game rules).
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        // Usage: GameServer [port] [--guest-name NAME]; the port defaults to GAME_SERVER_PORT, then 9000 (NetSingletonInit.Port).
+        // The game server listens on port + 1. Stops on a "quit" line or Ctrl+C.
+        public static int Main(string[] args)
+        {
+            int port = 9000;
+            string env = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+            if (!string.IsNullOrEmpty(env))
+            {
+                port = int.Parse(env);
+            }
+            Stand stand = new Stand();
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--guest-name" && i + 1 < args.Length)
+                {
+                    stand.GuestName = args[++i];
+                }
+                else
+                {
+                    port = int.Parse(args[i]);
+                }
+            }
+            stand.Start(port);
+            ManualResetEvent quit = new ManualResetEvent(false);
+            Console.CancelKeyPress += (s, e) => { e.Cancel = true; quit.Set(); };
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.In.ReadLine()) != null)
+                {
+                    if (line.Trim() == "quit")
+                    {
+                        quit.Set();
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            quit.WaitOne();
+            stand.Stop();
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,166 @@
+// Stand-in for the game's server: the reply rows for job 1 (start, pick a server, log in, new player name) and buying a hero.
+namespace GameServer
+{
+    public partial class Stand
+    {
+        // Message ids the client reads (Message.ClientHandle.OnMessage).
+        public const short ID_Heart = 19;
+        public const short ID_buyHeroAck = 29;
+        public const short ID_LoginAck = 84;
+        public const short ID_playerEquipInit = 130;
+        public const short ID_playerHeroInit = 136;
+        public const short ID_playerHeroSkin = 137;
+        public const short ID_InitNameAck = 149;
+        public const short ID_Version = 233;
+        public const short ID_ServerInfos = 277;
+        public const short ID_checkNameExistAck = 279;
+
+        // Request ids (Message.Server).
+        public const short ID_Login = 30;
+        public const short ID_Heart_Req = 33;
+        public const short ID_buyHero = 55;
+        public const short ID_InitName = 95;
+        public const short ID_checkNameExist = 164;
+        public const short ID_LoginGuest = 205;
+
+        private void RowsLogin()
+        {
+            // main server: the version, then the list of game servers
+            Main[Connected] = r => new[] { Version() };
+            Main[ID_Login] = r => new[] { ServerList() };
+            Main[ID_LoginGuest] = Main[ID_Login];
+            Main[ID_Heart_Req] = r => new[] { new Reply(ID_Heart) };
+
+            // game server
+            Game[Connected] = r => new[] { Version() };
+            Game[ID_Login] = Login;
+            Game[ID_LoginGuest] = Login;
+            Game[ID_Heart_Req] = r => new[] { new Reply(ID_Heart) };
+            Game[ID_checkNameExist] = r => new[] { new Reply(ID_checkNameExistAck).Byte(0) };   // 0: the name is free
+            Game[ID_InitName] = InitName;
+            Game[ID_buyHero] = BuyHero;
+        }
+
+        // Version(version, note): 0 is never newer than the client's; an empty note goes on to log in.
+        private static Reply Version()
+        {
+            return new Reply(ID_Version).Int32(0).String("");
+        }
+
+        // ServerInfos: name, id, ip bytes, port, version, playerPer (4 = closed)
+        private Reply ServerList()
+        {
+            return new Reply(ID_ServerInfos).Int16(1)
+                .String("Local").Int16(1).Bytes(127, 0, 0, 1).Int16((short)GamePort).Int16(0).Byte(1);
+        }
+
+        // Login(platform, name, password); "reconnect" sends the user id as the name.
+        private Reply[] Login(Request r)
+        {
+            string platform = r.String();
+            string name = r.String();
+            string password = r.String();
+            if (platform == "reconnect")
+            {
+                long userID;
+                Account old = long.TryParse(name, out userID) ? FindAccount(userID) : null;
+                if (old == null)
+                {
+                    return new[] { LoginAck(0, new Account()) };
+                }
+                r.Session.Account = old;
+                return new[] { LoginAck(1, old) };
+            }
+            Account account = FindAccount(name) ?? NewAccount(name, password);
+            r.Session.Account = account;
+            Reply[] replies = new Reply[account.Heroes.Count + 4];
+            replies[0] = LoginAck(1, account);
+            replies[1] = EquipInit(account, 0);
+            replies[2] = HeroInit(account);
+            for (int i = 0; i < account.Heroes.Count; i++)
+            {
+                replies[3 + i] = new Reply(ID_playerHeroSkin).Int32(account.Heroes[i]).Int32s(1);
+            }
+            replies[replies.Length - 1] = new Reply(ID_playerHeroSkin).Int32(0).Int32s();   // hero 0: login data done
+            return replies;
+        }
+
+        // LoginAck(result, userID, email, disName, name, password, gold, gem, lootSlot, powerSlot, petSlot, stuffSlot,
+        //          ventureMap, exclusiveMap, selectedHero, movieData[])
+        private static Reply LoginAck(byte result, Account a)
+        {
+            int selected = a.Heroes.Count > 0 ? a.Heroes[0] : 0;
+            return new Reply(ID_LoginAck).Byte(result).Int64(a.UserID).String("").String(a.DisName)
+                .String(a.Name).String(a.Password).Int32(1000).Int32(100).Int32(20).Int32(10).Int32(10).Int32(20)
+                .Int32(1).Int32(1).Int32(selected).Int64s();
+        }
+
+        // playerEquipInit(id[], equipID[], level[], position[], isNew[], hole1..4[], rune1..4[], dps[]) for the account's equips from index 'from'
+        private static Reply EquipInit(Account a, int from)
+        {
+            int n = a.EquipIDs.Count - from;
+            int[] ids = a.EquipIDs.GetRange(from, n).ToArray();
+            int[] cfgs = a.EquipCfgs.GetRange(from, n).ToArray();
+            short[] level = new short[n];
+            short[] zero16 = new short[n];
+            byte[] zero8 = new byte[n];
+            float[] dps = new float[n];
+            for (int i = 0; i < n; i++)
+            {
+                level[i] = 1;
+            }
+            return new Reply(ID_playerEquipInit).Int32s(ids).Int32s(cfgs).Int16s(level).Bytes(zero8).Bytes(zero8)
+                .Bytes(zero8).Bytes(zero8).Bytes(zero8).Bytes(zero8)
+                .Int16s(zero16).Int16s(zero16).Int16s(zero16).Int16s(zero16).Singles(dps);
+        }
+
+        // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
+        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, map progress 1, skin 1)
+        private static Reply HeroInit(Account a)
+        {
+            int n = a.Heroes.Count;
+            int[] ones = new int[n];
+            int[] zeros = new int[n];
+            for (int i = 0; i < n; i++)
+            {
+                ones[i] = 1;
+            }
+            int[] weapons = a.EquipIDs.GetRange(0, n).ToArray();
+            return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(ones).Int32s(zeros).Int32s(ones)
+                .Int32s(zeros).Int32s(weapons).Int32s(zeros).Int32s(zeros)
+                .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros)
+                .Int32s(zeros).Int32s(zeros).Int32s(ones).Int32s(ones).Int32s(zeros);
+        }
+
+        // InitName(name, heroID) -> the hero's weapon, then InitNameAck(name, heroID, equipID, mapID of the first battle)
+        private Reply[] InitName(Request r)
+        {
+            string name = r.String();
+            int heroID = r.Int32();
+            Account account = r.Session.Account ?? NewAccount("", "");
+            r.Session.Account = account;
+            account.DisName = name;
+            int equip = account.AddHero(heroID);
+            return new[]
+            {
+                EquipInit(account, account.EquipIDs.Count - 1),
+                new Reply(ID_InitNameAck).String(name).Int32(heroID).Int32(equip).Int32(1),
+            };
+        }
+
+        // buyHero(buyType, heroID) -> the hero's weapon, then buyHeroAck(result 0, heroID, buyType, equipID)
+        private Reply[] BuyHero(Request r)
+        {
+            int buyType = r.Int32();
+            int heroID = r.Int32();
+            Account account = r.Session.Account ?? NewAccount("", "");
+            r.Session.Account = account;
+            int equip = account.AddHero(heroID);
+            return new[]
+            {
+                EquipInit(account, account.EquipIDs.Count - 1),
+                new Reply(ID_buyHeroAck).Int32(0).Int32(heroID).Int32(buyType).Int32(equip),
+            };
+        }
+    }
+}

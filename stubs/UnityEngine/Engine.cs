@@ -328,18 +328,21 @@ namespace UnityEngine
 
 		static object Run(MonoBehaviour mb, MethodInfo m, object value)
 		{
-			object[] args = null;
-			ParameterInfo[] ps = m.GetParameters();
-			if (ps.Length == 1)
+			try
 			{
-				Type pt = ps[0].ParameterType;
-				object v = value;
-				if (v == null) v = pt.IsValueType ? Activator.CreateInstance(pt) : null;
-				else if (!pt.IsInstanceOfType(v) && v is IConvertible && typeof(IConvertible).IsAssignableFrom(pt))
-					v = Convert.ChangeType(v, pt);
-				args = new object[] { v };
+				object[] args = null;
+				ParameterInfo[] ps = m.GetParameters();
+				if (ps.Length == 1)
+				{
+					Type pt = ps[0].ParameterType;
+					object v = value;
+					if (v == null) v = pt.IsValueType ? Activator.CreateInstance(pt) : null;
+					else if (!pt.IsInstanceOfType(v) && v is IConvertible && typeof(IConvertible).IsAssignableFrom(pt))
+						v = Convert.ChangeType(v, pt);
+					args = new object[] { v };
+				}
+				return m.Invoke(mb, args);
 			}
-			try { return m.Invoke(mb, args); }
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 			catch (Exception e) { Debug.LogException(e); }
 			return null;
@@ -446,7 +449,6 @@ namespace UnityEngine
 			GameObject g = new GameObject(src.name);
 			g.tag = src.tag;
 			g.layer = src.layer;
-			g.isStatic = src.isStatic;
 			g.hideFlags = src.hideFlags;
 			g.mActiveSelf = src.mActiveSelf;
 			Transform st = src.mTransform, gt = g.mTransform;
@@ -520,37 +522,40 @@ namespace UnityEngine
 		// ---- types by name (AddComponent(string), views) ----
 
 		static readonly Dictionary<string, Type> sTypes = new Dictionary<string, Type>();
+		static bool sReferencesLoaded;
 
+		// A global-namespace or full name first, then UnityEngine's, then any component of that name.
 		internal static Type FindType(string name)
 		{
 			Type found;
 			if (sTypes.TryGetValue(name, out found)) return found;
-			Type fallback = null;
+			if (!sReferencesLoaded) { sReferencesLoaded = true; LoadReferences(); }
+			List<Type> all = new List<Type>();
 			foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
-				Type[] types;
-				try { types = asm.GetTypes(); }
-				catch (ReflectionTypeLoadException e) { types = e.Types; }
-				foreach (Type t in types)
-				{
-					if (t == null || t.IsNested) continue;
-					if (t.FullName == name) { found = t; break; }
-					if (t.Name == name && fallback == null && t.Namespace == "UnityEngine") fallback = t;
-				}
-				if (found != null) break;
+				try { all.AddRange(asm.GetTypes()); }
+				catch (ReflectionTypeLoadException e) { foreach (Type t in e.Types) if (t != null) all.Add(t); }
 			}
-			if (found == null) found = fallback;
-			if (found == null)
-				foreach (Assembly asm in AppDomain.CurrentDomain.GetAssemblies())
-				{
-					Type[] types;
-					try { types = asm.GetTypes(); }
-					catch (ReflectionTypeLoadException e) { types = e.Types; }
-					foreach (Type t in types) if (t != null && t.Name == name && typeof(Component).IsAssignableFrom(t)) { found = t; break; }
-					if (found != null) break;
-				}
+			found = all.Find(t => !t.IsNested && t.FullName == name)
+				?? all.Find(t => t.Namespace == "UnityEngine" && t.Name == name)
+				?? all.Find(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 			if (found != null) sTypes[name] = found;
 			return found;
+		}
+
+		// Loads the game's assemblies that nothing has touched yet (e.g. the plugins), so their types can be named.
+		static void LoadReferences()
+		{
+			Queue<Assembly> todo = new Queue<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
+			HashSet<string> seen = new HashSet<string>();
+			foreach (Assembly a in todo) seen.Add(a.GetName().Name);
+			while (todo.Count > 0)
+				foreach (AssemblyName r in todo.Dequeue().GetReferencedAssemblies())
+				{
+					if (r.Name.StartsWith("System") || r.Name.StartsWith("Microsoft") || r.Name == "netstandard" || r.Name == "mscorlib" || !seen.Add(r.Name)) continue;
+					try { todo.Enqueue(Assembly.Load(r)); }
+					catch (Exception) { }
+				}
 		}
 	}
 }

@@ -13,7 +13,6 @@ namespace UnityEngine
 		internal bool mDontDestroy;
 		string mTag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
@@ -25,10 +24,6 @@ namespace UnityEngine
 			mComponents.Add(mTransform);
 			Engine.Register(this);
 		}
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		public GameObject gameObject { get { return this; } }
 		public Transform transform { get { return mTransform; } }
@@ -37,7 +32,6 @@ namespace UnityEngine
 			get { return mTag; }
 			set { mTag = string.IsNullOrEmpty(value) ? "Untagged" : value; }
 		}
-		public bool CompareTag(string t) { return mTag == t; }
 
 		public bool activeSelf { get { return mActiveSelf; } }
 		public bool activeInHierarchy
@@ -57,19 +51,12 @@ namespace UnityEngine
 			mActiveSelf = value;
 			Engine.SyncTree(this);
 		}
-		public void SetActiveRecursively(bool state)
-		{
-			mActiveSelf = state;
-			foreach (Transform t in mTransform.mChildren.ToArray()) t.mGameObject.SetActiveRecursively(state);
-			Engine.SyncTree(this);
-		}
 
 		public Component AddComponent(Type type)
 		{
 			if (mDestroyed) return null;
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type need in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (need != null && (object)GetComponent(need) == null) AddComponent(need);
+				if (rc.mType != null && (object)GetComponent(rc.mType) == null) AddComponent(rc.mType);
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.mGameObject = this;
 			mComponents.Add(c);
@@ -135,16 +122,6 @@ namespace UnityEngine
 		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Cast<T>(GetComponentsInChildren(typeof(T), includeInactive)); }
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = mTransform; (object)t != null; t = t.mParent)
-			{
-				Component c = t.mGameObject.GetComponent(type);
-				if ((object)c != null) return c;
-			}
-			return null;
-		}
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 		internal static T[] Cast<T>(Component[] all)
 		{
 			T[] r = new T[all.Length];
@@ -153,14 +130,8 @@ namespace UnityEngine
 		}
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
-		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -229,13 +200,6 @@ namespace UnityEngine
 				if (go.mTag == tag && go.activeInHierarchy) r.Add(go);
 			return r.ToArray();
 		}
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>();
-			go.AddComponent<MeshRenderer>();
-			return go;
-		}
 	}
 
 	public class Component : Object
@@ -245,15 +209,11 @@ namespace UnityEngine
 		public GameObject gameObject { get { return mGameObject; } }
 		public Transform transform { get { return (object)mGameObject != null ? mGameObject.mTransform : null; } }
 		public string tag { get { return mGameObject.tag; } set { mGameObject.tag = value; } }
-		public bool CompareTag(string t) { return mGameObject.CompareTag(t); }
 
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 
@@ -268,8 +228,6 @@ namespace UnityEngine
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return mGameObject.GetComponentsInChildren(type, includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return mGameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return mGameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component GetComponentInParent(Type type) { return mGameObject.GetComponentInParent(type); }
-		public T GetComponentInParent<T>() { return mGameObject.GetComponentInParent<T>(); }
 
 		public void SendMessage(string methodName) { mGameObject.SendMessage(methodName); }
 		public void SendMessage(string methodName, object value) { mGameObject.SendMessage(methodName, value); }
@@ -298,6 +256,5 @@ namespace UnityEngine
 				if ((object)mb != null) Engine.Sync(mb);
 			}
 		}
-		public bool isActiveAndEnabled { get { return mEnabled && (object)mGameObject != null && mGameObject.activeInHierarchy; } }
 	}
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
 	{
 		internal bool mAwoken, mOnEnabled, mStarted;
 		internal List<Coroutine> mCoroutines = new List<Coroutine>();
-		public bool useGUILayout = true;
-
-		public static void print(object message) { Debug.Log(message); }
 
 		public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
@@ -21,7 +18,6 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
 		public Coroutine StartCoroutine(string methodName, object value)
 		{
@@ -51,8 +47,6 @@ namespace UnityEngine
 		internal float mSeconds;
 		public WaitForSeconds(float seconds) { mSeconds = seconds; }
 	}
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public sealed class Coroutine : YieldInstruction
 	{
@@ -78,7 +72,6 @@ namespace UnityEngine
 			if (w == null) return true;
 			if (w is WaitForSeconds) return Time.time + 1e-4f >= mResumeAt;
 			if (w is Coroutine) return ((Coroutine)w).mDone;
-			if (w is WWW) return ((WWW)w).isDone;
 			if (w is AsyncOperation) return ((AsyncOperation)w).isDone;
 			return true;
 		}

@@ -19,7 +19,6 @@ namespace UnityEngine
 		}
 		internal string mName0 { get { return mName; } set { mName = value ?? ""; } }
 
-		public int GetInstanceID() { return mId; }
 		public override int GetHashCode() { return mId; }
 		public override bool Equals(object o) { return this == (o as Object) && (o == null || o is Object); }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
@@ -41,9 +40,7 @@ namespace UnityEngine
 			Engine.QueueDestroy(obj, t);
 		}
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
-		public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
+		public static void DestroyImmediate(Object obj)
 		{
 			if (IsNull(obj)) return;
 			Engine.DestroyNow(obj);
@@ -80,12 +77,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				if (type.IsAssignableFrom(typeof(GameObject))) { found.Add(go); continue; }
 				foreach (Component c in go.mComponents)
-				{
-					if (!type.IsInstanceOfType(c) || !c) continue;
-					Behaviour b = c as Behaviour;
-					if ((object)b != null && !b.enabled) continue;
-					found.Add(c);
-				}
+					if (type.IsInstanceOfType(c) && !c.mDestroyed) found.Add(c);
 			}
 			return found.ToArray();
 		}
@@ -101,40 +93,19 @@ namespace UnityEngine
 	[Flags]
 	public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSave = 4, NotEditable = 8, HideAndDontSave = 13 }
 	public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-	public enum Space { World = 0, Self = 1 }
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public string componentMenu;
+		public AddComponentMenu(string menuName) { }
 	}
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1, m_Type2;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+		internal readonly Type mType;
+		public RequireComponent(Type requiredComponent) { mType = requiredComponent; }
 	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public class PropertyAttribute : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class RangeAttribute : PropertyAttribute
-	{
-		public readonly float min, max;
-		public RangeAttribute(float min, float max) { this.min = min; this.max = max; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class TooltipAttribute : PropertyAttribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
-	}
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
 }

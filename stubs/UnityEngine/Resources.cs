@@ -1,10 +1,8 @@
-// Stand-in for the Unity engine: Resources (files under a resources folder), TextAsset, AssetBundle (a folder), WWW, WWWForm, AsyncOperation (plain stand-in, not Unity's code).
+// Stand-in for the Unity engine: Resources (files under a resources folder), TextAsset, AssetBundle (a folder), WWW (files), AsyncOperation (plain stand-in, not Unity's code).
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 using System.Text;
-using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -13,7 +11,6 @@ namespace UnityEngine
 		internal byte[] mBytes = new byte[0];
 		public byte[] bytes { get { return mBytes; } }
 		public string text { get { return WWW.Decode(mBytes); } }
-		public override string ToString() { return text; }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -21,8 +18,6 @@ namespace UnityEngine
 		bool mDone;
 		public bool isDone { get { return mDone; } }
 		public float progress { get { return mDone ? 1f : 0f; } }
-		public int priority;
-		public bool allowSceneActivation = true;
 		internal void Finish() { mDone = true; }
 		internal static AsyncOperation Done() { AsyncOperation op = new AsyncOperation(); op.mDone = true; return op; }
 	}
@@ -38,7 +33,7 @@ namespace UnityEngine
 		internal const string ViewExt = ".prefab.json";
 
 		/// The folder Resources.Load reads: by default src/Assets/Resources found above the current or the program's folder.
-		public static string Root
+		internal static string Root
 		{
 			get
 			{
@@ -137,7 +132,7 @@ namespace UnityEngine
 			else if (type == typeof(Material)) o = new Material((Shader)null);
 			else if (type == typeof(AudioClip)) o = new AudioClip { mLength = 1f };
 			else if (type == typeof(AnimationClip)) o = new AnimationClip { mLength = 1f };
-			else if (type.GetConstructor(Type.EmptyTypes) != null) o = (Object)Activator.CreateInstance(type);
+			else if (type.GetConstructor(Type.EmptyTypes) != null) o = (Object)Activator.CreateInstance(type, true);
 			else return null;
 			o.name = Path.GetFileName(path);
 			sCache[key] = o;
@@ -176,15 +171,7 @@ namespace UnityEngine
 			}
 			return r.ToArray();
 		}
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			Object[] all = LoadAll(path, typeof(T));
-			T[] r = new T[all.Length];
-			for (int i = 0; i < all.Length; i++) r[i] = (T)all[i];
-			return r;
-		}
 		public static AsyncOperation UnloadUnusedAssets() { return AsyncOperation.Done(); }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 
 	/// A bundle is a folder laid out like the resources folder (Load by file name or relative path); WWW of anything else gives no bundle.
@@ -194,11 +181,6 @@ namespace UnityEngine
 		Dictionary<string, List<string>> mIndex;
 		readonly Dictionary<string, Object> mCache = new Dictionary<string, Object>();
 		internal AssetBundle(string folder) { mFolder = folder; }
-		public Object mainAsset { get { return null; } }
-
-		public static AssetBundle CreateFromFile(string path) { return Directory.Exists(path) ? new AssetBundle(path) : null; }
-
-		public bool Contains(string name) { return Files(name).Count > 0; }
 		List<string> Files(string name)
 		{
 			List<string> r = new List<string>();
@@ -219,72 +201,21 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public T Load<T>(string name) where T : Object { return (T)Load(name, typeof(T)); }
-		public Object LoadAsset(string name) { return Load(name, null); }
-		public Object LoadAsset(string name, Type type) { return Load(name, type); }
-		public Object[] LoadAll() { return LoadAll(null); }
-		public Object[] LoadAll(Type type)
-		{
-			List<Object> r = new List<Object>();
-			if (mFolder == null) return r.ToArray();
-			Files("");
-			foreach (List<string> files in mIndex.Values)
-				foreach (string f in files) { Object o = Resources.LoadFile(f, type, mCache); if (o != null) r.Add(o); }
-			return r.ToArray();
-		}
-		public void Unload(bool unloadAllLoadedObjects) { mCache.Clear(); }
 	}
 
-	public sealed class WWWForm
+	/// file:// URLs (or plain paths) are read at once; a folder gives an AssetBundle. Other URLs fail with an error.
+	public sealed class WWW
 	{
-		readonly List<KeyValuePair<string, string>> mFields = new List<KeyValuePair<string, string>>();
-		public Dictionary<string, string> headers = new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
-		public void AddField(string fieldName, string value) { mFields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public byte[] data
-		{
-			get
-			{
-				StringBuilder sb = new StringBuilder();
-				foreach (KeyValuePair<string, string> kv in mFields)
-				{
-					if (sb.Length > 0) sb.Append('&');
-					sb.Append(Uri.EscapeDataString(kv.Key)).Append('=').Append(Uri.EscapeDataString(kv.Value));
-				}
-				return Encoding.UTF8.GetBytes(sb.ToString());
-			}
-		}
-	}
-
-	/// file:// is read at once (a folder becomes an AssetBundle); http(s) is fetched in the background; isDone when finished.
-	public sealed class WWW : IDisposable
-	{
-		static readonly HttpClient sHttp = new HttpClient();
-		readonly string mUrl;
-		volatile bool mDone;
 		byte[] mBytes = new byte[0];
 		string mError;
 		string mFolder;
 		AssetBundle mBundle;
-		Texture2D mTexture;
-		public Dictionary<string, string> responseHeaders = new Dictionary<string, string>();
-		public int threadPriority;
 
-		public WWW(string url) : this(url, (byte[])null, null) { }
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		public WWW(string url)
 		{
-			mUrl = url ?? "";
-			if (mUrl.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !mUrl.Contains("://")) ReadFile();
-			else if (mUrl.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || mUrl.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-				Task.Run(() => Fetch(postData, headers));
-			else { mError = "Unsupported URL"; mDone = true; }
-		}
-
-		void ReadFile()
-		{
-			string path = mUrl.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(mUrl.Substring(7)) : mUrl;
+			url = url ?? "";
+			if (url.Contains("://") && !url.StartsWith("file://", StringComparison.OrdinalIgnoreCase)) { mError = "Unsupported URL " + url; return; }
+			string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
 			if (path.Length > 2 && path[0] == '/' && path[2] == ':') path = path.Substring(1);
 			try
 			{
@@ -292,65 +223,23 @@ namespace UnityEngine
 				else mBytes = File.ReadAllBytes(path);
 			}
 			catch (Exception e) { mError = "Couldn't open file " + path + ": " + e.Message; }
-			mDone = true;
 		}
 
-		async Task Fetch(byte[] postData, Dictionary<string, string> headers)
-		{
-			try
-			{
-				HttpRequestMessage req = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, mUrl);
-				if (postData != null)
-				{
-					req.Content = new ByteArrayContent(postData);
-					if (headers != null)
-						foreach (KeyValuePair<string, string> h in headers)
-							if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) req.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
-				}
-				using (HttpResponseMessage res = await sHttp.SendAsync(req).ConfigureAwait(false))
-				{
-					byte[] body = await res.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-					Dictionary<string, string> rh = new Dictionary<string, string>();
-					foreach (var h in res.Headers) rh[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
-					responseHeaders = rh;
-					if (!res.IsSuccessStatusCode) mError = (int)res.StatusCode + " " + res.ReasonPhrase;
-					mBytes = body;
-				}
-			}
-			catch (Exception e) { mError = e.Message; }
-			mDone = true;
-		}
-
-		public string url { get { return mUrl; } }
-		public bool isDone { get { return mDone; } }
-		public float progress { get { return mDone ? 1f : 0f; } }
-		public float uploadProgress { get { return mDone ? 1f : 0f; } }
-		public int bytesDownloaded { get { return mDone ? mBytes.Length : 0; } }
-		public string error { get { return mDone ? mError : null; } }
-		public byte[] bytes { get { return mDone ? mBytes : new byte[0]; } }
-		public string text { get { return mDone ? Decode(mBytes) : ""; } }
+		public bool isDone { get { return true; } }
+		public float progress { get { return 1f; } }
+		public int bytesDownloaded { get { return mBytes.Length; } }
+		public string error { get { return mError; } }
+		public byte[] bytes { get { return mBytes; } }
+		public string text { get { return Decode(mBytes); } }
 		public AssetBundle assetBundle
 		{
 			get
 			{
-				if (!mDone || mFolder == null) return null;
+				if (mFolder == null) return null;
 				if (mBundle == null) mBundle = new AssetBundle(mFolder);
 				return mBundle;
 			}
 		}
-		public Texture2D texture
-		{
-			get
-			{
-				if (mTexture == null) { mTexture = new Texture2D(4, 4); mTexture.LoadImage(bytes); }
-				return mTexture;
-			}
-		}
-		public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
-		public AudioClip audioClip { get { return new AudioClip { mLength = 1f }; } }
-		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s ?? ""); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace('+', ' ')); }
 
 		internal static string Decode(byte[] b)
 		{

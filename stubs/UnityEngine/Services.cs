@@ -11,14 +11,8 @@ namespace UnityEngine
 		static float sTimeScale = 1f;
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
-		public static float unscaledDeltaTime { get; private set; }
-		public static float unscaledTime { get { return realtimeSinceStartup; } }
 		public static float realtimeSinceStartup { get; private set; }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return time; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
-		public static float maximumDeltaTime { get; set; } = 0.333f;
 		public static int frameCount { get; private set; }
 		public static float timeScale { get { return sTimeScale; } set { sTimeScale = Math.Max(0f, value); } }
 
@@ -26,14 +20,13 @@ namespace UnityEngine
 		{
 			if (dt < 0f) dt = 0f;
 			frameCount++;
-			unscaledDeltaTime = dt;
 			realtimeSinceStartup += dt;
-			deltaTime = Math.Min(dt, maximumDeltaTime) * sTimeScale;
+			deltaTime = Math.Min(dt, 1f / 3f) * sTimeScale;
 			time += deltaTime;
 		}
 		internal static void Clear()
 		{
-			time = deltaTime = unscaledDeltaTime = realtimeSinceStartup = 0f;
+			time = deltaTime = realtimeSinceStartup = 0f;
 			frameCount = 0;
 			sTimeScale = 1f;
 			fixedDeltaTime = 0.02f;
@@ -44,8 +37,6 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
-
 		static void Write(LogType type, object message)
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -54,66 +45,28 @@ namespace UnityEngine
 			Engine.OnLog(text, type);
 		}
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 
 	public static class Random
 	{
-		static System.Random sRandom = new System.Random();
-		public static int seed { set { sRandom = new System.Random(value); } }
+		static readonly System.Random sRandom = new System.Random();
 		public static float value { get { return (float)sRandom.NextDouble(); } }
 		/// min inclusive, max exclusive (returns min when max <= min).
 		public static int Range(int min, int max) { return max <= min ? min : sRandom.Next(min, max); }
 		/// min and max inclusive.
 		public static float Range(float min, float max) { return min + (float)sRandom.NextDouble() * (max - min); }
-		public static Vector2 insideUnitCircle
-		{
-			get { float a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(value); return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r); }
-		}
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)Math.Pow(value, 1.0 / 3.0); } }
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float z = Range(-1f, 1f), a = Range(0f, Mathf.PI * 2f), r = Mathf.Sqrt(1f - z * z);
-				return new Vector3(Mathf.Cos(a) * r, Mathf.Sin(a) * r, z);
-			}
-		}
-		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 	}
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+		None = 0, Escape = 27,
 		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Delete = 127,
-		UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Insert = 277, Home = 278, End = 279, PageUp = 280, PageDown = 281,
-		F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-		RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-		Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319
-	}
-
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-	public struct Touch
-	{
-		public int fingerId;
-		public Vector2 position, deltaPosition;
-		public float deltaTime;
-		public int tapCount;
-		public TouchPhase phase;
+		Delete = 127
 	}
 
 	public static class Input
@@ -128,17 +81,7 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) { return sButtons[button]; }
 		public static bool GetMouseButtonDown(int button) { return sButtons[button] && !sButtonsBefore[button]; }
 		public static bool GetMouseButtonUp(int button) { return !sButtons[button] && sButtonsBefore[button]; }
-		public static bool GetKey(KeyCode key) { return sKeys.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return sKeys.Contains(key) && !sKeysBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !sKeys.Contains(key) && sKeysBefore.Contains(key); }
-		public static bool anyKey { get { return sKeys.Count > 0 || sButtons[0] || sButtons[1] || sButtons[2]; } }
-		public static bool anyKeyDown { get { foreach (KeyCode k in sKeys) if (!sKeysBefore.Contains(k)) return true; return false; } }
-		public static int touchCount { get { return 0; } }
-		public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
-		public static bool multiTouchEnabled { get; set; }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static string inputString { get { return ""; } }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 
 		internal static void EndFrame()
 		{
@@ -160,18 +103,9 @@ namespace UnityEngine
 	{
 		public static int width { get { return 960; } }
 		public static int height { get { return 640; } }
-		public static float dpi { get { return 160f; } }
-		public static bool fullScreen { get; set; }
-		public static int sleepTimeout { get; set; }
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
-	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13
-	}
+	public enum RuntimePlatform { WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
 	public static class Application
 	{
@@ -183,7 +117,6 @@ namespace UnityEngine
 		public static int loadedLevel { get { return sLoadedLevel; } }
 		public static string loadedLevelName { get { return sLoadedLevelName; } }
 		public static int levelCount { get { return Engine.SceneCount; } }
-		public static bool isLoadingLevel { get { return false; } }
 		public static void LoadLevel(string name) { Engine.RequestLevel(name); }
 		public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 		public static AsyncOperation LoadLevelAsync(string name) { return Engine.RequestLevel(name); }
@@ -199,16 +132,6 @@ namespace UnityEngine
 		}
 
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
-		public static bool isPlaying { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool runInBackground { get; set; }
-		public static int targetFrameRate { get; set; } = -1;
-		public static string unityVersion { get { return "4.3.4f1"; } }
-		public static string version { get { return "1.0"; } }
-		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 
 		public static string persistentDataPath
 		{
@@ -232,8 +155,6 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-	public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
 	/// Values kept in memory and written to PlayerPrefs.txt in Application.persistentDataPath by Save.
 	public static class PlayerPrefs
@@ -301,27 +222,13 @@ namespace UnityEngine
 		public static void DeleteAll() { Values.Clear(); }
 	}
 
-	public enum DeviceType { Unknown, Handheld, Console, Desktop }
 	public static class SystemInfo
 	{
 		public static bool supportsImageEffects { get { return true; } }
-		public static bool supportsRenderTextures { get { return true; } }
-		public static string deviceUniqueIdentifier { get { return "standin-device"; } }
-		public static string deviceModel { get { return "PC"; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 4096; } }
-		public static int graphicsMemorySize { get { return 512; } }
-		public static DeviceType deviceType { get { return DeviceType.Desktop; } }
 	}
 
 	public static class QualitySettings
 	{
 		public static int masterTextureLimit { get; set; }
-		public static int vSyncCount { get; set; }
-		public static int GetQualityLevel() { return sLevel; }
-		public static void SetQualityLevel(int index) { sLevel = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { sLevel = index; }
-		static int sLevel;
 	}
 }

@@ -11,13 +11,12 @@ namespace UnityEngine
 		Vector3 mLocalPosition = Vector3.zero;
 		Quaternion mLocalRotation = Quaternion.identity;
 		Vector3 mLocalScale = Vector3.one;
-		public bool hasChanged;
 
 		internal Transform() { }
 
-		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; hasChanged = true; } }
-		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; hasChanged = true; } }
-		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; hasChanged = true; } }
+		public Vector3 localPosition { get { return mLocalPosition; } set { mLocalPosition = value; } }
+		public Quaternion localRotation { get { return mLocalRotation; } set { mLocalRotation = value; } }
+		public Vector3 localScale { get { return mLocalScale; } set { mLocalScale = value; } }
 		public Vector3 localEulerAngles { get { return mLocalRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
 		public Vector3 position
@@ -31,32 +30,11 @@ namespace UnityEngine
 			set { localRotation = (object)mParent == null ? value : Quaternion.Inverse(mParent.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return (object)mParent == null ? mLocalScale : Vector3.Scale(mParent.lossyScale, mLocalScale); }
 		}
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-		public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
-		public Matrix4x4 localToWorldMatrix
-		{
-			get
-			{
-				Matrix4x4 m = Matrix4x4.TRS(mLocalPosition, mLocalRotation, mLocalScale);
-				return (object)mParent == null ? m : mParent.localToWorldMatrix * m;
-			}
-		}
-		public Matrix4x4 worldToLocalMatrix
-		{
-			get
-			{
-				Quaternion inv = Quaternion.Inverse(mLocalRotation);
-				Vector3 s = new Vector3(Inv(mLocalScale.x), Inv(mLocalScale.y), Inv(mLocalScale.z));
-				Matrix4x4 m = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, s) * Matrix4x4.TRS(Vector3.zero, inv, Vector3.one)
-					* Matrix4x4.TRS(-mLocalPosition, Quaternion.identity, Vector3.one);
-				return (object)mParent == null ? m : m * mParent.worldToLocalMatrix;
-			}
-		}
 		static float Inv(float f) { return f == 0f ? 0f : 1f / f; }
 
 		public Vector3 TransformPoint(Vector3 p)
@@ -64,58 +42,26 @@ namespace UnityEngine
 			Vector3 v = mLocalPosition + mLocalRotation * Vector3.Scale(mLocalScale, p);
 			return (object)mParent == null ? v : mParent.TransformPoint(v);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 q = (object)mParent == null ? p : mParent.InverseTransformPoint(p);
 			q = Quaternion.Inverse(mLocalRotation) * (q - mLocalPosition);
 			return new Vector3(q.x * Inv(mLocalScale.x), q.y * Inv(mLocalScale.y), q.z * Inv(mLocalScale.z));
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 TransformDirection(float x, float y, float z) { return rotation * new Vector3(x, y, z); }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-		public void Translate(Vector3 translation, Space relativeTo)
-		{
-			position += relativeTo == Space.World ? translation : TransformDirection(translation);
-		}
 		public void Translate(Vector3 translation, Transform relativeTo)
 		{
 			position += (object)relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
 		}
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-		public void Rotate(Vector3 eulerAngles, Space relativeTo)
-		{
-			Quaternion q = Quaternion.Euler(eulerAngles);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-		public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-		public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self) localRotation = mLocalRotation * q;
-			else rotation = q * rotation;
-		}
-		public void RotateAround(Vector3 point, Vector3 axis, float angle)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			position = point + q * (position - point);
-			rotation = q * rotation;
-		}
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
-		public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
-		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+		// rotations are in local (Self) space, as Unity's default
+		public void Rotate(Vector3 eulerAngles) { localRotation = mLocalRotation * Quaternion.Euler(eulerAngles); }
+		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
+		public void Rotate(Vector3 axis, float angle) { localRotation = mLocalRotation * Quaternion.AngleAxis(angle, axis); }
+		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;
-			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d, worldUp);
+			if (d.sqrMagnitude > 1e-12f) rotation = Quaternion.LookRotation(d);
 		}
 
 		public Transform parent
@@ -123,8 +69,7 @@ namespace UnityEngine
 			get { return mParent; }
 			set { SetParent(value, true); }
 		}
-		public void SetParent(Transform p) { SetParent(p, true); }
-		public void SetParent(Transform p, bool worldPositionStays)
+		internal void SetParent(Transform p, bool worldPositionStays)
 		{
 			if ((object)p == (object)mParent) return;
 			for (Transform t = p; (object)t != null; t = t.mParent)
@@ -147,28 +92,10 @@ namespace UnityEngine
 			}
 			Engine.SyncTree(mGameObject);
 		}
-		public Transform root { get { Transform t = this; while ((object)t.mParent != null) t = t.mParent; return t; } }
+		internal Transform root { get { Transform t = this; while ((object)t.mParent != null) t = t.mParent; return t; } }
 		public int childCount { get { return mChildren.Count; } }
 		public int GetChildCount() { return mChildren.Count; }
 		public Transform GetChild(int index) { return mChildren[index]; }
-		public int GetSiblingIndex() { return (object)mParent == null ? 0 : mParent.mChildren.IndexOf(this); }
-		public void SetSiblingIndex(int index)
-		{
-			if ((object)mParent == null) return;
-			mParent.mChildren.Remove(this);
-			mParent.mChildren.Insert(Mathf.Clamp(index, 0, mParent.mChildren.Count), this);
-		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public bool IsChildOf(Transform p)
-		{
-			for (Transform t = this; (object)t != null; t = t.mParent) if ((object)t == (object)p) return true;
-			return false;
-		}
-		public void DetachChildren()
-		{
-			foreach (Transform c in mChildren.ToArray()) c.SetParent(null, true);
-		}
 		public Transform Find(string name)
 		{
 			if (name == null) return null;

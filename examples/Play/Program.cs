@@ -25,18 +25,7 @@ static class Program
             else if (args[i] == "--resources") Engine.ResourcesRoot = args[i + 1];
         }
 
-        // The build's scene list: 0 the start, 1 the hometown, then map n at index n + 1
-        // (Download.LoadLevelAsync), named by the map table's file name; then the hero choice.
-        Engine.RegisterScene("Start", BuildStart);
-        Engine.RegisterScene("Hometown", BuildHometown);
-        Config.MapDataMgr maps = Config.MapDataMgr.Instance();
-        for (int i = 0; i < maps.GetMapCount(); i++)
-        {
-            string file = maps.GetMapDataByIndex(i).fileName;
-            Engine.RegisterScene(file.Replace(".unity", ""), BuildMap);
-        }
-        Engine.RegisterScene("SelectHero", BuildSelectHero);
-
+        Scenes.Register();
         Engine.LoadScene("Start");
         Frames(1);
         while (!Engine.QuitRequested)
@@ -114,79 +103,5 @@ static class Program
         }
         Console.WriteLine(text);
         for (int i = 0; i < t.childCount; i++) Show(t.GetChild(i), indent + "  ");
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        if (parent != null) go.transform.parent = parent.transform;
-        return go;
-    }
-
-    // Scene 0: the UI root (its camera and the message panel's anchors, where MessageBox puts boxes) and the object
-    // holding PlatformAPI and NetSingletonInit, which start the game, load its tables and open the login screens.
-    static void BuildStart()
-    {
-        GameObject root = Child(null, "RootOfAllUI");
-        GameObject camera = Child(root, "Camera");
-        Camera cam = camera.AddComponent<Camera>();
-        cam.orthographic = true;
-        camera.AddComponent<UICamera>();
-        GameObject msgPanel = Child(root, "MsgPanel");
-        msgPanel.AddComponent<UIPanel>();
-        foreach (string side in new[] { "Anchor-Center", "Anchor-Right", "Anchor-Left" })
-        {
-            GameObject anchor = Child(msgPanel, side);
-            anchor.AddComponent<UIAnchor>().uiCamera = cam;
-            Child(anchor, "offset");
-        }
-
-        // Built inactive and then switched on, as a scene loads: every Awake sees the fields set.
-        GameObject main = Child(null, "UIMainScence_1");
-        main.SetActive(false);
-        main.AddComponent<PlatformAPI>();
-        main.AddComponent<NetSingletonInit>().uiRoot = root;
-        main.SetActive(true);
-    }
-
-    static GameObject MainCamera(GameObject parent)
-    {
-        GameObject camera = Child(parent, "Main Camera");
-        camera.tag = "MainCamera";
-        camera.AddComponent<Camera>();
-        camera.AddComponent<AudioListener>();
-        return camera;
-    }
-
-    // Scene 1: the hometown (UIRootLoad opens the main menu in the UI root; the player appears at StartPos).
-    static void BuildHometown()
-    {
-        GameObject scene = Child(null, "UIMainScence");
-        scene.SetActive(false);
-        scene.AddComponent<UIRootLoad>();
-        MainCamera(scene).AddComponent<MainScenceDrag>();
-        Child(Child(scene, "Lights"), "Directional light Main").AddComponent<Light>();
-        scene.SetActive(true);
-        GameObject startPos = Child(null, "StartPos");
-        startPos.AddComponent<MainScenceSetting>();
-        Child(startPos, "Pos1");
-    }
-
-    // A map: its camera and the level root; actors come from the server's answers.
-    static void BuildMap()
-    {
-        MainCamera(null);
-        Child(null, "Level");
-    }
-
-    // The hero choice after naming a new player: the heroes' models and the scene that UIChooseHeroUpdate switches.
-    static void BuildSelectHero()
-    {
-        MainCamera(null);
-        GameObject heroRoot = Child(null, "HeroRoot");
-        Child(heroRoot, "Camera1").AddComponent<Camera>();
-        for (int id = 1; id <= 4; id++) Child(heroRoot, "Hero_" + id).SetActive(false);
-        Child(null, "scene");
-        Child(null, "SelectHero").AddComponent<SelectHero>();
     }
 }

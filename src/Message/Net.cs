@@ -153,6 +153,7 @@ namespace Message
                 mDelayDatas.RemoveAt(i);
                 Client.allowToPickCoint((int)data[0], (int)data[1], (int)data[2], (int)data[3], (string)data[4], (int)data[5], (int)data[6]);
             }
+            DelayRun.Update();
         }
 
         public void TryConnect()

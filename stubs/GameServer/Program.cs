@@ -6,7 +6,8 @@ namespace GameServer
 {
     public static class Program
     {
-        // Usage: GameServer [port] [--guest-name NAME]; the port defaults to GAME_SERVER_PORT, then 9000 (NetSingletonInit.Port).
+        // Usage: GameServer [port] [--guest-name NAME] [--guide N] [--map-progress N]; the port defaults to GAME_SERVER_PORT,
+        // then 9000 (NetSingletonInit.Port). --guide 30 --map-progress 2: the login data of a player past the guide (all menus open).
         // The game server listens on port + 1. Stops on a "quit" line or Ctrl+C.
         public static int Main(string[] args)
         {
@@ -22,6 +23,14 @@ namespace GameServer
                 if (args[i] == "--guest-name" && i + 1 < args.Length)
                 {
                     stand.GuestName = args[++i];
+                }
+                else if (args[i] == "--guide" && i + 1 < args.Length)
+                {
+                    stand.FinishGuide = int.Parse(args[++i]);
+                }
+                else if (args[i] == "--map-progress" && i + 1 < args.Length)
+                {
+                    stand.MapProgress = int.Parse(args[++i]);
                 }
                 else
                 {

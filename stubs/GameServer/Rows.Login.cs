@@ -1,4 +1,7 @@
 // Stand-in for the game's server: the reply rows for job 1 (start, pick a server, log in, new player name) and buying a hero.
+using System;
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public partial class Stand
@@ -14,6 +17,10 @@ namespace GameServer
         public const short ID_Version = 233;
         public const short ID_ServerInfos = 277;
         public const short ID_checkNameExistAck = 279;
+        public const short ID_sendTimeLimitData = 331;
+        public const short ID_LevelGiftInit = 334;
+        public const short ID_sendUserFinishGuide = 313;
+        public const short ID_playerExtraInfo = 236;
 
         // Request ids (Message.Server).
         public const short ID_Login = 30;
@@ -22,6 +29,13 @@ namespace GameServer
         public const short ID_InitName = 95;
         public const short ID_checkNameExist = 164;
         public const short ID_LoginGuest = 205;
+        public const short ID_RequestExtraData = 167;
+
+        // What every account's login data says of the guide steps done and the heroes' map progress (a new player: 0 and 1).
+        public int FinishGuide = 0;
+        public int MapProgress = 1;
+        // The note the Version message carries: shown before the login when not empty.
+        public string Note = "";
 
         private void RowsLogin()
         {
@@ -39,12 +53,27 @@ namespace GameServer
             Game[ID_checkNameExist] = r => new[] { new Reply(ID_checkNameExistAck).Byte(0) };   // 0: the name is free
             Game[ID_InitName] = InitName;
             Game[ID_buyHero] = BuyHero;
+
+            // sent by the client after LoginAck; other jobs answer it too: playerExtraInfo(guildID, onlineTime,
+            // onlineBonusGotCount) goes first (no guild, just online, no online bonus taken)
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(ID_RequestExtraData, out before);
+            Game[ID_RequestExtraData] = r =>
+            {
+                List<Reply> replies = new List<Reply>();
+                replies.Add(new Reply(ID_playerExtraInfo).Int32(0).Int32(0).Int32(0));
+                if (before != null)
+                {
+                    replies.AddRange(before(r) ?? new Reply[0]);
+                }
+                return replies.ToArray();
+            };
         }
 
         // Version(version, note): 0 is never newer than the client's; an empty note goes on to log in.
-        private static Reply Version()
+        private Reply Version()
         {
-            return new Reply(ID_Version).Int32(0).String("");
+            return new Reply(ID_Version).Int32(0).String(Note);
         }
 
         // ServerInfos: name, id, ip bytes, port, version, playerPer (4 = closed)
@@ -73,7 +102,7 @@ namespace GameServer
             }
             Account account = FindAccount(name) ?? NewAccount(name, password);
             r.Session.Account = account;
-            Reply[] replies = new Reply[account.Heroes.Count + 4];
+            Reply[] replies = new Reply[account.Heroes.Count + 7];
             replies[0] = LoginAck(1, account);
             replies[1] = EquipInit(account, 0);
             replies[2] = HeroInit(account);
@@ -81,6 +110,9 @@ namespace GameServer
             {
                 replies[3 + i] = new Reply(ID_playerHeroSkin).Int32(account.Heroes[i]).Int32s(1);
             }
+            replies[replies.Length - 4] = new Reply(ID_sendUserFinishGuide).Int32(FinishGuide);
+            replies[replies.Length - 3] = new Reply(ID_sendTimeLimitData).Int32s().Bytes();   // no time-limited bonus
+            replies[replies.Length - 2] = new Reply(ID_LevelGiftInit).Int16s();               // no level gift taken yet
             replies[replies.Length - 1] = new Reply(ID_playerHeroSkin).Int32(0).Int32s();   // hero 0: login data done
             return replies;
         }
@@ -115,21 +147,23 @@ namespace GameServer
         }
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
-        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, map progress 1, skin 1)
-        private static Reply HeroInit(Account a)
+        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress
+        private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
             int[] ones = new int[n];
             int[] zeros = new int[n];
+            int[] progress = new int[n];
             for (int i = 0; i < n; i++)
             {
                 ones[i] = 1;
+                progress[i] = MapProgress;
             }
             int[] weapons = a.EquipIDs.GetRange(0, n).ToArray();
             return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(ones).Int32s(zeros).Int32s(ones)
                 .Int32s(zeros).Int32s(weapons).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros)
-                .Int32s(zeros).Int32s(zeros).Int32s(ones).Int32s(ones).Int32s(zeros);
+                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(ones).Int32s(zeros);
         }
 
         // InitName(name, heroID) -> the hero's weapon, then InitNameAck(name, heroID, equipID, mapID of the first battle)

@@ -12,10 +12,10 @@ namespace Config
 		{
 			ITEM_EQUITP = 1,
 			ITEM_EQUITP_WEAPON = 1,
-			Box = 4,
+			Box = 16,
 			ITEM_EQUITP_CLOTHES = 5,
 			ITEM_EQUITP_HELMET = 6,
-			RuneBox = 9,
+			RuneBox = 17,
 		}
 
 		public enum SubType

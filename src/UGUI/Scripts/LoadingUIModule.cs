@@ -21,6 +21,7 @@ public class LoadingUIModule : MonoBehaviour
 			mProgress = bar.GetComponent<UISlider>();
 		}
 		int mapID = Client.getEnterMapID();
+		Client.sHeroID = Client.getSelectedHeroID();
 		PlatformAPI.loadedLevel = mapID + 1;
 		mLoad = Download.LoadLevelAsync(mapID);
 		if (mLoad == null)

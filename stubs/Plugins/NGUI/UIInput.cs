@@ -6,6 +6,10 @@ public class UIInput : MonoBehaviour
 	string mText = "";
 	UILabel mLabel;
 
+	// Where the typed text goes when the player presses Enter (this object when unset), as a view sets it.
+	public GameObject eventReceiver;
+	public string functionName = "OnSubmit";
+
 	public string text
 	{
 		get { return mText; }
@@ -25,5 +29,13 @@ public class UIInput : MonoBehaviour
 			if (value) UICamera.selectedObject = gameObject;
 			else if (UICamera.selectedObject == gameObject) UICamera.selectedObject = null;
 		}
+	}
+
+	// The player presses Enter: functionName(text) is sent to eventReceiver. The host and tests press it through here.
+	public void Submit()
+	{
+		if (!enabled) return;
+		GameObject go = eventReceiver != null ? eventReceiver : gameObject;
+		go.SendMessage(functionName, mText, SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -3,7 +3,22 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
+	public GameObject eventReceiver;
+	public string functionName = "OnSliderChange";
+
 	float mValue = 1f;
 
-	public float sliderValue { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	// a changed value is sent to eventReceiver's functionName, as NGUI's slider does
+	public float sliderValue
+	{
+		get { return mValue; }
+		set
+		{
+			float v = Mathf.Clamp01(value);
+			if (v == mValue) return;
+			mValue = v;
+			if (eventReceiver != null && !string.IsNullOrEmpty(functionName))
+				eventReceiver.SendMessage(functionName, mValue, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }

@@ -635,6 +635,7 @@ public class UIMessageUpdate : MonoBehaviour
 
     void ClickBtnBack()
     {
-        MessageBoxSpace.InfoBox.RemovePointBox("PanelMessage");
+        Config.UIPanelMgr.Instance().setCurPanelIndex(0);
+        Config.UIPanelMgr.Instance().UIPanelLoad();
     }
 }

@@ -1090,6 +1090,7 @@ namespace Message
 			if (result == 0)
 			{
 				UIGuildUpdate.curPage = 1;
+				guildUIInstance.InitGuildLimit();
 				guildUIInstance.RefreshGuild();
 			}
 			

@@ -42,17 +42,7 @@ public class UIGuildUpdate : MonoBehaviour
     {
         LoadGuildPrefab();
         playerInfo = Client.getPlayerInfo();
-        if (GuildMgr.s_selfGuild != null)
-        {
-            applyLimit = GuildMgr.s_selfGuild.applyType;
-            for (int i = 0; i < GuildCfg.GuildJoinLimit_Lvls.Length; i++)
-            {
-                if (GuildCfg.GuildJoinLimit_Lvls[i] == GuildMgr.s_selfGuild.limitType)
-                {
-                    joinLimit = i + 1;
-                }
-            }
-        }
+        InitGuildLimit();
         transDiffItems = transform.Find("PanelFrame/Anchor-Center/offset/DiffPages1");
         transGuildPages = transform.Find("PanelFrame/Anchor-Center/offset/GuildPage1");
 
@@ -65,6 +55,21 @@ public class UIGuildUpdate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
+    }
+
+    public void InitGuildLimit()
+    {
+        if (GuildMgr.s_selfGuild != null)
+        {
+            applyLimit = GuildMgr.s_selfGuild.applyType;
+            for (int i = 0; i < GuildCfg.GuildJoinLimit_Lvls.Length; i++)
+            {
+                if (GuildCfg.GuildJoinLimit_Lvls[i] == GuildMgr.s_selfGuild.limitType)
+                {
+                    joinLimit = i + 1;
+                }
+            }
+        }
     }
 
     void Destroy()

@@ -825,6 +825,10 @@ public class UIArmorUpdate : MonoBehaviour
         {
             int id = items[i - 1].itemID;
             int count = items[i - 1].itemCount;
+            if (id == 0)
+            {
+                continue;
+            }
 
             StorageItem storeItem = StorageItemCfg.Instance().getStorageItem(id);
             PlayerItem playeritem = PlayerItemManager.Instance().getPlayerItemByID(id);

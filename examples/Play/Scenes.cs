@@ -1,0 +1,116 @@
+// The scenes of the build, made in code with the objects the scripts look up (Unity loads them from scene files).
+using UnityEngine;
+
+public static class Scenes
+{
+    // The build's scene list: 0 the start, 1 the hometown, then map n at index n + 1
+    // (Download.LoadLevelAsync), named by the map table's file name; then the hero choice.
+    public static void Register()
+    {
+        Engine.RegisterScene("Start", BuildStart);
+        Engine.RegisterScene("Hometown", BuildHometown);
+        Config.MapDataMgr maps = Config.MapDataMgr.Instance();
+        for (int i = 0; i < maps.GetMapCount(); i++)
+        {
+            string file = maps.GetMapDataByIndex(i).fileName;
+            Engine.RegisterScene(file.Replace(".unity", ""), BuildMap);
+        }
+        Engine.RegisterScene("SelectHero", BuildSelectHero);
+    }
+
+    static GameObject Child(GameObject parent, string name)
+    {
+        GameObject go = new GameObject(name);
+        if (parent != null) go.transform.parent = parent.transform;
+        return go;
+    }
+
+    // Scene 0: the UI root (its camera and the message panel's anchors, where MessageBox puts boxes) and the object
+    // holding PlatformAPI and NetSingletonInit, which start the game, load its tables and open the login screens.
+    static void BuildStart()
+    {
+        GameObject root = Child(null, "RootOfAllUI");
+        GameObject camera = Child(root, "Camera");
+        Camera cam = camera.AddComponent<Camera>();
+        cam.orthographic = true;
+        camera.AddComponent<UICamera>();
+        GameObject msgPanel = Child(root, "MsgPanel");
+        msgPanel.AddComponent<UIPanel>();
+        foreach (string side in new[] { "Anchor-Center", "Anchor-Right", "Anchor-Left" })
+        {
+            GameObject anchor = Child(msgPanel, side);
+            anchor.AddComponent<UIAnchor>().uiCamera = cam;
+            Child(anchor, "offset");
+        }
+
+        // Built inactive and then switched on, as a scene loads: every Awake sees the fields set.
+        GameObject main = Child(null, "UIMainScence_1");
+        main.SetActive(false);
+        main.AddComponent<PlatformAPI>();
+        main.AddComponent<NetSingletonInit>().uiRoot = root;
+        main.SetActive(true);
+    }
+
+    static GameObject MainCamera(GameObject parent)
+    {
+        GameObject camera = Child(parent, "Main Camera");
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<AudioListener>();
+        return camera;
+    }
+
+    // Scene 1: the hometown (UIRootLoad opens the main menu in the UI root; the player appears at StartPos).
+    static void BuildHometown()
+    {
+        GameObject scene = Child(null, "UIMainScence");
+        scene.SetActive(false);
+        scene.AddComponent<UIRootLoad>();
+        MainCamera(scene).AddComponent<MainScenceDrag>();
+        Child(Child(scene, "Lights"), "Directional light Main").AddComponent<Light>();
+        scene.SetActive(true);
+        GameObject startPos = Child(null, "StartPos");
+        startPos.AddComponent<MainScenceSetting>();
+        Child(startPos, "Pos1");
+    }
+
+    // A map: its camera, the level root with its sound (a SoundEeffect: the first one starts the AudioManager), the
+    // player's start (a hero model tagged Player: the battle screen reads it until the server places the player's
+    // hero, which Client.InitHero turns as it) and the battle screen (Prefab/PanelBattle) in the UI root as "Panel";
+    // actors come from the server's answers.
+    static void BuildMap()
+    {
+        MainCamera(null);
+        GameObject level = Child(null, "Level");
+        SoundEeffect sound = Child(level, "Sound").AddComponent<SoundEeffect>();
+        sound.type = SoundAnimType.normal;
+        sound.isRelateDis = false;
+        GameObject start = (GameObject)Object.Instantiate(Resources.Load("Player/Hero1_Normal"));
+        start.name = "PlayerStart";
+        start.tag = "Player";
+        GameObject root = GameObject.Find("RootOfAllUI");
+        if (root != null)
+        {
+            GameObject hud = (GameObject)Object.Instantiate(Resources.Load("Prefab/PanelBattle"));
+            hud.name = "Panel";
+            hud.transform.parent = root.transform;
+        }
+    }
+
+    // The hero choice after naming a new player: the heroes' models (a tap on the one named by its hero id picks it),
+    // the cameras and the scene that UIChooseHeroUpdate switches, and the tip over the UI root.
+    static void BuildSelectHero()
+    {
+        MainCamera(null);
+        GameObject heroRoot = Child(null, "HeroRoot");
+        Child(heroRoot, "Camera1").AddComponent<Camera>();
+        GameObject camera2 = Child(heroRoot, "Camera2");
+        camera2.AddComponent<K17Movie>();
+        camera2.SetActive(false);
+        for (int id = 1; id <= 4; id++) Child(heroRoot, "Hero_" + id).SetActive(false);
+        GameObject scene = Child(null, "scene");
+        for (int id = 1; id <= 4; id++) Child(scene, id.ToString()).AddComponent<BoxCollider>();
+        if (Message.Client.s_uiRoot != null) Child(Message.Client.s_uiRoot, "HeroChooseTips");
+        Child(null, "SelectHero").AddComponent<SelectHero>();
+    }
+}

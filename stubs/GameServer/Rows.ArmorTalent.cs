@@ -1,0 +1,155 @@
+// Stand-in for the game's server: the reply rows for jobs 7-9 (armor, ornaments and fashion; talents and potential;
+// account boxes and player info), and the ornaments and potential an account starts with (its armor materials and
+// potential books are among the storage's starter items, Rows.Storage.cs, which playerItemInit sends).
+using System.Collections.Generic;
+using System.Threading;
+
+namespace GameServer
+{
+    public partial class Stand
+    {
+        // Message ids the client reads (Message.ClientHandle.OnMessage) and request ids (Message.Server) of these jobs.
+        static class ArmorTalentId
+        {
+            public const short gotLootItem = 23, accountUnlockBoxAck = 28, talentRetrainAck = 32,
+                talentChangedConfirmAck = 50, upgradeArmorAck = 151, playerHeroInitExtra = 152, ChatUserInfo = 153,
+                playerOrnaInit = 155, useOrnamentAck = 166, unUseOrnamentAck = 174, sellOrnamentAck = 222,
+                makeFashionAck = 274, sendPotentialValue = 282, addPotentialAck = 314, trainPotentialAck = 321,
+                makeFashionWithGemAck = 364;
+
+            public const short accountUnlockBox = 74, accountKeepBox = 75, accountAbandonBox = 76, talentChangeConfirm = 80,
+                talentRetrain = 81, upgradeArmor = 99, AskUserInfo = 100, useOrnament = 101, unUseOrnament = 102,
+                sellOrnament = 103, makeFashion = 139, RequestExtraData = 167, addPotential = 189, trainPotential = 191,
+                makeFashionWithGem = 225;
+        }
+
+        // The reply table's plain data: the ornaments (id, level, count) an account starts with, its heroes' potential
+        // (now, daily top) and the tries and books a replenish takes, the boxes a won battle gives (EndBattle's WinData,
+        // Rows.Battle.cs). What a box holds is the storage's table.
+        static readonly int[][] gStartOrnaments = { new[] { 60, 1, 1 }, new[] { 61, 1, 1 } };
+        const int StartPotential = 40, DailyPotential = 100, ReplenishTries = 3, ReplenishBooks = 1;
+        public static readonly int[] AccountBoxes = { 20 };
+        int mNextLootID = 5000;
+
+        private void RowsArmorTalent()
+        {
+            // the account's data after login: keeps the rows already there (other jobs' parts) and adds this one's
+            System.Func<Request, Reply[]> before;
+            Game.TryGetValue(ArmorTalentId.RequestExtraData, out before);
+            Game[ArmorTalentId.RequestExtraData] = r => ArmorTalentInit(r, before == null ? null : before(r));
+
+            // armor, ornaments, fashion: result 0 and the request's fields
+            Game[ArmorTalentId.upgradeArmor] = r => new[] { new Reply(ArmorTalentId.upgradeArmorAck).Byte(0).Int32(r.Int32()) };
+            Game[ArmorTalentId.useOrnament] = r => new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[ArmorTalentId.unUseOrnament] = r => new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()).Byte(r.Byte()) };
+            Game[ArmorTalentId.sellOrnament] = r => new[] { new Reply(ArmorTalentId.sellOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()).Byte(r.Byte()).Byte(r.Byte()) };
+            Game[ArmorTalentId.makeFashion] = r => new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[ArmorTalentId.makeFashionWithGem] = r => new[] { new Reply(ArmorTalentId.makeFashionWithGemAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
+
+            // talents (result 0, heroID) and potential (succeeded)
+            Game[ArmorTalentId.talentChangeConfirm] = r => new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(r.Int32()) };
+            Game[ArmorTalentId.talentRetrain] = r => new[] { new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(r.Int32()) };
+            Game[ArmorTalentId.addPotential] = r => new[] { new Reply(ArmorTalentId.addPotentialAck).Boolean(true) };
+            Game[ArmorTalentId.trainPotential] = r => new[] { new Reply(ArmorTalentId.trainPotentialAck).Boolean(true) };
+
+            // account boxes: an opened box gives its weapon, a kept box goes to the backpack, an abandoned one is gone
+            Game[ArmorTalentId.accountUnlockBox] = UnlockAccountBox;
+            Game[ArmorTalentId.accountKeepBox] = r => new[] { LootItem(Interlocked.Increment(ref mNextLootID), r.Int32()) };
+            Game[ArmorTalentId.accountAbandonBox] = r => null;
+            Game[ArmorTalentId.AskUserInfo] = AskUserInfo;
+        }
+
+        // After the replies other jobs give: playerHeroInitExtra (armor level 1, no ornaments on), playerOrnaInit,
+        // sendPotentialValue(heroIDs, potential, daily top, replenish tries, books a replenish takes, train tries)
+        private Reply[] ArmorTalentInit(Request r, Reply[] others)
+        {
+            Account account = r.Session.Account ?? NewAccount("", "");
+            r.Session.Account = account;
+            int n = account.Heroes.Count;
+            int[] heroes = account.Heroes.ToArray();
+            int[] ones = new int[n], zeros = new int[n], potential = new int[n], daily = new int[n];
+            for (int i = 0; i < n; i++)
+            {
+                ones[i] = 1;
+                potential[i] = StartPotential;
+                daily[i] = DailyPotential;
+            }
+            List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
+            replies.Add(new Reply(ArmorTalentId.playerHeroInitExtra).Int32s(heroes).Int32s(ones)
+                .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros));
+
+            // playerOrnaInit(id[], position[] (13: backpack), level[], count[], relatedHeroIDs[] (no hero wears one))
+            int m = gStartOrnaments.Length;
+            Reply orna = new Reply(ArmorTalentId.playerOrnaInit);
+            int[] ids = new int[m], positions = new int[m], levels = new int[m], counts = new int[m];
+            for (int i = 0; i < m; i++)
+            {
+                ids[i] = gStartOrnaments[i][0];
+                positions[i] = 13;
+                levels[i] = gStartOrnaments[i][1];
+                counts[i] = gStartOrnaments[i][2];
+            }
+            orna.Int32s(ids).Int32s(positions).Int32s(levels).Int32s(counts).Int16((short)m);
+            for (int i = 0; i < m; i++)
+            {
+                orna.Int32s();
+            }
+            replies.Add(orna);
+
+            replies.Add(new Reply(ArmorTalentId.sendPotentialValue).Int32s(heroes).Int32s(potential).Int32s(daily)
+                .Int32(ReplenishTries).Int32(ReplenishBooks).Int32(0));
+            return replies.ToArray();
+        }
+
+        // gotLootItem(playerEquipID, equipID, level, isNew, hole1..4, dps): a new equip in the backpack
+        private static Reply LootItem(int id, int equipID)
+        {
+            return new Reply(ArmorTalentId.gotLootItem).Int32(id).Int32(equipID).Int32(1).Int32(1)
+                .Int32(0).Int32(0).Int32(0).Int32(0).Single(0f);
+        }
+
+        // accountUnlockBox(heroID, boxID, boxType (0 keys, 1 gold, 2 gem), withoutKeyType) -> the equip box's weapon, then
+        // accountUnlockBoxAck(result 0, playerEquipID, boxID, boxType)
+        private Reply[] UnlockAccountBox(Request r)
+        {
+            r.Int32();
+            int boxID = r.Int32();
+            int boxType = r.Int32();
+            int[] holds;
+            if (!StorageBoxContents.TryGetValue(boxID, out holds) || holds[2] != 0)
+            {
+                return new[] { new Reply(ArmorTalentId.accountUnlockBoxAck).Int32(1).Int32(0).Int32(boxID).Int32(boxType) };
+            }
+            int id = Interlocked.Increment(ref mNextLootID);
+            return new[] { LootItem(id, holds[0]), new Reply(ArmorTalentId.accountUnlockBoxAck).Int32(0).Int32(id).Int32(boxID).Int32(boxType) };
+        }
+
+        // The four WeaponData (id, equipID, level, skill, holes[4], stones[4], dps) of a player's hero that WinData comes
+        // with: the account's first weapon is in the second slot (as playerHeroInit puts it).
+        public static void AccountWeapons(Reply reply, Account a)
+        {
+            reply.Int16(4);
+            for (int slot = 0; slot < 4; slot++)
+            {
+                bool weapon = slot == 1 && a.EquipIDs.Count > 0;
+                reply.Int32(weapon ? a.EquipIDs[0] : 0).Int32(weapon ? a.EquipCfgs[0] : 0).Int32(1).String("")
+                    .Bytes(0, 0, 0, 0).Int16s(0, 0, 0, 0).Single(0f);
+            }
+        }
+
+        // AskUserInfo(userID) -> ChatUserInfo(WinData of that player, its weapons)
+        private Reply[] AskUserInfo(Request r)
+        {
+            Account a = FindAccount(r.Int64());
+            if (a == null)
+            {
+                return null;
+            }
+            int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
+            Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1)
+                .Byte((byte)a.Heroes.Count).Int32(0).Int32(1).Int32(0).Int32(100).Int32(0).Int32(1).Int32s().Int32s().Int32s();
+            AccountWeapons(info, a);
+            return new[] { info };
+        }
+    }
+}

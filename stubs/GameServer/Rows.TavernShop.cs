@@ -1,0 +1,267 @@
+// Stand-in for the game's server: the reply rows for jobs 3 and 4 (tavern and heroes; shop and black market), and the gold, gems, items, hero levels and skins it keeps of an account for them.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Stand
+    {
+        // Message ids the client reads (Message.ClientHandle.OnMessage) and request ids (Message.Server) of these jobs.
+        static class TavernShopId
+        {
+            public const short askForGoldAck = 6, askForGemAck = 7, askHeroAddLevelAck = 9, gotPowerItem = 24,
+                buyHeroAck = 29, heroChangeSkinAck = 31, sendAllTreasureMapToPlayer = 40, sendAllShopExItemToPlayer = 51,
+                shopBuyExItemAck = 54, askForRemainTimeAck = 64, initTreasureMapAck = 69, playerHeroSkin = 137,
+                goldGemChanged = 165, Price = 291, sendShopRecommendItems = 304, buyRecommendItemAck = 306;
+
+            public const short initTreasureMap = 2, askForGold = 20, askForGem = 21, askHeroAddLevel = 23, buyHero = 55,
+                heroChangeSkin = 57, shopBuyExItem = 82, askForRemainTime = 92, RequestExtraData = 167,
+                requestRecommendItems = 182, buyRecommendItem = 183;
+        }
+
+        // The reply table's plain data. What a new account has (LoginAck's gold and gems; hero 1 also owns skin 2),
+        // what asking for gold or gems gives, what a hero costs (gold, gems), the shop's list (sendAllShopExItemToPlayer:
+        // id, item, box, prop, pet pack, honor item), the items' prices and storage places (gold, gem, position; from the
+        // client's data/item.csv rows), the recommended items (item, left, most, price, discount price in gems), the gem
+        // packs (real money, gems) and the treasure maps' waiting times (seconds).
+        const int StartGold = 1000, StartGem = 100, AskGold = 100000, AskGem = 1000;
+        static readonly int[] gStartSkins = { 1, 2 };
+        static readonly Dictionary<int, int[]> gHeroPrices = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 15000, 150 } }, { 2, new[] { 30000, 300 } }, { 3, new[] { 45000, 450 } }, { 4, new[] { 60000, 600 } },
+        };
+        static readonly int[][] gShopRows =
+        {
+            new[] { 1, 30, 20, 3202, 52, 0 },
+            new[] { 2, 31, 21, 0, 53, 0 },
+            new[] { 3, 1310, 0, 0, 0, 0 },
+            new[] { 4, 1321, 0, 0, 0, 0 },
+        };
+        static readonly Dictionary<int, int[]> gItemPrices = new Dictionary<int, int[]>
+        {
+            { 20, new[] { 2000, 0, 0 } }, { 21, new[] { 1000, 0, 0 } }, { 22, new[] { 0, 10, 0 } }, { 30, new[] { 100, 0, 2 } },
+            { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 0 } }, { 53, new[] { 200, 0, 0 } }, { 1310, new[] { 0, 10, 2 } },
+            { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } },
+        };
+        static readonly int[][] gRecommended = { new[] { 1310, 5, 5, 10, 6 }, new[] { 1321, 3, 3, 30, 20 }, new[] { 22, 10, 10, 10, 5 } };
+        const int RecommendSeconds = 6 * 3600;
+        static readonly float[] gGemPackPrices = { 24.99f, 0.99f, 4.99f, 9.99f, 19.99f, 49.99f, 99.99f };
+        static readonly int[] gGemPackGems = { 250, 200, 1080, 2200, 5000, 12000, 26000 };
+        static readonly int[] gTreasureMapWaits = { 14400, 21600, 43200 };
+
+        // What the stand-in keeps of an account for these jobs.
+        public class TavernShopAccount
+        {
+            public int Gold = StartGold, Gem = StartGem;
+            public readonly Dictionary<int, int> Items = new Dictionary<int, int>();        // item id -> count
+            public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
+            public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
+        }
+
+        public readonly Dictionary<long, TavernShopAccount> TavernShopAccounts = new Dictionary<long, TavernShopAccount>();
+
+        private void RowsTavernShop()
+        {
+            // the account's data after login: keeps the rows already there (other jobs' parts) and adds this one's
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(TavernShopId.RequestExtraData, out before);
+            Game[TavernShopId.RequestExtraData] = r => JoinTavernShop(before == null ? null : before(r), TavernShopInit(r));
+
+            // tavern and heroes
+            Game[TavernShopId.buyHero] = BuyHeroCharged;
+            Game[TavernShopId.heroChangeSkin] = r => new[] { new Reply(TavernShopId.heroChangeSkinAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[TavernShopId.askHeroAddLevel] = AskHeroAddLevel;
+
+            // shop
+            Game[TavernShopId.askForGold] = r => AddMoney(r, AskGold, 0, new Reply(TavernShopId.askForGoldAck).Int32(AskGold));
+            Game[TavernShopId.askForGem] = r => AddMoney(r, 0, AskGem, new Reply(TavernShopId.askForGemAck).Int32(AskGem));
+            Game[TavernShopId.shopBuyExItem] = ShopBuyExItem;
+            Game[TavernShopId.requestRecommendItems] = r => new[] { RecommendItems(TavernShopOf(r)) };
+            Game[TavernShopId.buyRecommendItem] = BuyRecommendItem;
+
+            // black market: the first look sets the maps going, later looks ask for their times
+            Game[TavernShopId.initTreasureMap] = r => new[] { new Reply(TavernShopId.initTreasureMapAck).Int32(0) };
+            Game[TavernShopId.askForRemainTime] = r => new[] { new Reply(TavernShopId.askForRemainTimeAck).Int32s(gTreasureMapWaits) };
+        }
+
+        private static Reply[] JoinTavernShop(Reply[] a, Reply[] b)
+        {
+            if (a == null) return b;
+            Reply[] all = new Reply[a.Length + b.Length];
+            a.CopyTo(all, 0);
+            b.CopyTo(all, a.Length);
+            return all;
+        }
+
+        public TavernShopAccount TavernShopOf(Request r)
+        {
+            Account account = r.Session.Account ?? NewAccount("", "");
+            r.Session.Account = account;
+            lock (TavernShopAccounts)
+            {
+                TavernShopAccount a;
+                if (!TavernShopAccounts.TryGetValue(account.UserID, out a))
+                {
+                    a = new TavernShopAccount();
+                    TavernShopAccounts[account.UserID] = a;
+                }
+                return a;
+            }
+        }
+
+        // After login: the account's gold and gems, its first hero's skins, the shop's list, the gem packs' prices
+        // and the three treasure maps (none bought, not yet set going).
+        private Reply[] TavernShopInit(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            List<Reply> replies = new List<Reply>();
+            replies.Add(GoldGem(a));
+            if (r.Session.Account.Heroes.Count > 0)
+            {
+                replies.Add(new Reply(TavernShopId.playerHeroSkin).Int32(r.Session.Account.Heroes[0]).Int32s(gStartSkins));
+            }
+            int[][] columns = new int[6][];
+            for (int c = 0; c < 6; c++)
+            {
+                columns[c] = new int[gShopRows.Length];
+                for (int i = 0; i < gShopRows.Length; i++)
+                {
+                    columns[c][i] = gShopRows[i][c];
+                }
+            }
+            replies.Add(new Reply(TavernShopId.sendAllShopExItemToPlayer).Int32s(columns[0]).Int32s(columns[1]).Int32s(columns[2])
+                .Int32s(columns[3]).Int32s(columns[4]).Int32s(columns[5]));
+            replies.Add(new Reply(TavernShopId.Price).Singles(gGemPackPrices).Int32s(gGemPackGems));
+            // sendAllTreasureMapToPlayer(id[], mapID[], remainTime[], haveBonus[], isInit[], buyCount[])
+            int[] zeros = new int[3];
+            replies.Add(new Reply(TavernShopId.sendAllTreasureMapToPlayer).Int32s(1, 2, 3).Int32s(zeros).Int32s(zeros).Int32s(zeros)
+                .Int32s(zeros).Int32s(zeros));
+            return replies.ToArray();
+        }
+
+        private static Reply GoldGem(TavernShopAccount a)
+        {
+            return new Reply(TavernShopId.goldGemChanged).Int32(a.Gold).Int32(a.Gem);
+        }
+
+        private Reply[] AddMoney(Request r, int gold, int gem, Reply ack)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            lock (a)
+            {
+                a.Gold += gold;
+                a.Gem += gem;
+                return new[] { GoldGem(a), ack };
+            }
+        }
+
+        // buyHero(buyType 1 gold / 2 gems, heroID) -> the new gold and gems, then the hero's weapon and buyHeroAck (Rows.Login's BuyHero)
+        private Reply[] BuyHeroCharged(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            int buyType = r.Int32();
+            int heroID = r.Int32();
+            byte[] fields = new byte[8];
+            BitConverter.GetBytes(buyType).CopyTo(fields, 0);
+            BitConverter.GetBytes(heroID).CopyTo(fields, 4);
+            int[] price;
+            lock (a)
+            {
+                if (gHeroPrices.TryGetValue(heroID, out price))
+                {
+                    if (buyType == 1) a.Gold -= price[0];
+                    else a.Gem -= price[1];
+                }
+                return JoinTavernShop(new[] { GoldGem(a) }, BuyHero(new Request(this, r.Session, r.Id, fields, 0)));
+            }
+        }
+
+        // askHeroAddLevel(heroID, levels) -> askHeroAddLevelAck(result 0, heroID, the hero's new level)
+        private Reply[] AskHeroAddLevel(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            int heroID = r.Int32();
+            int levels = r.Int32();
+            lock (a)
+            {
+                int level;
+                if (!a.HeroLevels.TryGetValue(heroID, out level)) level = 1;
+                level += levels;
+                a.HeroLevels[heroID] = level;
+                return new[] { new Reply(TavernShopId.askHeroAddLevelAck).Int32(0).Int32(heroID).Int32(level) };
+            }
+        }
+
+        // shopBuyExItem(itemID, count, buyType) -> the new gold and gems, gotPowerItem(item, its count now, position, new),
+        // shopBuyExItemAck(result 0, item, buyType, count)
+        private Reply[] ShopBuyExItem(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            int itemID = r.Int32();
+            int count = r.Int32();
+            int buyType = r.Int32();
+            int[] price;
+            if (!gItemPrices.TryGetValue(itemID, out price))
+            {
+                price = new int[3];
+            }
+            lock (a)
+            {
+                if (buyType == 1) a.Gold -= price[0] * count;
+                else if (buyType == 2) a.Gem -= price[1] * count;
+                return new[] { GoldGem(a), GotItem(a, itemID, count, price[2]),
+                    new Reply(TavernShopId.shopBuyExItemAck).Int32(0).Int32(itemID).Int32(buyType).Int32(count) };
+            }
+        }
+
+        private static Reply GotItem(TavernShopAccount a, int itemID, int count, int position)
+        {
+            int have;
+            a.Items.TryGetValue(itemID, out have);
+            a.Items[itemID] = have + count;
+            return new Reply(TavernShopId.gotPowerItem).Int32(itemID).Int32(have + count).Int32(position).Int32(1);
+        }
+
+        // sendShopRecommendItems(seconds left, [itemID, remainCount, maxCount, originPrice, discountPrice])
+        private static Reply RecommendItems(TavernShopAccount a)
+        {
+            Reply reply = new Reply(TavernShopId.sendShopRecommendItems).Int32(RecommendSeconds).Int16((short)gRecommended.Length);
+            lock (a)
+            {
+                for (int i = 0; i < gRecommended.Length; i++)
+                {
+                    int[] row = gRecommended[i];
+                    int left;
+                    if (!a.RecommendLeft.TryGetValue(i + 1, out left)) left = row[1];
+                    reply.Int32(row[0]).Int32(left).Int32(row[2]).Int32(row[3]).Int32(row[4]);
+                }
+            }
+            return reply;
+        }
+
+        // buyRecommendItem(index, itemID, count) -> the new gems, gotPowerItem, buyRecommendItemAck(result 0, index, item, count)
+        private Reply[] BuyRecommendItem(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            int index = r.Int32();
+            int itemID = r.Int32();
+            int count = r.Int32();
+            if (index < 1 || index > gRecommended.Length)
+            {
+                return new[] { new Reply(TavernShopId.buyRecommendItemAck).Byte(1).Int32(index).Int32(itemID).Int32(count) };
+            }
+            int[] row = gRecommended[index - 1];
+            int[] price;
+            gItemPrices.TryGetValue(itemID, out price);
+            lock (a)
+            {
+                int left;
+                if (!a.RecommendLeft.TryGetValue(index, out left)) left = row[1];
+                a.RecommendLeft[index] = left - count;
+                a.Gem -= row[4] * count;
+                return new[] { GoldGem(a), GotItem(a, itemID, count, price == null ? 0 : price[2]),
+                    new Reply(TavernShopId.buyRecommendItemAck).Byte(0).Int32(index).Int32(itemID).Int32(count) };
+            }
+        }
+    }
+}

@@ -1,0 +1,452 @@
+// Stand-in for the game's server: the reply rows for jobs 14-16 (magic gate teams, arena and championship, PVP rooms).
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Stand
+    {
+        // The championship the login pushes: its type (1: one player queues alone; 2-4: teams of that size) and state (0 not begun, 1 open, 2 over).
+        public int ChampionType = 2;
+        public int ChampionState = 1;
+
+        // Message ids the client reads (Message.ClientHandle.OnMessage) and request ids (Message.Server) of these jobs.
+        private static class TeamIds
+        {
+            public const short requestMagicGateTeamLstAck = 194, createMagicGateTeamAck = 195, startMagicGateBattleAck = 196,
+                applyJoinTeamAck = 197, kickTeamMemberAck = 198, disbandTeamAck = 199, sendMGTeamKickMember = 200,
+                initMgBattle = 202, sendMGTeamJoinedMember = 203, sendMGTeamDisband = 204, sendMGTeamMemberLeave = 205,
+                leaveTeamAck = 207;
+            public const short requestMagicGateTeamLst = 120, createMagicGateTeam = 121, startMagicGateBattle = 122,
+                applyJoinTeam = 123, kickTeamMember = 124, disbandTeam = 125, leaveTeam = 126;
+
+            public const short sendChampionShip = 339, cancelArenaQueueAck = 340, joinArenaTeamAck = 341, createArenaTeamAck = 342,
+                joinArenaQueueAck = 345, sendChampionRemainTime = 346, requestSelfChampionTeamAck = 352,
+                randomJoinArenaTeamAck = 353, leaveChampionTeamAck = 354, sendDisbandChampionTeam = 355,
+                sendInvitedFriendIDs = 358, setChampionTeamStateAck = 361;
+            public const short joinArenaQueue = 206, cancelArenaQueue = 207, joinArenaTeam = 208, createArenaTeam = 209,
+                requestChampionInfo = 210, requestSelfChampionTeam = 213, randomJoinArenaTeam = 214,
+                arenaTeamMemberReady = 215, leaveChampionTeam = 216, arenaTeamMemberCancelReady = 217,
+                disbandChampionTeam = 218, inviteFriendJoinTeam = 221, setChampionTeamState = 223;
+
+            public const short gotPowerItem = 24, pvpLoadeMap = 150, pvpNewRoomInfo = 206, pvpRoomPage = 208, pvpOngetInRoom = 209,
+                brocasRoomInfo = 210, RankLevelInfo = 211, PVP_AddRoomMember = 250, PVP_EnterRoomAck = 253, ChangeSiteAck = 254;
+            public const short AskPVPFreeRoom = 127, AskJoinRoom = 128, AskCloseSpace = 129, AskPFRpage = 130,
+                AskJoinSpace = 131, AskReOpenSapce = 132, AskStartPVPRoomGame = 133, AskEndPVPRoom = 134, AskRankInfo = 135,
+                AskKickOutSpace = 137, PVP_NewRoom = 153, PVP_EnterRoom = 154, PVP_ExitRoom = 155, PVP_StartGame = 156,
+                ChangeSite = 157, QuitQueue = 113;
+        }
+
+        // Other players in the replies: id, name, hero.
+        private const long AliceID = 90001, BobID = 90002;
+        private const int PvpMapID = 1, GateKeyID = 70;
+
+        // What the stand-in keeps of a player's team games between requests (plain data, no rules).
+        private class TeamsData
+        {
+            public int GateKeys = 2;                                      // a new player's gate keys; starting a gate uses one
+            public int ArenaStep;                                         // member state of the player: 2 not ready, 3 ready
+            public long ArenaTeamID;
+            public string ArenaTeamName;
+            public long ArenaLeaderID;
+            public readonly List<long> Invited = new List<long>();
+            public readonly Seat[] Seats = new Seat[8];                   // a PVP room's places: 1-4 blue, 5-8 red
+            public readonly bool[] Open = new bool[8];
+            public int RoomID;
+            public string RoomName;
+        }
+
+        private class Seat
+        {
+            public long ID;
+            public string Name;
+            public int Hero;
+            public int Level;
+            public bool Leader;
+        }
+
+        private readonly Dictionary<long, TeamsData> mTeamsData = new Dictionary<long, TeamsData>();
+
+        private void RowsTeams()
+        {
+            // sent by the client after LoginAck; other jobs answer it too (the storage's item list among them): the
+            // championship's state and the gate keys come after their replies
+            const short requestExtraData = 167;
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(requestExtraData, out before);
+            Game[requestExtraData] = r =>
+            {
+                List<Reply> replies = new List<Reply>();
+                if (before != null)
+                {
+                    replies.AddRange(before(r) ?? new Reply[0]);
+                }
+                replies.AddRange(ChampionInfo());
+                // gotPowerItem(item, count, position 8: the storage's stuff page, isNew): the gate keys a magic gate costs
+                replies.Add(new Reply(TeamIds.gotPowerItem).Int32(GateKeyID).Int32(Teams(TeamsAccount(r)).GateKeys).Int32(8).Int32(0));
+                return replies.ToArray();
+            };
+
+            // job 14: magic gate teams
+            Game[TeamIds.requestMagicGateTeamLst] = r => new[] { MgBattles(), MgTeamList() };
+            Game[TeamIds.createMagicGateTeam] = MgCreate;
+            Game[TeamIds.applyJoinTeam] = MgJoin;
+            Game[TeamIds.kickTeamMember] = r =>
+            {
+                int team = r.Int32();
+                long user = r.Int64();
+                return new[]
+                {
+                    new Reply(TeamIds.kickTeamMemberAck).Int32(team).Int32(0).Int64(user),
+                    new Reply(TeamIds.sendMGTeamKickMember).Int32(team).Int64(user),
+                };
+            };
+            Game[TeamIds.disbandTeam] = r =>
+            {
+                int team = r.Int32();
+                return new[] { new Reply(TeamIds.disbandTeamAck).Int32(team).Int32(0), new Reply(TeamIds.sendMGTeamDisband).Int32(team) };
+            };
+            Game[TeamIds.leaveTeam] = r =>
+            {
+                int team = r.Int32();
+                return new[]
+                {
+                    new Reply(TeamIds.leaveTeamAck).Int32(team).Int32(0),
+                    new Reply(TeamIds.sendMGTeamMemberLeave).Int32(team).Int64(TeamsAccount(r).UserID),
+                };
+            };
+            Game[TeamIds.startMagicGateBattle] = r =>
+            {
+                int team = r.Int32();
+                TeamsData d = Teams(TeamsAccount(r));
+                d.GateKeys = Math.Max(0, d.GateKeys - 1);
+                return new[] { new Reply(TeamIds.startMagicGateBattleAck).Int32(0).Int32(team) };
+            };
+
+            // job 15: arena and championship
+            Game[TeamIds.requestChampionInfo] = r => ChampionInfo();
+            Game[TeamIds.joinArenaQueue] = r => new[] { new Reply(TeamIds.joinArenaQueueAck).Byte(0) };
+            Game[TeamIds.cancelArenaQueue] = r => new[] { new Reply(TeamIds.cancelArenaQueueAck) };
+            Game[TeamIds.createArenaTeam] = ArenaCreate;
+            Game[TeamIds.randomJoinArenaTeam] = r =>
+            {
+                Account a = TeamsAccount(r);
+                TeamsData d = Teams(a);
+                d.ArenaTeamID = 7001;
+                d.ArenaTeamName = "Dragons";
+                d.ArenaLeaderID = AliceID;
+                d.ArenaStep = 2;
+                return new[] { new Reply(TeamIds.randomJoinArenaTeamAck).Byte(0), ArenaTeam(TeamIds.requestSelfChampionTeamAck, a) };
+            };
+            Game[TeamIds.joinArenaTeam] = r => new[] { new Reply(TeamIds.joinArenaTeamAck).Byte(0), ArenaTeam(TeamIds.requestSelfChampionTeamAck, TeamsAccount(r)) };
+            Game[TeamIds.requestSelfChampionTeam] = r => new[] { ArenaTeam(TeamIds.requestSelfChampionTeamAck, TeamsAccount(r)) };
+            Game[TeamIds.arenaTeamMemberReady] = r => ArenaReady(r, 3);
+            Game[TeamIds.arenaTeamMemberCancelReady] = r => ArenaReady(r, 2);
+            Game[TeamIds.leaveChampionTeam] = r =>
+            {
+                Teams(TeamsAccount(r)).ArenaTeamID = 0;
+                return new[] { new Reply(TeamIds.leaveChampionTeamAck).Byte(0) };
+            };
+            Game[TeamIds.disbandChampionTeam] = r =>
+            {
+                Teams(TeamsAccount(r)).ArenaTeamID = 0;
+                return new[] { new Reply(TeamIds.sendDisbandChampionTeam) };
+            };
+            Game[TeamIds.inviteFriendJoinTeam] = r =>
+            {
+                long friend = r.Int64();
+                List<long> invited = Teams(TeamsAccount(r)).Invited;
+                if (!invited.Contains(friend))
+                {
+                    invited.Add(friend);
+                }
+                return new[] { new Reply(TeamIds.sendInvitedFriendIDs).Int64s(invited.ToArray()) };
+            };
+            Game[TeamIds.setChampionTeamState] = r => new[] { new Reply(TeamIds.setChampionTeamStateAck).Byte(r.Byte()) };
+
+            // job 16: PVP rooms
+            Game[TeamIds.AskPVPFreeRoom] = r => new[] { PvpRooms(new Reply(TeamIds.pvpNewRoomInfo).Int32(1).Int32(1)) };
+            Game[TeamIds.AskPFRpage] = r => new[] { PvpRooms(new Reply(TeamIds.pvpRoomPage).Int32(r.Int32())) };
+            Game[TeamIds.AskJoinRoom] = PvpJoinRoom;
+            Game[TeamIds.AskKickOutSpace] = r => PvpSeatChange(r, (d, site) => d.Seats[site] = null);
+            Game[TeamIds.AskCloseSpace] = r => PvpSeatChange(r, (d, site) => d.Open[site] = false);
+            Game[TeamIds.AskReOpenSapce] = r => PvpSeatChange(r, (d, site) => d.Open[site] = true);
+            Game[TeamIds.AskJoinSpace] = r =>
+            {
+                long self = TeamsAccount(r).UserID;
+                return PvpSeatChange(r, (d, site) =>
+                {
+                    int from = Array.FindIndex(d.Seats, s => s != null && s.ID == self);
+                    if (from >= 0 && d.Seats[site] == null)
+                    {
+                        d.Seats[site] = d.Seats[from];
+                        d.Seats[from] = null;
+                    }
+                });
+            };
+            Game[TeamIds.AskStartPVPRoomGame] = r => new[] { new Reply(TeamIds.pvpLoadeMap).Int32(PvpMapID) };
+            Game[TeamIds.AskEndPVPRoom] = r => null;
+            Game[TeamIds.AskRankInfo] = PvpRank;
+            Game[TeamIds.PVP_NewRoom] = r =>
+            {
+                Account a = TeamsAccount(r);
+                return new[]
+                {
+                    PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String(a.DisName).Int64(a.UserID).Int16(1), 1, a.UserID, a.DisName, 1, 1),
+                    PvpMember(new Reply(TeamIds.PVP_AddRoomMember), 5, BobID, "Bob", 2, 30),
+                };
+            };
+            Game[TeamIds.PVP_EnterRoom] = r =>
+            {
+                Account a = TeamsAccount(r);
+                return new[]
+                {
+                    PvpMember(PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String("Alice").Int64(AliceID).Int16(2),
+                        1, AliceID, "Alice", 3, 30), 5, a.UserID, a.DisName, 1, 1),
+                };
+            };
+            Game[TeamIds.ChangeSite] = r => new[] { new Reply(TeamIds.ChangeSiteAck).Int64(TeamsAccount(r).UserID).Byte(r.Byte()) };
+            Game[TeamIds.PVP_ExitRoom] = r => null;
+            Game[TeamIds.QuitQueue] = r => null;                  // closing the PVP screen; the player was in no queue
+            Game[TeamIds.PVP_StartGame] = r => new[] { new Reply(TeamIds.pvpLoadeMap).Int32(PvpMapID) };
+        }
+
+        private Account TeamsAccount(Request r)
+        {
+            if (r.Session.Account == null)
+            {
+                r.Session.Account = NewAccount("", "");
+            }
+            return r.Session.Account;
+        }
+
+        private TeamsData Teams(Account a)
+        {
+            lock (mTeamsData)
+            {
+                TeamsData d;
+                if (!mTeamsData.TryGetValue(a.UserID, out d))
+                {
+                    d = new TeamsData();
+                    mTeamsData[a.UserID] = d;
+                }
+                return d;
+            }
+        }
+
+        // ---- magic gate ----
+
+        // initMgBattle(MGMapInfo[]): index, mapID, maxMember, costItemID (70, the gate key), minMember, limitLvl, orderIndex
+        private static Reply MgBattles()
+        {
+            Reply reply = new Reply(TeamIds.initMgBattle).Int16(3);
+            MgMap(reply, 1);
+            MgMap(reply, 2);
+            MgMap(reply, 3);
+            return reply;
+        }
+
+        private static Reply MgMap(Reply reply, int index)
+        {
+            int[] maps = { 3, 5, 7 };
+            int[] levels = { 1, 10, 20 };
+            return reply.Int32(index).Int32(maps[index - 1]).Int32(4).Int32(70).Byte(2).Int32(levels[index - 1]).Int32(index);
+        }
+
+        // MGTeam: id, mapInfo, leaderID, leaderName, curCount, memberLst[] (one member: the leader), state, blockList[]
+        private static Reply MgTeam(Reply reply, int id, int gate, long leader, string leaderName, int hero, int level)
+        {
+            MgMap(reply.Int32(id), gate).Int64(leader).String(leaderName).Byte(1).Int16(1);
+            return MgMember(reply, leader, leaderName, hero, level).Byte(0).Int64s();
+        }
+
+        // MGMember: userID, icon, name, level
+        private static Reply MgMember(Reply reply, long id, string name, int hero, int level)
+        {
+            return reply.Int64(id).String("HeroHead" + hero).String(name).Int32(level);
+        }
+
+        private static Reply MgTeamList()
+        {
+            return MgTeam(new Reply(TeamIds.requestMagicGateTeamLstAck).Int16(1), 7, 1, AliceID, "Alice", 3, 30);
+        }
+
+        // createMagicGateTeam(gate index) -> createMagicGateTeamAck(0, teamID, team led by the player), then Bob joins
+        private Reply[] MgCreate(Request r)
+        {
+            int gate = r.Int32();
+            Account a = TeamsAccount(r);
+            int team = (int)(a.UserID % 100000);
+            return new[]
+            {
+                MgTeam(new Reply(TeamIds.createMagicGateTeamAck).Int32(0).Int32(team), team, gate, a.UserID, a.DisName, 1, 1),
+                MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), BobID, "Bob", 2, 30),
+            };
+        }
+
+        // applyJoinTeam(teamID) -> applyJoinTeamAck(0, teamID), then the team hears the player joined
+        private Reply[] MgJoin(Request r)
+        {
+            int team = r.Int32();
+            Account a = TeamsAccount(r);
+            return new[]
+            {
+                new Reply(TeamIds.applyJoinTeamAck).Int32(0).Int32(team),
+                MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), a.UserID, a.DisName, 1, 1),
+            };
+        }
+
+        // ---- arena and championship ----
+
+        // sendChampionShip(2: the current one, ChampionsShip: id, type, session, remindType, state, curStep, startTime,
+        // rankMembers[], subStep), then sendChampionRemainTime(seconds to the next step)
+        private Reply[] ChampionInfo()
+        {
+            return new[]
+            {
+                new Reply(TeamIds.sendChampionShip).Byte(2).Int32(1).Int32(ChampionType).Int32(1).Int32(0).Int32(ChampionState)
+                    .Int32(0).Int32(0).Int16(0).Int32(0),
+                new Reply(TeamIds.sendChampionRemainTime).Int32(3600),
+            };
+        }
+
+        // createArenaTeam(name) -> createArenaTeamAck(0, the new team led by the player)
+        private Reply[] ArenaCreate(Request r)
+        {
+            string name = r.String();
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            d.ArenaTeamID = 7000 + a.UserID % 1000;
+            d.ArenaTeamName = name;
+            d.ArenaLeaderID = a.UserID;
+            d.ArenaStep = 2;
+            return new[] { ArenaTeam(TeamIds.createArenaTeamAck, a) };
+        }
+
+        private Reply[] ArenaReady(Request r, int state)
+        {
+            Account a = TeamsAccount(r);
+            Teams(a).ArenaStep = state;
+            return new[] { ArenaTeam(TeamIds.requestSelfChampionTeamAck, a) };
+        }
+
+        // [result 0 for createArenaTeamAck,] JoinedTeam: teamID, name, leaderID, members[], rank, curstep, rivalID, state,
+        // victoryCount, defeatCount, preBattleTime; members (JoinedMember: userID, name, fs, state, heroID, skin): the leader,
+        // the player, then empty places (state 1) up to the championship's type
+        private Reply ArenaTeam(short id, Account a)
+        {
+            TeamsData d = Teams(a);
+            Reply reply = new Reply(id);
+            if (id == TeamIds.createArenaTeamAck)
+            {
+                reply.Byte(0);
+            }
+            int size = Math.Max(ChampionType, 2);
+            reply.Int64(d.ArenaTeamID).String(d.ArenaTeamName).Int64(d.ArenaLeaderID).Int16((short)size);
+            int n = 0;
+            if (d.ArenaLeaderID != a.UserID)
+            {
+                reply.Int64(AliceID).String("Alice").Int32(1200).Int32(3).Int32(3).Int32(1);
+                n++;
+            }
+            reply.Int64(a.UserID).String(a.DisName).Int32(100).Int32(d.ArenaStep).Int32(1).Int32(1);
+            for (n++; n < size; n++)
+            {
+                reply.Int64(0).String("").Int32(0).Int32(1).Int32(0).Int32(0);
+            }
+            return reply.Int32(0).Int32(0).Int64(0).Int32(0).Int32(0).Int32(0).Int32(0);
+        }
+
+        // ---- PVP rooms ----
+
+        // [whenPage, maxPage,] rooms (PVPFreeRoomTittleInfo: RoomID, RoomName, RoomNumber): Alice's, and an empty one
+        private static Reply PvpRooms(Reply reply)
+        {
+            return reply.Int16(2).Int32(101).String("Alice's room").Int32(2).Int32(102).String("null").Int32(0);
+        }
+
+        // AskJoinRoom(roomID) -> pvpOngetInRoom(the room): Alice's room has Alice (leader) and Bob; in the empty one the
+        // player leads, then Bob comes in (brocasRoomInfo)
+        private Reply[] PvpJoinRoom(Request r)
+        {
+            int room = r.Int32();
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            d.RoomID = room;
+            for (int i = 0; i < 8; i++)
+            {
+                d.Seats[i] = null;
+                d.Open[i] = true;
+            }
+            Seat self = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
+            Seat bob = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
+            if (room == 101)
+            {
+                d.RoomName = "Alice's room";
+                d.Seats[0] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };
+                d.Seats[4] = bob;
+                d.Seats[1] = self;
+                return new[] { PvpRoom(TeamIds.pvpOngetInRoom, d) };
+            }
+            d.RoomName = a.DisName;
+            self.Leader = true;
+            d.Seats[0] = self;
+            Reply alone = PvpRoom(TeamIds.pvpOngetInRoom, d);
+            d.Seats[4] = bob;
+            return new[] { alone, PvpRoom(TeamIds.brocasRoomInfo, d) };
+        }
+
+        // AskKickOutSpace / AskCloseSpace / AskReOpenSapce / AskJoinSpace(site 1-8) -> brocasRoomInfo(the room as it is now)
+        private Reply[] PvpSeatChange(Request r, Action<TeamsData, int> change)
+        {
+            int site = r.Int32();
+            TeamsData d = Teams(TeamsAccount(r));
+            if (site >= 1 && site <= 8)
+            {
+                change(d, site - 1);
+            }
+            return new[] { PvpRoom(TeamIds.brocasRoomInfo, d) };
+        }
+
+        // pvpRoominfomation: name[], PlayerID[] (Int32), heroID[], faceID[], isleader[], SpaceInfo[] (1 open), Level[], roomID, roomName
+        private static Reply PvpRoom(short id, TeamsData d)
+        {
+            string[] names = new string[8];
+            int[] ids = new int[8], heroes = new int[8], faces = new int[8], leaders = new int[8], open = new int[8], levels = new int[8];
+            for (int i = 0; i < 8; i++)
+            {
+                Seat s = d.Seats[i];
+                names[i] = s != null ? s.Name : "";
+                ids[i] = s != null ? (int)s.ID : 0;
+                heroes[i] = s != null ? s.Hero : 0;
+                faces[i] = s != null ? 1 : 0;
+                leaders[i] = s != null && s.Leader ? 1 : 0;
+                open[i] = d.Open[i] ? 1 : 0;
+                levels[i] = s != null ? s.Level : 0;
+            }
+            return new Reply(id).Strings(names).Int32s(ids).Int32s(heroes).Int32s(faces).Int32s(leaders).Int32s(open).Int32s(levels)
+                .Int32(d.RoomID).String(d.RoomName);
+        }
+
+        // PVP_MemInfo: site, UserID, name, heroID, faceID, level (bytes but the id)
+        private static Reply PvpMember(Reply reply, byte site, long id, string name, byte hero, byte level)
+        {
+            return reply.Byte(site).Int64(id).String(name).Byte(hero).Byte(1).Byte(level);
+        }
+
+        // AskRankInfo -> RankLevelInfo(PVPRankData[] top, self, seconds to the season's end, TimeInfo, PVPRankAward[]);
+        // PVPRankData: PlayerID, PlayerName, PlayerRankPoint, PlayerRankLevel, Flag, GameCount
+        private Reply[] PvpRank(Request r)
+        {
+            Account a = TeamsAccount(r);
+            Reply reply = new Reply(TeamIds.RankLevelInfo).Int16(2)
+                .Int64(AliceID).String("Alice").Int32(1500).Int32(1).Byte(2).Int32(40)
+                .Int64(BobID).String("Bob").Int32(1320).Int32(2).Byte(1).Int32(35)
+                .Int64(a.UserID).String(a.DisName).Int32(1000).Int32(3).Byte(3).Int32(0)
+                .Int32(86400)
+                .Int32(0).Int32s(0).Int32s(86400)
+                .Int16(2).Int32(1).Int32(500).Int32(2).Int32(300);
+            return new[] { reply };
+        }
+    }
+}

@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using Message;
+using UnityEngine;
+using Xunit;
+
+// The game's static state is shared: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The program's start for a test: the server stand-in on free ports, the example host's scenes, the first scene
+// loaded against a fresh data folder; the player's taps and typing go in through NGUI as in the example host.
+public sealed class GameHarness : IDisposable
+{
+	public const float FrameTime = 1f / 30f;
+
+	public readonly GameServer.Stand Server = new GameServer.Stand();
+	public readonly List<string> Errors = new List<string>();
+	public readonly List<string> ServerLines = new List<string>();
+	readonly string mDataFolder = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+	// guestName: a new account gets this name (plus its user id) and hero 1, so the login goes straight to town;
+	// null: a new account has no name and the player names it. finishGuide and mapProgress: the login data's guide
+	// steps done and map progress (30 and 2: the main menu shows all its buttons; 0 and 1: a new player's).
+	public GameHarness(string guestName = "Hero", int finishGuide = 30, int mapProgress = 2)
+	{
+		Server.GuestName = guestName;
+		Server.FinishGuide = finishGuide;
+		Server.MapProgress = mapProgress;
+		Server.Output = line => { lock (ServerLines) ServerLines.Add(line); };
+		StartServer();
+		Environment.SetEnvironmentVariable("GAME_SERVER_IP", "127.0.0.1");
+		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Server.Port.ToString());
+
+		Engine.Reset();
+		Engine.ResourcesRoot = ResourcesFolder();
+		Engine.DataFolder = mDataFolder;
+		Engine.Logged += OnLogged;
+		Scenes.Register();
+		Engine.LoadScene("Start");
+		Frames(1);
+	}
+
+	// The server list gives the game server's port as an Int16 (ServerInfo.port): free ports below 32768.
+	void StartServer()
+	{
+		System.Random random = new System.Random();
+		for (int tries = 0; ; tries++)
+		{
+			try
+			{
+				Server.Start(random.Next(20000, 32000));
+				return;
+			}
+			catch (System.Net.Sockets.SocketException)
+			{
+				Server.Stop();
+				if (tries > 20) throw;
+			}
+		}
+	}
+
+	// src/Assets/Resources of this checkout, wherever the tests' build output is
+	static string ResourcesFolder([CallerFilePath] string here = "")
+	{
+		return Path.Combine(Path.GetDirectoryName(here), "..", "..", "src", "Assets", "Resources");
+	}
+
+	void OnLogged(string text, LogType type)
+	{
+		if (type == LogType.Error || type == LogType.Exception) lock (Errors) Errors.Add(text);
+	}
+
+	public void Frames(int count = 1)
+	{
+		for (int i = 0; i < count; i++) Engine.Step(FrameTime);
+	}
+
+	// Runs frames (giving the server time to answer) until the condition holds; false after the given seconds.
+	public bool WaitFor(Func<bool> condition, float seconds = 5f)
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
+		while (!condition())
+		{
+			if (DateTime.UtcNow > end) return false;
+			Thread.Sleep(2);
+			Frames(1);
+		}
+		return true;
+	}
+
+	public GameObject Find(string path)
+	{
+		return GameObject.Find(path);
+	}
+
+	GameObject Need(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		if (go == null) throw new InvalidOperationException("no active object " + path);
+		return go;
+	}
+
+	// A player's tap on the object (through NGUI's UICamera), then a frame.
+	public void Click(string path)
+	{
+		UICamera.Tap(Need(path));
+		Frames(1);
+	}
+
+	// Text typed into the object's UIInput, then a frame.
+	public void Type(string path, string text)
+	{
+		UIInput input = Need(path).GetComponent<UIInput>();
+		if (input == null) throw new InvalidOperationException(path + " has no UIInput");
+		input.text = text;
+		Frames(1);
+	}
+
+	// What the object's UILabel shows (null when there is no such active object).
+	public string Label(string path)
+	{
+		GameObject go = GameObject.Find(path);
+		UILabel label = go != null ? go.GetComponent<UILabel>() : null;
+		return label != null ? label.text : null;
+	}
+
+	public bool Shown(string path)
+	{
+		return GameObject.Find(path) != null;
+	}
+
+	void ClickWhenShown(string path)
+	{
+		if (!WaitFor(() => Shown(path))) throw new TimeoutException("not shown: " + path + Report());
+		Click(path);
+	}
+
+	// From the first scene to the screen that picks the server: the quality choice (asked once), then the platform's Log In.
+	public void OpenSelectServer()
+	{
+		const string quality = "RootOfAllUI/StartSettingQuality/Anchor-Center/offset/Button1";
+		const string logIn = "RootOfAllUI/Plaform/Enter";
+		if (!WaitFor(() => Shown(quality) || Shown(logIn))) throw new TimeoutException("no login screen" + Report());
+		if (Shown(quality)) Click(quality);
+		ClickWhenShown(logIn);
+		if (!WaitFor(() => !string.IsNullOrEmpty(Label("RootOfAllUI/SelectServer/Page2/Name"))))
+			throw new TimeoutException("no server list" + Report());
+	}
+
+	// The guest's whole way in: quality, Log In, the server's Enter, then the main menu with its top bar.
+	public void LoginAsGuest()
+	{
+		OpenSelectServer();
+		Click("RootOfAllUI/SelectServer/Page2/Enter");
+		if (!WaitFor(() => !string.IsNullOrEmpty(Label(TopBar + "/Name")), 10f))
+			throw new TimeoutException("no main menu" + Report());
+		Frames(5);	// the hometown's new objects start
+	}
+
+	public const string MainMenu = "RootOfAllUI/PanelMainMenu";
+	public const string TopBar = MainMenu + "/PanelFrame/Anchor-Top/offset/GameTopBar";
+
+	string Report()
+	{
+		lock (Errors) lock (ServerLines)
+			return "\nerrors:\n" + string.Join("\n", Errors) + "\nserver:\n" + string.Join("\n", ServerLines);
+	}
+
+	// The program quits and starts again on the same device (its PlayerPrefs kept) and the same server.
+	public void Restart()
+	{
+		Net.CloseSocket();
+		Net.ClearAllData();
+		Engine.Reset();
+		Engine.DataFolder = mDataFolder;
+		Engine.LoadScene("Start");
+		Frames(1);
+	}
+
+	public void Dispose()
+	{
+		Engine.Logged -= OnLogged;
+		Server.Stop();
+		Net.CloseSocket();
+		Net.ClearAllData();
+		Engine.Reset();
+		Environment.SetEnvironmentVariable("GAME_SERVER_IP", null);
+		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", null);
+		try { Directory.Delete(mDataFolder, true); } catch (IOException) { }
+	}
+}

@@ -1,0 +1,60 @@
+using Message;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	// Job 1: a guest picks the server and reaches the main menu; started again, the game logs in to the same account.
+	[Fact]
+	public void GuestReachesTheMainMenuAndComesBackToTheSameAccount()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.OpenSelectServer();
+			Assert.Equal("Local", game.Label("RootOfAllUI/SelectServer/Page2/Name"));
+
+			game.Click("RootOfAllUI/SelectServer/Page2/Enter");
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Name") != null));
+			long userID = Client.getPlayerInfo().getUserID();
+			Assert.Equal("[+]Hero" + userID, game.Label(GameHarness.TopBar + "/Name"));
+			Assert.Equal("1000", game.Label(GameHarness.TopBar + "/Gold"));
+			Assert.Equal("100", game.Label(GameHarness.TopBar + "/Gem"));
+			Assert.Equal("Lv.1", game.Label(GameHarness.TopBar + "/Level"));
+			Assert.Equal("guest" + userID, PlayerPrefs.GetString("name"));
+			Assert.Contains("game:Login", game.Server.Seen);
+
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal(userID, Client.getPlayerInfo().getUserID());
+			Assert.Equal("[+]Hero" + userID, game.Label(GameHarness.TopBar + "/Name"));
+			Assert.Single(game.Server.Accounts);
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// A new player names the hero: an empty name is refused with the note the code gives; a name goes to the server's
+	// check and on to the hero choice.
+	[Fact]
+	public void NewPlayerMustTypeANameBeforeChoosingAHero()
+	{
+		using (GameHarness game = new GameHarness(null, 0, 1))
+		{
+			game.OpenSelectServer();
+			game.Click("RootOfAllUI/SelectServer/Page2/Enter");
+			Assert.True(game.WaitFor(() => game.Shown("RootOfAllUI/SettingNewUser/BtnDone")));
+
+			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
+			Assert.Equal("Please type a name.", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
+			Assert.DoesNotContain("game:checkNameExist", game.Server.Seen);
+
+			game.Type("RootOfAllUI/SettingNewUser/Input", "Alice");
+			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
+			Assert.True(game.WaitFor(() => Application.loadedLevelName == "SelectHero"));
+			Assert.Contains("game:checkNameExist", game.Server.Seen);
+			Assert.Equal("Alice", UIChooseHeroUpdate.playerName);
+			Assert.False(game.Shown("RootOfAllUI/SettingNewUser"));
+			Assert.NotNull(GameObject.Find("RootOfAllUI").transform.Find("PanelChooseHero"));
+			Assert.Empty(game.Errors);
+		}
+	}
+}

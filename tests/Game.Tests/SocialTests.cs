@@ -1,0 +1,203 @@
+using GameServer;
+using Xunit;
+
+// Jobs 10-13: friends, messages, chat and guild, played from the main menu as a player does.
+public class SocialTests
+{
+	const string Center = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
+	const string Note = Center + "/TemporaryInfoBox/Label";
+	const string Friend = "RootOfAllUI/PanelFriend";
+	const string FriendTabs = Friend + "/PanelOther/Anchor-Center/offset/FriendFrameItem/FriendButton";
+	const string FriendPage = Friend + "/PanelOther/Anchor-Center/offset/FriendDifferentPage";
+	const string NoFriendTips = Friend + "/PanelOther/Anchor-Center/offset/NoFriendTips";
+	const string NoGiftTips = Friend + "/PanelFrame/Anchor-Center/offset/NoGiftTips";
+	const string Mail = "RootOfAllUI/PanelMessage";
+	const string MailTabs = Mail + "/PanelOther/Anchor-Center/offset/MsgFrameItem/MsgButton";
+	const string MailList = Mail + "/PanelOther/Anchor-Center/offset/MsgDifferentPage/DragItem/GridSingle";
+	const string NoMailTips = Mail + "/PanelFrame/Anchor-Center/offset/NoMessageTips";
+	const string Chat = "RootOfAllUI/MsgPanel/Anchor-Left/offset/ChatDialog";
+	const string Guild = "RootOfAllUI/PanelGuild";
+	const string GuildTabs = Guild + "/PanelFrame/Anchor-Center/offset/GuildPage1";
+	const string GuildPages = Guild + "/PanelFrame/Anchor-Center/offset/DiffPages1";
+
+	// Another player of the server, by name.
+	static Account Other(GameHarness game, string name)
+	{
+		Account a = game.Server.NewAccount(name.ToLowerInvariant(), "");
+		a.DisName = name;
+		return a;
+	}
+
+	static long Me()
+	{
+		return Message.Client.getPlayerInfo().getUserID();
+	}
+
+	[Fact]
+	public void AFriendAddedByNameShowsInTheListGetsAGiftAndIsDeleted()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnFriend");
+			Assert.True(game.WaitFor(() => game.Shown(NoFriendTips)), string.Join("\n", game.Errors));
+
+			game.Click(FriendTabs + "/Page3");
+			game.Type(FriendPage + "/FriendInvite/Input", "Bob");
+			game.Click(FriendPage + "/FriendInvite/BtnAdd");
+			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
+			Assert.Equal("Friend added.", game.Label(Note));
+			game.Click(FriendTabs + "/Page1");
+			Assert.Equal("Bob", game.Label(FriendPage + "/DragItem/GridDouble/Friend01/Name"));
+
+			game.Click(FriendTabs + "/Page2");
+			game.Click(FriendPage + "/DragItem/GridSingle/Friend01/BtnGift1");
+			Assert.True(game.Shown(NoGiftTips));
+			Assert.True(game.WaitFor(() => game.Server.SocialOf(bob.UserID).Mails.Exists(m => m.Type == Stand.MailGift && m.From == Me())));
+
+			game.Click(FriendTabs + "/Page1");
+			game.Click(FriendPage + "/DragItem/GridDouble/Friend01/BaseFrame");
+			game.Click(Center + "/FriendOpBox/BtnGrid/Btn3Delete");
+			game.Click(Center + "/MessageBox/BtnConfirm");
+			Assert.True(game.Shown(NoFriendTips));
+			Assert.True(game.WaitFor(() => !game.Server.SocialOf(bob.UserID).Friends.Contains(Me())));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	[Fact]
+	public void AGiftInMailIsReceivedAFriendRequestAgreedAndASystemNoteReadAndDeleted()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			game.Server.SendMail(Me(), bob, Stand.MailFriendRequest, "Friend-Bob-0-0", "Bob wants to be your friend.");
+			game.Server.SendMail(Me(), bob, Stand.MailGift, "Gift-Bob-0-1", "A gift from Bob");
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg");
+			Assert.True(game.WaitFor(() => game.Shown(MailList + "/Friend2")), string.Join("\n", game.Errors));
+			Assert.Equal("Bob", game.Label(MailList + "/Friend1/Name"));
+
+			game.Click(MailList + "/Friend2/BtnReceive");
+			Assert.True(game.WaitFor(() => !game.Shown(MailList + "/Friend2")));
+			game.Click(MailList + "/Friend1/BtnYES");
+			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
+			Assert.True(game.Shown(NoMailTips));
+
+			game.Click(MailTabs + "/Page2");
+			Assert.Equal("Welcome", game.Label(MailList + "/SystemMsg1/LabelTitle"));
+			game.Click(MailList + "/SystemMsg1/BtnCheck");
+			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox")));
+			Assert.StartsWith("Welcome to the game!", game.Label(Center + "/InfoBox/Content"));
+			game.Click(MailList + "/SystemMsg1/BtnIgnore");
+			Assert.True(game.Shown(NoMailTips));
+			Assert.True(game.WaitFor(() => game.Server.SocialOf(Me()).Mails.Count == 0));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	[Fact]
+	public void AChatLineSentShowsInTheChat()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(Chat + "/BtnChat");
+			game.Type(Chat + "/Input", "hello all");
+			game.Find(Chat + "/Input").GetComponent<UIInput>().Submit();
+			string line = Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj/Label";
+			Assert.True(game.WaitFor(() => game.Label(line) != null), string.Join("\n", game.Errors));
+			Assert.Equal(Message.Net.disName + ": hello all", game.Label(line));
+			Assert.Equal("", game.Find(Chat + "/Input").GetComponent<UIInput>().text);
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	[Fact]
+	public void AGuildIsFoundAppliedToCreatedAndItsMembersManaged()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			Stand.Guild knights = game.Server.CreateGuild(bob, "Knights");
+			Account ann = Other(game, "Ann");
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort08");
+			string found = GuildPages + "/PageItem3/Item1/DragItem/DragPanel/Grid/Guild01";
+			Assert.True(game.WaitFor(() => game.Shown(found)), string.Join("\n", game.Errors));
+			Assert.Equal("Knights", game.Label(found + "/Name"));
+			Assert.Equal("Bob", game.Label(found + "/ChairmanName"));
+			game.Click(found + "/ApplyState/BtnApply");
+			Assert.True(game.WaitFor(() => game.Shown(found + "/ApplyState/Applied")));
+			Assert.Contains(Me(), knights.Applicants);
+
+			game.Click(GuildTabs + "/Page4");
+			game.Type(GuildPages + "/PageItem4/NameInput", "Wolves");
+			game.Click(GuildPages + "/PageItem4/BtnCreate");
+			string members = GuildPages + "/PageItem1/MemberPanel/DragPanel/MemberGrid";
+			Assert.True(game.WaitFor(() => game.Shown(members + "/Member01")));
+			Assert.Equal("Wolves", game.Label(GuildPages + "/PageItem1/Name"));
+			Assert.Equal("Leader", game.Label(members + "/Member01/Job"));
+
+			game.Server.ApplyGuild(ann, game.Server.GuildOf(Me()).Id);
+			Assert.True(game.WaitFor(() => Config.GuildMgr.s_selfGuild.applyMembers.Length == 1));
+			game.Click(GuildTabs + "/Page6");
+			string apply = GuildPages + "/PageItem6/Item1/DragItem/DragPanel/Grid/Apply01";
+			Assert.Equal("Ann", game.Label(apply + "/Name"));
+			game.Click(apply + "/BtnAgree");
+			Assert.True(game.WaitFor(() => Config.GuildMgr.s_selfGuild.members.Length == 2));
+			game.Click(GuildTabs + "/Page1");
+			Assert.Equal("Ann", game.Label(members + "/Member02/Name"));
+
+			game.Click(members + "/Member02/Backgroud");
+			game.Click(Center + "/GuildMemberOper/Items/Btn2");
+			Assert.True(game.WaitFor(() => Config.GuildMgr.Instance().GetSelfGuildJob(ann.UserID) == 2));
+			game.Click(GuildTabs + "/Page2");
+			Assert.Equal("Member:2/20", game.Label(GuildPages + "/PageItem2/MemberCount"));
+			game.Click(GuildTabs + "/Page1");
+			Assert.Equal("Vice Leader", game.Label(members + "/Member02/Job"));
+			Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+		}
+	}
+
+	[Fact]
+	public void AddingByIDSomeoneAlreadyAFriendIsAnsweredWithoutARequest()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnFriend");
+			game.Click(FriendTabs + "/Page3");
+			game.Type(FriendPage + "/FriendInvite/Input", bob.UserID.ToString());
+			game.Click(FriendPage + "/FriendInvite/BtnAdd");
+			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
+
+			int asked = game.Server.Seen.FindAll(x => x == "game:AddFriend").Count;
+			game.Click(FriendTabs + "/Page3");
+			game.Type(FriendPage + "/FriendInvite/Input", bob.UserID.ToString());
+			game.Click(FriendPage + "/FriendInvite/BtnAdd");
+			Assert.Equal("Already your friend.", game.Label(Note));
+			Assert.Equal("", game.Find(FriendPage + "/FriendInvite/Input").GetComponent<UIInput>().text);
+			Assert.Equal(asked, game.Server.Seen.FindAll(x => x == "game:AddFriend").Count);
+		}
+	}
+
+	[Fact]
+	public void AGuildWithAnEmptyNameIsNotAskedFor()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort08");
+			Assert.True(game.WaitFor(() => game.Shown(GuildTabs + "/Page4")));
+			game.Click(GuildTabs + "/Page4");
+			game.Click(GuildPages + "/PageItem4/BtnCreate");
+			Assert.Equal("Names are 2 to 12 letters.", game.Label(Note));
+			game.Frames(5);
+			Assert.DoesNotContain("game:createGuild", game.Server.Seen);
+			Assert.Equal(0, Message.Client.getPlayerInfo().guildID);
+		}
+	}
+}

@@ -1,0 +1,217 @@
+using Config;
+using Message;
+using Xunit;
+
+// Jobs 3 and 4: the tavern and its heroes; the shop and the black market. Each test starts at the program's start,
+// logs in as a guest and opens the screen with the main menu's button, as a player does.
+public class TavernShopTests
+{
+	const string Tavern = "RootOfAllUI/PanelTavern";
+	const string TavernMoney = Tavern + "/PanelFrame/Anchor-Center/offset/Money";
+	const string TavernLeft = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem";
+	const string BuyButtons = TavernLeft + "/HeroBuyItem/BuyHeroItem";
+	const string Shop = "RootOfAllUI/PanelShop";
+	const string ShopCenter = Shop + "/PanelOther/Anchor-Center/offset";
+	const string ShopGold = Shop + "/PanelFrame/Anchor-Center/offset/Money/GemGold/Gold";
+	const string ShopGem = Shop + "/PanelFrame/Anchor-Center/offset/Money/GemGold/Gem";
+	const string Boxes = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
+	const string Note = Boxes + "/TemporaryInfoBox/Label";
+	const string BatchBox = Boxes + "/BatchBuyBox";
+
+	static void NoErrors(GameHarness game)
+	{
+		Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+	}
+
+	static void OpenTavern(GameHarness game)
+	{
+		game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+		Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+	}
+
+	static void OpenShop(GameHarness game)
+	{
+		game.Click(GameHarness.TopBar + "/BtnShop");
+		Assert.True(game.WaitFor(() => game.Shown(Shop)));
+	}
+
+	[Fact]
+	public void HeroBoughtForGoldJoinsTheTavernAndTheGoldDrops()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
+
+			OpenTavern(game);
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			Assert.Equal("30000", game.Label(BuyButtons + "/BuyBtn1/Label"));
+			game.Click(BuyButtons + "/BuyBtn1");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+
+			Assert.Equal("Lv:1", game.Label(TavernLeft + "/HeroTable/Hero2/Level"));
+			Assert.Equal("71000", game.Label(TavernMoney + "/Gold"));
+			Assert.Equal(2, Client.getSelectedHeroID());
+			game.Click(Boxes + "/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			Assert.Equal("71000", game.Label(GameHarness.TopBar + "/Gold"));
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void BuyingAHeroWithoutEnoughGoldOrGemsOnlyShowsTheNote()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenTavern(game);
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+
+			game.Click(BuyButtons + "/BuyBtn1");
+			Assert.Equal(StringImport.GetText(219), game.Label(Note));
+			game.Click(BuyButtons + "/BuyBtn2");
+			Assert.Equal(StringImport.GetText(218), game.Label(Note));
+
+			Assert.False(game.Shown(Boxes + "/MessageBox"));
+			game.Frames(10);
+			Assert.DoesNotContain("game:buyHero", game.Server.Seen);
+			Assert.Null(PlayerHeroManager.Instance().getHero(2));
+		}
+	}
+
+	[Fact]
+	public void OwnedSkinIsPutOnAndTheHeroGoesUpLevels()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenTavern(game);
+			string info = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/RightItem/HeroInformationFrame";
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page2");
+			game.Click(info + "/PageItem2/TavernHeroInfo/Fashions/Fashion2");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(1).curSkin == 2));
+			Assert.Equal("hskin1_2", game.Find(TavernLeft + "/HeroTable/Hero1/Background").GetComponent<UISprite>().spriteName);
+
+			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => game.Label(TavernLeft + "/HeroTable/Hero1/Level") == "Lv:6"));
+			Assert.Equal(6, PlayerHeroManager.Instance().getHero(1).level);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void HeroForABattleIsChosenInTheTavernAndBackLeadsToTheWorldMap()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			const string worldMap = "RootOfAllUI/PanelWorldMap2";
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(worldMap)));
+			game.Click(worldMap + "/PanelOther/Anchor-Bottom/offset/TestMapButton");
+
+			game.Click(Boxes + "/GoBattle/Anchor-Center/offset/BattleItem/HeroIcon");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			Assert.False(game.Shown(Boxes + "/GoBattle"));
+			game.Click(TavernLeft + "/HeroTable/Hero1");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+
+			Assert.True(game.WaitFor(() => game.Shown(worldMap)));
+			Assert.Equal(1, Client.getSelectedHeroID());
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void ItemsBoughtInTheShopCostTheirPriceTimesTheCount()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn4");
+			string potion = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopScrollItem01";
+			Assert.Equal("100", game.Label(potion + "/BuyBtns/BtnGold/Label"));
+
+			game.Click(potion + "/BuyBtns/BtnGold");
+			game.Click(BatchBox + "/Items/BtnAdd");
+			Assert.Equal("2", game.Label(BatchBox + "/Items/Count"));
+			Assert.Equal("200", game.Label(BatchBox + "/Items/CurrencyItems/Label"));
+			game.Click(BatchBox + "/Items/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(ShopGold) == "800"));
+
+			Assert.Equal(2, PlayerItemManager.Instance().getPlayerItemByID(30).count);
+			Assert.False(game.Shown(BatchBox));
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void RecommendedItemIsBoughtForItsDiscountPrice()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn6");
+			string item = ShopCenter + "/ShopRecommend/ShopScrollDoublePanel/ItemsGrid/Item1";
+			Assert.True(game.WaitFor(() => game.Label(item + "/BtnBuyGem/Label") == "6"));
+
+			game.Click(item + "/BtnBuyGem");
+			game.Click(BatchBox + "/Items/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(ShopGem) == "94"));
+			Assert.EndsWith(":4/5", game.Label(item + "/BuyCount"));
+			Assert.Equal(1, PlayerItemManager.Instance().getPlayerItemByID(1310).count);
+		}
+	}
+
+	[Fact]
+	public void ShopItemWithoutEnoughGoldShowsTheNoteAndGemsBoughtForMoneyStayUnpaid()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn2");
+			string box = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail1";
+			Assert.Equal("2000", game.Label(box + "/BuyBtns/BtnGold/Label"));
+			game.Click(box + "/BuyBtns/BtnGold");
+			game.Click(BatchBox + "/Items/BtnConfirm");
+			Assert.Equal(StringImport.GetText(219), game.Label(Note));
+			game.Click(BatchBox + "/Items/BtnCancel");
+
+			game.Click(Shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn1");
+			game.Click(ShopCenter + "/GemDragPos/DragPanel/GemGrid/ShopScrollItem1/BtnCost");
+			game.Frames(10);
+
+			Assert.DoesNotContain("game:shopBuyExItem", game.Server.Seen);
+			Assert.DoesNotContain("game:billing", game.Server.Seen);
+			Assert.Equal(1000, Client.getPlayerInfo().money);
+			Assert.Equal(100, Client.getPlayerInfo().gem);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void BlackMarketShowsTheTreasureMapsLockedForANewHero()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+			string maps = "RootOfAllUI/PanelBlackMarket/PanelOther/Anchor-Center/offset/BlackMarketMarket";
+			string locked = string.Format(StringImport.GetText(417), 15);
+			Assert.True(game.WaitFor(() => game.Label(maps + "/TreasureMap1/LockTips/Label") == locked));
+
+			Assert.Equal(1, PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(1).isInit);
+			Assert.False(game.Shown(maps + "/TreasureMap1/BtnBuy"));
+			Assert.Equal("1000", game.Label("RootOfAllUI/PanelBlackMarket/PanelFrame/Anchor-Center/offset/Money/Gold"));
+			NoErrors(game);
+		}
+	}
+}

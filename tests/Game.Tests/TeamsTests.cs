@@ -1,0 +1,267 @@
+using System;
+using Config;
+using Message;
+using MessageBoxSpace;
+using Xunit;
+
+// Jobs 14-16: the magic gate's teams, the arena and championship, the PVP rooms; each opened from the main menu.
+public class TeamsTests
+{
+	const string Menu = GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/";
+	const string Boxes = "RootOfAllUI/MsgPanel/Anchor-Center/offset/";
+	const string Note = Boxes + "TemporaryInfoBox/Label";
+
+	const string Gate = "RootOfAllUI/PanelMagicGate/PanelFrame/Anchor-Center/offset/";
+	const string Team = Gate + "MGPage4/MemberItem/";
+
+	const string Arena = "RootOfAllUI/PanelArenaNew/PanelFrame/";
+	const string ArenaTeam = Arena + "Anchor-Center/offset/TeamFrame/";
+
+	const string Pvp = Boxes + "PVPUI/";
+	const string Rooms = "RootOfAllUI/PanelPVPFreeRoom/PanelFrame/Anchor-Center/offset/";
+	const string Room = "RootOfAllUI/PanelPVPRoomInfo/PanelFrame/Anchor-Center/offset/";
+
+	static GameHarness LogIn(int championType = 2)
+	{
+		GameHarness game = new GameHarness();
+		game.Server.ChampionType = championType;
+		game.LoginAsGuest();
+		// the championship and the gate keys come after the login (RequestExtraData)
+		Assert.True(game.WaitFor(() => ArenaSysMgr.Instance().curChampions != null && PlayerItemManager.getPlayerItemCount(70) > 0), "no login data");
+		return game;
+	}
+
+	// waits for an answer to show, then a frame: a screen made by the answer has run its Start when the player taps it
+	static void WaitFor(GameHarness game, Func<bool> condition, string what)
+	{
+		Assert.True(game.WaitFor(condition), what + "\n" + string.Join("\n", game.ServerLines));
+		game.Frames(1);
+	}
+
+	static bool Sent(GameHarness game, string request)
+	{
+		lock (game.Server.Seen) return game.Server.Seen.Contains("game:" + request);
+	}
+
+	static void NoErrors(GameHarness game)
+	{
+		lock (game.Errors) Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+	}
+
+	static string Seat(int site)
+	{
+		return Room + "PlayerPos/PlayerPos_" + site + "/PVPRoomPlayerInfo/";
+	}
+
+	[Fact]
+	public void MagicGateTeamIsCreatedKickedFromAndStarted()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(Menu + "BtnShort09");
+			game.Click(Gate + "MGPage1/Item2/Btn");
+			WaitFor(game, () => game.Label(Gate + "MGPage3/TeamItem/TeamLst/DragPanel/Teams/SingleTeam1/LeaderName") == "Alice", "no team list");
+			Assert.Equal("x2", game.Label(Gate + "MGPage3/DescAndCreate/Items/Item1/Count"));
+
+			// a leader may create a minute after the last disband (none: at -60 s), so not in the game's first second
+			Assert.True(game.WaitFor(() => UnityEngine.Time.realtimeSinceStartup > 1f));
+			game.Click(Gate + "MGPage3/DescAndCreate/BtnCreate");
+			Assert.Equal("Goblin Gate", game.Label(Gate + "MGPage2/Battles/MGBattle1/Title"));
+			Assert.False(game.Shown(Gate + "MGPage2/Battles/MGBattle2/Btn"));          // level 10 gate, level 1 hero
+			game.Click(Gate + "MGPage2/Battles/MGBattle1/Btn");
+			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "no team");
+			int teamID = Client.getPlayerInfo().teamID;
+			Assert.Equal(Client.getPlayerInfo().getUserID(), MagicGateMgr.Instance().GetTeam(teamID).leaderID);
+			Assert.Equal("Bob", game.Label(Team + "Members/SingleMember2/Name"));
+			Assert.Equal("2/4", game.Label(Team + "LeaderItem/MemberCount"));
+
+			// start: confirmed, sent, and the leader's gate key is used
+			game.Click(Team + "LeaderItem/BtnStart");
+			game.Click(Boxes + "MessageBox/BtnConfirm");
+			WaitFor(game, () => PlayerItemManager.getPlayerItemCount(70) == 1, "no start answer");
+			Assert.True(Sent(game, "startMagicGateBattle"));
+
+			// kick Bob through the leader's member box
+			game.Click(Team + "Members/SingleMember2/Icon");
+			game.Click(Boxes + "MGLeaderOperate/BtnGrid/Btn3Kick");
+			WaitFor(game, () => game.Label(Team + "LeaderItem/MemberCount") == "1/4", "no kick");
+			Assert.Equal("Bob was kicked.", game.Label(Note));
+			Assert.Equal(1, MagicGateMgr.Instance().GetTeam(teamID).memberLst.Length);
+
+			// alone the team can't start: the box says so and nothing is sent
+			lock (game.Server.Seen) game.Server.Seen.Clear();
+			game.Click(Team + "LeaderItem/BtnStart");
+			Assert.Equal("At least 2 players", game.Label(Boxes + "MessageBox/Content"));
+			Assert.False(game.Shown(Boxes + "MessageBox/BtnCancel"));
+			game.Click(Boxes + "MessageBox/BtnConfirm");
+			game.Frames(5);
+			Assert.False(Sent(game, "startMagicGateBattle"));
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void MagicGateTeamIsJoinedAndLeft()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(Menu + "BtnShort09");
+			game.Click(Gate + "MGPage1/Item2/Btn");
+			string frame = Gate + "MGPage3/TeamItem/TeamLst/DragPanel/Teams/SingleTeam1/Frames/Frame";
+			WaitFor(game, () => game.Shown(frame), "no team list");
+			game.Click(frame);
+			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "not in the team");
+			Assert.Equal("Alice", game.Label(Team + "LeaderItem/Leader/Name"));
+			Assert.Equal(Net.disName, game.Label(Team + "Members/SingleMember2/Name"));
+			Assert.False(game.Shown(Team + "LeaderItem/BtnStart"));                    // only the leader starts
+
+			game.Click("RootOfAllUI/PanelMagicGate/PanelBack/ScaleCenter/offset/BtnBack");
+			WaitFor(game, () => game.Shown(Gate + "MGPage3"), "still in the team");
+			Assert.Equal("You left the team.", game.Label(Note));
+			Assert.Equal(1, MagicGateMgr.Instance().GetTeam(7).memberLst.Length);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void ChampionshipTeamIsCreatedReadiedAndInvitesAFriend()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(Menu + "BtnShort05");
+			string matches = Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/";
+			Assert.Equal("2v2 Championship", game.Label(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/SelfItems/Infos/Title"));
+
+			// the championship is for level 30 heroes
+			game.Click(matches + "BtnArena");
+			Assert.Equal("Reach level 30 first.", game.Label(Note));
+			Assert.False(game.Shown(Boxes + "ChampionTeamPanel"));
+			PlayerHeroManager.Instance().getHero().level = 30;
+			game.Click(matches + "BtnArena");
+			game.Click(Boxes + "ChampionTeamPanel/BtnCreate");
+
+			// an empty name sends nothing
+			game.Click(Boxes + "ChampionCreateTeam/Items/BtnConfirm");
+			game.Frames(5);
+			Assert.True(game.Shown(Boxes + "ChampionCreateTeam"));
+			Assert.False(Sent(game, "createArenaTeam"));
+			game.Type(Boxes + "ChampionCreateTeam/Items/Input", "Wolves");
+			game.Click(Boxes + "ChampionCreateTeam/Items/BtnConfirm");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "no team page");
+			Assert.Equal("Wolves 2v2 Championship Team", game.Label(ArenaTeam + "Title"));
+			Assert.Equal("1/2", game.Label(ArenaTeam + "MemberCount"));
+			Assert.True(game.Shown(ArenaTeam + "LeaderItems/BtnInvite"));
+
+			game.Click(ArenaTeam + "BtnReady");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
+			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
+			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
+
+			// the player's online friend is invited
+			FriendManager.Instance().refreshFriendData(new[] { new FrieldData { id = 90003, name = "Carol", heroID = 2, faceID = 1, online = 1, playerFs = 900 } });
+			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
+			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
+			Assert.Equal("Carol", game.Label(friend + "Name"));
+			game.Click(friend + "BtnInvite");
+			WaitFor(game, () => game.Shown(friend + "AlreadyInvite"), "not invited");
+			Assert.False(game.Shown(friend + "BtnInvite"));
+			Assert.Equal(new long[] { 90003 }, ChampionInviteFriend.invitedFriends);
+
+			// the leader's back disbands the team
+			game.Click(Boxes + "ChampionInviteFriend/BtnClose");
+			game.Click(Arena + "Anchor-TopLeft/offset/BtnBack");
+			WaitFor(game, () => game.Shown(Arena + "Anchor-Center/offset/BaseFrame"), "team not disbanded");
+			Assert.Null(ArenaSysMgr.Instance().selfTeam);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void OnePlayerChampionshipIsQueuedAndCancelled()
+	{
+		using (GameHarness game = LogIn(1))
+		{
+			PlayerHeroManager.Instance().getHero().level = 30;
+			game.Click(Menu + "BtnShort05");
+			game.Click(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/BtnArena");
+			WaitFor(game, () => game.Shown(Boxes + "PvpWT"), "not queued");
+			Assert.Equal(UIArenaUpdate.ClickType.Arena, UIArenaUpdate.mType);
+
+			game.Click(Boxes + "PvpWT/BtnClose");
+			WaitFor(game, () => Sent(game, "cancelArenaQueue"), "not cancelled");
+			game.Frames(2);
+			Assert.False(game.Shown(Boxes + "PvpWT"));
+			Assert.Equal(UIArenaUpdate.ClickType.Other, UIArenaUpdate.mType);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void PvpRoomIsJoinedKickedFromEndedAndStarted()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
+			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
+
+			// the ranks
+			game.Click(Pvp + "Button_Rank");
+			WaitFor(game, () => RankDataMgr.Instance().playerArena != null, "no ranks");
+			Assert.Equal("Alice", RankDataMgr.Instance().playerArena[0].name);
+			Assert.Equal(3, RankDataMgr.Instance().selfArenaRank);
+
+			// the room list; the empty room is joined: the player leads it, then Bob comes in
+			game.Click(Pvp + "Button_Type_2");
+			string newRoom = Rooms + "RoomPos/RoomRPoint_2/RoomRecord(Clone)";
+			WaitFor(game, () => game.Shown(newRoom), "no room list");
+			Assert.Equal("Alice's room", game.Label(Rooms + "RoomPos/RoomRPoint_1/RoomRecord(Clone)/RoomName"));
+			Assert.Equal("New room", game.Label(newRoom + "/RoomName"));
+			game.Click(newRoom);
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "not in the room");
+			Assert.Equal("Room No. 102", game.Label(Room + "RoomNumber/Label"));
+			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
+			Assert.False(game.Shown(Seat(1) + "OnHavePlayer/Button_keick"));
+
+			// kick Bob; alone the room can't start
+			game.Click(Seat(5) + "OnHavePlayer/Button_keick");
+			WaitFor(game, () => game.Shown(Seat(5) + "OnNull"), "no kick");
+			game.Click(Room + "Button_StartGame");
+			Assert.Equal("Both teams need players.", game.Label(Note));
+			Assert.False(Sent(game, "AskStartPVPRoomGame"));
+
+			// end: back to the room list; join again, Bob is back, and the game starts
+			game.Click(Room + "Button_EndGame");
+			WaitFor(game, () => game.Shown(newRoom), "no room list after the end");
+			Assert.True(Sent(game, "AskEndPVPRoom"));
+			game.Click(newRoom);
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "not in the room again");
+			game.Click(Room + "Button_StartGame");
+			WaitFor(game, () => !game.Shown("RootOfAllUI/PanelPVPRoomInfo"), "not started");
+			Assert.Equal(1, Client.getEnterMapID());
+			Assert.Equal(MapType.PVP, Client.getEnterMapType());
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void PvpRoomIsCreatedFromTheMainMenu()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
+			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
+			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
+			Assert.Equal(Net.disName, game.Label(Seat(1) + "OnHavePlayer/Name"));
+			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
+			Assert.True(game.Shown(Room + "Button_StartGame"));
+
+			game.Click(Room + "Button_StartGame");
+			WaitFor(game, () => !game.Shown("RootOfAllUI/PanelPVPRoomInfo"), "not started");
+			Assert.True(Sent(game, "PVP_StartGame"));
+			Assert.Equal(MapType.PVP, Client.getEnterMapType());
+			NoErrors(game);
+		}
+	}
+}

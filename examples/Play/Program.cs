@@ -2,6 +2,7 @@
 // runs the engine stand-in's frame loop, and passes a player's actions in from standard input, one a line:
 //   click <object path>        taps the object through NGUI's UICamera (then runs one frame)
 //   type <object path> <text>  sets the text of the object's UIInput (then runs one frame)
+//   submit <object path>       presses Enter in the object's UIInput (then runs one frame)
 //   wait <seconds>             runs frames (30 a second, in real time, so the server's answers arrive)
 //   show [<object path>]       prints the object's children and what their labels, sprites and inputs show
 //   quit
@@ -53,7 +54,7 @@ static class Program
             GameObject target = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
             if (target == null)
             {
-                Console.WriteLine(parts.Length > 1 ? "no active object " + parts[1] : "usage: click|type|wait|show|quit");
+                Console.WriteLine(parts.Length > 1 ? "no active object " + parts[1] : "usage: click|type|submit|wait|show|quit");
                 continue;
             }
             if (cmd == "click")
@@ -66,6 +67,13 @@ static class Program
                 UIInput input = target.GetComponent<UIInput>();
                 if (input == null) Console.WriteLine(parts[1] + " has no UIInput");
                 else input.text = parts.Length > 2 ? parts[2] : "";
+                Frames(1);
+            }
+            else if (cmd == "submit")
+            {
+                UIInput input = target.GetComponent<UIInput>();
+                if (input == null) Console.WriteLine(parts[1] + " has no UIInput");
+                else input.Submit();
                 Frames(1);
             }
             else if (cmd == "show") Show(target.transform, "");
@@ -96,6 +104,8 @@ static class Program
         if (input != null) text += " input=\"" + input.text + "\"";
         UICheckbox box = go.GetComponent<UICheckbox>();
         if (box != null) text += box.isChecked ? " [x]" : " [ ]";
+        UISlider slider = go.GetComponent<UISlider>();
+        if (slider != null) text += " value=" + slider.sliderValue.ToString("0.##", CultureInfo.InvariantCulture);
         if (!go.activeSelf)
         {
             Console.WriteLine(text + " (hidden)");

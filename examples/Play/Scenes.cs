@@ -4,7 +4,9 @@ using UnityEngine;
 public static class Scenes
 {
     // The build's scene list: 0 the start, 1 the hometown, then map n at index n + 1
-    // (Download.LoadLevelAsync), named by the map table's file name; then the hero choice.
+    // (Download.LoadLevelAsync), named by the map table's file name; then the hero choice; the special maps
+    // (id Download.PVPMapID = 62 and up, by LoadLevelAsync's formula: with the map table listing every id, they are
+    // the build's last scenes) come last.
     public static void Register()
     {
         Engine.RegisterScene("Start", BuildStart);
@@ -12,10 +14,15 @@ public static class Scenes
         Config.MapDataMgr maps = Config.MapDataMgr.Instance();
         for (int i = 0; i < maps.GetMapCount(); i++)
         {
-            string file = maps.GetMapDataByIndex(i).fileName;
-            Engine.RegisterScene(file.Replace(".unity", ""), BuildMap);
+            Config.MapData map = maps.GetMapDataByIndex(i);
+            if (map.id < Download.PVPMapID) Engine.RegisterScene(map.fileName.Replace(".unity", ""), BuildMap);
         }
         Engine.RegisterScene("SelectHero", BuildSelectHero);
+        for (int i = 0; i < maps.GetMapCount(); i++)
+        {
+            Config.MapData map = maps.GetMapDataByIndex(i);
+            if (map.id >= Download.PVPMapID) Engine.RegisterScene(map.fileName.Replace(".unity", ""), BuildMap);
+        }
     }
 
     static GameObject Child(GameObject parent, string name)
@@ -68,26 +75,30 @@ public static class Scenes
         scene.AddComponent<UIRootLoad>();
         MainCamera(scene).AddComponent<MainScenceDrag>();
         Child(Child(scene, "Lights"), "Directional light Main").AddComponent<Light>();
+        // the fountain near the start: walking up to it shows its button, which opens the pool gamble (ClickPool)
+        GameObject pool = Child(scene, "Pool");
+        pool.transform.position = new Vector3(1f, 0f, 1f);
+        pool.AddComponent<ClickPool>();
+        Child(pool, "PoolPos");
         scene.SetActive(true);
         GameObject startPos = Child(null, "StartPos");
         startPos.AddComponent<MainScenceSetting>();
         Child(startPos, "Pos1");
     }
 
-    // A map: its camera, the level root with its sound (a SoundEeffect: the first one starts the AudioManager), the
-    // player's start (a hero model tagged Player: the battle screen reads it until the server places the player's
-    // hero, which Client.InitHero turns as it) and the battle screen (Prefab/PanelBattle) in the UI root as "Panel";
-    // actors come from the server's answers.
+    // A map: its camera, AutoLevel (switches the client out of offline play: the player is the server's hero; without
+    // NetSingletonInit beside it, it then goes), the level root with its sound (a SoundEeffect: the first one starts
+    // the AudioManager), the player's start (tagged Player: Client.InitHero turns the hero as it) and the battle
+    // screen (Prefab/PanelBattle) in the UI root as "Panel"; actors come from the server's answers.
     static void BuildMap()
     {
         MainCamera(null);
+        Child(null, "AutoLevel").AddComponent<AutoLevel>();
         GameObject level = Child(null, "Level");
         SoundEeffect sound = Child(level, "Sound").AddComponent<SoundEeffect>();
         sound.type = SoundAnimType.normal;
         sound.isRelateDis = false;
-        GameObject start = (GameObject)Object.Instantiate(Resources.Load("Player/Hero1_Normal"));
-        start.name = "PlayerStart";
-        start.tag = "Player";
+        Child(null, "PlayerStart").tag = "Player";
         GameObject root = GameObject.Find("RootOfAllUI");
         if (root != null)
         {

@@ -21,7 +21,12 @@ namespace Message
         public static UIFriendUpdate getFriendUIInstance() { return GetOpenUI<UIFriendUpdate>(); }
         public static UIGuildUpdate getGuildUIInstance() { return GetOpenUI<UIGuildUpdate>(); }
         public static UIMagicGateUpdate getMGUIInstance() { return GetOpenUI<UIMagicGateUpdate>(); }
-        public static UIMainMenuUpdate getMainMenuUIInstance() { return GetOpenUI<UIMainMenuUpdate>(); }
+        // the main menu also while hidden behind a screen it opened (ClickPool hides it; the pool closes through it)
+        public static UIMainMenuUpdate getMainMenuUIInstance()
+        {
+            Transform menu = s_uiRoot != null ? s_uiRoot.transform.FindChild("PanelMainMenu") : null;
+            return menu != null ? menu.GetComponent<UIMainMenuUpdate>() : null;
+        }
         public static UIMessageUpdate getMessageUIInstance() { return GetOpenUI<UIMessageUpdate>(); }
         public static UINewWroldMapUpdata getNewWorldMapUIInstance() { return GetOpenUI<UINewWroldMapUpdata>(); }
         public static UIPetUpdate getPetUIInstance() { return GetOpenUI<UIPetUpdate>(); }

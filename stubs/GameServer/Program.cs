@@ -6,9 +6,11 @@ namespace GameServer
 {
     public static class Program
     {
-        // Usage: GameServer [port] [--guest-name NAME] [--guide N] [--map-progress N]; the port defaults to GAME_SERVER_PORT,
+        // Usage: GameServer [port] [--guest-name NAME] [--guide N] [--map-progress N] [--facebook] [--ads]; the port defaults to GAME_SERVER_PORT,
         // then 9000 (NetSingletonInit.Port). --guide 30 --map-progress 2: the login data of a player past the guide (all menus open).
-        // The game server listens on port + 1. Stops on a "quit" line or Ctrl+C.
+        // --facebook: the platform signs in with Facebook (the server screen shows the Facebook buttons); --ads: the main menu shows ads.
+        // The game server listens on port + 1. Stops on a "quit" line or Ctrl+C. Other lines: what the game server learns in
+        // battles (Rows.Rewards.cs): "treasure-found [USERID] MAPTYPE", "entrust-count [USERID] COUNT" (no id: the players on line).
         public static int Main(string[] args)
         {
             int port = 9000;
@@ -32,6 +34,14 @@ namespace GameServer
                 {
                     stand.MapProgress = int.Parse(args[++i]);
                 }
+                else if (args[i] == "--facebook")
+                {
+                    stand.UsesFacebook = true;
+                }
+                else if (args[i] == "--ads")
+                {
+                    stand.ShowsAds = true;
+                }
                 else
                 {
                     port = int.Parse(args[i]);
@@ -48,6 +58,10 @@ namespace GameServer
                     if (line.Trim() == "quit")
                     {
                         quit.Set();
+                    }
+                    else
+                    {
+                        stand.RewardsCommand(line.Trim());
                     }
                 }
             }) { IsBackground = true }.Start();

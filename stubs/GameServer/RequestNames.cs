@@ -47,7 +47,8 @@ namespace GameServer
             "205:LoginGuest 206:joinArenaQueue 207:cancelArenaQueue 208:joinArenaTeam 209:createArenaTeam " +
             "210:requestChampionInfo 211:TryBindFacebook 212:BindFacebookAck 213:requestSelfChampionTeam " +
             "214:randomJoinArenaTeam 215:arenaTeamMemberReady 216:leaveChampionTeam 217:arenaTeamMemberCancelReady " +
-            "218:disbandChampionTeam 219:UpdateAD 220:remindChampionBegin 221:inviteFriendJoinTeam";
+            "218:disbandChampionTeam 219:UpdateAD 220:remindChampionBegin 221:inviteFriendJoinTeam 222:joinTeamThroughInvite " +
+            "223:setChampionTeamState 224:ignoreTeamInvite 225:makeFashionWithGem 226:ClearAD";
 
         public static string RequestName(short id)
         {

@@ -1,4 +1,5 @@
 // Stand-in for the game's server: the reply rows for job 17 (world map: map progress, random map, map bonus, entering a map) and job 18 (the battle).
+using System;
 using System.Collections.Generic;
 
 namespace GameServer
@@ -9,6 +10,10 @@ namespace GameServer
         {
             // Message ids the client reads (Message.ClientHandle.OnMessage).
             public const short askForMapProgressAck = 8;
+            public const short battleVaule = 13;
+            public const short renascence = 43;
+            public const short CastSelfRelifItem = 45;
+            public const short CastTeamRelifItem = 46;
             public const short heroMapProgressChange = 62;
             public const short getMapBonusAck = 63;
             public const short heroExpChange = 70;
@@ -16,12 +21,20 @@ namespace GameServer
             public const short EnterMapAck = 88;
             public const short EndBattle = 89;
             public const short Collect = 91;
+            public const short ObjectMove = 96;
             public const short ObjectAppear = 97;
             public const short LootItem = 106;
             public const short onHit = 109;
+            public const short upDataCD = 110;
             public const short upDataHpInfo = 111;
-            public const short ObjectDeath = 171;
+            public const short upDataMPInfo = 112;
+            public const short upDataExpInfo = 113;
+            public const short upDataLevelInfo = 114;
+            public const short OnObjectUseSkill = 117;
+            public const short OnAddBuff = 123;
+            public const short OnDeleteBuff = 124;
             public const short goldGemChanged = 165;
+            public const short ObjectDeath = 171;
 
             // Request ids (Message.Server).
             public const short askForMapProgress = 22;
@@ -40,27 +53,50 @@ namespace GameServer
             public const short worldEnter = 138;
         }
 
-        // The battle every map holds: the player's object id, where the hero starts, and one monster
-        // {prefab under Monster/, object id, x, y}; each skill that reaches it answers the next hit row
-        // {damage, hit points after (0-100)}; the last row kills it and drops its loot (prefab under Bonus/).
+        // A map's battle: one monster (prefab under Monster/, its skill id) and what each skill the hero uses on it
+        // answers, row by row: {damage to the monster, its hit points after (0-100), the monster's answering strike on the
+        // hero (0: none), the hero's hit points after, the hero's anger after, a buff the strike leaves on the hero (0: none)}.
+        // The row that leaves the monster at 0 kills it and drops its loot (prefab under Bonus/) at the hero's feet.
+        public class BattleScript
+        {
+            public string Monster;
+            public int[][] Hits;
+        }
+
         public const int BattlePlayerID = 10001;
         public const float BattleStartX = 0f, BattleStartY = 0f;
-        public const string BattleMonster = "Goblin";
         public const short BattleMonsterID = 1;
+        public const short BattleMonsterSkill = 3;          // Skill/MonsterAttack
         public const float BattleMonsterX = 2f, BattleMonsterY = 0f;
-        public static readonly int[][] BattleHits = { new[] { 60, 40 }, new[] { 40, 0 } };
+        public const float BattleSkillCD = 2f;
+        public const int BattleAnger = 4;                   // CollType.anger
         public const string BattleLoot = "Gold";
         public const short BattleLootID = 2;
+
+        // map id -> its battle (the first one for maps not listed): the goblin is beaten in two blows and slows the hero
+        // with its strike; the ogre of map 2 strikes the hero down, who is revived and wins.
+        public static readonly BattleScript BattleDefault = new BattleScript
+        {
+            Monster = "Goblin",
+            Hits = new[] { new[] { 60, 40, 30, 70, 50, 1 }, new[] { 40, 0, 0, 70, 100, 0 } },
+        };
+        public static readonly Dictionary<int, BattleScript> BattleScripts = new Dictionary<int, BattleScript>
+        {
+            { 2, new BattleScript { Monster = "Ogre", Hits = new[] { new[] { 60, 40, 100, 0, 0, 0 }, new[] { 40, 0, 0, 100, 50, 0 } } } },
+        };
+
         // The end of the battle: gold, and the hero's level, experience and the next level's experience.
         public const int BattleGold = 50;
         public static readonly int[] BattleExp = { 1, 80, 100 };
 
-        // What a session's battle has reached: the map, hits taken by the monster, the hero's last position.
+        // What a session's battle has reached: the map, hits taken by the monster, the hero's last position, the buff on him.
         private class BattleState
         {
             public int MapID;
             public int Hits;
+            public int Buff;
             public float X = BattleStartX, Y = BattleStartY;
+            public BattleScript Script = BattleDefault;
         }
 
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
@@ -72,8 +108,8 @@ namespace GameServer
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
             Game[BattleId.RequestMapID] = r => { r.Int32(); return new[] { new Reply(BattleId.RequestMapIDAck).Int32(r.Int32()) }; };
             Game[BattleId.getMapBonus] = r => new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[BattleId.EnterMap] = r => { r.String(); return EnterBattle(r, r.Int32()); };
-            Game[BattleId.EnterMapEx] = r => EnterBattle(r, 0);
+            Game[BattleId.EnterMap] = r => { r.String(); int map = r.Int32(); return EnterBattle(r, map, r.Int32()); };
+            Game[BattleId.EnterMapEx] = r => { r.String(); r.String(); return EnterBattle(r, 0, r.Int32()); };
             Game[BattleId.worldEnter] = r => null;
 
             // job 18: the battle
@@ -82,8 +118,8 @@ namespace GameServer
             Game[BattleId.useSkill] = BattleHit;
             Game[BattleId.CollectReq] = BattleCollect;
             Game[BattleId.DamageSelf] = r => new[] { new Reply(BattleId.upDataHpInfo).Int16((short)BattlePlayerID).Int32(r.Int32()) };
-            Game[BattleId.revive_SelfUseItem] = r => new[] { new Reply(BattleId.upDataHpInfo).Int16(r.Int16()).Int32(100) };
-            Game[BattleId.revive_SaveTeam] = Game[BattleId.revive_SelfUseItem];
+            Game[BattleId.revive_SelfUseItem] = r => Revive(r.Int16(), BattleId.CastSelfRelifItem);
+            Game[BattleId.revive_SaveTeam] = r => Revive(r.Int16(), BattleId.CastTeamRelifItem);
             Game[BattleId.clickEndBattle] = r => { EndBattleState(r.Session); return null; };
         }
 
@@ -109,18 +145,38 @@ namespace GameServer
         }
 
         // EnterMap(name, mapID, heroID, friendOnly, requestFriend) / EnterMapEx(name, mapName, heroID) ->
-        // EnterMapAck(time, playerID, x, y, maxHP, maxMP, move, ObjInitInfo[], team -1), then the monster appears:
-        // ObjectAppear(name, angle, id, type, flag, x, y, speed, hp, active, spawner, round, wave)
-        private Reply[] EnterBattle(Request r, int mapID)
+        // EnterMapAck(time, playerID, x, y, maxHP, maxMP, move, ObjInitInfo[], team -1), the hero's level, experience and
+        // mana (upDataLevelInfo / upDataExpInfo / upDataMPInfo(id, value); the level the shop's account keeps, Rows.TavernShop),
+        // then the monster appears and comes a step nearer: ObjectAppear(name, angle, id, type, flag, x, y, speed, hp, active,
+        // spawner, round, wave), ObjectMove(id, x1, y1, x2, y2)
+        private Reply[] EnterBattle(Request r, int mapID, int heroID)
         {
             EndBattleState(r.Session);
-            Battle(r.Session).MapID = mapID;
+            BattleState b = Battle(r.Session);
+            b.MapID = mapID;
+            BattleScript script;
+            b.Script = BattleScripts.TryGetValue(mapID, out script) ? script : BattleDefault;
+            TavernShopAccount shop = TavernShopOf(r);
+            int level;
+            lock (shop)
+            {
+                if (!shop.HeroLevels.TryGetValue(heroID, out level))
+                {
+                    level = 1;
+                }
+            }
+            short hero = (short)BattlePlayerID;
             return new[]
             {
                 new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(BattleStartX).Single(BattleStartY)
                     .Int32(100).Int32(100).Single(6.5f).Int16(0).Int32(-1),
-                new Reply(BattleId.ObjectAppear).String(BattleMonster).Single(180f).Int16(BattleMonsterID).Byte(1).Byte(0)
+                new Reply(BattleId.upDataLevelInfo).Int16(hero).Int32(level),
+                new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(0),
+                new Reply(BattleId.upDataMPInfo).Int16(hero).Int32(100),
+                new Reply(BattleId.ObjectAppear).String(b.Script.Monster).Single(180f).Int16(BattleMonsterID).Byte(1).Byte(0)
                     .Single(BattleMonsterX).Single(BattleMonsterY).Int32(0).Int32(100).Byte(1).Int32(0).Int32(1).Int32(1),
+                new Reply(BattleId.ObjectMove).Int16(BattleMonsterID).Single(BattleMonsterX).Single(BattleMonsterY)
+                    .Single(BattleMonsterX - 1f).Single(BattleMonsterY),
             };
         }
 
@@ -149,28 +205,66 @@ namespace GameServer
             return null;
         }
 
-        // useSkill(skillID, serial, x, y, targetID, animeIndex, flag) -> onHit(attacker, targets[], serial, damage[], hp[], font[], crit[]);
-        // after the last hit row: ObjectDeath(uid, id, kind) and LootItem(name, id, x, y, toX, toY) at the hero's feet.
+        // useSkill(skillID, serial, x, y, targetID, animeIndex, flag) -> onHit(attacker, targets[], serial, damage[], hp[], font[], crit[])
+        // and upDataCD(hero, seconds, skillID); the monster's strike: OnObjectUseSkill(user, serial, skillID, target, x, y, index),
+        // onHit, upDataHpInfo(id, hp) and, at 0, ObjectDeath(uid, id, kind); the hero's anger: battleVaule(id, type, value, now);
+        // a buff: OnAddBuff(flag, id, buffID) (the buff before it goes: OnDeleteBuff(id, buffID)).
+        // After the monster's last row: ObjectDeath and LootItem(name, id, x, y, toX, toY).
         private Reply[] BattleHit(Request r)
         {
-            r.Int32();
+            int skill = r.Int32();
             int serial = r.Int32();
             BattleState b = Battle(r.Session);
-            if (b.Hits >= BattleHits.Length)
+            if (b.Hits >= b.Script.Hits.Length)
             {
                 return null;
             }
-            int[] row = BattleHits[b.Hits++];
+            int[] row = b.Script.Hits[b.Hits++];
+            short hero = (short)BattlePlayerID;
             List<Reply> replies = new List<Reply>();
-            replies.Add(new Reply(BattleId.onHit).Int16((short)BattlePlayerID).Int16s(BattleMonsterID).Int32(serial)
+            replies.Add(new Reply(BattleId.onHit).Int16(hero).Int16s(BattleMonsterID).Int32(serial)
                 .Int32s(row[0]).Int32s(row[1]).Int32s(0).Int32s(0));
-            if (b.Hits == BattleHits.Length)
+            replies.Add(new Reply(BattleId.upDataCD).Int16(hero).Single(BattleSkillCD).Int16((short)skill));
+            if (b.Buff != 0)
+            {
+                replies.Add(new Reply(BattleId.OnDeleteBuff).Int16(hero).Int16((short)b.Buff));
+                b.Buff = 0;
+            }
+            if (row[2] > 0)
+            {
+                int strike = serial + 1;
+                replies.Add(new Reply(BattleId.OnObjectUseSkill).Int16(BattleMonsterID).Int32(strike).Int16(BattleMonsterSkill)
+                    .Int32(BattlePlayerID).Single(b.X).Single(b.Y).Int32(0));
+                replies.Add(new Reply(BattleId.onHit).Int16(BattleMonsterID).Int16s(hero).Int32(strike)
+                    .Int32s(row[2]).Int32s(row[3]).Int32s(0).Int32s(0));
+                replies.Add(new Reply(BattleId.upDataHpInfo).Int16(hero).Int32(row[3]));
+                if (row[3] == 0)
+                {
+                    replies.Add(new Reply(BattleId.ObjectDeath).Int32(0).Int32(BattlePlayerID).Int32(0));
+                }
+            }
+            if (row[4] > 0)
+            {
+                replies.Add(new Reply(BattleId.battleVaule).Int32(BattlePlayerID).Int32(BattleAnger).Int32(row[4]).Int32(row[4]));
+            }
+            if (row[5] != 0)
+            {
+                b.Buff = row[5];
+                replies.Add(new Reply(BattleId.OnAddBuff).Byte(1).Int16(hero).Int16((short)row[5]));
+            }
+            if (row[1] == 0)
             {
                 replies.Add(new Reply(BattleId.ObjectDeath).Int32(0).Int32(BattleMonsterID).Int32(0));
                 replies.Add(new Reply(BattleId.LootItem).String(BattleLoot).Int32(BattleLootID)
                     .Single(BattleMonsterX).Single(BattleMonsterY).Single(b.X).Single(b.Y));
             }
             return replies.ToArray();
+        }
+
+        // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), renascence(id, hp)
+        private static Reply[] Revive(short id, short used)
+        {
+            return new[] { new Reply(used).Int32(1), new Reply(BattleId.renascence).Int16(id).Int32(100) };
         }
 
         // Collect(objectID, type, count, perOrValue) -> Collect(uid, objectID, type); the loot was the battle's last:
@@ -186,12 +280,13 @@ namespace GameServer
             {
                 return new[] { collect };
             }
+            BattleState b = Battle(r.Session);
             int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
             // WinData: name, userID, heroID, face, heroCount, fs, level, exp, maxExp, killed, mapID, friends[], weaponIDs[], boxes[]
             Reply end = new Reply(BattleId.EndBattle).Int32(0).Int16(1)
                 .String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1).Byte((byte)a.Heroes.Count).Int32(0)
-                .Int32(BattleExp[0]).Int32(BattleExp[1]).Int32(BattleExp[2]).Int32(1).Int32(Battle(r.Session).MapID).Int32s().Int32s().Int32s(AccountBoxes);
-            AccountWeapons(end, a);   // the boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
+                .Int32(BattleExp[0]).Int32(BattleExp[1]).Int32(BattleExp[2]).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
+            AccountWeapons(end, a);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
             end.Int32(BattleGold).Int32s().Int32s();
             Reply exp = new Reply(BattleId.heroExpChange).Int32(hero).Int32(BattleExp[0]).Int32(BattleExp[1]).Int32(BattleExp[2]);
             TavernShopAccount money = TavernShopOf(r);
@@ -208,7 +303,7 @@ namespace GameServer
                 {
                     open = MapProgress;
                 }
-                open = System.Math.Max(open, Battle(r.Session).MapID + 1);
+                open = Math.Max(open, b.MapID + 1);
                 mMapProgress[a.UserID] = open;
             }
             Reply progress = new Reply(BattleId.heroMapProgressChange).Int32(hero).Int32(open);

@@ -26,7 +26,7 @@ namespace GameServer
                 requestSearchGuilds_Req = 170, requestPointGuild_Req = 171, applyJoinGuild_Req = 173,
                 agreeApplyMember_Req = 174, denyApplyMember_Req = 175, upgradeGuidlMember_Req = 176,
                 transferGuildMember_Req = 178, kickGuildMember_Req = 179, changeGuildSet_Req = 180,
-                degradeGuildMember_Req = 181;
+                degradeGuildMember_Req = 181, RequestExtraData_Req = 167;
         }
 
         // Mail types (Message.MsgData.type): 2 friend request, 3 gift from a friend, 7 system note, 8 system reward.
@@ -77,6 +77,20 @@ namespace GameServer
 
         private void RowsSocial()
         {
+            // the account's data after login (other jobs answer it too): then the guild the player belongs to
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(Social.RequestExtraData_Req, out before);
+            Game[Social.RequestExtraData_Req] = r =>
+            {
+                List<Reply> replies = new List<Reply>(before == null ? new Reply[0] : before(r) ?? new Reply[0]);
+                Guild g = r.Session.Account == null ? null : GuildOf(r.Session.Account.UserID);
+                if (g != null)
+                {
+                    replies.Add(GuildInfo(new Reply(Social.sendGuildInfo), g));
+                }
+                return replies.ToArray();
+            };
+
             // friends
             Game[Social.RefreshFriendList_Req] = r => Mine(r, (me, s) =>
             {
@@ -128,7 +142,7 @@ namespace GameServer
                 {
                     if (!s.GiftsSent.Contains(id)) s.GiftsSent.Add(id);
                 }
-                SendMail(id, me, MailGift, "Gift-" + Name(me) + "-0-" + giftType, "A gift from " + Name(me));
+                SendMail(id, me, MailGift, "Gift-A gift from a friend-0-" + giftType, "A gift from " + Name(me));
                 return null;
             });
             Game[Social.ReqDialogCount_Req] = r => new[] { new Reply(Social.ReqDialogCountAck).Int32(0) };

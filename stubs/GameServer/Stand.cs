@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -43,7 +44,9 @@ namespace GameServer
 
         public Stand()
         {
-            foreach (MethodInfo m in typeof(Stand).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            // RowsLogin first: it sets the base rows (Connected, Login) that other jobs' rows may wrap
+            foreach (MethodInfo m in typeof(Stand).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .OrderBy(m => m.Name == "RowsLogin" ? 0 : 1))
             {
                 if (m.Name.StartsWith("Rows") && m.GetParameters().Length == 0)
                 {

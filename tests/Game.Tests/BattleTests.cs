@@ -1,31 +1,29 @@
-using Config;
+using System.Linq;
 using Message;
 using UnityEngine;
 using Xunit;
 
 // Jobs 17 and 18: the world map and its levels; the battle. Each test starts at the program's start, logs in as a
-// guest, opens the world map with the main menu's battle button and plays on as a player does.
+// guest, opens the world map with the main menu's battle button and plays on as a player does; the server stand-in's
+// battle is its table in Rows.Battle.cs (the goblin of map 1, the ogre of map 2).
 public class BattleTests
 {
-	const string WorldMap = "RootOfAllUI/PanelWorldMap2/PanelOther";
-	const string MapPoints = WorldMap + "/Anchor-Center/offset/MapDetail/DragPanel/Items/MapZones/mapPoint";
-	const string Boxes = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
-	const string BattleItem = Boxes + "/GoBattle/Anchor-Center/offset/BattleItem";
+	const string MapPoints = "RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Center/offset/MapDetail/DragPanel/Items/MapZones/mapPoint";
+	const string BattleItem = "RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem";
 	const string Hud = "RootOfAllUI/Panel";
 	const string HudHeads = Hud + "/PanelBack/Anchor-CenterIgnorScale/offset";
+	const string PlayerState = Hud + "/PanelOther/Anchor-TopLeft/offset/PlayerState";
 	const string Skill1 = Hud + "/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
+	const string Anger = Hud + "/PanelOther/Anchor-BottomRight/offset/AngerPlanel";
+	const string HudCenter = Hud + "/PanelOther/Anchor-Center/offset";
 
-	static void OpenWorldMap(GameHarness game)
+	// The world map's level, its battle box's Battle button, then the map scene and the server's battle (and the
+	// scene's first frames, before the player can act).
+	static void EnterMap(GameHarness game, int level)
 	{
 		game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
 		Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
-	}
-
-	// The world map's first level, its battle box's Battle button, then the map scene and the server's battle.
-	static void EnterFirstMap(GameHarness game)
-	{
-		OpenWorldMap(game);
-		game.Click(MapPoints + "/SubMap01/MapIcon/MapIcon");
+		game.Click(MapPoints + "/SubMap0" + level + "/MapIcon/MapIcon");
 		game.Click(BattleItem + "/BtnBattle");
 		Assert.True(game.WaitFor(() => Client.FindObj(GameServer.Stand.BattleMonsterID) != null && Client.s_self != null
 			&& Client.s_self.name == "ID_" + GameServer.Stand.BattlePlayerID));
@@ -37,9 +35,14 @@ public class BattleTests
 		return Client.FindObj(GameServer.Stand.BattleMonsterID).GetComponent<ActorDB>();
 	}
 
-	static bool Saw(GameHarness game, string request)
+	static float Slider(GameHarness game, string path)
 	{
-		lock (game.Server.Seen) return game.Server.Seen.Contains("game:" + request);
+		return game.Find(path).GetComponent<UISlider>().sliderValue;
+	}
+
+	static int Requests(GameHarness game, string request)
+	{
+		lock (game.Server.Seen) return game.Server.Seen.Count(s => s == "game:" + request);
 	}
 
 	[Fact]
@@ -48,10 +51,15 @@ public class BattleTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			OpenWorldMap(game);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
 			Assert.Equal("Green Meadow", game.Label(MapPoints + "/SubMap01/Name"));
 			Assert.False(game.Shown(MapPoints + "/SubMap02/Lock"));
 			Assert.True(game.Shown(MapPoints + "/SubMap03/Lock"));
+
+			// beyond the hero's map progress (2) a level doesn't open
+			game.Click(MapPoints + "/SubMap03/MapIcon/MapIcon");
+			Assert.False(game.Shown(BattleItem));
 
 			game.Click(MapPoints + "/SubMap02/MapIcon/MapIcon");
 			Assert.Equal("1-2 Old Mill", game.Label(BattleItem + "/NameAndProgress"));
@@ -61,7 +69,8 @@ public class BattleTests
 			Assert.Equal("Map02", Application.loadedLevelName);
 			Assert.Equal(2, Client.getEnterMapID());
 			Assert.Equal("ID_" + GameServer.Stand.BattlePlayerID, Client.s_self.name);
-			Assert.Equal("1", game.Label(Hud + "/PanelOther/Anchor-TopLeft/offset/PlayerState/Count1"));
+			Assert.Equal("Ogre", Monster().ActorName);
+			Assert.Equal("1", game.Label(PlayerState + "/Count1"));
 			Assert.False(game.Shown("RootOfAllUI/PanelLoading"));
 			Assert.Empty(game.Errors);
 		}
@@ -73,23 +82,58 @@ public class BattleTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			EnterFirstMap(game);
+			EnterMap(game, 1);
 			Assert.Equal(100, Monster().getHP());
+			Assert.True(game.WaitFor(() => Monster().transform.position.x < GameServer.Stand.BattleMonsterX));
 
+			// the hammer's skill: the server's damage lowers the goblin's hit points, its bar and the number over it
 			game.Click(Skill1);
 			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
 			Assert.Equal("-60", game.Label(HudHeads + "/Ef3(Clone)/Label"));
 			Assert.Equal(0.4f, game.Find(HudHeads + "/HPObj(Clone)/Hp2").GetComponent<UISprite>().fillAmount, 3);
+			// the goblin strikes back and slows the hero; the hero's anger grows
+			Assert.True(game.WaitFor(() => Slider(game, PlayerState + "/PlayerHP") == 0.7f));
+			Assert.NotNull(Client.s_self.transform.FindChild("Slow(Clone)"));
+			Assert.Equal("50%", game.Label(Anger + "/AngerLabel/AngerValue"));
+			// the skill cools down (2 s): once its swing is over, a tap is still refused
+			Assert.True(Slider(game, Skill1 + "/SkillCD") > 0f);
+			game.Frames(40);
+			game.Click(Skill1);
+			game.Frames(5);
+			Assert.Equal(1, Requests(game, "useSkill"));
+
+			game.Frames(30);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => !Monster().IsAlive));
+			Assert.True(game.Shown(Anger + "/BtnAnger"));
+			// its loot falls at the hero's feet and is picked up; the battle ends with its rewards
+			Assert.True(game.WaitFor(() => Requests(game, "Collect") == 1 && game.Shown(HudCenter + "/BattleEndVictor/BattleVictory(Clone)")));
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 1050));
+			game.Frames(300);
+			Assert.True(game.Shown("RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem"));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	[Fact]
+	public void TheHeroStruckDownIsRevivedAndFightsOn()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			EnterMap(game, 2);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => game.Shown(HudCenter + "/DeathUI(Clone)")));
+			Assert.False(Client.s_self.GetComponent<ActorDB>().IsAlive);
+
+			game.Click(HudCenter + "/DeathUI(Clone)/RevivePart/offset/ButtonRevive");
+			Assert.True(game.WaitFor(() => !game.Shown(HudCenter + "/DeathUI(Clone)")));
+			Assert.True(Client.s_self.GetComponent<ActorDB>().IsAlive);
+			Assert.Equal(1f, Slider(game, PlayerState + "/PlayerHP"));
 
 			game.Frames(75);
 			game.Click(Skill1);
 			Assert.True(game.WaitFor(() => !Monster().IsAlive));
-			Assert.True(game.WaitFor(() => Saw(game, "Collect") && game.Shown(Hud + "/PanelOther/Anchor-Center/offset/BattleEndVictor/BattleVictory(Clone)")));
-			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 1050));
-
-			game.Frames(300);
-			Assert.True(game.Shown("RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem"));
-			System.IO.File.WriteAllText("/tmp/b2-test.log", string.Join("\n", game.Errors));
 			Assert.Empty(game.Errors);
 		}
 	}

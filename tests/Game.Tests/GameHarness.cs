@@ -157,7 +157,7 @@ public sealed class GameHarness : IDisposable
 		Click("RootOfAllUI/SelectServer/Page2/Enter");
 		if (!WaitFor(() => !string.IsNullOrEmpty(Label(TopBar + "/Name")), 10f))
 			throw new TimeoutException("no main menu" + Report());
-		Frames(5);	// the hometown's new objects start
+		Frames(30);	// the hometown's new objects start (the town camera follows the player model)
 	}
 
 	public const string MainMenu = "RootOfAllUI/PanelMainMenu";

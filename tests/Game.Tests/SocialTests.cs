@@ -33,6 +33,17 @@ public class SocialTests
 		return Message.Client.getPlayerInfo().getUserID();
 	}
 
+	// How many times the client sent that request to the game server.
+	static int Asked(GameHarness game, string request)
+	{
+		lock (game.Server.Seen) return game.Server.Seen.FindAll(x => x == "game:" + request).Count;
+	}
+
+	static void NoErrors(GameHarness game)
+	{
+		Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+	}
+
 	[Fact]
 	public void AFriendAddedByNameShowsInTheListGetsAGiftAndIsDeleted()
 	{
@@ -62,7 +73,7 @@ public class SocialTests
 			game.Click(Center + "/MessageBox/BtnConfirm");
 			Assert.True(game.Shown(NoFriendTips));
 			Assert.True(game.WaitFor(() => !game.Server.SocialOf(bob.UserID).Friends.Contains(Me())));
-			Assert.Empty(game.Errors);
+			NoErrors(game);
 		}
 	}
 
@@ -93,7 +104,7 @@ public class SocialTests
 			game.Click(MailList + "/SystemMsg1/BtnIgnore");
 			Assert.True(game.Shown(NoMailTips));
 			Assert.True(game.WaitFor(() => game.Server.SocialOf(Me()).Mails.Count == 0));
-			Assert.Empty(game.Errors);
+			NoErrors(game);
 		}
 	}
 
@@ -110,7 +121,7 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Label(line) != null), string.Join("\n", game.Errors));
 			Assert.Equal(Message.Net.disName + ": hello all", game.Label(line));
 			Assert.Equal("", game.Find(Chat + "/Input").GetComponent<UIInput>().text);
-			Assert.Empty(game.Errors);
+			NoErrors(game);
 		}
 	}
 
@@ -157,7 +168,7 @@ public class SocialTests
 			Assert.Equal("Member:2/20", game.Label(GuildPages + "/PageItem2/MemberCount"));
 			game.Click(GuildTabs + "/Page1");
 			Assert.Equal("Vice Leader", game.Label(members + "/Member02/Job"));
-			Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+			NoErrors(game);
 		}
 	}
 
@@ -169,18 +180,19 @@ public class SocialTests
 			Account bob = Other(game, "Bob");
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnFriend");
+			Assert.True(game.WaitFor(() => game.Shown(NoFriendTips)));
 			game.Click(FriendTabs + "/Page3");
 			game.Type(FriendPage + "/FriendInvite/Input", bob.UserID.ToString());
 			game.Click(FriendPage + "/FriendInvite/BtnAdd");
 			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
 
-			int asked = game.Server.Seen.FindAll(x => x == "game:AddFriend").Count;
+			int asked = Asked(game, "AddFriend");
 			game.Click(FriendTabs + "/Page3");
 			game.Type(FriendPage + "/FriendInvite/Input", bob.UserID.ToString());
 			game.Click(FriendPage + "/FriendInvite/BtnAdd");
 			Assert.Equal("Already your friend.", game.Label(Note));
 			Assert.Equal("", game.Find(FriendPage + "/FriendInvite/Input").GetComponent<UIInput>().text);
-			Assert.Equal(asked, game.Server.Seen.FindAll(x => x == "game:AddFriend").Count);
+			Assert.Equal(asked, Asked(game, "AddFriend"));
 		}
 	}
 
@@ -191,13 +203,14 @@ public class SocialTests
 		{
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort08");
-			Assert.True(game.WaitFor(() => game.Shown(GuildTabs + "/Page4")));
+			Assert.True(game.WaitFor(() => game.Shown(GuildPages + "/PageItem3")));
 			game.Click(GuildTabs + "/Page4");
 			game.Click(GuildPages + "/PageItem4/BtnCreate");
 			Assert.Equal("Names are 2 to 12 letters.", game.Label(Note));
 			game.Frames(5);
-			Assert.DoesNotContain("game:createGuild", game.Server.Seen);
+			Assert.Equal(0, Asked(game, "createGuild"));
 			Assert.Equal(0, Message.Client.getPlayerInfo().guildID);
+			NoErrors(game);
 		}
 	}
 }

@@ -24,6 +24,13 @@ public class TeamsTests
 	static GameHarness LogIn(int championType = 2)
 	{
 		GameHarness game = new GameHarness();
+		// a fresh program's statics (the login resets the storage's and heroes' managers, not these)
+		UIMagicGateUpdate.leaderPunishTime = -60f;
+		ArenaSysMgr.Instance().curChampions = null;
+		ArenaSysMgr.Instance().UnInit();
+		ChampionInviteFriend.invitedFriends = null;
+		RankDataMgr.Instance().playerArena = null;
+		UIArenaUpdate.mType = UIArenaUpdate.ClickType.Other;
 		game.Server.ChampionType = championType;
 		game.LoginAsGuest();
 		// the championship and the gate keys come after the login (RequestExtraData)
@@ -96,6 +103,19 @@ public class TeamsTests
 			game.Click(Boxes + "MessageBox/BtnConfirm");
 			game.Frames(5);
 			Assert.False(Sent(game, "startMagicGateBattle"));
+
+			// the leader's back disbands the team; a new one can be led a minute later
+			game.Click("RootOfAllUI/PanelMagicGate/PanelBack/ScaleCenter/offset/BtnBack");
+			Assert.Equal("Disband the team?", game.Label(Boxes + "MessageBox/Content"));
+			game.Click(Boxes + "MessageBox/BtnConfirm");
+			WaitFor(game, () => game.Shown(Gate + "MGPage1"), "not disbanded");
+			Assert.Equal("The team was disbanded.", game.Label(Note));
+			Assert.Null(MagicGateMgr.Instance().GetTeam(teamID));
+			game.Click(Gate + "MGPage1/Item2/Btn");
+			WaitFor(game, () => game.Shown(Gate + "MGPage3"), "no team list");
+			game.Click(Gate + "MGPage3/DescAndCreate/BtnCreate");
+			Assert.StartsWith("You can lead a new team in ", game.Label(Note));
+			Assert.False(game.Shown(Gate + "MGPage2"));
 			NoErrors(game);
 		}
 	}

@@ -1,0 +1,507 @@
+// Stand-in for the game's server: the reply rows for jobs 19-21 (treasure maps; rewards; entrust and offline experience) and what it keeps of an account for them.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Stand
+    {
+        // Message ids the client reads (Message.ClientHandle.OnMessage) and request ids (Message.Server) of these jobs.
+        static class RewardsId
+        {
+            public const short HaveDailyBonus = 1, BonusLotteryAck = 2, buyTreasureMapAck = 65, sellTreasureMapAck = 66,
+                sendTreasureHaveBonus = 67, requestTreasureBonusAck = 68, requestPlayerAchieveAck = 159,
+                requestPlayerAchieveAwardAck = 160, goldGemChanged = 165, requestExhangeGiftAck = 168, GetAccuBonusAck = 189,
+                HaveAccuBonus = 190, sendAccuAddGotDays = 305, refreshEntrustAck = 257, getEntrustBonusAck = 258,
+                sendEntrustCount = 259, sendEntrustInitData = 260, sendPassedActIDs = 261, sendAddedActs = 262,
+                sendActsScores = 263, getOnlineRewardAck = 275, readEntrustAck = 281, requestOffLineExpAck = 310,
+                sendPoolTipsList = 318, offLineExpRestTimeChange = 319, sendPoolResult = 320, sendMonthCardStatus = 327,
+                getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335;
+
+            public const short sellTreasureMap = 0, requestTreasureBonus = 1, BonusLottery = 17, buyTreasureMap = 93,
+                requestPlayerAchieve = 107, requestPlayerAchieveAward = 108, requestExhangeGift = 110, GetAccuBonus = 117,
+                getOnlineReward = 140, refreshEntrust = 159, getEntrustBonus = 160, readEntrust = 165,
+                RequestExtraData = 167, sendPoolGamble = 177, requestOffLineExp = 184, requestNewDailyQuest = 186,
+                gotTimeLimitBonus = 201, getMonthCardBonus = 202, GetLevelGift = 203;
+        }
+
+        // The reply table's plain data. Treasure maps by type (1 common, 2 rare, 3 epic): the map level each leads to, its
+        // price in gold (sold for half), what its treasure holds {gold, gems, item, count} and the wait before the next map
+        // (seconds). Achievements a new account has {id, value, step reached, step taken}. Gift codes: code -> {gold, gems}.
+        // Entrusts (data/entrust.csv): id -> {target count, gold}. The pool's costs and prizes {type, id, count}. The
+        // levels with a gift (data/levelGifts.csv). The offline experience's wait after taking it (Client.OfflineEntrust_CycleTime)
+        // and the time-limited bonus windows' times left (seconds).
+        static readonly int[] gTreasureMapLevels = { 3, 5, 7 };
+        static readonly int[] gTreasureMapPrices = { 100, 300, 600 };
+        static readonly int[][] gTreasures = { new[] { 1000, 0, 30, 2 }, new[] { 3000, 10, 22, 1 }, new[] { 6000, 30, 20, 1 } };
+        static readonly int[] gTreasureMapRefresh = { 14400, 21600, 43200 };
+        static readonly int[][] gStartAchieves = { new[] { 1, 12, 1, 0 }, new[] { 2, 1, 1, 0 } };
+        static readonly Dictionary<string, int[]> gGiftCodes = new Dictionary<string, int[]>
+        {
+            { "WELCOME", new[] { 0, 100 } },
+            { "GOLDRUSH", new[] { 5000, 0 } },
+        };
+        static readonly Dictionary<int, int[]> gEntrusts = new Dictionary<int, int[]> { { 1, new[] { 10, 500 } }, { 2, new[] { 20, 800 } }, { 3, new[] { 3, 1200 } } };
+        const int PoolGold = 2800, PoolGem = 300;
+        static readonly int[][] gPoolGoldBonus = { new[] { 1, 30, 3 } };
+        static readonly int[][] gPoolGemBonus = { new[] { 1, 22, 1 }, new[] { 1, 31, 2 }, new[] { 1, 40, 5 } };
+        static readonly short[] gLevelGifts = { 5, 10, 20 };
+        // The gold among these bonuses (the item 253 rows of the client's tables): login bonus by day, level gift by level,
+        // achievement by {id, step}; the daily gold per hero.
+        static readonly Dictionary<int, int> gAccuGold = new Dictionary<int, int> { { 1, 1000 }, { 8, 1000 }, { 15, 1000 }, { 22, 1000 } };
+        static readonly Dictionary<int, int> gLevelGiftGold = new Dictionary<int, int> { { 5, 1000 }, { 20, 5000 } };
+        static readonly Dictionary<int, int> gAchieveGold = new Dictionary<int, int> { { 101, 500 }, { 102, 2000 } };
+        const int DailyGoldPerHero = 300;
+        const int OffLineWait = 82800;
+        static readonly int[] gTimeLimitLeft = { 3600, 25200 };
+
+        // What the stand-in keeps of an account for these jobs.
+        public class RewardsAccount
+        {
+            public readonly int[] TreasureMaps = new int[3];     // map level of the map held by type (0: none)
+            public readonly bool[] Treasures = new bool[3];      // its treasure found
+            public readonly Dictionary<int, int[]> Achieves = new Dictionary<int, int[]>();
+            public readonly List<string> UsedCodes = new List<string>();
+            public readonly List<short> LevelGifts = new List<short>();
+            public int OnlineGot, AccuDays = 1, AccuGot, MonthCardDays;
+            public bool DailyBonus = true;
+            public readonly byte[] TimeLimitGot = new byte[2];
+            public int EntrustID = 1, EntrustCount, EntrustState, EntrustsDone;   // the day's entrust (0: none), state 0 new, 1 taken, 2 done
+            public int OffLineRest;
+        }
+
+        public readonly Dictionary<long, RewardsAccount> RewardsAccounts = new Dictionary<long, RewardsAccount>();
+
+        private void RowsRewards()
+        {
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(RewardsId.RequestExtraData, out before);
+            Game[RewardsId.RequestExtraData] = r => RewardsJoin(before == null ? null : before(r), RewardsInit(r));
+
+            // treasure maps (job 19; the black market's first look and times are Rows.TavernShop's)
+            Game[RewardsId.buyTreasureMap] = BuyTreasureMap;
+            Game[RewardsId.sellTreasureMap] = SellTreasureMap;
+            Game[RewardsId.requestTreasureBonus] = TreasureBonus;
+
+            // rewards (job 20)
+            Game[RewardsId.requestPlayerAchieve] = r => new[] { Achieves(RewardsOf(r), 1) };
+            Game[RewardsId.requestPlayerAchieveAward] = AchieveAward;
+            Game[RewardsId.getOnlineReward] = r => { int i = r.Int32(); return Remember(r, a => a.OnlineGot |= 1 << (i - 1), new Reply(RewardsId.getOnlineRewardAck).Byte(0).Int32(i)); };
+            Game[RewardsId.GetAccuBonus] = r => { int day = r.Int32(); return Remember(r, a => a.AccuGot = day, Gold(r, gAccuGold, day), new Reply(RewardsId.GetAccuBonusAck).Int32(0).Int32(day)); };
+            Game[RewardsId.BonusLottery] = r => Remember(r, a => a.DailyBonus = false,
+                AddGoldGem(r, DailyGoldPerHero * HeroCount(r), 0), new Reply(RewardsId.BonusLotteryAck).Int32(0));
+            Game[RewardsId.getMonthCardBonus] = r => new[] { new Reply(RewardsId.getMonthCardBonusAck).Boolean(RewardsOf(r).MonthCardDays > 0) };
+            Game[RewardsId.GetLevelGift] = LevelGift;
+            Game[RewardsId.gotTimeLimitBonus] = r => Remember(r, a => a.TimeLimitGot[0] = 1, new Reply(RewardsId.gotTimeLimitBonusAck).Byte(0).Int32(1));
+            Game[RewardsId.requestExhangeGift] = ExchangeGift;
+            Game[RewardsId.sendPoolGamble] = PoolGamble;
+
+            // entrust and offline experience (job 21)
+            Game[RewardsId.requestNewDailyQuest] = r => { RewardsAccount a = RewardsOf(r); lock (a) { if (a.EntrustID == 0) a.EntrustID = 1; return new[] { EntrustInit(a) }; } };
+            Game[RewardsId.readEntrust] = r => { int id = r.Int32(); return Remember(r, a => a.EntrustState = 1, new Reply(RewardsId.readEntrustAck).Int32(0).Int32(id)); };
+            Game[RewardsId.refreshEntrust] = RefreshEntrust;
+            Game[RewardsId.getEntrustBonus] = EntrustBonus;
+            Game[RewardsId.requestOffLineExp] = r => { int exp = r.Int32(); return Remember(r, a => a.OffLineRest = OffLineWait, new Reply(RewardsId.requestOffLineExpAck).Boolean(true).Int32(exp).Int32(OffLineWait)); };
+        }
+
+        public RewardsAccount RewardsOf(Request r)
+        {
+            Account account = r.Session.Account ?? NewAccount("", "");
+            r.Session.Account = account;
+            return RewardsOf(account.UserID);
+        }
+
+        RewardsAccount RewardsOf(long userID)
+        {
+            lock (RewardsAccounts)
+            {
+                RewardsAccount a;
+                if (!RewardsAccounts.TryGetValue(userID, out a))
+                {
+                    a = new RewardsAccount();
+                    foreach (int[] s in gStartAchieves)
+                    {
+                        a.Achieves[s[0]] = new[] { s[1], s[2], s[3] };
+                    }
+                    RewardsAccounts[userID] = a;
+                }
+                return a;
+            }
+        }
+
+        private Reply[] Remember(Request r, Action<RewardsAccount> change, params Reply[] replies)
+        {
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                change(a);
+            }
+            return replies;
+        }
+
+        // After login: the achievements, the login bonuses, the month card, the time-limited bonus, the activity board,
+        // the pool's prizes, the entrust and the offline experience's wait.
+        private Reply[] RewardsInit(Request r)
+        {
+            RewardsAccount a = RewardsOf(r);
+            List<Reply> replies = new List<Reply>();
+            lock (a)
+            {
+                replies.Add(Achieves(a, 0));
+                if (a.DailyBonus)
+                {
+                    replies.Add(new Reply(RewardsId.HaveDailyBonus).Int32(1));
+                }
+                replies.Add(a.AccuGot < a.AccuDays ? new Reply(RewardsId.HaveAccuBonus).Int32(a.AccuDays)
+                    : new Reply(RewardsId.sendAccuAddGotDays).Int32(a.AccuDays).Int32(a.AccuGot));
+                replies.Add(new Reply(RewardsId.sendMonthCardStatus).Int32(a.MonthCardDays > 0 ? 2 : 0).Int32(a.MonthCardDays).Boolean(a.MonthCardDays > 0));
+                replies.Add(new Reply(RewardsId.sendTimeLimitData).Int32s(gTimeLimitLeft).Bytes(a.TimeLimitGot));
+                replies.Add(EntrustInit(a));
+                replies.Add(new Reply(RewardsId.offLineExpRestTimeChange).Int32(a.OffLineRest));
+            }
+            // the activity board: what ended (none the client still shows), what is on, its scores
+            replies.Add(new Reply(RewardsId.sendPassedActIDs).Int32s(1));
+            long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+            replies.Add(new Reply(RewardsId.sendAddedActs).Int32s(1).Strings("Goblin Hunt").Strings("Hunt goblins for points this week.")
+                .Int64s(now).Int64s(now + 7 * 24 * 3600).Bytes(2).Int32s(1).Int32s(2).Int32s(0).Int32s(300).Int32s(700).Int32s(1000)
+                .Int32s(30).Int32s(3).Int32s(22).Int32s(1).Int32s(20).Int32s(1));
+            replies.Add(new Reply(RewardsId.sendActsScores).Int32s(1).Int32s(150));
+            replies.Add(new Reply(RewardsId.sendPoolTipsList).Int32s(22, 31, 40).Int32s(30));
+            return replies.ToArray();
+        }
+
+        // requestPlayerAchieveAck(ids[], values[], steps[], gotSteps[], isPlayUI)
+        private static Reply Achieves(RewardsAccount a, byte show)
+        {
+            List<int> ids = new List<int>(), values = new List<int>(), steps = new List<int>(), got = new List<int>();
+            lock (a)
+            {
+                foreach (KeyValuePair<int, int[]> e in a.Achieves)
+                {
+                    ids.Add(e.Key);
+                    values.Add(e.Value[0]);
+                    steps.Add(e.Value[1]);
+                    got.Add(e.Value[2]);
+                }
+            }
+            return new Reply(RewardsId.requestPlayerAchieveAck).Int32s(ids.ToArray()).Int32s(values.ToArray()).Int32s(steps.ToArray())
+                .Int32s(got.ToArray()).Byte(show);
+        }
+
+        // requestPlayerAchieveAward(achieveID, step) -> requestPlayerAchieveAwardAck(result, achieveID, the step taken)
+        private Reply[] AchieveAward(Request r)
+        {
+            RewardsAccount a = RewardsOf(r);
+            int id = r.Int32();
+            lock (a)
+            {
+                int[] e;
+                if (!a.Achieves.TryGetValue(id, out e) || e[2] >= e[1])
+                {
+                    return new[] { new Reply(RewardsId.requestPlayerAchieveAwardAck).Int32(1).Int32(id).Int32(0) };
+                }
+                e[2]++;
+                return new[] { Gold(r, gAchieveGold, id * 100 + e[2]), new Reply(RewardsId.requestPlayerAchieveAwardAck).Int32(0).Int32(id).Int32(e[2]) };
+            }
+        }
+
+        // GetLevelGift(level) -> GetLevelGiftAck(level) for a level with a gift not taken yet (data/levelGifts.csv); no
+        // answer otherwise (the client asks for level 1 at login)
+        private Reply[] LevelGift(Request r)
+        {
+            short level = r.Int16();
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                if (Array.IndexOf(gLevelGifts, level) < 0 || a.LevelGifts.Contains(level))
+                {
+                    return null;
+                }
+                a.LevelGifts.Add(level);
+            }
+            return new[] { Gold(r, gLevelGiftGold, level), new Reply(RewardsId.GetLevelGiftAck).Int16(level) };
+        }
+
+        // requestExhangeGift(code) -> the new gold and gems, then requestExhangeGiftAck(0); 1: no such code, 2: used already
+        private Reply[] ExchangeGift(Request r)
+        {
+            string code = r.String().Trim().ToUpperInvariant();
+            RewardsAccount a = RewardsOf(r);
+            int[] gift;
+            if (!gGiftCodes.TryGetValue(code, out gift))
+            {
+                return new[] { new Reply(RewardsId.requestExhangeGiftAck).Byte(1) };
+            }
+            lock (a)
+            {
+                if (a.UsedCodes.Contains(code))
+                {
+                    return new[] { new Reply(RewardsId.requestExhangeGiftAck).Byte(2) };
+                }
+                a.UsedCodes.Add(code);
+            }
+            return new[] { AddGoldGem(r, gift[0], gift[1]), new Reply(RewardsId.requestExhangeGiftAck).Byte(0) };
+        }
+
+        // sendPoolGamble(type 1 gems, 3 gold) -> the new gold and gems, then sendPoolResult(bonus {type, id, count}[])
+        private Reply[] PoolGamble(Request r)
+        {
+            bool gem = r.Int32() == 1;
+            int[][] bonus = gem ? gPoolGemBonus : gPoolGoldBonus;
+            Reply result = new Reply(RewardsId.sendPoolResult).Int16((short)bonus.Length);
+            foreach (int[] b in bonus)
+            {
+                result.Byte((byte)b[0]).Int32(b[1]).Int32(b[2]);
+            }
+            return new[] { AddGoldGem(r, gem ? 0 : -PoolGold, gem ? -PoolGem : 0), result };
+        }
+
+        private int HeroCount(Request r)
+        {
+            RewardsOf(r);
+            return r.Session.Account.Heroes.Count;
+        }
+
+        // the new gold when the table gives gold for the key, else the gold and gems as they are
+        private Reply Gold(Request r, Dictionary<int, int> table, int key)
+        {
+            int gold;
+            table.TryGetValue(key, out gold);
+            return AddGoldGem(r, gold, 0);
+        }
+
+        private Reply AddGoldGem(Request r, int gold, int gem)
+        {
+            TavernShopAccount t = TavernShopOf(r);
+            lock (t)
+            {
+                t.Gold += gold;
+                t.Gem += gem;
+                return new Reply(RewardsId.goldGemChanged).Int32(t.Gold).Int32(t.Gem);
+            }
+        }
+
+        // buyTreasureMap(heroID, mapType) -> the new gold, then buyTreasureMapAck(result, mapType, map level, time left)
+        private Reply[] BuyTreasureMap(Request r)
+        {
+            r.Int32();
+            int type = r.Int32();
+            if (type < 1 || type > 3)
+            {
+                return new[] { new Reply(RewardsId.buyTreasureMapAck).Int32(1).Int32(type).Int32(0).Int32(0) };
+            }
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                a.TreasureMaps[type - 1] = gTreasureMapLevels[type - 1];
+                a.Treasures[type - 1] = false;
+            }
+            return new[]
+            {
+                AddGoldGem(r, -gTreasureMapPrices[type - 1], 0),
+                new Reply(RewardsId.buyTreasureMapAck).Int32(0).Int32(type).Int32(gTreasureMapLevels[type - 1]).Int32(TreasureMapWait(type)),
+            };
+        }
+
+        // sellTreasureMap(mapType) -> the new gold (half the price), then sellTreasureMapAck(result, mapType, time left)
+        private Reply[] SellTreasureMap(Request r)
+        {
+            int type = r.Int32();
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                if (type < 1 || type > 3 || a.TreasureMaps[type - 1] == 0)
+                {
+                    return new[] { new Reply(RewardsId.sellTreasureMapAck).Int32(1).Int32(type).Int32(0) };
+                }
+                a.TreasureMaps[type - 1] = 0;
+                a.Treasures[type - 1] = false;
+            }
+            return new[]
+            {
+                AddGoldGem(r, gTreasureMapPrices[type - 1] / 2, 0),
+                new Reply(RewardsId.sellTreasureMapAck).Int32(0).Int32(type).Int32(TreasureMapWait(type)),
+            };
+        }
+
+        // The wait before the stock is full again once a map was bought: one map more than the black market's first look
+        // (Rows.TavernShop) counts.
+        private static int TreasureMapWait(int type)
+        {
+            return 2 * gTreasureMapRefresh[type - 1];
+        }
+
+        private static Reply[] RewardsJoin(Reply[] a, Reply[] b)
+        {
+            if (a == null) return b;
+            Reply[] all = new Reply[a.Length + b.Length];
+            a.CopyTo(all, 0);
+            b.CopyTo(all, a.Length);
+            return all;
+        }
+
+        // requestTreasureBonus(mapType) -> the new gold and gems, then requestTreasureBonusAck(result, mapType, gold, gems,
+        // item type, item, count) when the map's treasure was found
+        private Reply[] TreasureBonus(Request r)
+        {
+            int type = r.Int32();
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                if (type < 1 || type > 3 || !a.Treasures[type - 1])
+                {
+                    return new[] { new Reply(RewardsId.requestTreasureBonusAck).Int32(1).Int32(type).Int32(0).Int32(0).Int32(0).Int32(0).Int32(0) };
+                }
+                a.TreasureMaps[type - 1] = 0;
+                a.Treasures[type - 1] = false;
+            }
+            int[] t = gTreasures[type - 1];
+            return new[]
+            {
+                AddGoldGem(r, t[0], t[1]),
+                new Reply(RewardsId.requestTreasureBonusAck).Int32(0).Int32(type).Int32(t[0]).Int32(t[1]).Int32(1).Int32(t[2]).Int32(t[3]),
+            };
+        }
+
+        // The treasure of the account's map of this type is found (the game server learns it in the map's battle): kept,
+        // and sendTreasureHaveBonus(mapType) goes to the player when on line. False when the account holds no such map.
+        public bool TreasureFound(long userID, int mapType)
+        {
+            RewardsAccount a = RewardsOf(userID);
+            lock (a)
+            {
+                if (mapType < 1 || mapType > 3 || a.TreasureMaps[mapType - 1] == 0)
+                {
+                    return false;
+                }
+                a.Treasures[mapType - 1] = true;
+            }
+            SendToPlayer(userID, new Reply(RewardsId.sendTreasureHaveBonus).Int32(mapType));
+            return true;
+        }
+
+        // The entrust's count of the account's player reaches this (the game server counts it in battles): kept, and
+        // sendEntrustCount(count) goes to the player when on line.
+        public void EntrustCounted(long userID, int count)
+        {
+            RewardsAccount a = RewardsOf(userID);
+            lock (a)
+            {
+                a.EntrustCount = count;
+                int[] e;
+                if (gEntrusts.TryGetValue(a.EntrustID, out e) && count >= e[0])
+                {
+                    a.EntrustState = 2;
+                }
+            }
+            SendToPlayer(userID, new Reply(RewardsId.sendEntrustCount).Int32(count));
+        }
+
+        // A line typed at the stand-in's console: "treasure-found MAPTYPE" or "entrust-count COUNT" for the players on line,
+        // or with a user id before the number for that player.
+        public bool RewardsCommand(string line)
+        {
+            string[] p = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            long userID = 0;
+            int value;
+            if ((p.Length != 2 && p.Length != 3) || (p.Length == 3 && !long.TryParse(p[1], out userID)) || !int.TryParse(p[p.Length - 1], out value)
+                || (p[0] != "treasure-found" && p[0] != "entrust-count"))
+            {
+                return false;
+            }
+            List<long> users = new List<long>();
+            if (p.Length == 3)
+            {
+                users.Add(userID);
+            }
+            else
+            {
+                lock (mSessions)
+                {
+                    foreach (Session s in mSessions)
+                    {
+                        if (s.Role == "game" && s.Account != null)
+                        {
+                            users.Add(s.Account.UserID);
+                        }
+                    }
+                }
+            }
+            foreach (long user in users)
+            {
+                if (p[0] == "treasure-found")
+                {
+                    Print(user + (TreasureFound(user, value) ? ": treasure found" : ": holds no such map"));
+                }
+                else
+                {
+                    EntrustCounted(user, value);
+                    Print(user + ": entrust counted");
+                }
+            }
+            return true;
+        }
+
+        private void SendToPlayer(long userID, Reply reply)
+        {
+            List<Session> to = new List<Session>();
+            lock (mSessions)
+            {
+                foreach (Session s in mSessions)
+                {
+                    if (s.Role == "game" && s.Account != null && s.Account.UserID == userID)
+                    {
+                        to.Add(s);
+                    }
+                }
+            }
+            foreach (Session s in to)
+            {
+                s.Send(reply);
+                Print("[game] -> " + reply.Id);
+            }
+        }
+
+        // sendEntrustInitData(entrusts done today, refreshes, entrust id (0: none), count, state)
+        private static Reply EntrustInit(RewardsAccount a)
+        {
+            return new Reply(RewardsId.sendEntrustInitData).Int32(a.EntrustsDone).Int32(0).Int32(a.EntrustID).Int32(a.EntrustCount).Int32(a.EntrustState);
+        }
+
+        // refreshEntrust -> refreshEntrustAck(result, the next entrust); the client spends its refresh token itself
+        private Reply[] RefreshEntrust(Request r)
+        {
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                a.EntrustID = a.EntrustID % gEntrusts.Count + 1;
+                a.EntrustCount = 0;
+                a.EntrustState = 0;
+                return new[] { new Reply(RewardsId.refreshEntrustAck).Int32(0).Int32(a.EntrustID) };
+            }
+        }
+
+        // getEntrustBonus -> the new gold, then getEntrustBonusAck(result, the next entrust) when the entrust is complete
+        private Reply[] EntrustBonus(Request r)
+        {
+            RewardsAccount a = RewardsOf(r);
+            int gold;
+            int next;
+            lock (a)
+            {
+                int[] e;
+                if (a.EntrustState != 2 || !gEntrusts.TryGetValue(a.EntrustID, out e))
+                {
+                    return new[] { new Reply(RewardsId.getEntrustBonusAck).Int32(1).Int32(a.EntrustID) };
+                }
+                gold = e[1];
+                a.EntrustsDone++;
+                a.EntrustID = a.EntrustID % gEntrusts.Count + 1;
+                a.EntrustCount = 0;
+                a.EntrustState = 0;
+                next = a.EntrustID;
+            }
+            return new[] { AddGoldGem(r, gold, 0), new Reply(RewardsId.getEntrustBonusAck).Int32(0).Int32(next) };
+        }
+    }
+}

@@ -1,0 +1,360 @@
+using Config;
+using Message;
+using UnityEngine;
+using Xunit;
+
+// Jobs 19-22: treasure maps (the black market), rewards, entrust and offline experience, settings. Each test starts at
+// the program's start, logs in as a guest and opens its screen with the main menu's buttons, as a player does. What the
+// game server learns in battles (a map's treasure found, an entrust's count) comes from the stand-in's TreasureFound and
+// EntrustCounted (Rows.Rewards.cs); its reply rows give a new account the bonuses these tests take.
+public class RewardsTests
+{
+	const string Boxes = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
+	const string Note = Boxes + "/TemporaryInfoBox/Label";
+	const string Settings = Boxes + "/SettingMain/SettingItems";
+	const string BtnGrid = GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid";
+
+	static void NoErrors(GameHarness game)
+	{
+		Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+	}
+
+	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
+	static void RaiseHero(GameHarness game, int level)
+	{
+		const string tavern = "RootOfAllUI/PanelTavern";
+		game.Click(BtnGrid + "/BtnShort02");
+		Assert.True(game.WaitFor(() => game.Shown(tavern)));
+		PlayerHero hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+		while (hero.level < level)
+		{
+			int was = hero.level;
+			game.Click(tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => hero.level > was));
+		}
+		game.Click(tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+		Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+	}
+
+	// Job 19: a treasure map bought for gold opens; sold back for half; bought again, its treasure found and taken;
+	// then one more leads to its level on the world map.
+	[Fact]
+	public void TreasureMapIsBoughtSoldAndItsTreasureTaken()
+	{
+		const string market = "RootOfAllUI/PanelBlackMarket";
+		const string map1 = market + "/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap1";
+		const string gold = market + "/PanelFrame/Anchor-Center/offset/Money/Gold";
+		const string indexMap = Boxes + "/BlackMarketIndexMap/Anchor-Center/offset/IndexMapItem";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			RaiseHero(game, 15);
+			game.Click(BtnGrid + "/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnBuy/Label") == "100"));
+			Assert.Equal("2/3", game.Label(map1 + "/LabelStockValue"));
+
+			game.Click(map1 + "/BtnBuy");
+			Assert.True(game.WaitFor(() => game.Shown(indexMap + "/BtnGo")));
+			Assert.Equal("You got Common Treasure Map", game.Label(Note));
+			Assert.Equal("900", game.Label(gold));
+			Assert.Equal("1/3", game.Label(map1 + "/LabelStockValue"));
+			PlayerTreasureMap map = PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(1);
+			Assert.Equal(3, map.mapID);
+			game.Click(indexMap + "/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(indexMap));
+
+			game.Click(map1 + "/BtnSell");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Shown(map1 + "/BtnBuy")));
+			Assert.Equal("950", game.Label(gold));
+			Assert.Equal(0, map.mapID);
+
+			game.Click(map1 + "/BtnBuy");
+			Assert.True(game.WaitFor(() => map.mapID == 3));
+			game.Click(indexMap + "/BtnClose");
+			game.Frames(1);
+			Assert.True(game.Server.TreasureFound(Client.getPlayerInfo().getUserID(), 1));
+			Assert.True(game.WaitFor(() => map.haveBonus == 1));
+			game.Click(map1 + "/BtnOpen");
+			Assert.False(game.Shown(indexMap + "/BtnGo"));
+			game.Click(indexMap + "/BtnBonus");
+			string treasure = Boxes + "/BlackMarketGodTreasure/Anchor-Center/offset/GotTreasureItem";
+			Assert.True(game.WaitFor(() => game.Shown(treasure)));
+			Assert.Equal("Treasure found!", game.Label(treasure + "/Title"));
+			Assert.Equal("Gold x 1000", game.Label(treasure + "/BonusGrid/Bonus1/Count"));
+			game.Click(treasure + "/BtnOK");
+			game.Frames(1);
+			Assert.False(game.Shown(treasure));
+			Assert.Equal("1850", game.Label(gold));
+			Assert.True(game.Shown(map1 + "/BtnBuy"));
+
+			game.Click(map1 + "/BtnBuy");
+			Assert.True(game.WaitFor(() => game.Shown(indexMap + "/BtnGo")));
+			game.Click(indexMap + "/BtnGo");
+			Assert.True(game.WaitFor(() => game.Shown("RootOfAllUI/PanelWorldMap2")));
+			NoErrors(game);
+		}
+	}
+
+	const string Charge = Boxes + "/ChargePanel";
+	const string ChargeLeft = Charge + "/LeftItem";
+	const string ChargePages = Charge + "/RightItem/RightPage";
+
+	static void OpenCharge(GameHarness game)
+	{
+		game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-TopRight/offset/BtnOnlineBonus");
+		Assert.True(game.WaitFor(() => game.Shown(ChargeLeft)));
+		game.Frames(1);
+	}
+
+	// Job 20: a gift code typed in is sent and its reward shows: the gems on the top bar.
+	[Fact]
+	public void GiftCodeIsSentAndItsRewardShows()
+	{
+		const string box = ChargePages + "6/GiftExChangeBox";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox06");
+			Assert.Equal("Gift Code", game.Label(box + "/Title"));
+			game.Type(box + "/Input", "welcome");
+			game.Click(box + "/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Shown(box + "/SuccessTip")));
+			Assert.Contains("game:requestExhangeGift", game.Server.Seen);
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gem") == "200"));
+			Assert.Equal(200, Client.getPlayerInfo().gem);
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: a wrong gift code is refused with the note the code gives, after the wait, and the code can be typed again.
+	[Fact]
+	public void WrongGiftCodeIsRefused()
+	{
+		const string box = ChargePages + "6/GiftExChangeBox";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox06");
+			game.Type(box + "/Input", "nothing");
+			game.Click(box + "/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "That gift code is not valid."));
+			Assert.True(game.Shown(box + "/BtnConfirm"));
+			Assert.False(game.Shown(box + "/SuccessTip"));
+			Assert.Equal(100, Client.getPlayerInfo().gem);
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: the login bonus, the online bonus after five minutes on line, the daily mystery box and the level gift.
+	[Fact]
+	public void LoginOnlineDailyAndLevelBonusesAreTaken()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			RaiseHero(game, 5);
+			OpenCharge(game);
+			string login = ChargePages + "1/AccuLogin";
+			Assert.Equal("Logged in 1 days", game.Label(login + "/LoginCount"));
+			game.Click(login + "/BtnRecieve");
+			Assert.True(game.WaitFor(() => game.Shown(login + "/ItemGrid/Item01/Obtained")));
+			Assert.Equal("You got [ffffff]Gold[-]! x1000", game.Label(Note));
+			Assert.False(game.Shown(login + "/BtnRecieve"));
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 2000));
+
+			Engine.Step(300f);
+			game.Click(ChargeLeft + "/Checkbox04");
+			string online = ChargePages + "4/Items/BonusItemGrid/Item1";
+			Assert.True(game.Shown(online + "/BtnGot"));
+			game.Click(online + "/BtnGot");
+			Assert.True(game.WaitFor(() => game.Shown(online + "/GotIcon")));
+			Assert.False(game.Shown(online + "/BtnGot"));
+
+			game.Click(ChargeLeft + "/Checkbox03");
+			game.Click(ChargePages + "3/DailyLogin/DailyMysteryGrid/BtnLottery");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "Daily gold +300"));
+			Assert.False(Client.getDailyBonus());
+			Assert.Equal(2300, Client.getPlayerInfo().money);
+
+			game.Click(ChargeLeft + "/Checkbox05");
+			string gift = ChargePages + "5/DragPos/DragPanel/Pos/LevelGrid01";
+			Assert.Equal("Lv 5", game.Label(gift + "/Level"));
+			game.Click(gift + "/BtnGetLevelGift");
+			Assert.True(game.WaitFor(() => game.Shown(gift + "/Obtained")));
+			Assert.Equal("Level 5 gift received!", game.Label(Note));
+			Assert.Equal(3300, Client.getPlayerInfo().money);
+			game.Click(Charge + "/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(Charge));
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: an achievement's step bonus is taken from the list the top bar opens.
+	[Fact]
+	public void AchievementBonusIsTaken()
+	{
+		const string achieve = Boxes + "/AchievePanel/AchieveUI/AchieveDragPanel/AchieveGrid/Achieve1";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAchieve");
+			Assert.True(game.WaitFor(() => game.Shown(achieve + "/AchieveProgress/BtnAward")));
+			Assert.Equal("Monster Hunter", game.Label(achieve + "/Name"));
+			game.Click(achieve + "/AchieveProgress/BtnAward");
+			Assert.True(game.WaitFor(() => PlayerAchieveMgr.Instance().GetPlayerAchieve(1).getStep == 1));
+			Assert.Equal("[ffffff]Gold[-] x500", game.Label(Note));
+			Assert.Equal("1500", game.Label(GameHarness.TopBar + "/Gold"));
+			Assert.False(game.Shown(achieve + "/AchieveProgress/BtnAward"));
+			Assert.Equal("12/100", game.Label(achieve + "/AchieveProgress/Progress Bar/Label"));
+			game.Click(Boxes + "/AchievePanel/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(Boxes + "/AchievePanel"));
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: the activity board lists the server's activity; its detail shows the targets, bonuses and score.
+	[Fact]
+	public void ActivityBoardShowsTheActivity()
+	{
+		const string panel = "RootOfAllUI/PanelActivity";
+		const string detail = Boxes + "/ActivityDetail/Items";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnActivity");
+			string unit = panel + "/PanelFrame/Anchor-Center/offset/AllActivitys/DragPanel/ActivityGrid/Activity1";
+			Assert.True(game.WaitFor(() => game.Label(unit + "/Name") == "Goblin Hunt"));
+			game.Click(unit + "/Frame");
+			Assert.Equal("Hunt goblins for points this week.", game.Label(detail + "/Detail"));
+			Assert.Equal("300score bonus: [ffffff]Health Potion[-]x3", game.Label(detail + "/BonusGrid/Bonus1/Label"));
+			Assert.Equal(0.15f, game.Find(detail + "/Progress/Progress Bar").GetComponent<UISlider>().sliderValue, 3);
+			game.Click(detail + "/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(detail));
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: at the town's fountain the pool gamble takes gold and shows the prize; short of gems it says so.
+	[Fact]
+	public void PoolGambleTakesGoldAndShowsThePrize()
+	{
+		const string pool = Boxes + "/PanelPoolMenu";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 101000));
+			Transform heads = game.Find(GameHarness.MainMenu + "/PanelOther/CenterNoScale/offset").transform;
+			Assert.Equal(1, heads.childCount);
+			game.Click(GameHarness.MainMenu + "/PanelOther/CenterNoScale/offset/" + heads.GetChild(0).name + "/Button");
+			Assert.True(game.WaitFor(() => game.Shown(pool + "/BuyBefor/UseGold")));
+			Assert.False(game.Shown(GameHarness.MainMenu));
+
+			game.Click(pool + "/BuyBefor/UseGem");
+			Assert.Equal("Not enough gems.", game.Label(Note));
+			game.Click(pool + "/BuyBefor/UseGold");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Shown(pool + "/BuyAfter/one")));
+			Assert.Equal("[ffffff]Health Potion[-] x 3", game.Label(pool + "/BuyAfter/one/Item/Tex_des"));
+			Assert.Equal("98200", game.Label(pool + "/Moneys/Label_Money"));
+			game.Click(pool + "/BuyAfter/BtnBack");
+			Assert.True(game.Shown(pool + "/BuyBefor"));
+			game.Click(pool + "/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(pool));
+			Assert.True(game.Shown(GameHarness.TopBar));
+			NoErrors(game);
+		}
+	}
+
+	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken; then the offline experience.
+	[Fact]
+	public void EntrustIsAcceptedAndRewardedAndOfflineExperienceTaken()
+	{
+		const string panel = Boxes + "/EntrustPanel";
+		const string page = panel + "/RightItem/RightPage2/Items";
+		using (GameHarness game = new GameHarness("Hero", 30, 6))
+		{
+			game.LoginAsGuest();
+			RaiseHero(game, 15);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			Assert.Equal("0/10", game.Label(page + "/Process"));
+			Assert.Equal("[ff0000]Not accepted[-]", game.Label(page + "/State"));
+			Assert.Equal("Kill 10 monsters", game.Label(page + "/Target"));
+			game.Click(page + "/BtnRefresh");
+			Assert.Equal("You need a [ffffff]Entrust Token[-].", game.Label(Note));   // no token in the storage
+			Assert.DoesNotContain("game:refreshEntrust", game.Server.Seen);
+
+			game.Click(page + "/BtnAccept");
+			Assert.True(game.WaitFor(() => game.Label(page + "/State") == "In progress"));
+			Assert.True(game.Shown(page + "/BtnContinue"));
+			game.Server.EntrustCounted(Client.getPlayerInfo().getUserID(), 10);
+			Assert.True(game.WaitFor(() => EntrustSysMgr.playerEntrust.state == 2));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			Assert.Equal("Complete", game.Label(page + "/State"));
+			game.Click(page + "/BtnConfirm");
+			Assert.True(game.WaitFor(() => EntrustSysMgr.playerEntrust.entrustID == 2));
+			Assert.Equal("0/20", game.Label(page + "/Process"));
+			Assert.Equal("1500", game.Label(GameHarness.TopBar + "/Gold"));
+
+			game.Click(panel + "/LeftItem/Checkbox3");
+			string offline = panel + "/RightItem/RightPage5/Items";
+			int exp = LevelMgr.Instance().GetLevelCfg(16).offLineExp;
+			Assert.Equal(exp.ToString(), game.Label(offline + "/ExpectedAward"));
+			game.Click(offline + "/BtnGet");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "You got " + exp + "! exp"));
+			Assert.Equal("23 : 0 : 0", game.Label(offline + "/RestTime"));
+			NoErrors(game);
+		}
+	}
+
+	// Job 22: another language changes the shown strings and is kept after a restart.
+	[Fact]
+	public void AnotherLanguageChangesTheStringsAndIsKept()
+	{
+		using (GameHarness game = new GameHarness())
+		try
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnSetting");
+			Assert.Equal("English", game.Label(Settings + "/SettingLanguage/CountryLabel"));
+			game.Click(Settings + "/SettingLanguage");
+			string grid = GameHarness.MainMenu + "/PanelOther/Anchor-Center/offset/GameSetting/SettingLanguage/ScrollPanelZone/LanguageGrid";
+			Assert.Equal("简体中文", game.Label(grid + "/SingleLanguage1/Label"));
+			game.Click(grid + "/SingleLanguage1");
+			Assert.Equal("简体中文", game.Label(Settings + "/SettingLanguage/CountryLabel"));
+			Assert.Equal("仓库", game.Label(BtnGrid + "/BtnShort01/Label"));
+
+			game.Click(Settings + "/CheckboxMusic");
+			Assert.Equal("关", game.Label(Settings + "/CheckboxMusic/Label"));
+			game.Click(Settings + "/Quality3");
+			game.Click(Boxes + "/SettingMain/BtnClose");
+			Assert.False(game.Shown(Boxes + "/SettingMain"));
+			Assert.Equal(0, PlayerPrefs.GetInt("SettingCfg_Sound"));
+			Assert.Equal(2, PlayerPrefs.GetInt("Quality"));
+
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal(1, Client.languageFlag);
+			Assert.Equal("仓库", game.Label(BtnGrid + "/BtnShort01/Label"));
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnSetting");
+			Assert.Equal("简体中文", game.Label(Settings + "/SettingLanguage/CountryLabel"));
+			NoErrors(game);
+		}
+		finally
+		{
+			// the string table is static: the next tests read English
+			Client.languageFlag = Language.LanguageIndex_English;
+			StringImport.Instance().ImportBaseString();
+		}
+	}
+}

@@ -3,6 +3,9 @@
 //   click <object path>        taps the object through NGUI's UICamera (then runs one frame)
 //   type <object path> <text>  sets the text of the object's UIInput (then runs one frame)
 //   submit <object path>       presses Enter in the object's UIInput (then runs one frame)
+//   tap <object path>          a tap on a 3D object: the mouse pressed on its screen point through the main camera
+//                              (its collider's middle), released the next frame; the game's scripts do the picking
+//   tapat <x> <y> <z>          the same on a world point (e.g. the ground: tapat 3 0 2)
 //   wait <seconds>             runs frames (30 a second, in real time, so the server's answers arrive)
 //   show [<object path>]       prints the object's children and what their labels, sprites and inputs show
 //   quit
@@ -51,10 +54,21 @@ static class Program
                     if (go.transform.parent == null) Show(go.transform, "");
                 continue;
             }
+            if (cmd == "tapat")
+            {
+                string[] xyz = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                float x, y, z;
+                if (xyz.Length == 4 && float.TryParse(xyz[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                    && float.TryParse(xyz[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y)
+                    && float.TryParse(xyz[3], NumberStyles.Float, CultureInfo.InvariantCulture, out z))
+                    TapAt(new Vector3(x, y, z));
+                else Console.WriteLine("usage: tapat <x> <y> <z>");
+                continue;
+            }
             GameObject target = parts.Length > 1 ? GameObject.Find(parts[1]) : null;
             if (target == null)
             {
-                Console.WriteLine(parts.Length > 1 ? "no active object " + parts[1] : "usage: click|type|submit|wait|show|quit");
+                Console.WriteLine(parts.Length > 1 ? "no active object " + parts[1] : "usage: click|type|submit|tap|tapat|wait|show|quit");
                 continue;
             }
             if (cmd == "click")
@@ -76,6 +90,11 @@ static class Program
                 else input.Submit();
                 Frames(1);
             }
+            else if (cmd == "tap")
+            {
+                Collider collider = target.GetComponent<Collider>();
+                TapAt(collider != null ? collider.bounds.center : target.transform.position);
+            }
             else if (cmd == "show") Show(target.transform, "");
             else Console.WriteLine("unknown command " + cmd);
         }
@@ -90,6 +109,21 @@ static class Program
             Engine.Step(FrameTime);
             Thread.Sleep((int)(FrameTime * 1000));
         }
+    }
+
+    // The mouse pressed on the world point's screen point (through the main camera) for a frame, then released.
+    static void TapAt(Vector3 world)
+    {
+        if (Camera.main == null)
+        {
+            Console.WriteLine("no main camera");
+            return;
+        }
+        Engine.SetMousePosition(Camera.main.WorldToScreenPoint(world));
+        Engine.SetMouseButton(0, true);
+        Frames(1);
+        Engine.SetMouseButton(0, false);
+        Frames(1);
     }
 
     static void Show(Transform t, string indent)

@@ -99,6 +99,10 @@ public static class Scenes
         sound.type = SoundAnimType.normal;
         sound.isRelateDis = false;
         Child(null, "PlayerStart").tag = "Player";
+        // the ground the player taps to move (K17Tools.CountRayHitPoint: layer Default), its top at y = 0
+        BoxCollider ground = Child(level, "Ground").AddComponent<BoxCollider>();
+        ground.center = new Vector3(0f, -0.5f, 0f);
+        ground.size = new Vector3(500f, 1f, 500f);
         GameObject root = GameObject.Find("RootOfAllUI");
         if (root != null)
         {
@@ -108,11 +112,12 @@ public static class Scenes
         }
     }
 
-    // The hero choice after naming a new player: the heroes' models (a tap on the one named by its hero id picks it),
-    // the cameras and the scene that UIChooseHeroUpdate switches, and the tip over the UI root.
+    // The hero choice after naming a new player: the heroes' models (a tap on the one named by its hero id picks it:
+    // SelectHero casts a ray from the main camera; they stand in a row before it), the cameras and the scene that
+    // UIChooseHeroUpdate switches, and the tip over the UI root.
     static void BuildSelectHero()
     {
-        MainCamera(null);
+        MainCamera(null).transform.position = new Vector3(0f, 1f, 0f);
         GameObject heroRoot = Child(null, "HeroRoot");
         Child(heroRoot, "Camera1").AddComponent<Camera>();
         GameObject camera2 = Child(heroRoot, "Camera2");
@@ -120,7 +125,14 @@ public static class Scenes
         camera2.SetActive(false);
         for (int id = 1; id <= 4; id++) Child(heroRoot, "Hero_" + id).SetActive(false);
         GameObject scene = Child(null, "scene");
-        for (int id = 1; id <= 4; id++) Child(scene, id.ToString()).AddComponent<BoxCollider>();
+        for (int id = 1; id <= 4; id++)
+        {
+            GameObject hero = Child(scene, id.ToString());
+            hero.transform.position = new Vector3(id * 2f - 5f, 0f, 10f);
+            BoxCollider box = hero.AddComponent<BoxCollider>();
+            box.center = new Vector3(0f, 1f, 0f);
+            box.size = new Vector3(1f, 2f, 1f);
+        }
         if (Message.Client.s_uiRoot != null) Child(Message.Client.s_uiRoot, "HeroChooseTips");
         Child(null, "SelectHero").AddComponent<SelectHero>();
     }

@@ -63,7 +63,7 @@ namespace GameServer
             public readonly Dictionary<int, int[]> Achieves = new Dictionary<int, int[]>();
             public readonly List<string> UsedCodes = new List<string>();
             public readonly List<short> LevelGifts = new List<short>();
-            public int OnlineGot, AccuDays = 1, AccuGot, MonthCardDays;
+            public int AccuDays = 1, AccuGot, MonthCardDays;
             public bool DailyBonus = true;
             public readonly byte[] TimeLimitGot = new byte[2];
             public int EntrustID = 1, EntrustCount, EntrustState, EntrustsDone;   // the day's entrust (0: none), state 0 new, 1 taken, 2 done
@@ -86,7 +86,7 @@ namespace GameServer
             // rewards (job 20)
             Game[RewardsId.requestPlayerAchieve] = r => new[] { Achieves(RewardsOf(r), 1) };
             Game[RewardsId.requestPlayerAchieveAward] = AchieveAward;
-            Game[RewardsId.getOnlineReward] = r => { int i = r.Int32(); return Remember(r, a => a.OnlineGot |= 1 << (i - 1), new Reply(RewardsId.getOnlineRewardAck).Byte(0).Int32(i)); };
+            Game[RewardsId.getOnlineReward] = r => new[] { new Reply(RewardsId.getOnlineRewardAck).Byte(0).Int32(r.Int32()) };
             Game[RewardsId.GetAccuBonus] = r => { int day = r.Int32(); return Remember(r, a => a.AccuGot = day, Gold(r, gAccuGold, day), new Reply(RewardsId.GetAccuBonusAck).Int32(0).Int32(day)); };
             Game[RewardsId.BonusLottery] = r => Remember(r, a => a.DailyBonus = false,
                 AddGoldGem(r, DailyGoldPerHero * HeroCount(r), 0), new Reply(RewardsId.BonusLotteryAck).Int32(0));

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: colliders, rigidbodies, Physics queries (no hits), LayerMask, NavMesh (straight paths) (plain stand-in, not Unity's code).
+// Stand-in for the Unity engine: colliders, rigidbodies, Physics ray queries (against the colliders' world bounds), LayerMask, NavMesh (straight paths) (plain stand-in, not Unity's code).
 using System;
 using System.Collections.Generic;
 
@@ -39,11 +39,71 @@ namespace UnityEngine
 		public Collider collider;
 	}
 
-	/// No scene geometry: rays hit nothing.
+	/// Rays against the world bounds of the enabled colliders of active objects whose layer is in the mask; a ray
+	/// starting inside a collider doesn't hit it.
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask) { hitInfo = new RaycastHit(); return false; }
-		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask) { return new RaycastHit[0]; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+		{
+			List<RaycastHit> hits = Hits(ray, distance, layerMask);
+			hitInfo = hits.Count > 0 ? hits[0] : new RaycastHit();
+			return hits.Count > 0;
+		}
+
+		/// Nearest first.
+		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance, int layerMask)
+		{
+			return Hits(new Ray(origin, direction), distance, layerMask).ToArray();
+		}
+
+		static List<RaycastHit> Hits(Ray ray, float distance, int layerMask)
+		{
+			List<KeyValuePair<float, RaycastHit>> found = new List<KeyValuePair<float, RaycastHit>>();
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
+				foreach (Component c in go.mComponents)
+				{
+					Collider col = c as Collider;
+					if ((object)col == null || !col.enabled || col.mDestroyed) continue;
+					float t;
+					Vector3 normal;
+					if (Enter(ray, col.bounds, out t, out normal) && t <= distance)
+						found.Add(new KeyValuePair<float, RaycastHit>(t, new RaycastHit { point = ray.origin + ray.direction * t, normal = normal, collider = col }));
+				}
+			}
+			found.Sort((a, b) => a.Key.CompareTo(b.Key));
+			return found.ConvertAll(p => p.Value);
+		}
+
+		// Where the ray enters the box (slab method): t >= 0 along the ray, and the face's outward normal.
+		static bool Enter(Ray ray, Bounds b, out float t, out Vector3 normal)
+		{
+			Vector3 o = ray.origin, d = ray.direction, min = b.min, max = b.max;
+			float tEnter = float.NegativeInfinity, tExit = float.PositiveInfinity;
+			int axis = -1;
+			normal = Vector3.zero;
+			for (int i = 0; i < 3; i++)
+			{
+				float oi = i == 0 ? o.x : i == 1 ? o.y : o.z, di = i == 0 ? d.x : i == 1 ? d.y : d.z;
+				float lo = i == 0 ? min.x : i == 1 ? min.y : min.z, hi = i == 0 ? max.x : i == 1 ? max.y : max.z;
+				if (Math.Abs(di) < 1e-9f)
+				{
+					if (oi < lo || oi > hi) { t = 0f; return false; }
+					continue;
+				}
+				float t1 = (lo - oi) / di, t2 = (hi - oi) / di;
+				if (t1 > t2) { float x = t1; t1 = t2; t2 = x; }
+				if (t1 > tEnter) { tEnter = t1; axis = i; }
+				if (t2 < tExit) tExit = t2;
+			}
+			t = tEnter;
+			if (axis < 0 || tEnter > tExit || tEnter < 0f) return false;
+			float dAxis = axis == 0 ? d.x : axis == 1 ? d.y : d.z;
+			float sign = dAxis > 0f ? -1f : 1f;
+			normal = axis == 0 ? new Vector3(sign, 0f, 0f) : axis == 1 ? new Vector3(0f, sign, 0f) : new Vector3(0f, 0f, sign);
+			return true;
+		}
 	}
 
 	public struct LayerMask

@@ -115,6 +115,22 @@ public class BattleTests
 		}
 	}
 
+	// A tap on the ground (inputAnswer's ray from the camera): the hero walks there and the server hears of the way.
+	[Fact]
+	public void TappingTheGroundMovesTheHeroThere()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			EnterMap(game, 1);
+			Vector3 target = new Vector3(-3f, 0f, -2f);
+			game.TapAt(target);
+			Assert.True(game.WaitFor(() => Vector3.Distance(Client.s_self.transform.position, target) < 0.1f));
+			Assert.True(game.WaitFor(() => Requests(game, "PlayerMove") == 1));
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	[Fact]
 	public void TheHeroStruckDownIsRevivedAndFightsOn()
 	{

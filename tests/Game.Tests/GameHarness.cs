@@ -119,6 +119,25 @@ public sealed class GameHarness : IDisposable
 		Frames(1);
 	}
 
+	// A player's tap on a 3D object (the middle of its collider) or a world point: the mouse pressed on its screen point
+	// through the main camera for a frame, then released for a frame; the game's scripts cast their rays.
+	public void Tap(string path)
+	{
+		GameObject go = Need(path);
+		Collider collider = go.GetComponent<Collider>();
+		TapAt(collider != null ? collider.bounds.center : go.transform.position);
+	}
+
+	public void TapAt(Vector3 world)
+	{
+		if (Camera.main == null) throw new InvalidOperationException("no main camera");
+		Engine.SetMousePosition(Camera.main.WorldToScreenPoint(world));
+		Engine.SetMouseButton(0, true);
+		Frames(1);
+		Engine.SetMouseButton(0, false);
+		Frames(1);
+	}
+
 	// What the object's UILabel shows (null when there is no such active object).
 	public string Label(string path)
 	{

@@ -33,7 +33,8 @@ public class LoginTests
 	}
 
 	// A new player names the hero: an empty name is refused with the note the code gives; a name goes to the server's
-	// check and on to the hero choice.
+	// check and on to the hero choice, where a tap on a hero (SelectHero's ray from the camera) shows it and its
+	// confirm button names the account with that hero (InitName) and enters the first battle.
 	[Fact]
 	public void NewPlayerMustTypeANameBeforeChoosingAHero()
 	{
@@ -54,6 +55,21 @@ public class LoginTests
 			Assert.Equal("Alice", UIChooseHeroUpdate.playerName);
 			Assert.False(game.Shown("RootOfAllUI/SettingNewUser"));
 			Assert.NotNull(GameObject.Find("RootOfAllUI").transform.Find("PanelChooseHero"));
+
+			const string choice = "RootOfAllUI/PanelChooseHero/PanelFrame";
+			game.Tap("scene/2");
+			Assert.True(game.Shown(choice + "/Anchor-Right/offset/UI_hero2"));
+			Assert.False(game.Shown(choice + "/Anchor-Right/offset/UI_hero1"));
+			Assert.False(game.Shown("scene"));
+			game.Click(choice + "/Anchor-Bottom/offset/BtnConfirm");
+			Assert.True(game.WaitFor(() => Client.s_self != null));
+			Assert.Contains("game:InitName", game.Server.Seen);
+			Assert.Equal("Map01", Application.loadedLevelName);
+			Assert.Equal(MapType.FirstBattle, Client.getEnterMapType());
+			Assert.Equal(2, Client.getSelectedHeroID());
+			Assert.Equal("[+]Alice", Net.disName);
+			const string icon = "RootOfAllUI/Panel/PanelOther/Anchor-TopLeft/offset/PlayerState/PlayerIcon";
+			Assert.True(game.WaitFor(() => game.Shown(icon) && game.Find(icon).GetComponent<UISprite>().spriteName == "hskin2_1"));
 			Assert.Empty(game.Errors);
 		}
 	}

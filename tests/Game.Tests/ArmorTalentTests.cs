@@ -1,0 +1,183 @@
+using Config;
+using Message;
+using Xunit;
+
+// Jobs 7-9: armor, ornaments and fashion; talents and potential; the account screen. Each test starts at the program's
+// start, logs in as a guest and opens the screen the way a player does.
+public class ArmorTalentTests
+{
+	const string WorkShop = "RootOfAllUI/PanelWorkShop/PanelFrame/Anchor-Center/offset/BaseItem/ChoosePage";
+	const string Armor = "RootOfAllUI/PanelArmor/PanelFrame/Anchor-Center/offset";
+	const string Left = Armor + "/BaseFrame/LeftFrame";
+	const string Right = Armor + "/BaseFrame/RightFrame";
+	const string Tavern = "RootOfAllUI/PanelTavern";
+	const string TavernLeft = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem";
+
+	static void NoErrors(GameHarness game)
+	{
+		Assert.True(game.Errors.Count == 0, string.Join("\n", game.Errors));
+	}
+
+	static void OpenArmor(GameHarness game)
+	{
+		game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort03");
+		Assert.True(game.WaitFor(() => game.Shown(WorkShop)));
+		game.Click(WorkShop + "/Page1");
+		Assert.True(game.WaitFor(() => game.Shown(Armor)));
+		game.Frames(2);
+	}
+
+	[Fact]
+	public void ArmorUpgradesAnOrnamentIsPutOnAndAFashionIsMade()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenArmor(game);
+			PlayerHero hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+			Assert.Equal("1", game.Label(Left + "/PageItem1/ArmorLvlItem/Label"));
+			Assert.Equal("[ffffff]10[-]/2", game.Label(Right + "/PageItem1/CostGrid/Item1/Info/Count"));
+			// armor level 2 needs a level 2 hero: the back button leads to the tavern, where the hero levels up
+			Assert.False(game.Shown(Right + "/PageItem1/BtnUpgrade"));
+			Assert.True(game.Shown(Right + "/PageItem1/AlertDesc"));
+			game.Click(Armor + "/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => hero.level == 6));
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			OpenArmor(game);
+
+			game.Click(Right + "/PageItem1/BtnUpgrade");
+			Assert.True(game.WaitFor(() => hero.armorLevel == 2));
+			Assert.Equal("2", game.Label(Left + "/PageItem1/ArmorLvlItem/Label"));
+			Assert.Equal(8, PlayerItemManager.Instance().getPlayerItemByID(40).count);
+
+			game.Click(Right + "/Pages/Page3");
+			game.Click(Right + "/PageItem3/DragPanel/GridSlot/Material01");
+			game.Click(Right + "/PageItem3/SelectOrOperBtns/BtnUse");
+			Assert.True(game.WaitFor(() => hero.GetOrnament(1) == 60));
+			Assert.True(game.Shown(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info"));
+
+			// the third fashion takes 10 ore: the upgrade left 8, so the gems make up for it (and the gold short of 5000)
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			Assert.Equal("[ff0000]8[-]/10", game.Label(Right + "/PageItem2/CostGrid/Item1/Info/Count"));
+			game.Click(Right + "/PageItem2/BtnMake");
+			string gemBox = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm";
+			Assert.Equal("40", game.Label(gemBox + "/Label"));
+			game.Click(gemBox);
+			Assert.True(game.WaitFor(() => hero.curSkin == 3));
+			game.Frames(1);
+			Assert.False(game.Shown(gemBox));
+			Assert.False(game.Shown(Right + "/PageItem2/BtnMake"));
+			NoErrors(game);
+		}
+	}
+
+
+	[Fact]
+	public void TalentPointsAreSpentAndConfirmed()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			PlayerHero hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => hero.level == 6));
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page3");
+			string page = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/RightItem/HeroInformationFrame/PageItem3";
+			Assert.Equal("5", game.Label(page + "/RemainPointValue"));
+			game.Click(page + "/Talentframe/Talent1/TalentAdd");
+			game.Click(page + "/Talentframe/Talent1/TalentAdd");
+			game.Click(page + "/Talentframe/Talent2/TalentAdd");
+			game.Click(page + "/Talentframe/Talent1/TalentReduce");
+			Assert.Equal("3", game.Label(page + "/RemainPointValue"));
+			Assert.Equal("1/25", game.Label(page + "/Talentframe/Talent1/NumLabel"));
+			game.Click(page + "/BtnConfirm");
+			Assert.True(game.WaitFor(() => hero.talent1 == 1 && hero.talent2 == 1));
+			Assert.Equal("3", game.Label(page + "/RemainPointValue"));
+			Assert.Equal("1/25", game.Label(page + "/Talentframe/Talent2/NumLabel"));
+
+			// retraining (66 gems, asked first) gives all the points back
+			game.Click(page + "/BtnReTrain");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => hero.talent1 == 0 && hero.talent2 == 0));
+			Assert.Equal("5", game.Label(page + "/RemainPointValue"));
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void PotentialIsReplenishedWithAnEnergyBook()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnPotential");
+			string page = "RootOfAllUI/MsgPanel/Anchor-Center/offset/PanelPotential/RightItem/page1";
+			Assert.True(game.WaitFor(() => game.Shown(page)));
+			game.Frames(2);
+			Assert.Equal("3", game.Label(page + "/ItemNum"));
+			game.Click(page + "/dragPos/DragPanel/Pos/Cell1/AddPotentialBtn");
+			Assert.True(game.WaitFor(() => PlayerItemManager.Instance().getPlayerItemByID(3203).count == 2));
+			game.Frames(61);
+			Assert.Equal("2", game.Label(page + "/ItemNum"));
+			NoErrors(game);
+		}
+	}
+
+	const string Account = "RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem";
+	const string DealBox = "AccountUIDealBox/Anchor-Center/offset/AccountUIDealBox/Anchor-Center/offset/DealBoxItem";
+	const string PlayerInfo = "RootOfAllUI/PanelAccount/PanelFrame/Anchor-Center/offset/AccountPlayerInfo";
+
+	// A won battle (the world map's first level, its monster killed with the first skill) opens the account screen.
+	static void WinFirstBattle(GameHarness game)
+	{
+		string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
+		game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+		string map = "RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Center/offset/MapDetail/DragPanel/Items/MapZones/mapPoint/SubMap01";
+		Assert.True(game.WaitFor(() => game.Shown(map)));
+		game.Click(map + "/MapIcon/MapIcon");
+		game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem/BtnBattle");
+		Assert.True(game.WaitFor(() => Client.FindObj(GameServer.Stand.BattleMonsterID) != null && game.Shown(skill)));
+		ActorDB monster = Client.FindObj(GameServer.Stand.BattleMonsterID).GetComponent<ActorDB>();
+		Assert.True(game.WaitFor(() => monster.transform.position.x < GameServer.Stand.BattleMonsterX));
+		// the player taps the first skill until the monster falls (a tap during its cooldown does nothing)
+		Assert.True(game.WaitFor(() => { if (monster.IsAlive) game.Click(skill); return !monster.IsAlive; }, 10));
+		// the card lottery (AccountsMainClass) comes first, its four cards laid out, then the account screen
+		Assert.True(game.WaitFor(() => AccountsMainClass.s_self != null && AccountsMainClass.s_self.Coins.Count == 4, 10));
+		Assert.True(game.Shown("RootOfAllUI/AccountsSystem/Panel_AccountSystem/modUI(Clone)"));
+		Assert.True(game.WaitFor(() => game.Shown(Account), 15));
+		Assert.False(game.Shown("RootOfAllUI/AccountsSystem"));
+	}
+
+	[Fact]
+	public void TheAccountScreenOpensAWonBoxAndShowsThePlayer()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnEquip")));
+			game.Click(DealBox + "/BtnEquip");
+			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(5, true) != null));
+			Assert.True(game.WaitFor(() => game.Shown(Account + "/PlayerGrid/AccountPlayer1/Treasures/Treasure1/OpenedItem")));
+			Assert.Equal("Axe1", game.Find(Account + "/PlayerGrid/AccountPlayer1/Treasures/Treasure1/OpenedItem").GetComponent<UISprite>().spriteName);
+			Assert.False(game.Shown(DealBox));
+
+			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
+			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
+			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
+			game.Click(PlayerInfo + "/BtnClose");
+			Assert.False(game.Shown(PlayerInfo));
+			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
+			game.Click(Account + "/BtnClose");
+			Assert.False(game.Shown(Account));
+			NoErrors(game);
+		}
+	}
+}

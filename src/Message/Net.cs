@@ -45,6 +45,7 @@ namespace Message
         private static bool gDropped = false;
         private static Queue<byte[]> gMessages = new Queue<byte[]>();
         private static List<byte[]> gPending = new List<byte[]>();
+        private static int gReading = 0;            // messages being read, not queued yet
 
         private bool mHeart = false;
         private bool mNeedUpdate = true;
@@ -233,17 +234,25 @@ namespace Message
                         break;
                     }
                     byte[] buffer = new byte[len];
-                    if (!ReadAll(stream, buffer))
+                    Interlocked.Increment(ref gReading);
+                    try
                     {
-                        break;
-                    }
-                    lock (gLock)
-                    {
-                        if (id != gConnectID)
+                        if (!ReadAll(stream, buffer))
                         {
-                            return;
+                            break;
                         }
-                        gMessages.Enqueue(buffer);
+                        lock (gLock)
+                        {
+                            if (id != gConnectID)
+                            {
+                                return;
+                            }
+                            gMessages.Enqueue(buffer);
+                        }
+                    }
+                    finally
+                    {
+                        Interlocked.Decrement(ref gReading);
                     }
                 }
             }
@@ -255,6 +264,34 @@ namespace Message
                 if (id == gConnectID)
                 {
                     gDropped = true;
+                }
+            }
+        }
+
+        // Nothing on its way in: not connecting, no message half read, nothing waiting on the socket (a host that
+        // steps the frames itself may wait for it once the server has answered).
+        internal static bool Settled
+        {
+            get
+            {
+                lock (gLock)
+                {
+                    if (gDropped)
+                    {
+                        return true;
+                    }
+                    if (gConnecting || Volatile.Read(ref gReading) > 0)
+                    {
+                        return false;
+                    }
+                    try
+                    {
+                        return gClient == null || gClient.Available == 0;
+                    }
+                    catch (Exception)
+                    {
+                        return true;
+                    }
                 }
             }
         }

@@ -41,6 +41,41 @@ namespace GameServer
         private readonly List<Session> mSessions = new List<Session>();
         private long mNextUserID = 10000;
         private volatile bool mRunning;
+        private int mBusy;      // connections and requests being answered
+
+        // True when no client is connecting or sending and every request read has been answered (a host may step its
+        // frames on it, so that all the replies to a request arrive before the next frame).
+        public bool Idle
+        {
+            get
+            {
+                if (Volatile.Read(ref mBusy) > 0)
+                {
+                    return false;
+                }
+                try
+                {
+                    if (mRunning && (mMain.Pending() || mGame.Pending()))
+                    {
+                        return false;
+                    }
+                    lock (mSessions)
+                    {
+                        foreach (Session s in mSessions)
+                        {
+                            if (s.Client.Available > 0)
+                            {
+                                return false;
+                            }
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                return true;
+            }
+        }
 
         public Stand()
         {
@@ -140,6 +175,7 @@ namespace GameServer
                 {
                     return;
                 }
+                Interlocked.Increment(ref mBusy);
                 Session session = new Session(client, role);
                 lock (mSessions)
                 {
@@ -152,13 +188,22 @@ namespace GameServer
         private void Serve(Session session, Dictionary<short, Func<Request, Reply[]>> table)
         {
             Print("[" + session.Role + "] client connected");
+            bool busy = true;
             try
             {
                 Answer(session, table, new Request(this, session, Connected, new byte[0], 0));
                 NetworkStream stream = session.Client.GetStream();
                 byte[] head = new byte[4];
-                while (ReadAll(stream, head))
+                for (; ; )
                 {
+                    Interlocked.Decrement(ref mBusy);
+                    busy = false;
+                    if (!ReadAll(stream, head))
+                    {
+                        break;
+                    }
+                    Interlocked.Increment(ref mBusy);
+                    busy = true;
                     int len = BitConverter.ToInt32(head, 0);
                     if (len < 4 || len > 1 << 24)
                     {
@@ -185,6 +230,10 @@ namespace GameServer
                 {
                     Print("[" + session.Role + "] " + e.GetType().Name + ": " + e.Message);
                 }
+            }
+            if (busy)
+            {
+                Interlocked.Decrement(ref mBusy);
             }
             Print("[" + session.Role + "] client closed");
             session.Close();

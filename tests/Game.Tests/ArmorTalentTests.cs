@@ -75,7 +75,6 @@ public class ArmorTalentTests
 		}
 	}
 
-
 	[Fact]
 	public void TalentPointsAreSpentAndConfirmed()
 	{

@@ -1,6 +1,8 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using Message;
@@ -35,6 +37,7 @@ public sealed class GameHarness : IDisposable
 		Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Server.Port.ToString());
 
 		Engine.Reset();
+		ResetStatics();
 		Engine.ResourcesRoot = ResourcesFolder();
 		Engine.DataFolder = mDataFolder;
 		Engine.Logged += OnLogged;
@@ -73,22 +76,41 @@ public sealed class GameHarness : IDisposable
 		if (type == LogType.Error || type == LogType.Exception) lock (Errors) Errors.Add(text);
 	}
 
+	// Each frame starts and ends with the network settled (the server stand-in has answered every request and the
+	// game's connection has read the answers), as if the server answered at once: a request's replies never straddle
+	// two frames and the game's time doesn't run on while the server is busy.
 	public void Frames(int count = 1)
 	{
-		for (int i = 0; i < count; i++) Engine.Step(FrameTime);
+		for (int i = 0; i < count; i++)
+		{
+			Settle();
+			Engine.Step(FrameTime);
+			Settle();
+		}
 	}
 
-	// Runs frames (giving the server time to answer) until the condition holds; false after the given seconds.
+	void Settle()
+	{
+		DateTime end = DateTime.UtcNow.AddSeconds(2);
+		while (!(Server.Idle && Net.Settled) && DateTime.UtcNow < end) Thread.Sleep(1);
+	}
+
+	// Runs frames (the server answering between them) until the condition holds; false after the given seconds.
 	public bool WaitFor(Func<bool> condition, float seconds = 5f)
 	{
 		DateTime end = DateTime.UtcNow.AddSeconds(seconds);
 		while (!condition())
 		{
 			if (DateTime.UtcNow > end) return false;
-			Thread.Sleep(2);
 			Frames(1);
 		}
 		return true;
+	}
+
+	// The requests the server stand-in has read so far ("game:Login"...), taken under its lock.
+	public List<string> Seen()
+	{
+		lock (Server.Seen) return new List<string>(Server.Seen);
 	}
 
 	public GameObject Find(string path)
@@ -194,9 +216,64 @@ public sealed class GameHarness : IDisposable
 		Net.CloseSocket();
 		Net.ClearAllData();
 		Engine.Reset();
+		ResetStatics();
 		Engine.DataFolder = mDataFolder;
 		Engine.LoadScene("Start");
 		Frames(1);
+	}
+
+	// The static fields of the game and its plugins as the program starts, taken before any test runs (lists and
+	// tables with their items). The real program starts from them once; each test does: flags such as
+	// Client.isSkinChange, the selected hero, the managers with the player's data, delayed calls, NGUI's cameras.
+	// Net's connection fields are left to Net.CloseSocket: an old reader thread must not find its number again.
+	static readonly List<KeyValuePair<FieldInfo, object>> sStartStatics = new List<KeyValuePair<FieldInfo, object>>();
+	static readonly Dictionary<FieldInfo, ArrayList> sStartItems = new Dictionary<FieldInfo, ArrayList>();
+
+	[ModuleInitializer]
+	internal static void TakeStartStatics()
+	{
+		foreach (Assembly assembly in new[] { typeof(Net).Assembly, typeof(UICamera).Assembly })
+			foreach (Type type in assembly.GetTypes())
+			{
+				if (type.ContainsGenericParameters) continue;
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.IsLiteral || f.IsInitOnly || (type == typeof(Net) && f.IsPrivate)) continue;
+					object value = f.GetValue(null);
+					sStartStatics.Add(new KeyValuePair<FieldInfo, object>(f, value));
+					if (value is IDictionary) sStartItems[f] = new ArrayList(new Hashtable((IDictionary)value));
+					else if (value is IList) sStartItems[f] = new ArrayList((IList)value);
+				}
+			}
+	}
+
+	public static void ResetStatics()
+	{
+		foreach (KeyValuePair<FieldInfo, object> start in sStartStatics)
+		{
+			start.Key.SetValue(null, start.Value);
+			ArrayList items;
+			if (!sStartItems.TryGetValue(start.Key, out items)) continue;
+			if (start.Value is Array)
+			{
+				items.CopyTo((Array)start.Value);
+			}
+			else if (start.Value is IDictionary)
+			{
+				IDictionary table = (IDictionary)start.Value;
+				table.Clear();
+				foreach (DictionaryEntry e in items) table.Add(e.Key, e.Value);
+			}
+			else
+			{
+				IList list = (IList)start.Value;
+				list.Clear();
+				foreach (object item in items) list.Add(item);
+			}
+		}
+		// objects the fields' initializers made, changed since
+		Client.s_playerInfo = new PlayerInfo();
+		Config.GuildMgr.s_viewGuild = new Config.Guild();
 	}
 
 	public void Dispose()

@@ -66,7 +66,7 @@ public class GuideTests
 			game.Click(Guide + "/Step2/BtnDone");
 			Assert.False(game.Shown(Guide));
 			Assert.Equal(2, Client.getPlayerInfo().FinishGuide);
-			Assert.True(game.WaitFor(() => game.Server.Seen.Contains("game:finishGuide")));
+			Assert.True(game.WaitFor(() => game.Seen().Contains("game:finishGuide")));
 			Assert.True(game.WaitFor(() => game.Server.GuideAccounts[Client.getPlayerInfo().getUserID()].FinishGuide == 2));
 			NoErrors(game);
 		}
@@ -86,7 +86,7 @@ public class GuideTests
 			game.Click(Guide + "/BtnSkip");
 			Assert.False(game.Shown(Guide));
 			Assert.Equal(3, Client.getPlayerInfo().FinishGuide);
-			Assert.True(game.WaitFor(() => game.Server.Seen.Contains("game:finishGuide")));
+			Assert.True(game.WaitFor(() => game.Seen().Contains("game:finishGuide")));
 
 			game.Restart();
 			game.LoginAsGuest();
@@ -186,7 +186,7 @@ public class GuideTests
 
 			game.Click(ServerPage + "/Facebook/Enter");
 			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Name") != null));
-			Assert.DoesNotContain(game.Server.Seen, s => s.EndsWith(":TryBindFacebook"));
+			Assert.DoesNotContain(game.Seen(), s => s.EndsWith(":TryBindFacebook"));
 			NoErrors(game);
 		}
 	}
@@ -242,7 +242,7 @@ public class GuideTests
 			Assert.Equal(100, Client.getPlayerInfo().gem);
 			Assert.Equal("100", game.Label(ShopGem));
 			Assert.False(PlayerPrefs.HasKey("BillingData"));
-			Assert.DoesNotContain("game:billing", game.Server.Seen);
+			Assert.DoesNotContain("game:billing", game.Seen());
 			Assert.Equal(100, game.Server.TavernShopAccounts[Client.getPlayerInfo().getUserID()].Gem);
 			NoErrors(game);
 		}
@@ -268,7 +268,7 @@ public class GuideTests
 				AndroidJavaClass.PayPurchases = false;
 			}
 			Assert.True(game.WaitFor(() => game.Label(ShopGem) == "300"));
-			Assert.Contains("game:billing", game.Server.Seen);
+			Assert.Contains("game:billing", game.Seen());
 			Assert.Equal(300, Client.getPlayerInfo().gem);
 			Assert.False(PlayerPrefs.HasKey("BillingData"));
 			NoErrors(game);
@@ -288,7 +288,7 @@ public class GuideTests
 			game.Click(Ads + "/AdFive/offset/Roll/BtnNoFive");
 			Assert.True(game.WaitFor(() => game.Shown(Ads + "/AdGem")));
 			Assert.False(game.Shown(Ads + "/AdFive"));
-			Assert.Contains("game:ClearAD", game.Server.Seen);
+			Assert.Contains("game:ClearAD", game.Seen());
 
 			game.Click(Ads + "/AdGem/offset/Roll/BtnGo");
 			Assert.True(game.WaitFor(() => game.Shown(GemPack)));

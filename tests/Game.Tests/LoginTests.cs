@@ -21,7 +21,7 @@ public class LoginTests
 			Assert.Equal("100", game.Label(GameHarness.TopBar + "/Gem"));
 			Assert.Equal("Lv.1", game.Label(GameHarness.TopBar + "/Level"));
 			Assert.Equal("guest" + userID, PlayerPrefs.GetString("name"));
-			Assert.Contains("game:Login", game.Server.Seen);
+			Assert.Contains("game:Login", game.Seen());
 
 			game.Restart();
 			game.LoginAsGuest();
@@ -46,12 +46,12 @@ public class LoginTests
 
 			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
 			Assert.Equal("Please type a name.", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
-			Assert.DoesNotContain("game:checkNameExist", game.Server.Seen);
+			Assert.DoesNotContain("game:checkNameExist", game.Seen());
 
 			game.Type("RootOfAllUI/SettingNewUser/Input", "Alice");
 			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
 			Assert.True(game.WaitFor(() => Application.loadedLevelName == "SelectHero"));
-			Assert.Contains("game:checkNameExist", game.Server.Seen);
+			Assert.Contains("game:checkNameExist", game.Seen());
 			Assert.Equal("Alice", UIChooseHeroUpdate.playerName);
 			Assert.False(game.Shown("RootOfAllUI/SettingNewUser"));
 			Assert.NotNull(GameObject.Find("RootOfAllUI").transform.Find("PanelChooseHero"));
@@ -63,7 +63,7 @@ public class LoginTests
 			Assert.False(game.Shown("scene"));
 			game.Click(choice + "/Anchor-Bottom/offset/BtnConfirm");
 			Assert.True(game.WaitFor(() => Client.s_self != null));
-			Assert.Contains("game:InitName", game.Server.Seen);
+			Assert.Contains("game:InitName", game.Seen());
 			Assert.Equal("Map01", Application.loadedLevelName);
 			Assert.Equal(MapType.FirstBattle, Client.getEnterMapType());
 			Assert.Equal(2, Client.getSelectedHeroID());

@@ -24,7 +24,7 @@ public class PartsTests : IDisposable
 		Engine.Reset();
 		Engine.ResourcesRoot = ResourcesFolder();
 		Engine.Logged += OnLogged;
-		PlatformAPI.loadedLevel = 0;	// the program's start, no map loaded (a battle test before may have left its map's)
+		GameHarness.ResetStatics();	// the program's start: no map loaded, no player's data (tests before may have left theirs)
 	}
 
 	public void Dispose()

@@ -122,7 +122,7 @@ public class RewardsTests
 			game.Type(box + "/Input", "welcome");
 			game.Click(box + "/BtnConfirm");
 			Assert.True(game.WaitFor(() => game.Shown(box + "/SuccessTip")));
-			Assert.Contains("game:requestExhangeGift", game.Server.Seen);
+			Assert.Contains("game:requestExhangeGift", game.Seen());
 			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gem") == "200"));
 			Assert.Equal(200, Client.getPlayerInfo().gem);
 			NoErrors(game);
@@ -292,7 +292,7 @@ public class RewardsTests
 			Assert.Equal("Kill 10 monsters", game.Label(page + "/Target"));
 			game.Click(page + "/BtnRefresh");
 			Assert.Equal("You need a [ffffff]Entrust Token[-].", game.Label(Note));   // no token in the storage
-			Assert.DoesNotContain("game:refreshEntrust", game.Server.Seen);
+			Assert.DoesNotContain("game:refreshEntrust", game.Seen());
 
 			game.Click(page + "/BtnAccept");
 			Assert.True(game.WaitFor(() => game.Label(page + "/State") == "In progress"));

@@ -78,7 +78,7 @@ public class TavernShopTests
 
 			Assert.False(game.Shown(Boxes + "/MessageBox"));
 			game.Frames(10);
-			Assert.DoesNotContain("game:buyHero", game.Server.Seen);
+			Assert.DoesNotContain("game:buyHero", game.Seen());
 			Assert.Null(PlayerHeroManager.Instance().getHero(2));
 		}
 	}
@@ -189,8 +189,8 @@ public class TavernShopTests
 			game.Click(ShopCenter + "/GemDragPos/DragPanel/GemGrid/ShopScrollItem1/BtnCost");
 			game.Frames(10);
 
-			Assert.DoesNotContain("game:shopBuyExItem", game.Server.Seen);
-			Assert.DoesNotContain("game:billing", game.Server.Seen);
+			Assert.DoesNotContain("game:shopBuyExItem", game.Seen());
+			Assert.DoesNotContain("game:billing", game.Seen());
 			Assert.Equal(1000, Client.getPlayerInfo().money);
 			Assert.Equal(100, Client.getPlayerInfo().gem);
 			NoErrors(game);

@@ -45,7 +45,8 @@ namespace Message
         private static bool gDropped = false;
         private static Queue<byte[]> gMessages = new Queue<byte[]>();
         private static List<byte[]> gPending = new List<byte[]>();
-        private static int gReading = 0;            // messages being read, not queued yet
+        private static long gWritten = 0;           // bytes written on the current connection
+        private static long gTaken = 0;             // bytes read and queued on the current connection
 
         private bool mHeart = false;
         private bool mNeedUpdate = true;
@@ -219,9 +220,12 @@ namespace Message
                     gNetStream = stream;
                     gConnecting = false;
                     gConnected = true;
+                    gWritten = 0;
+                    gTaken = 0;
                     for (int i = 0; i < gPending.Count; i++)
                     {
                         stream.Write(gPending[i], 0, gPending[i].Length);
+                        gWritten += gPending[i].Length;
                     }
                     gPending.Clear();
                 }
@@ -234,25 +238,18 @@ namespace Message
                         break;
                     }
                     byte[] buffer = new byte[len];
-                    Interlocked.Increment(ref gReading);
-                    try
+                    if (!ReadAll(stream, buffer))
                     {
-                        if (!ReadAll(stream, buffer))
-                        {
-                            break;
-                        }
-                        lock (gLock)
-                        {
-                            if (id != gConnectID)
-                            {
-                                return;
-                            }
-                            gMessages.Enqueue(buffer);
-                        }
+                        break;
                     }
-                    finally
+                    lock (gLock)
                     {
-                        Interlocked.Decrement(ref gReading);
+                        if (id != gConnectID)
+                        {
+                            return;
+                        }
+                        gMessages.Enqueue(buffer);
+                        gTaken += 4 + len;
                     }
                 }
             }
@@ -268,31 +265,35 @@ namespace Message
             }
         }
 
-        // Nothing on its way in: not connecting, no message half read, nothing waiting on the socket (a host that
-        // steps the frames itself may wait for it once the server has answered).
-        internal static bool Settled
+        // The current connection as a host that steps the frames itself may follow it (to let the server's answers
+        // in before a frame): its local port (0: none), the bytes written and the bytes read and queued; false while
+        // connecting.
+        internal static bool Traffic(out int port, out long written, out long taken)
         {
-            get
+            lock (gLock)
             {
-                lock (gLock)
+                port = 0;
+                written = gWritten;
+                taken = gTaken;
+                if (gDropped)
                 {
-                    if (gDropped)
-                    {
-                        return true;
-                    }
-                    if (gConnecting || Volatile.Read(ref gReading) > 0)
-                    {
-                        return false;
-                    }
+                    return true;
+                }
+                if (gConnecting)
+                {
+                    return false;
+                }
+                if (gClient != null)
+                {
                     try
                     {
-                        return gClient == null || gClient.Available == 0;
+                        port = ((System.Net.IPEndPoint)gClient.Client.LocalEndPoint).Port;
                     }
                     catch (Exception)
                     {
-                        return true;
                     }
                 }
+                return true;
             }
         }
 
@@ -353,6 +354,7 @@ namespace Message
                 try
                 {
                     gNetStream.Write(data, 0, data.Length);
+                    gWritten += data.Length;
                 }
                 catch (Exception)
                 {

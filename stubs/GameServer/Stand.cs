@@ -39,43 +39,9 @@ namespace GameServer
         private TcpListener mMain;
         private TcpListener mGame;
         private readonly List<Session> mSessions = new List<Session>();
+        private readonly HashSet<int> mClosedPorts = new HashSet<int>();
         private long mNextUserID = 10000;
         private volatile bool mRunning;
-        private int mBusy;      // connections and requests being answered
-
-        // True when no client is connecting or sending and every request read has been answered (a host may step its
-        // frames on it, so that all the replies to a request arrive before the next frame).
-        public bool Idle
-        {
-            get
-            {
-                if (Volatile.Read(ref mBusy) > 0)
-                {
-                    return false;
-                }
-                try
-                {
-                    if (mRunning && (mMain.Pending() || mGame.Pending()))
-                    {
-                        return false;
-                    }
-                    lock (mSessions)
-                    {
-                        foreach (Session s in mSessions)
-                        {
-                            if (s.Client.Available > 0)
-                            {
-                                return false;
-                            }
-                        }
-                    }
-                }
-                catch (Exception)
-                {
-                }
-                return true;
-            }
-        }
 
         public Stand()
         {
@@ -116,6 +82,26 @@ namespace GameServer
                     s.Close();
                 }
                 mSessions.Clear();
+            }
+        }
+
+        // True when the server has read and answered all that the client on that port wrote, and the client has taken in
+        // all that was sent to it (a host that steps the frames itself may wait on it: each reply then comes within a frame).
+        public bool Caught(int clientPort, long written, long taken)
+        {
+            lock (mSessions)
+            {
+                foreach (Session s in mSessions)
+                {
+                    if (s.ClientPort == clientPort)
+                    {
+                        lock (s)
+                        {
+                            return !s.Busy && s.Read == written && s.Sent == taken;
+                        }
+                    }
+                }
+                return mClosedPorts.Contains(clientPort);
             }
         }
 
@@ -175,11 +161,11 @@ namespace GameServer
                 {
                     return;
                 }
-                Interlocked.Increment(ref mBusy);
                 Session session = new Session(client, role);
                 lock (mSessions)
                 {
                     mSessions.Add(session);
+                    mClosedPorts.Remove(session.ClientPort);
                 }
                 StartThread(() => Serve(session, table));
             }
@@ -188,22 +174,15 @@ namespace GameServer
         private void Serve(Session session, Dictionary<short, Func<Request, Reply[]>> table)
         {
             Print("[" + session.Role + "] client connected");
-            bool busy = true;
             try
             {
                 Answer(session, table, new Request(this, session, Connected, new byte[0], 0));
                 NetworkStream stream = session.Client.GetStream();
                 byte[] head = new byte[4];
-                for (; ; )
+                session.SetBusy(false, 0);
+                while (ReadAll(stream, head))
                 {
-                    Interlocked.Decrement(ref mBusy);
-                    busy = false;
-                    if (!ReadAll(stream, head))
-                    {
-                        break;
-                    }
-                    Interlocked.Increment(ref mBusy);
-                    busy = true;
+                    session.SetBusy(true, 0);
                     int len = BitConverter.ToInt32(head, 0);
                     if (len < 4 || len > 1 << 24)
                     {
@@ -222,6 +201,7 @@ namespace GameServer
                         break;
                     }
                     Answer(session, table, new Request(this, session, id, body, 4));
+                    session.SetBusy(false, 4 + len);
                 }
             }
             catch (Exception e)
@@ -231,15 +211,12 @@ namespace GameServer
                     Print("[" + session.Role + "] " + e.GetType().Name + ": " + e.Message);
                 }
             }
-            if (busy)
-            {
-                Interlocked.Decrement(ref mBusy);
-            }
             Print("[" + session.Role + "] client closed");
             session.Close();
             lock (mSessions)
             {
                 mSessions.Remove(session);
+                mClosedPorts.Add(session.ClientPort);
             }
         }
 
@@ -307,17 +284,33 @@ namespace GameServer
         }
     }
 
-    // One connection: its role ("main" or "game") and the account logged in on it.
+    // One connection: its role ("main" or "game"), the account logged in on it, the client's port, the bytes read
+    // and answered, the bytes sent, and whether a request (or the greeting) is being answered.
     public class Session
     {
         public readonly TcpClient Client;
         public readonly string Role;
         public Account Account;
+        public readonly int ClientPort;
+        public long Read;
+        public long Sent;
+        public bool Busy = true;
 
         public Session(TcpClient client, string role)
         {
             Client = client;
+            Client.NoDelay = true;
             Role = role;
+            ClientPort = ((IPEndPoint)client.Client.RemoteEndPoint).Port;
+        }
+
+        public void SetBusy(bool busy, int answered)
+        {
+            lock (this)
+            {
+                Busy = busy;
+                Read += answered;
+            }
         }
 
         public void Send(Reply reply)
@@ -329,6 +322,7 @@ namespace GameServer
             lock (this)
             {
                 Client.GetStream().Write(data, 0, data.Length);
+                Sent += data.Length;
             }
         }
 

@@ -92,7 +92,16 @@ public sealed class GameHarness : IDisposable
 	void Settle()
 	{
 		DateTime end = DateTime.UtcNow.AddSeconds(2);
-		while (!(Server.Idle && Net.Settled) && DateTime.UtcNow < end) Thread.Sleep(1);
+		while (!Caught() && DateTime.UtcNow < end) Thread.Sleep(1);
+	}
+
+	// the server has answered all the game wrote on its connection and the game has taken in all the answers
+	bool Caught()
+	{
+		int port;
+		long written, taken;
+		if (!Net.Traffic(out port, out written, out taken)) return false;
+		return port == 0 || Server.Caught(port, written, taken);
 	}
 
 	// Runs frames (the server answering between them) until the condition holds; false after the given seconds.

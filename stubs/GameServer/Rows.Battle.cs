@@ -33,6 +33,7 @@ namespace GameServer
             public const short OnObjectUseSkill = 117;
             public const short OnAddBuff = 123;
             public const short OnDeleteBuff = 124;
+            public const short mapBonusInit = 133;
             public const short goldGemChanged = 165;
             public const short ObjectDeath = 171;
 
@@ -51,6 +52,7 @@ namespace GameServer
             public const short getMapBonus = 90;
             public const short clickEndBattle = 91;
             public const short worldEnter = 138;
+            public const short RequestExtraData = 167;
         }
 
         // A map's battle: one monster (prefab under Monster/, its skill id) and what each skill the hero uses on it
@@ -102,8 +104,28 @@ namespace GameServer
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
         private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
 
+        // The maps' bonuses for finishing them, sent after login: mapBonusInit(index[], type[], item1[], count1[], ... item4[],
+        // count4[]); type 3 (items): items 1 and 2 for heroes 1-2, items 3 and 4 for heroes 3-4. Map 1: two potions, or a
+        // scroll and fangs.
+        private static readonly int[] MapBonus1 = { 1, 3, 32, 5, 33, 6, 34, 7, 42, 8 };
+
         private void RowsBattle()
         {
+            // the account's data after login (other jobs answer it too): then the maps' bonuses
+            Func<Request, Reply[]> before;
+            Game.TryGetValue(BattleId.RequestExtraData, out before);
+            Game[BattleId.RequestExtraData] = r =>
+            {
+                List<Reply> replies = new List<Reply>(before == null ? new Reply[0] : before(r) ?? new Reply[0]);
+                Reply bonus = new Reply(BattleId.mapBonusInit);
+                foreach (int v in MapBonus1)
+                {
+                    bonus.Int32s(v);
+                }
+                replies.Add(bonus);
+                return replies.ToArray();
+            };
+
             // job 17: the world map
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
             Game[BattleId.RequestMapID] = r => { r.Int32(); return new[] { new Reply(BattleId.RequestMapIDAck).Int32(r.Int32()) }; };

@@ -1,4 +1,4 @@
-// Stand-in for the game's server: a plain TCP program on 127.0.0.1 that reads the client's requests, prints them and answers from a reply table; it holds no game rules.
+// Stand-in for the game's server: a plain TCP program on 127.0.0.1 that reads the client's requests, prints them and answers from a reply table with each account's own data (heroes and their levels, gold, gems, items...), charging the prices of what is bought.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -153,4 +153,30 @@ public class BattleTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// The bonus of a finished map (map 1, at map progress 6), from the server's list after login: the entrust panel's
+	// map page shows the items the bonus holds for the player's hero (items 1 and 2 for heroes 1-2), its button takes it.
+	[Fact]
+	public void AFinishedMapsBonusShowsTheHerosItemsAndIsTaken()
+	{
+		const string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/EntrustPanel";
+		const string page = panel + "/RightItem/RightPage1";
+		using (GameHarness game = new GameHarness("Hero", 30, 6))
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(page + "/Btns/BtnGotBonus")));
+			Assert.Equal("[ffffff]Strength Potion[-]", game.Label(page + "/BonusItem1/Name"));
+			Assert.Equal("x5", game.Label(page + "/BonusItem1/Count"));
+			Assert.Equal("[ffffff]Swift Potion[-]", game.Label(page + "/BonusItem2/Name"));
+			Assert.Equal("x6", game.Label(page + "/BonusItem2/Count"));
+			Assert.True(game.Shown(panel + "/LeftItem/Checkbox1/Award"));
+
+			game.Click(page + "/Btns/BtnGotBonus");
+			Assert.True(game.WaitFor(() => !game.Shown(panel + "/LeftItem/Checkbox1/Award")));
+			Assert.Equal("Bonus received!", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
+			Assert.True(Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).isGotBonus(1));
+			Assert.Empty(game.Errors);
+		}
+	}
 }

@@ -1,4 +1,7 @@
 using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
 using Config;
 using Message;
 using MessageBoxSpace;
@@ -58,6 +61,62 @@ public class TeamsTests
 	static string Seat(int site)
 	{
 		return Room + "PlayerPos/PlayerPos_" + site + "/PVPRoomPlayerInfo/";
+	}
+
+	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
+	static void RaiseHero(GameHarness game, int level)
+	{
+		const string tavern = "RootOfAllUI/PanelTavern/";
+		game.Click(Menu + "BtnShort02");
+		WaitFor(game, () => game.Shown(tavern), "no tavern");
+		PlayerHero hero = PlayerHeroManager.Instance().getHero();
+		while (hero.level < level)
+		{
+			int was = hero.level;
+			game.Click(tavern + "PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
+			WaitFor(game, () => hero.level > was, "no level up");
+		}
+		game.Click(tavern + "PanelFrame/Anchor-Center/offset/BtnBack");
+		WaitFor(game, () => game.Shown(Menu), "no main menu");
+	}
+
+	// Another player's game logged in on the server on its own connection (the player is online).
+	static TcpClient OnlinePlayer(GameHarness game, string name)
+	{
+		GameServer.Account a = game.Server.NewAccount(name.ToLowerInvariant(), "");
+		a.DisName = name;
+		TcpClient other = new TcpClient("127.0.0.1", game.Server.GamePort);
+		other.ReceiveTimeout = 5000;
+		MemoryStream request = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(request);
+		w.Write((short)1980);
+		w.Write((short)30);	// Login(platform, name, password)
+		foreach (string field in new[] { "", a.Name, a.Password })
+		{
+			w.Write((short)Encoding.UTF8.GetByteCount(field));
+			w.Write(Encoding.UTF8.GetBytes(field));
+		}
+		BinaryWriter net = new BinaryWriter(other.GetStream());
+		net.Write((int)request.Length);
+		net.Write(request.ToArray());
+		BinaryReader r = new BinaryReader(other.GetStream());
+		while (BitConverter.ToInt16(r.ReadBytes(r.ReadInt32()), 0) != GameServer.Stand.ID_LoginAck) { }
+		return other;
+	}
+
+	// The friends job: the friend panel's invite page adds a player by name; then back to the main menu.
+	static void AddFriend(GameHarness game, string name)
+	{
+		const string friends = "RootOfAllUI/PanelFriend/";
+		const string page = friends + "PanelOther/Anchor-Center/offset/FriendDifferentPage/FriendInvite/";
+		game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnFriend");
+		WaitFor(game, () => game.Shown(friends), "no friends");
+		game.Click(friends + "PanelOther/Anchor-Center/offset/FriendFrameItem/FriendButton/Page3");
+		game.Type(page + "Input", name);
+		game.Click(page + "BtnAdd");
+		WaitFor(game, () => game.Label(Note) == "Friend added.", "no friend added");
+		game.Click(friends + "PanelFrame/Anchor-Center/offset/BtnBack");
+		WaitFor(game, () => game.Shown(Menu), "no main menu");
 	}
 
 	[Fact]
@@ -147,6 +206,7 @@ public class TeamsTests
 	public void ChampionshipTeamIsCreatedReadiedAndInvitesAFriend()
 	{
 		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
 		{
 			game.Click(Menu + "BtnShort05");
 			string matches = Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/";
@@ -156,7 +216,11 @@ public class TeamsTests
 			game.Click(matches + "BtnArena");
 			Assert.Equal("Reach level 30 first.", game.Label(Note));
 			Assert.False(game.Shown(Boxes + "ChampionTeamPanel"));
-			PlayerHeroManager.Instance().getHero().level = 30;
+			// the hero is levelled up in the tavern; the online Carol is added as a friend
+			game.Click(Arena + "Anchor-TopLeft/offset/BtnBack");
+			RaiseHero(game, 30);
+			AddFriend(game, "Carol");
+			game.Click(Menu + "BtnShort05");
 			game.Click(matches + "BtnArena");
 			game.Click(Boxes + "ChampionTeamPanel/BtnCreate");
 
@@ -178,14 +242,13 @@ public class TeamsTests
 			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
 
 			// the player's online friend is invited
-			FriendManager.Instance().refreshFriendData(new[] { new FrieldData { id = 90003, name = "Carol", heroID = 2, faceID = 1, online = 1, playerFs = 900 } });
 			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
 			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
 			Assert.Equal("Carol", game.Label(friend + "Name"));
 			game.Click(friend + "BtnInvite");
 			WaitFor(game, () => game.Shown(friend + "AlreadyInvite"), "not invited");
 			Assert.False(game.Shown(friend + "BtnInvite"));
-			Assert.Equal(new long[] { 90003 }, ChampionInviteFriend.invitedFriends);
+			Assert.Equal(new long[] { game.Server.FindAccount("carol").UserID }, ChampionInviteFriend.invitedFriends);
 
 			// the leader's back disbands the team
 			game.Click(Boxes + "ChampionInviteFriend/BtnClose");
@@ -201,7 +264,7 @@ public class TeamsTests
 	{
 		using (GameHarness game = LogIn(1))
 		{
-			PlayerHeroManager.Instance().getHero().level = 30;
+			RaiseHero(game, 30);
 			game.Click(Menu + "BtnShort05");
 			game.Click(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/BtnArena");
 			WaitFor(game, () => game.Shown(Boxes + "PvpWT"), "not queued");

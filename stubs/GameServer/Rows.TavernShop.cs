@@ -56,6 +56,7 @@ namespace GameServer
             public readonly Dictionary<int, int> Items = new Dictionary<int, int>();        // item id -> count
             public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
             public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
+            public readonly int[] StockBuys = new int[3];                                   // treasure map type - 1 -> stock bought
         }
 
         public readonly Dictionary<long, TavernShopAccount> TavernShopAccounts = new Dictionary<long, TavernShopAccount>();
@@ -81,7 +82,7 @@ namespace GameServer
 
             // black market: the first look sets the maps going, later looks ask for their times
             Game[TavernShopId.initTreasureMap] = r => new[] { new Reply(TavernShopId.initTreasureMapAck).Int32(0) };
-            Game[TavernShopId.askForRemainTime] = r => new[] { new Reply(TavernShopId.askForRemainTimeAck).Int32s(gTreasureMapWaits) };
+            Game[TavernShopId.askForRemainTime] = r => new[] { new Reply(TavernShopId.askForRemainTimeAck).Int32s(StockWaits(TavernShopOf(r))) };
         }
 
         private static Reply[] JoinTavernShop(Reply[] a, Reply[] b)
@@ -135,7 +136,7 @@ namespace GameServer
             // sendAllTreasureMapToPlayer(id[], mapID[], remainTime[], haveBonus[], isInit[], buyCount[])
             int[] zeros = new int[3];
             replies.Add(new Reply(TavernShopId.sendAllTreasureMapToPlayer).Int32s(1, 2, 3).Int32s(zeros).Int32s(zeros).Int32s(zeros)
-                .Int32s(zeros).Int32s(zeros));
+                .Int32s(zeros).Int32s(a.StockBuys));
             return replies.ToArray();
         }
 
@@ -220,6 +221,46 @@ namespace GameServer
             a.Items.TryGetValue(itemID, out have);
             a.Items[itemID] = have + count;
             return new Reply(TavernShopId.gotPowerItem).Int32(itemID).Int32(have + count).Int32(position).Int32(1);
+        }
+
+        // Black market stock: buyStockAdd(mapType) -> the new gems, then buyStockAddAck(result 0, mapType). A buy costs the
+        // gems the client shows (PlayerTreasureMap.getBuyStockPrice: the type's price, half again for each buy before) and
+        // takes one map's wait off the type's time (askForRemainTime).
+        const short BuyStockAddId = 200, BuyStockAddAckId = 326;
+        static readonly int[] gStockPrices = { 21, 64, 128 };
+
+        private void RowsTavernShopStock()
+        {
+            Game[BuyStockAddId] = BuyStockAdd;
+        }
+
+        private Reply[] BuyStockAdd(Request r)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            int type = r.Int32();
+            if (type < 1 || type > 3)
+            {
+                return new[] { new Reply(BuyStockAddAckId).Byte(1).Int32(type) };
+            }
+            lock (a)
+            {
+                a.Gem -= (int)Math.Round(gStockPrices[type - 1] * Math.Pow(1.5, a.StockBuys[type - 1]));
+                a.StockBuys[type - 1]++;
+                return new[] { GoldGem(a), new Reply(BuyStockAddAckId).Byte(0).Int32(type) };
+            }
+        }
+
+        private static int[] StockWaits(TavernShopAccount a)
+        {
+            int[] waits = new int[3];
+            lock (a)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    waits[i] = Math.Max(0, gTreasureMapWaits[i] * (1 - a.StockBuys[i]));
+                }
+            }
+            return waits;
         }
 
         // sendShopRecommendItems(seconds left, [itemID, remainCount, maxCount, originPrice, discountPrice])

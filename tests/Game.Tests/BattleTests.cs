@@ -153,4 +153,31 @@ public class BattleTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// Job 18: the auto box (hero level 3 and up) starts unticked as auto attack starts off; the first tap ticks it and
+	// turns auto attack on.
+	[Fact]
+	public void TheFirstTapOnTheAutoBoxTurnsAutoAttackOn()
+	{
+		const string tavern = "RootOfAllUI/PanelTavern";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(tavern)));
+			game.Click(tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).level == 6));
+			game.Click(tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			EnterMap(game, 1);
+			string auto = Hud + "/PanelOther/Anchor-Left/offset/Checkbox";
+			ActionMaker maker = Client.s_self.GetComponent<ActionMaker>();
+			Assert.False(game.Find(auto).GetComponent<UICheckbox>().isChecked);
+			Assert.False(maker.AutoFindObjAttack);
+			game.Click(auto);
+			Assert.True(game.Find(auto).GetComponent<UICheckbox>().isChecked);
+			Assert.True(maker.AutoFindObjAttack);
+			Assert.Empty(game.Errors);
+		}
+	}
 }

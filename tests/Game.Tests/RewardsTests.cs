@@ -357,4 +357,38 @@ public class RewardsTests
 			StringImport.Instance().ImportBaseString();
 		}
 	}
+
+	// Jobs 20 and 21: a button whose collider the game switched off takes no tap: the level 20 gift at hero level 16,
+	// and the offline exp a second time during its wait.
+	[Fact]
+	public void GiftNotReachedAndOfflineExpTakenAreNotSentAgain()
+	{
+		const string panel = Boxes + "/EntrustPanel";
+		using (GameHarness game = new GameHarness("Hero", 30, 6))
+		{
+			game.LoginAsGuest();
+			RaiseHero(game, 15);
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox05");
+			string gift = ChargePages + "5/DragPos/DragPanel/Pos/LevelGrid03";
+			Assert.Equal("Lv 20", game.Label(gift + "/Level"));
+			int gifts = game.Seen().FindAll(s => s == "game:GetLevelGift").Count;
+			game.Click(gift + "/BtnGetLevelGift");
+			game.Frames(5);
+			Assert.Equal(gifts, game.Seen().FindAll(s => s == "game:GetLevelGift").Count);
+			Assert.False(game.Shown(gift + "/Obtained"));
+			game.Click(Charge + "/BtnClose");
+
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox3")));
+			game.Click(panel + "/LeftItem/Checkbox3");
+			string offline = panel + "/RightItem/RightPage5/Items";
+			game.Click(offline + "/BtnGet");
+			Assert.True(game.WaitFor(() => game.Label(offline + "/RestTime") == "23 : 0 : 0"));
+			game.Click(offline + "/BtnGet");
+			game.Frames(5);
+			Assert.Single(game.Seen().FindAll(s => s == "game:requestOffLineExp"));
+			NoErrors(game);
+		}
+	}
 }

@@ -214,4 +214,68 @@ public class TavernShopTests
 			NoErrors(game);
 		}
 	}
+
+	// Job 4: each welcome button opens its own page (UIShopUpdate.ClickShopWelcome: Btn1 gems, Btn2 boxes, Btn4 items,
+	// Btn5 pets, Btn6 hot items) under that page's title; back returns to the welcome.
+	[Fact]
+	public void EachShopButtonOpensItsOwnPageWithItsTitle()
+	{
+		const string welcome = ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/";
+		const string grid = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/";
+		string[][] pages =
+		{
+			new[] { "Btn1", "2", ShopCenter + "/GemDragPos/DragPanel/GemGrid/ShopScrollItem1/GemName", "Pile of Gems" },
+			new[] { "Btn2", "3", grid + "ShopItemDetail1/Name", "[0076ff]Equipment Box[-]" },
+			new[] { "Btn4", "5", grid + "ShopScrollItem01/Name", "[ffffff]Health Potion[-]" },
+			new[] { "Btn5", "6", grid + "ShopScrollItem01/Name", "[0076ff]Water Elixir[-]" },
+			new[] { "Btn6", "7", ShopCenter + "/ShopRecommend/ShopScrollDoublePanel/ItemsGrid/Item1/Name", "[0076ff]Revive Scroll[-]" },
+		};
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			foreach (string[] page in pages)
+			{
+				game.Click(welcome + page[0]);
+				Assert.True(game.WaitFor(() => game.Label(page[2]) == page[3]), page[0]);
+				Assert.Equal(StringImport.GetText(596 + int.Parse(page[1])), game.Label(Shop + "/PanelFrame/Anchor-Center/offset/Title"));
+				game.Click(Shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+				Assert.True(game.Shown(welcome + "Btn1"));
+			}
+			NoErrors(game);
+		}
+	}
+
+	// Job 4: the black market's stock button (hero level 16) asks for a map more: the stock shown grows and the gems
+	// go down by the price the confirm box shows.
+	[Fact]
+	public void BlackMarketStockIsBoughtForGems()
+	{
+		const string market = "RootOfAllUI/PanelBlackMarket";
+		const string map1 = market + "/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap1";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenTavern(game);
+			for (int level = 6; level <= 16; level += 5)
+			{
+				game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+				Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(1).level == level));
+			}
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Label(map1 + "/LabelStockValue") == "2/3"));
+			Assert.Equal("0/3", game.Label(map1 + "/BtnStockAdd/BuyState"));
+
+			game.Click(map1 + "/BtnStockAdd");
+			Assert.Equal(string.Format(StringImport.GetText(298), 21), game.Label(Boxes + "/MessageBox/Content"));
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(map1 + "/LabelStockValue") == "3/3"));
+			Assert.Contains("game:buyStockAdd", game.Seen());
+			Assert.Equal("1/3", game.Label(map1 + "/BtnStockAdd/BuyState"));
+			Assert.Equal("79", game.Label(market + "/PanelFrame/Anchor-Center/offset/Money/Gem"));
+			NoErrors(game);
+		}
+	}
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Hands a player's touches to UI objects as NGUI does: OnPress(true), OnSelect, OnPress(false), then OnClick,
-// each sent with SendMessage to the scripts on the touched object. The host and tests touch through Tap.
+// each sent with SendMessage to the scripts on the touched object. The host and tests touch through Tap; as in NGUI,
+// an object whose collider is disabled is not reached.
 public class UICamera : MonoBehaviour
 {
 	public enum ClickNotification
@@ -77,6 +78,8 @@ public class UICamera : MonoBehaviour
 		if (target == null || !target.activeInHierarchy) return;
 		UIButton button = target.GetComponent<UIButton>();
 		if (button != null && !button.isEnabled) return;
+		Collider col = target.GetComponent<Collider>();
+		if (col != null && !col.enabled) return;
 
 		currentTouch = new MouseOrTouch();
 		mHovered = target;

@@ -6,11 +6,13 @@ namespace GameServer
 {
     public static class Program
     {
-        // Usage: GameServer [port] [--guest-name NAME] [--guide N] [--map-progress N] [--facebook] [--ads]; the port defaults to GAME_SERVER_PORT,
+        // Usage: GameServer [port] [--guest-name NAME] [--guide N] [--map-progress N] [--facebook] [--ads] [--champion-type N]; the port defaults to GAME_SERVER_PORT,
         // then 9000 (NetSingletonInit.Port). --guide 30 --map-progress 2: the login data of a player past the guide (all menus open).
         // --facebook: the platform signs in with Facebook (the server screen shows the Facebook buttons); --ads: the main menu shows ads.
+        // --champion-type N: the championship's type (1: one player queues alone; 2-4, 2 if not given: teams of that size).
         // The game server listens on port + 1. Stops on a "quit" line or Ctrl+C. Other lines: what the game server learns in
-        // battles (Rows.Rewards.cs): "treasure-found [USERID] MAPTYPE", "entrust-count [USERID] COUNT" (no id: the players on line).
+        // battles (Rows.Rewards.cs, Rows.Teams.cs): "treasure-found [USERID] MAPTYPE", "entrust-count [USERID] COUNT",
+        // "pvp-win [USERID] TEAM" (no id: the players on line).
         public static int Main(string[] args)
         {
             int port = 9000;
@@ -42,6 +44,10 @@ namespace GameServer
                 {
                     stand.ShowsAds = true;
                 }
+                else if (args[i] == "--champion-type" && i + 1 < args.Length)
+                {
+                    stand.ChampionType = int.Parse(args[++i]);
+                }
                 else
                 {
                     port = int.Parse(args[i]);
@@ -59,9 +65,9 @@ namespace GameServer
                     {
                         quit.Set();
                     }
-                    else
+                    else if (!stand.RewardsCommand(line.Trim()))
                     {
-                        stand.RewardsCommand(line.Trim());
+                        stand.TeamsCommand(line.Trim());
                     }
                 }
             }) { IsBackground = true }.Start();

@@ -108,7 +108,7 @@ namespace GameServer
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
             Game[BattleId.RequestMapID] = r => { r.Int32(); return new[] { new Reply(BattleId.RequestMapIDAck).Int32(r.Int32()) }; };
             Game[BattleId.getMapBonus] = r => new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[BattleId.EnterMap] = r => { r.String(); int map = r.Int32(); return EnterBattle(r, map, r.Int32()); };
+            Game[BattleId.EnterMap] = r => { r.String(); int map = r.Int32(); int hero = r.Int32(); return TeamsEnterMap(r, hero) ?? EnterBattle(r, map, hero); };
             Game[BattleId.EnterMapEx] = r => { r.String(); r.String(); return EnterBattle(r, 0, r.Int32()); };
             Game[BattleId.worldEnter] = r => null;
 
@@ -279,6 +279,11 @@ namespace GameServer
             if (id != BattleLootID || a == null)
             {
                 return new[] { collect };
+            }
+            Reply[] gate = MgVictory(r, collect);         // a magic gate's battle ends on the gate's victory (Rows.Teams.cs)
+            if (gate != null)
+            {
+                return gate;
             }
             BattleState b = Battle(r.Session);
             int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;

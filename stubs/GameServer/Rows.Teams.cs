@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the reply rows for jobs 14-16 (magic gate teams, arena and championship, PVP rooms).
+// Stand-in for the game's server: the reply rows for jobs 14-16 (magic gate teams and their battle, arena and championship, PVP rooms and their battle).
 using System;
 using System.Collections.Generic;
 
@@ -16,7 +16,7 @@ namespace GameServer
             public const short requestMagicGateTeamLstAck = 194, createMagicGateTeamAck = 195, startMagicGateBattleAck = 196,
                 applyJoinTeamAck = 197, kickTeamMemberAck = 198, disbandTeamAck = 199, sendMGTeamKickMember = 200,
                 initMgBattle = 202, sendMGTeamJoinedMember = 203, sendMGTeamDisband = 204, sendMGTeamMemberLeave = 205,
-                leaveTeamAck = 207;
+                leaveTeamAck = 207, sendMGTeamFightingVictory = 227;
             public const short requestMagicGateTeamLst = 120, createMagicGateTeam = 121, startMagicGateBattle = 122,
                 applyJoinTeam = 123, kickTeamMember = 124, disbandTeam = 125, leaveTeam = 126;
 
@@ -29,7 +29,7 @@ namespace GameServer
                 arenaTeamMemberReady = 215, leaveChampionTeam = 216, arenaTeamMemberCancelReady = 217,
                 disbandChampionTeam = 218, inviteFriendJoinTeam = 221, setChampionTeamState = 223;
 
-            public const short gotPowerItem = 24, pvpLoadeMap = 150, pvpNewRoomInfo = 206, pvpRoomPage = 208, pvpOngetInRoom = 209,
+            public const short gotPowerItem = 24, pvpLoadeMap = 150, pvpEndBattle = 173, pvpNewRoomInfo = 206, pvpRoomPage = 208, pvpOngetInRoom = 209,
                 brocasRoomInfo = 210, RankLevelInfo = 211, PVP_AddRoomMember = 250, PVP_EnterRoomAck = 253, ChangeSiteAck = 254;
             public const short AskPVPFreeRoom = 127, AskJoinRoom = 128, AskCloseSpace = 129, AskPFRpage = 130,
                 AskJoinSpace = 131, AskReOpenSapce = 132, AskStartPVPRoomGame = 133, AskEndPVPRoom = 134, AskRankInfo = 135,
@@ -40,6 +40,8 @@ namespace GameServer
         // Other players in the replies: id, name, hero.
         private const long AliceID = 90001, BobID = 90002;
         private const int PvpMapID = 1, GateKeyID = 70;
+        private static readonly int[] GateMaps = { 3, 5, 7 };             // the gates' battle maps
+        private const int GateBattle = 1, PvpBattle = 2;
 
         // What the stand-in keeps of a player's team games between requests (plain data, no rules).
         private class TeamsData
@@ -54,6 +56,9 @@ namespace GameServer
             public readonly bool[] Open = new bool[8];
             public int RoomID;
             public string RoomName;
+            public int GateMap, GateTeam;                                 // the player's gate team: its map and id
+            public bool BobInGate;
+            public int Starting, Battle;                                  // the battle the next EnterMap enters, the one entered (GateBattle, PvpBattle)
         }
 
         private class Seat
@@ -95,6 +100,10 @@ namespace GameServer
             {
                 int team = r.Int32();
                 long user = r.Int64();
+                if (user == BobID)
+                {
+                    Teams(TeamsAccount(r)).BobInGate = false;
+                }
                 return new[]
                 {
                     new Reply(TeamIds.kickTeamMemberAck).Int32(team).Int32(0).Int64(user),
@@ -120,7 +129,9 @@ namespace GameServer
                 int team = r.Int32();
                 TeamsData d = Teams(TeamsAccount(r));
                 d.GateKeys = Math.Max(0, d.GateKeys - 1);
-                return new[] { new Reply(TeamIds.startMagicGateBattleAck).Int32(0).Int32(team) };
+                d.GateTeam = team;
+                d.Starting = GateBattle;
+                return new[] { new Reply(TeamIds.startMagicGateBattleAck).Int32(0).Int32(team), LoadMap(d.GateMap), LoadingMap() };
             };
 
             // job 15: arena and championship
@@ -184,12 +195,15 @@ namespace GameServer
                     }
                 });
             };
-            Game[TeamIds.AskStartPVPRoomGame] = r => new[] { new Reply(TeamIds.pvpLoadeMap).Int32(PvpMapID) };
+            Game[TeamIds.AskStartPVPRoomGame] = PvpStart;
             Game[TeamIds.AskEndPVPRoom] = r => null;
             Game[TeamIds.AskRankInfo] = PvpRank;
             Game[TeamIds.PVP_NewRoom] = r =>
             {
                 Account a = TeamsAccount(r);
+                TeamsData d = PvpEmptyRoom(Teams(a));
+                d.Seats[0] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1, Leader = true };
+                d.Seats[4] = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
                 return new[]
                 {
                     PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String(a.DisName).Int64(a.UserID).Int16(1), 1, a.UserID, a.DisName, 1, 1),
@@ -199,16 +213,31 @@ namespace GameServer
             Game[TeamIds.PVP_EnterRoom] = r =>
             {
                 Account a = TeamsAccount(r);
+                TeamsData d = PvpEmptyRoom(Teams(a));
+                d.Seats[0] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };
+                d.Seats[4] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
                 return new[]
                 {
                     PvpMember(PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String("Alice").Int64(AliceID).Int16(2),
                         1, AliceID, "Alice", 3, 30), 5, a.UserID, a.DisName, 1, 1),
                 };
             };
-            Game[TeamIds.ChangeSite] = r => new[] { new Reply(TeamIds.ChangeSiteAck).Int64(TeamsAccount(r).UserID).Byte(r.Byte()) };
+            Game[TeamIds.ChangeSite] = r =>
+            {
+                Account a = TeamsAccount(r);
+                TeamsData d = Teams(a);
+                byte site = r.Byte();
+                int from = Array.FindIndex(d.Seats, s => s != null && s.ID == a.UserID);
+                if (from >= 0 && site >= 1 && site <= 8 && d.Seats[site - 1] == null)
+                {
+                    d.Seats[site - 1] = d.Seats[from];
+                    d.Seats[from] = null;
+                }
+                return new[] { new Reply(TeamIds.ChangeSiteAck).Int64(a.UserID).Byte(site) };
+            };
             Game[TeamIds.PVP_ExitRoom] = r => null;
             Game[TeamIds.QuitQueue] = r => null;                  // closing the PVP screen; the player was in no queue
-            Game[TeamIds.PVP_StartGame] = r => new[] { new Reply(TeamIds.pvpLoadeMap).Int32(PvpMapID) };
+            Game[TeamIds.PVP_StartGame] = PvpStart;
         }
 
         private Account TeamsAccount(Request r)
@@ -248,9 +277,8 @@ namespace GameServer
 
         private static Reply MgMap(Reply reply, int index)
         {
-            int[] maps = { 3, 5, 7 };
             int[] levels = { 1, 10, 20 };
-            return reply.Int32(index).Int32(maps[index - 1]).Int32(4).Int32(70).Byte(2).Int32(levels[index - 1]).Int32(index);
+            return reply.Int32(index).Int32(GateMaps[index - 1]).Int32(4).Int32(70).Byte(2).Int32(levels[index - 1]).Int32(index);
         }
 
         // MGTeam: id, mapInfo, leaderID, leaderName, curCount, memberLst[] (one member: the leader), state, blockList[]
@@ -277,6 +305,9 @@ namespace GameServer
             int gate = r.Int32();
             Account a = TeamsAccount(r);
             int team = (int)(a.UserID % 100000);
+            TeamsData d = Teams(a);
+            d.GateMap = GateMaps[gate - 1];
+            d.BobInGate = true;
             return new[]
             {
                 MgTeam(new Reply(TeamIds.createMagicGateTeamAck).Int32(0).Int32(team), team, gate, a.UserID, a.DisName, 1, 1),
@@ -289,11 +320,92 @@ namespace GameServer
         {
             int team = r.Int32();
             Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            d.GateMap = GateMaps[0];                                      // Alice's team (7) is for the first gate
+            d.BobInGate = false;
             return new[]
             {
                 new Reply(TeamIds.applyJoinTeamAck).Int32(0).Int32(team),
                 MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), a.UserID, a.DisName, 1, 1),
             };
+        }
+
+        // pvpLoadeMap(map): the client loads a map the server chose; EnterMapAck (a player id, the rest unread) then shows
+        // the loading screen, which loads the map's scene and sends EnterMap (Rows.Battle.cs), answered by TeamsEnterMap
+        private static Reply LoadMap(int mapID)
+        {
+            return new Reply(TeamIds.pvpLoadeMap).Int32(mapID);
+        }
+
+        private static Reply LoadingMap()
+        {
+            return new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(0f).Single(0f).Int32(100).Int32(100)
+                .Single(6.5f).Int16(0).Int32(-1);
+        }
+
+        // EnterMap after a gate's or a PVP room's start enters that battle (null: Rows.Battle's level answers it, a gate's
+        // battle too). A PVP battle: EnterMapAck(..., ObjInitInfo[] the room's other players: id, type, prefab, x, y, flag;
+        // the player's side, 1 blue: places 1-4, 2 red: 5-8) and the hero's level, experience and mana, as a level's.
+        private Reply[] TeamsEnterMap(Request r, int heroID)
+        {
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            d.Battle = d.Starting;
+            d.Starting = 0;
+            if (d.Battle != PvpBattle)
+            {
+                return null;
+            }
+            EndBattleState(r.Session);
+            int self = Array.FindIndex(d.Seats, s => s != null && s.ID == a.UserID);
+            Reply ack = new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(self < 4 ? -4f : 4f).Single(0f)
+                .Int32(100).Int32(100).Single(6.5f).Int16((short)Array.FindAll(d.Seats, s => s != null && s.ID != a.UserID).Length);
+            for (int i = 0; i < 8; i++)
+            {
+                Seat s = d.Seats[i];
+                if (s != null && s.ID != a.UserID)
+                {
+                    ack.Int32(BattlePlayerID + 1 + i).Int32(0).String("Hero" + s.Hero + "_Normal").Single(i < 4 ? -4f : 4f).Single(i % 4 * 2f).Int32(0);
+                }
+            }
+            ack.Int32(self < 4 ? 1 : 2);
+            TavernShopAccount shop = TavernShopOf(r);
+            int level;
+            lock (shop)
+            {
+                if (!shop.HeroLevels.TryGetValue(heroID, out level))
+                {
+                    level = 1;
+                }
+            }
+            short hero = (short)BattlePlayerID;
+            return new[]
+            {
+                ack,
+                new Reply(BattleId.upDataLevelInfo).Int16(hero).Int32(level),
+                new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(0),
+                new Reply(BattleId.upDataMPInfo).Int16(hero).Int32(100),
+            };
+        }
+
+        // Collect of the last loot in a gate's battle (Rows.Battle.cs): the gate is won, and instead of a level's EndBattle
+        // the team hears sendMGTeamFightingVictory(team, MGVictoryData[]: userID, damage, item won, bkp) (null: no gate battle)
+        private Reply[] MgVictory(Request r, Reply collect)
+        {
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            if (d.Battle != GateBattle)
+            {
+                return null;
+            }
+            d.Battle = 0;
+            Reply victory = new Reply(TeamIds.sendMGTeamFightingVictory).Int32(d.GateTeam).Int16((short)(d.BobInGate ? 2 : 1))
+                .Int64(a.UserID).Int32(100).Int32(0).Int32(0);
+            if (d.BobInGate)
+            {
+                victory.Int64(BobID).Int32(0).Int32(0).Int32(0);
+            }
+            return new[] { collect, victory };
         }
 
         // ---- arena and championship ----
@@ -371,13 +483,8 @@ namespace GameServer
         {
             int room = r.Int32();
             Account a = TeamsAccount(r);
-            TeamsData d = Teams(a);
+            TeamsData d = PvpEmptyRoom(Teams(a));
             d.RoomID = room;
-            for (int i = 0; i < 8; i++)
-            {
-                d.Seats[i] = null;
-                d.Open[i] = true;
-            }
             Seat self = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
             Seat bob = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
             if (room == 101)
@@ -394,6 +501,79 @@ namespace GameServer
             Reply alone = PvpRoom(TeamIds.pvpOngetInRoom, d);
             d.Seats[4] = bob;
             return new[] { alone, PvpRoom(TeamIds.brocasRoomInfo, d) };
+        }
+
+        private static TeamsData PvpEmptyRoom(TeamsData d)
+        {
+            for (int i = 0; i < 8; i++)
+            {
+                d.Seats[i] = null;
+                d.Open[i] = true;
+            }
+            return d;
+        }
+
+        // AskStartPVPRoomGame / PVP_StartGame: the room's battle map loads (LoadMap)
+        private Reply[] PvpStart(Request r)
+        {
+            Teams(TeamsAccount(r)).Starting = PvpBattle;
+            return new[] { LoadMap(PvpMapID), LoadingMap() };
+        }
+
+        // The PVP battle of the account's player is won by a side (1 blue, 2 red), as the game server sees it end:
+        // pvpEndBattle(pvpBattleData[] the room's players: side, battle id, userID, name, hero, face, kills, deaths,
+        // assists, damage, ran away, rank; the winning side, the most damage, exp and honour got) goes to the player on line.
+        public bool PvpWon(long userID, int team)
+        {
+            Account a = FindAccount(userID);
+            if (a == null || Teams(a).Battle != PvpBattle)
+            {
+                return false;
+            }
+            TeamsData d = Teams(a);
+            d.Battle = 0;
+            Reply end = new Reply(TeamIds.pvpEndBattle).Int16((short)Array.FindAll(d.Seats, s => s != null).Length);
+            for (int i = 0; i < 8; i++)
+            {
+                Seat s = d.Seats[i];
+                if (s != null)
+                {
+                    int side = i < 4 ? 1 : 2;
+                    end.Int32(side).Int64(s.ID == userID ? BattlePlayerID : BattlePlayerID + 1 + i).Int64(s.ID).String(s.Name).Int32(s.Hero).Int32(1)
+                        .Int32(side == team ? 1 : 0).Int32(side == team ? 0 : 1).Int32(0).Single(side == team ? 100f : 0f).Int32(0).Int32(0);
+                }
+            }
+            SendToPlayer(userID, end.Int32(team).Int32(100).Int32(50).Int32(10));
+            return true;
+        }
+
+        // A server console line: "pvp-win [USERID] TEAM" (no id: the players on line)
+        public bool TeamsCommand(string line)
+        {
+            string[] p = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            long userID = 0;
+            int team;
+            if ((p.Length != 2 && p.Length != 3) || p[0] != "pvp-win" || (p.Length == 3 && !long.TryParse(p[1], out userID))
+                || !int.TryParse(p[p.Length - 1], out team))
+            {
+                return false;
+            }
+            List<long> users = new List<long>();
+            lock (mSessions)
+            {
+                foreach (Session s in mSessions)
+                {
+                    if (s.Role == "game" && s.Account != null && (p.Length == 2 || s.Account.UserID == userID))
+                    {
+                        users.Add(s.Account.UserID);
+                    }
+                }
+            }
+            foreach (long user in users)
+            {
+                Print(user + (PvpWon(user, team) ? ": PVP battle won by team " + team : ": in no PVP battle"));
+            }
+            return true;
         }
 
         // AskKickOutSpace / AskCloseSpace / AskReOpenSapce / AskJoinSpace(site 1-8) -> brocasRoomInfo(the room as it is now)

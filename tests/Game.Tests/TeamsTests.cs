@@ -61,7 +61,7 @@ public class TeamsTests
 	}
 
 	[Fact]
-	public void MagicGateTeamIsCreatedKickedFromAndStarted()
+	public void MagicGateTeamIsCreatedAndKickedFrom()
 	{
 		using (GameHarness game = LogIn())
 		{
@@ -81,12 +81,6 @@ public class TeamsTests
 			Assert.Equal(Client.getPlayerInfo().getUserID(), MagicGateMgr.Instance().GetTeam(teamID).leaderID);
 			Assert.Equal("Bob", game.Label(Team + "Members/SingleMember2/Name"));
 			Assert.Equal("2/4", game.Label(Team + "LeaderItem/MemberCount"));
-
-			// start: confirmed, sent, and the leader's gate key is used
-			game.Click(Team + "LeaderItem/BtnStart");
-			game.Click(Boxes + "MessageBox/BtnConfirm");
-			WaitFor(game, () => PlayerItemManager.getPlayerItemCount(70) == 1, "no start answer");
-			Assert.True(Sent(game, "startMagicGateBattle"));
 
 			// kick Bob through the leader's member box
 			game.Click(Team + "Members/SingleMember2/Icon");
@@ -281,6 +275,84 @@ public class TeamsTests
 			WaitFor(game, () => !game.Shown("RootOfAllUI/PanelPVPRoomInfo"), "not started");
 			Assert.True(Sent(game, "PVP_StartGame"));
 			Assert.Equal(MapType.PVP, Client.getEnterMapType());
+			NoErrors(game);
+		}
+	}
+
+	// the hero and what the server put on the map (a player, a monster) are there
+	static void WaitForMap(GameHarness game, int objectID)
+	{
+		WaitFor(game, () => Client.s_self != null && Client.s_self.name == "ID_" + GameServer.Stand.BattlePlayerID
+			&& Client.FindObj(objectID) != null, "no battle map");
+	}
+
+	[Fact]
+	public void MagicGateBattleLoadsItsMapAndEndsOnTheGateVictory()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(Menu + "BtnShort09");
+			game.Click(Gate + "MGPage1/Item2/Btn");
+			WaitFor(game, () => game.Shown(Gate + "MGPage3/DescAndCreate/BtnCreate"), "no team list");
+			Assert.True(game.WaitFor(() => UnityEngine.Time.realtimeSinceStartup > 1f));
+			game.Click(Gate + "MGPage3/DescAndCreate/BtnCreate");
+			game.Click(Gate + "MGPage2/Battles/MGBattle1/Btn");
+			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "no team");
+			int teamID = Client.getPlayerInfo().teamID;
+
+			// the leader starts: the Goblin Gate's map (3) loads with its monster
+			game.Click(Team + "LeaderItem/BtnStart");
+			game.Click(Boxes + "MessageBox/BtnConfirm");
+			WaitForMap(game, GameServer.Stand.BattleMonsterID);
+			Assert.Equal("Map03", UnityEngine.Application.loadedLevelName);
+			Assert.Equal(1, PlayerItemManager.getPlayerItemCount(70));
+
+			// the goblin falls to two skills; its loot is taken and the gate is won
+			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
+			game.Click(skill);
+			game.Frames(75);
+			game.Click(skill);
+			game.Frames(200);                                                         // the victory opens 6 s after
+			string victory = "RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/MagicGateVictory/Members/";
+			WaitFor(game, () => game.Shown(victory + "Member2"), "no gate victory");
+			Assert.Equal(Net.disName, game.Label(victory + "Member1/Name"));
+			Assert.Equal("100", game.Label(victory + "Member1/Damage"));
+			Assert.Equal("Bob", game.Label(victory + "Member2/Name"));
+			Assert.Equal(teamID, Client.getPlayerInfo().teamID);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void PvpRoomBattleLoadsBothSidesAndEndsOnItsEndScreen()
+	{
+		using (GameHarness game = LogIn())
+		{
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
+			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
+			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
+			game.Click(Room + "Button_StartGame");
+
+			// the PVP map: the player on the blue side, Bob (place 5) on the red
+			int bob = GameServer.Stand.BattlePlayerID + 5;
+			WaitForMap(game, bob);
+			Assert.Equal(MapType.PVP, Client.getEnterMapType());
+			Assert.Equal(1, Client.PVPflag);
+			Assert.Equal("ID_" + bob, Client.FindObj(bob).name);
+
+			// the blue side wins: the end screen lists both sides
+			Assert.True(game.Server.PvpWon(Client.getPlayerInfo().getUserID(), 1));
+			string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
+			WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
+			Assert.Equal(Net.disName, game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("1", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal("Bob", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal(1, Client.getResult());
+
+			// home: back to town
+			game.Click("RootOfAllUI/PVPendbattleUI/BtnHome");
+			WaitFor(game, () => game.Shown(GameHarness.MainMenu), "not back in town");
+			Assert.True(Sent(game, "clickEndBattle"));
 			NoErrors(game);
 		}
 	}

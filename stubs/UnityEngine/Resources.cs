@@ -30,6 +30,7 @@ namespace UnityEngine
 		static readonly string[] sTextExt = { ".txt", ".bytes", ".json", ".xml", ".csv", ".html", ".htm", ".yaml", ".fnt", "" };
 		static readonly string[] sImageExt = { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".bmp" };
 		static readonly string[] sAudioExt = { ".mp3", ".ogg", ".wav", ".aif", ".aiff" };
+		const string MaterialExt = ".mat";
 		internal const string ViewExt = ".prefab.json";
 
 		/// The folder Resources.Load reads: by default src/Assets/Resources found above the current or the program's folder.
@@ -83,7 +84,7 @@ namespace UnityEngine
 			string lower = file.ToLowerInvariant();
 			if (lower.EndsWith(ViewExt)) return file.Substring(file.Length - ViewExt.Length);
 			string ext = Path.GetExtension(lower);
-			if (Array.IndexOf(sTextExt, ext) >= 0 || Array.IndexOf(sImageExt, ext) >= 0 || Array.IndexOf(sAudioExt, ext) >= 0)
+			if (Array.IndexOf(sTextExt, ext) >= 0 || Array.IndexOf(sImageExt, ext) >= 0 || Array.IndexOf(sAudioExt, ext) >= 0 || ext == MaterialExt)
 				return file.Substring(file.Length - ext.Length);
 			return null;
 		}
@@ -104,6 +105,7 @@ namespace UnityEngine
 					asset = t;
 				}
 				else if (Array.IndexOf(sAudioExt, ext) >= 0) asset = new AudioClip { mLength = 1f };
+				else if (ext == MaterialExt) asset = new Material((Shader)null);
 				else asset = new TextAsset { mBytes = File.ReadAllBytes(file) };
 				if (asset == null) return null;
 				string kind = KindExt(file);

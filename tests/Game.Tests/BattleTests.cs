@@ -153,4 +153,26 @@ public class BattleTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// With full anger (the goblin's second blow) the anger button casts the hero's anger skill: a useSkill to the server.
+	[Fact]
+	public void TheAngerButtonCastsTheAngerSkill()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			EnterMap(game, 1);
+			Assert.True(game.WaitFor(() => Monster().transform.position.x < GameServer.Stand.BattleMonsterX));
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
+			game.Frames(70);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => game.Shown(Anger + "/BtnAnger")));
+
+			game.Frames(40);
+			game.Click(Anger + "/BtnAnger");
+			Assert.True(game.WaitFor(() => Requests(game, "useSkill") == 3));
+			Assert.Empty(game.Errors);
+		}
+	}
 }

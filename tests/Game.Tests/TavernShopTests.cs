@@ -214,4 +214,22 @@ public class TavernShopTests
 			NoErrors(game);
 		}
 	}
+
+	[Fact]
+	public void KeysPageListsItsThreeKeys()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn3");
+			string keys = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail";
+
+			Assert.Equal("100", game.Label(keys + "1/BuyBtns/BtnGold/Label"));
+			Assert.Equal("200", game.Label(keys + "2/BuyBtns/BtnGold/Label"));
+			Assert.Equal("400", game.Label(keys + "3/BuyBtns/BtnGold/Label"));
+			Assert.Equal("Key3", game.Find(keys + "3/ItemIcon").GetComponent<UISprite>().spriteName);
+			NoErrors(game);
+		}
+	}
 }

@@ -108,7 +108,18 @@ namespace GameServer
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
             Game[BattleId.RequestMapID] = r => { r.Int32(); return new[] { new Reply(BattleId.RequestMapIDAck).Int32(r.Int32()) }; };
             Game[BattleId.getMapBonus] = r => new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[BattleId.EnterMap] = r => { r.String(); int map = r.Int32(); return EnterBattle(r, map, r.Int32()); };
+            Game[BattleId.EnterMap] = r =>
+            {
+                r.String();
+                int map = r.Int32();
+                Reply[] enter = EnterBattle(r, map, r.Int32());
+                r.Int32();
+                if (r.Int32() == 1 && r.Session.Account != null)
+                {
+                    InviteFriends(r.Session.Account, map);   // "Ask friends" ticked (Rows.Social.cs)
+                }
+                return enter;
+            };
             Game[BattleId.EnterMapEx] = r => { r.String(); r.String(); return EnterBattle(r, 0, r.Int32()); };
             Game[BattleId.worldEnter] = r => null;
 

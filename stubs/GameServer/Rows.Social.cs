@@ -21,7 +21,7 @@ namespace GameServer
                 RefreshFriendList_Req = 7, RefreshBlockList_Req = 8, FriendMsgAgree_Req = 9, FriendMsgDisAgree_Req = 10,
                 FriendMsgBlock_Req = 11, SendGift_Req = 12, ReceiveGift_Req = 13, ReceiveReward_Req = 14,
                 FriendBlock_Req = 15, FriendRemoveBlock_Req = 16, ReqDialogCount_Req = 111, RequestMsgContent_Req = 115,
-                AddFriendByName_Req = 158, Chat_Req = 163,
+                AddFriendByName_Req = 158, Chat_Req = 163, EnterBattleMap_Req = 29,
                 requestMyGuild_Req = 143, createGuild_Req = 144, requestRecommendGuilds_Req = 169,
                 requestSearchGuilds_Req = 170, requestPointGuild_Req = 171, applyJoinGuild_Req = 173,
                 agreeApplyMember_Req = 174, denyApplyMember_Req = 175, upgradeGuidlMember_Req = 176,
@@ -32,7 +32,11 @@ namespace GameServer
         // Mail types (Message.MsgData.type): 2 friend request, 3 gift from a friend, 7 system note, 8 system reward.
         public const byte MailFriendRequest = 2, MailGift = 3, MailSystem = 7, MailReward = 8;
 
-        // AddFriendAck results: 0 added, 1 no such player, 2 already friends.
+        // What gifts hold: a friend's gift of each kind (the items the friend list's gift buttons show,
+        // ClickHandselGift.GiftType 1 and 2), the new player's reward in the mail (gold, item 253).
+        public const int FriendGift1 = 1314, FriendGift2 = 1312, GoldItem = 253, WelcomeGold = 1000;
+
+        // AddFriendAck results: 0 request sent, 1 no such player, 2 already friends.
         public const byte AddFriendAdded = 0, AddFriendNoPlayer = 1, AddFriendAlready = 2;
 
         public class Mail
@@ -43,6 +47,7 @@ namespace GameServer
             public string FromName;
             public string Data;      // "title-summary-itemID-giftType", as UIMessageUpdate splits it
             public string Content;   // the whole text (RequestMsgContent)
+            public int Item, Count;  // what a gift or reward holds: item config id (253 gold) and count
         }
 
         public class SocialData
@@ -142,7 +147,9 @@ namespace GameServer
                 {
                     if (!s.GiftsSent.Contains(id)) s.GiftsSent.Add(id);
                 }
-                SendMail(id, me, MailGift, "Gift-A gift from a friend-0-" + giftType, "A gift from " + Name(me));
+                Mail m = SendMail(id, me, MailGift, "Gift-A gift from a friend-0-" + giftType, "A gift from " + Name(me));
+                m.Item = giftType == 2 ? FriendGift2 : FriendGift1;
+                m.Count = 1;
                 return null;
             });
             Game[Social.ReqDialogCount_Req] = r => new[] { new Reply(Social.ReqDialogCountAck).Int32(0) };
@@ -169,16 +176,12 @@ namespace GameServer
                 lock (mSocial) m = s.Mails.Find(x => x.Id == id);
                 return m == null ? null : new[] { new Reply(Social.RequestMsgContentAck).Int64(id).String(m.Content) };
             });
-            Game[Social.ReceiveGift_Req] = r => Mine(r, (me, s) => MailAck(Social.ReceiveGiftAck, s, r.Int64()));
-            Game[Social.ReceiveReward_Req] = r => Mine(r, (me, s) => MailAck(Social.ReceiveRewardAck, s, r.Int64()));
+            Game[Social.ReceiveGift_Req] = r => Mine(r, (me, s) => TakeGift(r, Social.ReceiveGiftAck, s, r.Int64()));
+            Game[Social.ReceiveReward_Req] = r => Mine(r, (me, s) => TakeGift(r, Social.ReceiveRewardAck, s, r.Int64()));
             Game[Social.FriendMsgAgree_Req] = r => Mine(r, (me, s) =>
             {
-                long from = r.Int64();
-                long id = r.Int64();
-                TakeMail(s, id);
-                List<Reply> replies = new List<Reply> { new Reply(Social.FriendMsgAgreeAck).Int32(0).Int64(id) };
-                replies.AddRange(AddFriend(me, FindAccount(from)));
-                return replies.ToArray();
+                r.Int64();
+                return AgreeFriend(me, r.Int64());
             });
             Game[Social.FriendMsgDisAgree_Req] = r => Mine(r, (me, s) =>
             {
@@ -197,6 +200,17 @@ namespace GameServer
 
             // chat
             Game[Social.Chat_Req] = r => Mine(r, (me, s) => Chat(me, r.Byte(), r.String()));
+
+            // a friend's map (the invitation in the chat): EnterBattleMap(0, battle, heroID) asks to go, and the map
+            // (its id set by the client) loads (RequestMapIDAck(0)); EnterBattleMap(mapID, battle, heroID) from the
+            // loaded map is answered as EnterMap (Rows.Battle.cs)
+            Game[Social.EnterBattleMap_Req] = r =>
+            {
+                int map = r.Int32();
+                r.Int64();
+                int hero = r.Int32();
+                return map == 0 ? new[] { new Reply(BattleId.RequestMapIDAck).Int32(0) } : EnterBattle(r, map, hero);
+            };
 
             // guild
             Game[Social.requestRecommendGuilds_Req] = r => Mine(r, (me, s) => new[] { GuildList(Social.requestRecommendGuildsAck, me, "") });
@@ -292,6 +306,11 @@ namespace GameServer
                     mSocial[userID] = s;
                     s.Mails.Add(NewMail(0, "System", MailSystem, "Welcome-Welcome to the game-0-0",
                         "Welcome to the game! Friends, mail, chat and guilds are in town."));
+                    Mail gift = NewMail(0, "System", MailReward, "Welcome gift-Gold to start with-" + GoldItem + "-0",
+                        WelcomeGold + " gold to start with.");
+                    gift.Item = GoldItem;
+                    gift.Count = WelcomeGold;
+                    s.Mails.Add(gift);
                 }
                 return s;
             }
@@ -349,28 +368,81 @@ namespace GameServer
             return new[] { new Reply(ack).Int32(m == null ? 1 : 0).Int64(id) };
         }
 
-        private Reply[] AddFriend(Account me, Account other)
+        // A gift or reward taken from the mail gives what it holds: gold (the new gold and gems) or the item (gotPowerItem).
+        private Reply[] TakeGift(Request r, short ack, SocialData s, long id)
+        {
+            Mail m = TakeMail(s, id);
+            if (m == null || m.Count == 0)
+            {
+                return new[] { new Reply(ack).Int32(m == null ? 1 : 0).Int64(id) };
+            }
+            Reply given;
+            if (m.Item == GoldItem)
+            {
+                given = AddGoldGem(r, m.Count, 0);
+            }
+            else
+            {
+                TavernShopAccount a = TavernShopOf(r);
+                lock (a) given = GotItem(a, m.Item, m.Count, 8);
+            }
+            return new[] { given, new Reply(ack).Int32(0).Int64(id) };
+        }
+
+        // A friend request: a mail to the other player and, when on line, a chat line (type 20, the mail's id) to tap.
+        // Only their answer (AgreeFriend) makes the two friends; a player who blocked the asker gets nothing.
+        public Reply[] AddFriend(Account me, Account other)
         {
             if (other == null || other.UserID == me.UserID)
             {
                 return new[] { new Reply(Social.AddFriendAck).Byte(AddFriendNoPlayer) };
             }
-            SocialData mine = SocialOf(me.UserID);
             SocialData theirs = SocialOf(other.UserID);
             lock (mSocial)
             {
-                if (mine.Friends.Contains(other.UserID))
+                if (theirs.Friends.Contains(me.UserID))
                 {
                     return new[] { new Reply(Social.AddFriendAck).Byte(AddFriendAlready) };
                 }
-                mine.Friends.Add(other.UserID);
-                if (!theirs.Friends.Contains(me.UserID))
+                if (theirs.Blocks.Contains(me.UserID) || theirs.Mails.Exists(x => x.Type == MailFriendRequest && x.From == me.UserID))
                 {
-                    theirs.Friends.Add(me.UserID);
+                    return new[] { new Reply(Social.AddFriendAck).Byte(AddFriendAdded) };
                 }
             }
+            Mail m = SendMail(other.UserID, me, MailFriendRequest, "Friend-" + Name(me) + "-0-0", Name(me) + " wants to be your friend.");
+            Push(other.UserID, new Reply(Social.Chat).Byte(0).Byte(20).Int64(me.UserID).String(Name(me)).String(m.Id.ToString()));
+            return new[] { new Reply(Social.AddFriendAck).Byte(AddFriendAdded) };
+        }
+
+        // A player agrees to the friend request of that mail: both list each other (the asker sees it when on line).
+        public Reply[] AgreeFriend(Account me, long mailID)
+        {
+            Mail m = TakeMail(SocialOf(me.UserID), mailID);
+            Account other = m != null && m.Type == MailFriendRequest ? FindAccount(m.From) : null;
+            if (other == null)
+            {
+                return new[] { new Reply(Social.FriendMsgAgreeAck).Int32(1).Int64(mailID) };
+            }
+            lock (mSocial)
+            {
+                List<long> mine = SocialOf(me.UserID).Friends, theirs = SocialOf(other.UserID).Friends;
+                if (!mine.Contains(other.UserID)) mine.Add(other.UserID);
+                if (!theirs.Contains(me.UserID)) theirs.Add(me.UserID);
+            }
             Push(other.UserID, FriendData(new Reply(Social.AddNewFriend), me.UserID));
-            return new[] { new Reply(Social.AddFriendAck).Byte(AddFriendAdded), FriendData(new Reply(Social.AddNewFriend), other.UserID) };
+            return new[] { new Reply(Social.FriendMsgAgreeAck).Int32(0).Int64(mailID), FriendData(new Reply(Social.AddNewFriend), other.UserID) };
+        }
+
+        // A player enters a map asking friends: each friend on line gets a chat line (type 21, the map's id) to tap and
+        // follow (EnterFriendMap.EnterMap with the player's id as the battle's).
+        public void InviteFriends(Account me, int mapID)
+        {
+            long[] friends;
+            lock (mSocial) friends = SocialOf(me.UserID).Friends.ToArray();
+            foreach (long id in friends)
+            {
+                Push(id, new Reply(Social.Chat).Byte(0).Byte(21).Int64(me.UserID).String(Name(me)).String(mapID.ToString()));
+            }
         }
 
         private void Unfriend(long a, long b)

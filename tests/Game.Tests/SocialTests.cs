@@ -33,6 +33,13 @@ public class SocialTests
 		return Message.Client.getPlayerInfo().getUserID();
 	}
 
+	// The other player agrees to the player's friend request in their mail.
+	static void Agrees(GameHarness game, Account other)
+	{
+		Assert.True(game.WaitFor(() => game.Server.SocialOf(other.UserID).Mails.Exists(m => m.Type == Stand.MailFriendRequest && m.From == Me())));
+		game.Server.AgreeFriend(other, game.Server.SocialOf(other.UserID).Mails.Find(m => m.Type == Stand.MailFriendRequest).Id);
+	}
+
 	// How many times the client sent that request to the game server.
 	static int Asked(GameHarness game, string request)
 	{
@@ -57,8 +64,11 @@ public class SocialTests
 			game.Click(FriendTabs + "/Page3");
 			game.Type(FriendPage + "/FriendInvite/Input", "Bob");
 			game.Click(FriendPage + "/FriendInvite/BtnAdd");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "Friend request sent."));
+			Assert.False(Config.FriendManager.Instance().IsFriend(bob.UserID));
+			Agrees(game, bob);
 			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
-			Assert.Equal("Friend added.", game.Label(Note));
+			Assert.Contains(Me(), game.Server.SocialOf(bob.UserID).Friends);
 			game.Click(FriendTabs + "/Page1");
 			Assert.Equal("Bob", game.Label(FriendPage + "/DragItem/GridDouble/Friend01/Name"));
 
@@ -84,7 +94,7 @@ public class SocialTests
 		{
 			Account bob = Other(game, "Bob");
 			game.LoginAsGuest();
-			game.Server.SendMail(Me(), bob, Stand.MailFriendRequest, "Friend-Bob-0-0", "Bob wants to be your friend.");
+			game.Server.AddFriend(bob, game.Server.FindAccount(Me()));
 			game.Server.SendMail(Me(), bob, Stand.MailGift, "Gift-Bob-0-1", "A gift from Bob");
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg");
 			Assert.True(game.WaitFor(() => game.Shown(MailList + "/Friend2")), string.Join("\n", game.Errors));
@@ -102,8 +112,8 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox")));
 			Assert.StartsWith("Welcome to the game!", game.Label(Center + "/InfoBox/Content"));
 			game.Click(MailList + "/SystemMsg1/BtnIgnore");
-			Assert.True(game.Shown(NoMailTips));
-			Assert.True(game.WaitFor(() => game.Server.SocialOf(Me()).Mails.Count == 0));
+			Assert.Equal("Welcome gift", game.Label(MailList + "/SystemMsg1/LabelTitle"));
+			Assert.True(game.WaitFor(() => game.Server.SocialOf(Me()).Mails.Count == 1));
 			NoErrors(game);
 		}
 	}
@@ -184,6 +194,7 @@ public class SocialTests
 			game.Click(FriendTabs + "/Page3");
 			game.Type(FriendPage + "/FriendInvite/Input", bob.UserID.ToString());
 			game.Click(FriendPage + "/FriendInvite/BtnAdd");
+			Agrees(game, bob);
 			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
 
 			int asked = Asked(game, "AddFriend");
@@ -210,6 +221,76 @@ public class SocialTests
 			game.Frames(5);
 			Assert.Equal(0, Asked(game, "createGuild"));
 			Assert.Equal(0, Message.Client.getPlayerInfo().guildID);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void AFriendRequestInTheChatIsTappedAndAgreed()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			game.Server.AddFriend(bob, game.Server.FindAccount(Me()));
+			game.Click(Chat + "/BtnChat");
+			string line = Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj";
+			Assert.True(game.WaitFor(() => game.Label(line + "/Label") == "Bob wants to be your friend."), string.Join("\n", game.Errors));
+			game.Click(line);
+			game.Click(Center + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => Config.FriendManager.Instance().IsFriend(bob.UserID)));
+			Assert.Contains(Me(), game.Server.SocialOf(bob.UserID).Friends);
+			Assert.DoesNotContain(game.Server.SocialOf(Me()).Mails, m => m.Type == Stand.MailFriendRequest);
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void AFriendsGiftAndTheWelcomeRewardInMailGiveWhatTheyHold()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			Stand.Mail gift = game.Server.SendMail(Me(), bob, Stand.MailGift, "Gift-A gift from a friend-0-1", "A gift from Bob");
+			gift.Item = Stand.FriendGift1;
+			gift.Count = 1;
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg");
+			Assert.True(game.WaitFor(() => game.Shown(MailList + "/Friend1")), string.Join("\n", game.Errors));
+			Assert.Equal("Gift1", Config.StorageItemCfg.Instance().getStorageItem(Stand.FriendGift1).icon);
+			game.Click(MailList + "/Friend1/BtnReceive");
+			Assert.True(game.WaitFor(() => Config.PlayerItemManager.getPlayerItemCount(Stand.FriendGift1) == 1));
+
+			game.Click(MailTabs + "/Page2");
+			Assert.Equal("Welcome gift", game.Label(MailList + "/SystemMsg2/LabelTitle"));
+			int gold = Message.Client.getPlayerInfo().money;
+			game.Click(MailList + "/SystemMsg2/BtnReceive");
+			Assert.True(game.WaitFor(() => Message.Client.getPlayerInfo().money == gold + Stand.WelcomeGold));
+			Assert.False(game.Shown(MailList + "/SystemMsg2"));
+			NoErrors(game);
+		}
+	}
+
+	[Fact]
+	public void AFriendsMapInvitationInTheChatIsTappedAndTheMapEntered()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			Account bob = Other(game, "Bob");
+			game.LoginAsGuest();
+			game.Server.SocialOf(bob.UserID).Friends.Add(Me());
+			game.Server.SocialOf(Me()).Friends.Add(bob.UserID);
+			game.Server.InviteFriends(bob, 2);   // Bob enters level 1-2 asking friends
+			game.Click(Chat + "/BtnChat");
+			string line = Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj";
+			Assert.True(game.WaitFor(() => game.Label(line + "/Label") == "Bob asks you to join in Old Mill."), string.Join("\n", game.Errors));
+			game.Click(line);
+			game.Click(Center + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => Message.Client.FindObj(Stand.BattleMonsterID) != null, 10f), string.Join("\n", game.Errors));
+			Assert.Equal("Map02", UnityEngine.Application.loadedLevelName);
+			Assert.Equal(2, Message.Client.getEnterMapID());
+			Assert.Equal(2, Asked(game, "EnterBattleMap"));
+			Assert.False(game.Shown("RootOfAllUI/PanelLoading"));
 			NoErrors(game);
 		}
 	}

@@ -368,7 +368,8 @@ namespace GameServer
             return new[] { new Reply(ack).Int32(m == null ? 1 : 0).Int64(id) };
         }
 
-        // A gift or reward taken from the mail gives what it holds: gold (the new gold and gems) or the item (gotPowerItem).
+        // A gift or reward taken from the mail gives what it holds: gold (the new gold and gems) or the item (into the
+        // storage, gotPowerItem).
         private Reply[] TakeGift(Request r, short ack, SocialData s, long id)
         {
             Mail m = TakeMail(s, id);
@@ -376,16 +377,8 @@ namespace GameServer
             {
                 return new[] { new Reply(ack).Int32(m == null ? 1 : 0).Int64(id) };
             }
-            Reply given;
-            if (m.Item == GoldItem)
-            {
-                given = AddGoldGem(r, m.Count, 0);
-            }
-            else
-            {
-                TavernShopAccount a = TavernShopOf(r);
-                lock (a) given = GotItem(a, m.Item, m.Count, 8);
-            }
+            Reply given = m.Item == GoldItem ? AddGoldGem(r, m.Count, 0)
+                : new Reply(StorageId.gotPowerItem).Int32(m.Item).Int32(StoragePut(r, m.Item, m.Count, 8)).Int32(8).Int32(1);
             return new[] { given, new Reply(ack).Int32(0).Int64(id) };
         }
 

@@ -114,7 +114,12 @@ public class TeamsTests
 		game.Click(friends + "PanelOther/Anchor-Center/offset/FriendFrameItem/FriendButton/Page3");
 		game.Type(page + "Input", name);
 		game.Click(page + "BtnAdd");
-		WaitFor(game, () => game.Label(Note) == "Friend added.", "no friend added");
+		WaitFor(game, () => game.Label(Note) == "Friend request sent.", "no friend request");
+		// the other player agrees to the request in their mail, as in the friends job
+		GameServer.Account other = game.Server.FindAccount(name.ToLowerInvariant());
+		WaitFor(game, () => game.Server.SocialOf(other.UserID).Mails.Exists(m => m.Type == GameServer.Stand.MailFriendRequest), "no request mail");
+		game.Server.AgreeFriend(other, game.Server.SocialOf(other.UserID).Mails.Find(m => m.Type == GameServer.Stand.MailFriendRequest).Id);
+		WaitFor(game, () => Config.FriendManager.Instance().IsFriend(other.UserID), "no friend added");
 		game.Click(friends + "PanelFrame/Anchor-Center/offset/BtnBack");
 		WaitFor(game, () => game.Shown(Menu), "no main menu");
 	}

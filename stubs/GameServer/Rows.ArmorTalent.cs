@@ -31,6 +31,24 @@ namespace GameServer
         public static readonly int[] AccountBoxes = { 20 };
         int mNextLootID = 5000;
 
+        // The prices the client shows: an armor level L takes L * 500 gold and L of items 40 and 41 (data/Armor.csv); a
+        // fashion (index 2, 3) takes its gold and items (UIArmorUpdate.makeFashionCosts, data/heroSkinCost.csv), what is
+        // missing paid in gems (an item at its gem price, 100 gold a gem); retraining talents takes 66 gems; a replenish
+        // adds a quarter of the daily top, a training takes a quarter (UIPotentialUpdate) and a training book (3204).
+        const int ArmorGold = 500, RetrainGems = 66, GoldPerGem = 100, TrainBook = 3204, ReplenishBook = 3203;
+        static readonly int[] gArmorItems = { 40, 41 };
+        static readonly int[][] gFashionCosts = { new int[0], new[] { 3000, 40, 5, 41, 3 }, new[] { 5000, 40, 10, 41, 8 } };
+
+        // What the stand-in keeps of an account for these jobs: the heroes' armor levels and potential, replenishes left.
+        class ArmorTalentAccount
+        {
+            public readonly Dictionary<int, int> ArmorLevels = new Dictionary<int, int>();
+            public readonly Dictionary<int, int> Potential = new Dictionary<int, int>();
+            public int ReplenishLeft = ReplenishTries;
+        }
+
+        readonly Dictionary<long, ArmorTalentAccount> mArmorTalent = new Dictionary<long, ArmorTalentAccount>();
+
         private void RowsArmorTalent()
         {
             // the account's data after login: keeps the rows already there (other jobs' parts) and adds this one's
@@ -38,19 +56,19 @@ namespace GameServer
             Game.TryGetValue(ArmorTalentId.RequestExtraData, out before);
             Game[ArmorTalentId.RequestExtraData] = r => ArmorTalentInit(r, before == null ? null : before(r));
 
-            // armor, ornaments, fashion: result 0 and the request's fields
-            Game[ArmorTalentId.upgradeArmor] = r => new[] { new Reply(ArmorTalentId.upgradeArmorAck).Byte(0).Int32(r.Int32()) };
+            // armor, ornaments, fashion: result 0 and the request's fields (after the new gold and gems when charged or paid)
+            Game[ArmorTalentId.upgradeArmor] = UpgradeArmor;
             Game[ArmorTalentId.useOrnament] = r => new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
             Game[ArmorTalentId.unUseOrnament] = r => new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()).Byte(r.Byte()) };
-            Game[ArmorTalentId.sellOrnament] = r => new[] { new Reply(ArmorTalentId.sellOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()).Byte(r.Byte()).Byte(r.Byte()) };
+            Game[ArmorTalentId.sellOrnament] = SellOrnament;
             Game[ArmorTalentId.makeFashion] = r => new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[ArmorTalentId.makeFashionWithGem] = r => new[] { new Reply(ArmorTalentId.makeFashionWithGemAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[ArmorTalentId.makeFashionWithGem] = MakeFashionWithGem;
 
-            // talents (result 0, heroID) and potential (succeeded)
+            // talents (result 0, heroID) and potential (the new value, then succeeded)
             Game[ArmorTalentId.talentChangeConfirm] = r => new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(r.Int32()) };
-            Game[ArmorTalentId.talentRetrain] = r => new[] { new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(r.Int32()) };
-            Game[ArmorTalentId.addPotential] = r => new[] { new Reply(ArmorTalentId.addPotentialAck).Boolean(true) };
-            Game[ArmorTalentId.trainPotential] = r => new[] { new Reply(ArmorTalentId.trainPotentialAck).Boolean(true) };
+            Game[ArmorTalentId.talentRetrain] = r => AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(r.Int32()));
+            Game[ArmorTalentId.addPotential] = r => ChangePotential(r, r.Int32(), DailyPotential / 4, ReplenishBook, ReplenishBooks, new Reply(ArmorTalentId.addPotentialAck).Boolean(true));
+            Game[ArmorTalentId.trainPotential] = r => ChangePotential(r, r.Int32(), -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
 
             // account boxes: an opened box gives its weapon, a kept box goes to the backpack, an abandoned one is gone
             Game[ArmorTalentId.accountUnlockBox] = UnlockAccountBox;
@@ -59,23 +77,25 @@ namespace GameServer
             Game[ArmorTalentId.AskUserInfo] = AskUserInfo;
         }
 
-        // After the replies other jobs give: playerHeroInitExtra (armor level 1, no ornaments on), playerOrnaInit,
-        // sendPotentialValue(heroIDs, potential, daily top, replenish tries, books a replenish takes, train tries)
+        // After the replies other jobs give: playerHeroInitExtra (the armor levels, no ornaments on), playerOrnaInit,
+        // sendPotentialValue
         private Reply[] ArmorTalentInit(Request r, Reply[] others)
         {
             Account account = r.Session.Account ?? NewAccount("", "");
             r.Session.Account = account;
+            ArmorTalentAccount kept = ArmorTalentOf(account);
             int n = account.Heroes.Count;
             int[] heroes = account.Heroes.ToArray();
-            int[] ones = new int[n], zeros = new int[n], potential = new int[n], daily = new int[n];
-            for (int i = 0; i < n; i++)
+            int[] armor = new int[n], zeros = new int[n];
+            lock (kept)
             {
-                ones[i] = 1;
-                potential[i] = StartPotential;
-                daily[i] = DailyPotential;
+                for (int i = 0; i < n; i++)
+                {
+                    armor[i] = ArmorLevel(kept, heroes[i]);
+                }
             }
             List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
-            replies.Add(new Reply(ArmorTalentId.playerHeroInitExtra).Int32s(heroes).Int32s(ones)
+            replies.Add(new Reply(ArmorTalentId.playerHeroInitExtra).Int32s(heroes).Int32s(armor)
                 .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros));
 
             // playerOrnaInit(id[], position[] (13: backpack), level[], count[], relatedHeroIDs[] (no hero wears one))
@@ -96,9 +116,116 @@ namespace GameServer
             }
             replies.Add(orna);
 
-            replies.Add(new Reply(ArmorTalentId.sendPotentialValue).Int32s(heroes).Int32s(potential).Int32s(daily)
-                .Int32(ReplenishTries).Int32(ReplenishBooks).Int32(0));
+            replies.Add(PotentialValue(r));
             return replies.ToArray();
+        }
+
+        private ArmorTalentAccount ArmorTalentOf(Account account)
+        {
+            lock (mArmorTalent)
+            {
+                ArmorTalentAccount a;
+                if (!mArmorTalent.TryGetValue(account.UserID, out a))
+                {
+                    a = new ArmorTalentAccount();
+                    mArmorTalent[account.UserID] = a;
+                }
+                return a;
+            }
+        }
+
+        private static int ArmorLevel(ArmorTalentAccount a, int heroID)
+        {
+            int level;
+            return a.ArmorLevels.TryGetValue(heroID, out level) ? level : 1;
+        }
+
+        // sendPotentialValue(heroIDs, potential, daily top, replenish tries left, books a replenish takes, train tries)
+        // of the account's heroes
+        private Reply PotentialValue(Request r)
+        {
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            int[] heroes = r.Session.Account.Heroes.ToArray();
+            int[] potential = new int[heroes.Length], daily = new int[heroes.Length];
+            lock (a)
+            {
+                for (int i = 0; i < heroes.Length; i++)
+                {
+                    if (!a.Potential.TryGetValue(heroes[i], out potential[i])) potential[i] = StartPotential;
+                    daily[i] = DailyPotential;
+                }
+                return new Reply(ArmorTalentId.sendPotentialValue).Int32s(heroes).Int32s(potential).Int32s(daily)
+                    .Int32(a.ReplenishLeft).Int32(ReplenishBooks).Int32(0);
+            }
+        }
+
+        // addPotential / trainPotential(heroID): the hero's potential moves by the change (between 0 and the daily top),
+        // the books are used (a replenish counts one of the day's tries) -> the new sendPotentialValue, then the ack
+        private Reply[] ChangePotential(Request r, int heroID, int change, int book, int books, Reply ack)
+        {
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            lock (a)
+            {
+                int now;
+                if (!a.Potential.TryGetValue(heroID, out now)) now = StartPotential;
+                a.Potential[heroID] = System.Math.Max(0, System.Math.Min(DailyPotential, now + change));
+                if (change > 0) a.ReplenishLeft--;
+            }
+            StorageTake(r, book, books);
+            return new[] { PotentialValue(r), ack };
+        }
+
+        // upgradeArmor(heroID) -> the new gold, upgradeArmorAck(result 0, heroID); the next level's gold and items are taken
+        private Reply[] UpgradeArmor(Request r)
+        {
+            int heroID = r.Int32();
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            int level;
+            lock (a)
+            {
+                level = ArmorLevel(a, heroID) + 1;
+                a.ArmorLevels[heroID] = level;
+            }
+            foreach (int item in gArmorItems)
+            {
+                StorageTake(r, item, level);
+            }
+            return AddMoney(r, -ArmorGold * level, 0, new Reply(ArmorTalentId.upgradeArmorAck).Byte(0).Int32(heroID));
+        }
+
+        // sellOrnament(heroID, ornaID, position, index) -> the new gold (the ornament's sell price), sellOrnamentAck(result 0, the request's fields)
+        private Reply[] SellOrnament(Request r)
+        {
+            int heroID = r.Int32();
+            int orna = r.Int32();
+            int price;
+            StorageSellPrices.TryGetValue(orna, out price);
+            return AddMoney(r, price, 0, new Reply(ArmorTalentId.sellOrnamentAck).Byte(0).Int32(heroID).Int32(orna).Byte(r.Byte()).Byte(r.Byte()));
+        }
+
+        // makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, what is missing
+        // paid in gems; makeFashionWithGemAck(result 0, heroID, index)
+        private Reply[] MakeFashionWithGem(Request r)
+        {
+            int heroID = r.Int32();
+            int index = r.Int32();
+            int[] cost = index >= 2 && index <= gFashionCosts.Length ? gFashionCosts[index - 1] : new[] { 0 };
+            int gems = 0;
+            for (int i = 1; i + 1 < cost.Length; i += 2)
+            {
+                int missing = System.Math.Max(0, cost[i + 1] - StorageCount(r, cost[i]));
+                int[] price;
+                StorageTake(r, cost[i], cost[i + 1] - missing);
+                if (gItemPrices.TryGetValue(cost[i], out price)) gems += price[1] * missing;
+            }
+            TavernShopAccount money = TavernShopOf(r);
+            int gold;
+            lock (money)
+            {
+                gold = System.Math.Min(money.Gold, cost[0]);
+                gems += (cost[0] - gold) / GoldPerGem;
+            }
+            return AddMoney(r, -gold, -gems, new Reply(ArmorTalentId.makeFashionWithGemAck).Byte(0).Int32(heroID).Int32(index));
         }
 
         // gotLootItem(playerEquipID, equipID, level, isNew, hole1..4, dps): a new equip in the backpack

@@ -43,6 +43,10 @@ namespace GameServer
 
         public readonly Dictionary<long, GuideAccount> GuideAccounts = new Dictionary<long, GuideAccount>();
 
+        // For tests only: when true, billing credits a receipt (as AndroidJavaClass.PayPurchases pays a purchase). Off by
+        // default: the billing stand-in answers unpaid and refuses every receipt.
+        public bool PaysReceipts = false;
+
         private void RowsGuide()
         {
             // main server: UsedFacebook goes before the server list when the platform uses Facebook
@@ -173,9 +177,9 @@ namespace GameServer
             return new[] { new Reply(GuideId.ChangeUserAck).Byte(0).String(account.Name).String(account.Password).String(account.DisName) };
         }
 
-        // billing(platform, [order data, sign]): the platform's receipt for a gem pack. Only a receipt the platform
-        // signed, made out to this account, for a known pack and not credited before gives its gems:
-        // goldGemChanged, then AddGem(gems). Anything else credits nothing and has no answer.
+        // billing(platform, [order data, sign]): the platform's receipt for a gem pack. Only when a test switched
+        // PaysReceipts on, a receipt with a sign, made out to this account, for a known pack and not credited before
+        // gives its gems: goldGemChanged, then AddGem(gems). Anything else credits nothing and has no answer.
         // The platform stand-in (AndroidJavaClass) writes the order data as "<name>_<order>_<user id>_<pack index>".
         private Reply[] Billing(Request r)
         {
@@ -187,7 +191,7 @@ namespace GameServer
                 datas[i] = r.String();
             }
             GuideAccount a = GuideOf(r);
-            if (count < 2 || string.IsNullOrEmpty(datas[0]) || string.IsNullOrEmpty(datas[1]))
+            if (!PaysReceipts || count < 2 || string.IsNullOrEmpty(datas[0]) || string.IsNullOrEmpty(datas[1]))
             {
                 return null;
             }

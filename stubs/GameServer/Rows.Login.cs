@@ -50,7 +50,7 @@ namespace GameServer
             Game[ID_Login] = Login;
             Game[ID_LoginGuest] = Login;
             Game[ID_Heart_Req] = r => new[] { new Reply(ID_Heart) };
-            Game[ID_checkNameExist] = r => new[] { new Reply(ID_checkNameExistAck).Byte(0) };   // 0: the name is free
+            Game[ID_checkNameExist] = r => new[] { new Reply(ID_checkNameExistAck).Byte(NameTaken(r.String()) ? (byte)1 : (byte)0) };   // 0: the name is free
             Game[ID_InitName] = InitName;
             Game[ID_buyHero] = BuyHero;
 
@@ -68,6 +68,22 @@ namespace GameServer
                 }
                 return replies.ToArray();
             };
+        }
+
+        // Whether an account the stand-in holds has that display name.
+        private bool NameTaken(string name)
+        {
+            lock (Accounts)
+            {
+                foreach (Account account in Accounts.Values)
+                {
+                    if (account.DisName == name)
+                    {
+                        return true;
+                    }
+                }
+                return false;
+            }
         }
 
         // Version(version, note): 0 is never newer than the client's; an empty note goes on to log in.
@@ -123,7 +139,7 @@ namespace GameServer
         {
             int selected = a.Heroes.Count > 0 ? a.Heroes[0] : 0;
             return new Reply(ID_LoginAck).Byte(result).Int64(a.UserID).String("").String(a.DisName)
-                .String(a.Name).String(a.Password).Int32(1000).Int32(100).Int32(20).Int32(10).Int32(10).Int32(20)
+                .String(a.Name).String(a.Password).Int32(1000).Int32(100).Int32(a.LootSlots).Int32(10).Int32(a.PetSlots).Int32(20)
                 .Int32(1).Int32(1).Int32(selected).Int64s();
         }
 
@@ -148,19 +164,35 @@ namespace GameServer
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
         // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress
+        // and the levels the heroes reached (Rows.TavernShop.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
             int[] ones = new int[n];
             int[] zeros = new int[n];
             int[] progress = new int[n];
+            int[] levels = new int[n];
+            TavernShopAccount kept;
+            lock (TavernShopAccounts)
+            {
+                TavernShopAccounts.TryGetValue(a.UserID, out kept);
+            }
             for (int i = 0; i < n; i++)
             {
                 ones[i] = 1;
                 progress[i] = MapProgress;
+                int level = 1;
+                if (kept != null)
+                {
+                    lock (kept)
+                    {
+                        kept.HeroLevels.TryGetValue(a.Heroes[i], out level);
+                    }
+                }
+                levels[i] = Math.Max(level, 1);
             }
             int[] weapons = a.EquipIDs.GetRange(0, n).ToArray();
-            return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(ones).Int32s(zeros).Int32s(ones)
+            return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(zeros).Int32s(ones)
                 .Int32s(zeros).Int32s(weapons).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(ones).Int32s(zeros);

@@ -68,7 +68,7 @@ namespace GameServer
             Game[PetRuneId.evoPet] = EvoPet;
             Game[PetRuneId.petStartBattle] = PetStartBattle;
             Game[PetRuneId.petFinishBattle] = r => { int id = r.Int32(); SetFight(r, id, 0); return new[] { new Reply(PetRuneId.petFinishBattleAck).Byte(0).Int32(id) }; };
-            Game[PetRuneId.BuyPetSlot] = r => new[] { new Reply(PetRuneId.BuyPetSlotAck).Byte(0).Byte(r.Byte()) };
+            Game[PetRuneId.BuyPetSlot] = BuyPetSlot;
             Game[PetRuneId.releasePet] = r => { int id = r.Int32(); RemovePet(r, id); return new[] { new Reply(PetRuneId.releasePetAck).Byte(0).Int32(id) }; };
             Game[PetRuneId.sellPet] = r => { int id = r.Int32(); RemovePet(r, id); return new[] { new Reply(PetRuneId.sellPetAck).Int32(0).Int32(id) }; };
             Game[PetRuneId.equipPet] = r => new[] { new Reply(PetRuneId.equipPetAck).Int32(0).Int32(r.Int32()) };
@@ -257,6 +257,29 @@ namespace GameServer
             {
                 p.IsFight = fight;
             }
+        }
+
+        // BuyPetSlot(type 1: 16 more, 2: all the rest) -> the new gems (as the storage's slots), BuyPetSlotAck(result 0, type)
+        private Reply[] BuyPetSlot(Request r)
+        {
+            byte type = r.Byte();
+            Account account = r.Session.Account;
+            int gems = 0;
+            lock (account)
+            {
+                int left = MaxSlots - account.PetSlots;
+                if (type == 1 && left >= 16)
+                {
+                    gems = SlotsGems;
+                    account.PetSlots += 16;
+                }
+                else if (type == 2)
+                {
+                    gems = SlotsGems * left / 16;
+                    account.PetSlots = MaxSlots;
+                }
+            }
+            return AddMoney(r, 0, -gems, new Reply(PetRuneId.BuyPetSlotAck).Byte(0).Byte(type));
         }
 
         // buyPet(petID) -> the pet, then buyPetAck(0, id, petID, level, position, isNew)

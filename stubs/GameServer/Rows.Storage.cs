@@ -1,4 +1,4 @@
-// Stand-in for the game's server: the reply rows for job 2 (storage: equip and unequip weapons and power items, sell, abandon, decompose, unlock boxes, buy slots).
+// Stand-in for the game's server: the reply rows for job 2 (storage: equip and unequip weapons and power items, sell, abandon, decompose, unlock boxes, buy slots), charged or paid at the client's prices.
 using System;
 using System.Collections.Generic;
 
@@ -62,6 +62,19 @@ namespace GameServer
             { 24, new[] { 31, 2, 2 } },     // gift pack: 2 mana potions
         };
 
+        // The prices the client shows (from its data/item.csv and UIStorageUpdate): what selling or decomposing an item
+        // gives (config id -> gold, item.csv's sell), the key a box takes {key id, count} (bought at the shop's price when
+        // missing), an item box's price without a key {gold, gems}, and the gems for 16 more slots (all: by the 16).
+        public static readonly Dictionary<int, int> StorageSellPrices = new Dictionary<int, int>
+        {
+            { 1, 100 }, { 2, 100 }, { 3, 100 }, { 4, 100 }, { 5, 240 }, { 6, 240 }, { 7, 240 }, { 8, 240 }, { 9, 600 }, { 10, 600 },
+            { 20, 200 }, { 21, 100 }, { 22, 10 }, { 23, 300 }, { 30, 20 }, { 31, 20 }, { 32, 30 }, { 33, 30 }, { 40, 10 }, { 41, 16 },
+            { 42, 12 }, { 50, 10 }, { 51, 20 }, { 52, 20 }, { 53, 20 }, { 55, 50 }, { 60, 300 }, { 61, 300 }, { 1100, 5 }, { 1101, 10 },
+        };
+        static readonly Dictionary<int, int[]> gStorageBoxKeys = new Dictionary<int, int[]> { { 23, new[] { 1101, 1 } } };
+        static readonly Dictionary<int, int[]> gStorageItemBoxPrices = new Dictionary<int, int[]> { { 21, new[] { 650, 30 } } };
+        public const int SlotsGems = 66, MaxSlots = 96;
+
         // What the stand-in keeps of an account's storage: equips (player equip id -> config id) and where each item goes
         // (config id -> position). The items' counts are the ones the shop keeps (Rows.TavernShop.cs), so that what the
         // player buys adds to what the storage held.
@@ -94,7 +107,7 @@ namespace GameServer
             Game[StorageId.heroUnLockBoxWithoutKey] = r => { r.Int32(); int box = r.Int32(); return StorageUnlockEquipBox(r, box, r.Int32()); };
             Game[StorageId.heroUnLockItemBox] = StorageUnlockItemBox;
             Game[StorageId.playerUnlockPackage] = StorageUnlockPackage;
-            Game[StorageId.BuyStorageSlot] = r => new[] { new Reply(StorageId.BuyStorageSlotAck).Int32(0).Int32(r.Int32()) };
+            Game[StorageId.BuyStorageSlot] = StorageBuySlots;
             Game[StorageId.activeStuff] = r => { int item = r.Int32(); StorageTake(r, item, 1); return new[] { new Reply(StorageId.activeStuffAck).Int32(0).Int32(item) }; };
             Game[StorageId.sellStuffItem] = StorageSellStuffItem;
             Game[StorageId.clearStorageNew] = r => new Reply[0];
@@ -190,6 +203,18 @@ namespace GameServer
             }
         }
 
+        // How many of an item the account's storage holds.
+        private int StorageCount(Request r, int itemID)
+        {
+            StorageOf(r);
+            lock (mStorage)
+            {
+                int have;
+                TavernShopOf(r).Items.TryGetValue(itemID, out have);
+                return have;
+            }
+        }
+
         // Takes count of an item out of the account's storage; returns what is left.
         private int StorageTake(Request r, int itemID, int count)
         {
@@ -237,16 +262,48 @@ namespace GameServer
             int item = r.Int32();
             int flag = r.Int32();
             int pos = r.Int32();
+            int gold = StorageEquipPrice(r, item);
             StorageRemoveEquip(r, item);
-            return new[] { new Reply(StorageId.sellItemAck).Int32(0).Int32(hero).Int32(item).Int32(flag).Int32(pos) };
+            return AddMoney(r, gold, 0, new Reply(StorageId.sellItemAck).Int32(0).Int32(hero).Int32(item).Int32(flag).Int32(pos));
         }
 
-        // equipDe(playerEquipID) -> equipDeAck(result 0, playerEquipID, returned runes (none), player rune 0, gold 0, item 0)
+        // equipDe(playerEquipID) -> the new gold, equipDeAck(result 0, playerEquipID, returned runes (none), player rune 0,
+        // gold (the equip's sell price), item 0)
         private Reply[] StorageEquipDe(Request r)
         {
             int equip = r.Int32();
+            int gold = StorageEquipPrice(r, equip);
             StorageRemoveEquip(r, equip);
-            return new[] { new Reply(StorageId.equipDeAck).Int32(0).Int32(equip).Int32s().Int32(0).Int32(0).Int32(0) };
+            return AddMoney(r, gold, 0, new Reply(StorageId.equipDeAck).Int32(0).Int32(equip).Int32s().Int32(0).Int32(gold).Int32(0));
+        }
+
+        // What selling a player equip gives: the sell price of its config (a storage equip or a hero's weapon).
+        private int StorageEquipPrice(Request r, int playerEquipID)
+        {
+            StorageData data = StorageOf(r);
+            int cfg, price;
+            lock (mStorage)
+            {
+                if (!data.Equips.TryGetValue(playerEquipID, out cfg))
+                {
+                    int i = r.Session.Account.EquipIDs.IndexOf(playerEquipID);
+                    cfg = i < 0 ? 0 : r.Session.Account.EquipCfgs[i];
+                }
+            }
+            StorageSellPrices.TryGetValue(cfg, out price);
+            return price;
+        }
+
+        // The config id of a box (player equip id) in the storage.
+        private int StorageBoxOf(Request r, int boxID)
+        {
+            StorageData data = StorageOf(r);
+            lock (mStorage)
+            {
+                int box;
+                data.Equips.TryGetValue(boxID, out box);
+                return box;
+            }
         }
 
         // The equip out of a box: gotLootItem(playerEquipID, config id, level 1, isNew 1, holes 0, dps 0).
@@ -269,15 +326,26 @@ namespace GameServer
         }
 
         // heroUnLockBox(heroID, boxID) -> the equip, heroUnlockBoxAck(result 0, boxID, new equip id);
-        // heroUnLockBoxWithoutKey(heroID, boxID, type) -> the equip, heroUnlockBoxWithoutKeyAck(result 0, boxID, new equip id, type)
+        // heroUnLockBoxWithoutKey(heroID, boxID, type 1 gold / 2 gems) -> the new gold and gems (the keys held are used,
+        // the missing ones paid at the key's price), the equip, heroUnlockBoxWithoutKeyAck(result 0, boxID, new equip id, type)
         private Reply[] StorageUnlockEquipBox(Request r, int boxID, int type)
         {
+            int[] key;
+            int missing = 0;
+            if (gStorageBoxKeys.TryGetValue(StorageBoxOf(r, boxID), out key))
+            {
+                missing = Math.Max(0, key[1] - StorageCount(r, key[0]));
+                StorageTake(r, key[0], key[1] - missing);
+            }
             int newID;
             Reply got = StorageGotEquip(r, boxID, out newID);
-            Reply ack = type < 0
-                ? new Reply(StorageId.heroUnlockBoxAck).Int32(0).Int32(boxID).Int32(newID)
-                : new Reply(StorageId.heroUnlockBoxWithoutKeyAck).Int32(0).Int32(boxID).Int32(newID).Int32(type);
-            return new[] { got, ack };
+            if (type < 0)
+            {
+                return new[] { got, new Reply(StorageId.heroUnlockBoxAck).Int32(0).Int32(boxID).Int32(newID) };
+            }
+            int[] price = key == null ? new int[3] : gItemPrices[key[0]];
+            return StorageJoin(AddMoney(r, type == 1 ? -price[0] * missing : 0, type == 2 ? -price[1] * missing : 0, got),
+                new[] { new Reply(StorageId.heroUnlockBoxWithoutKeyAck).Int32(0).Int32(boxID).Int32(newID).Int32(type) });
         }
 
         // The items out of a box: gotPowerItem(config id, count now held, position, isNew 1); content = {config id, count, position}.
@@ -300,14 +368,21 @@ namespace GameServer
             return content;
         }
 
-        // heroUnLockItemBox(boxID, type) -> the items, heroUnlockItemBoxItemAck(result 0, boxID, item, type, count, quality 2)
+        // heroUnLockItemBox(boxID, type 1 gold / 2 gems) -> the new gold and gems (the box's price), the items,
+        // heroUnlockItemBoxItemAck(result 0, boxID, item, type, count, quality 2)
         private Reply[] StorageUnlockItemBox(Request r)
         {
             int boxID = r.Int32();
             int type = r.Int32();
+            int[] price;
+            if (!gStorageItemBoxPrices.TryGetValue(StorageBoxOf(r, boxID), out price))
+            {
+                price = new int[2];
+            }
             Reply got;
             int[] content = StorageBoxItems(r, boxID, out got);
-            return new[] { got, new Reply(StorageId.heroUnlockItemBoxItemAck).Int32(0).Int32(boxID).Int32(content[0]).Int32(type).Int32(content[1]).Int32(2) };
+            return StorageJoin(AddMoney(r, type == 1 ? -price[0] : 0, type == 2 ? -price[1] : 0, got),
+                new[] { new Reply(StorageId.heroUnlockItemBoxItemAck).Int32(0).Int32(boxID).Int32(content[0]).Int32(type).Int32(content[1]).Int32(2) });
         }
 
         // playerUnlockPackage(packageID) -> the items, playerUnlockPackageAck(result 0, packageID, item)
@@ -319,13 +394,52 @@ namespace GameServer
             return new[] { got, new Reply(StorageId.playerUnlockPackageAck).Byte(0).Int32(packageID).Int32(content[0]) };
         }
 
-        // sellStuffItem(itemID, count) -> sellStuffItemAck(result 0, itemID, count)
+        // sellStuffItem(itemID, count) -> the new gold (the item's sell price times the count), sellStuffItemAck(result 0, itemID, count)
         private Reply[] StorageSellStuffItem(Request r)
         {
             int item = r.Int32();
             int count = r.Int32();
+            int price;
+            StorageSellPrices.TryGetValue(item, out price);
             StorageTake(r, item, count);
-            return new[] { new Reply(StorageId.sellStuffItemAck).Byte(0).Int32(item).Int32(count) };
+            return AddMoney(r, price * count, 0, new Reply(StorageId.sellStuffItemAck).Byte(0).Int32(item).Int32(count));
+        }
+
+        // BuyStorageSlot(type 2: 16 more, 3: all the rest) -> the new gems, BuyStorageSlotAck(result 0, type)
+        private Reply[] StorageBuySlots(Request r)
+        {
+            int type = r.Int32();
+            Account account = r.Session.Account;
+            int gems = 0;
+            lock (account)
+            {
+                int left = MaxSlots - account.LootSlots;
+                if (type == 2 && left >= 16)
+                {
+                    gems = SlotsGems;
+                    account.LootSlots += 16;
+                }
+                else if (type == 3)
+                {
+                    gems = SlotsGems * left / 16;
+                    account.LootSlots = MaxSlots;
+                }
+            }
+            return AddMoney(r, 0, -gems, new Reply(StorageId.BuyStorageSlotAck).Int32(0).Int32(type));
+        }
+
+        // A box bought (config id) goes into the storage as the storage's own boxes are: gotLootItem(new player equip id, box, ...).
+        private Reply StorageGotBox(Request r, int box)
+        {
+            StorageData data = StorageOf(r);
+            int id;
+            lock (mStorage)
+            {
+                id = data.NextEquipID++;
+                data.Equips[id] = box;
+            }
+            return new Reply(StorageId.gotLootItem).Int32(id).Int32(box).Int32(1).Int32(1)
+                .Int32(0).Int32(0).Int32(0).Int32(0).Single(0f);
         }
     }
 }

@@ -41,7 +41,7 @@ namespace GameServer
         {
             { 20, new[] { 2000, 0, 0 } }, { 21, new[] { 1000, 0, 0 } }, { 22, new[] { 0, 10, 0 } }, { 30, new[] { 100, 0, 2 } },
             { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 0 } }, { 53, new[] { 200, 0, 0 } }, { 1310, new[] { 0, 10, 2 } },
-            { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } },
+            { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } }, { 1100, new[] { 100, 5, 8 } }, { 1101, new[] { 200, 10, 8 } },
         };
         static readonly int[][] gRecommended = { new[] { 1310, 5, 5, 10, 6 }, new[] { 1321, 3, 3, 30, 20 }, new[] { 22, 10, 10, 10, 5 } };
         const int RecommendSeconds = 6 * 3600;
@@ -155,7 +155,8 @@ namespace GameServer
             }
         }
 
-        // buyHero(buyType 1 gold / 2 gems, heroID) -> the new gold and gems, then the hero's weapon and buyHeroAck (Rows.Login's BuyHero)
+        // buyHero(buyType 1 gold / 2 gems, heroID) -> the new gold and gems, then the hero's weapon and buyHeroAck (Rows.Login's BuyHero),
+        // then the heroes' potential with the new hero's (Rows.ArmorTalent.cs)
         private Reply[] BuyHeroCharged(Request r)
         {
             TavernShopAccount a = TavernShopOf(r);
@@ -172,7 +173,8 @@ namespace GameServer
                     if (buyType == 1) a.Gold -= price[0];
                     else a.Gem -= price[1];
                 }
-                return JoinTavernShop(new[] { GoldGem(a) }, BuyHero(new Request(this, r.Session, r.Id, fields, 0)));
+                return JoinTavernShop(JoinTavernShop(new[] { GoldGem(a) }, BuyHero(new Request(this, r.Session, r.Id, fields, 0))),
+                    new[] { PotentialValue(r) });
             }
         }
 
@@ -192,8 +194,8 @@ namespace GameServer
             }
         }
 
-        // shopBuyExItem(itemID, count, buyType) -> the new gold and gems, gotPowerItem(item, its count now, position, new),
-        // shopBuyExItemAck(result 0, item, buyType, count)
+        // shopBuyExItem(itemID, count, buyType) -> the new gold and gems, gotPowerItem(item, its count now, position, new)
+        // (a box: gotLootItem for each, as the storage's boxes), shopBuyExItemAck(result 0, item, buyType, count)
         private Reply[] ShopBuyExItem(Request r)
         {
             TavernShopAccount a = TavernShopOf(r);
@@ -209,8 +211,17 @@ namespace GameServer
             {
                 if (buyType == 1) a.Gold -= price[0] * count;
                 else if (buyType == 2) a.Gem -= price[1] * count;
-                return new[] { GoldGem(a), GotItem(a, itemID, count, price[2]),
-                    new Reply(TavernShopId.shopBuyExItemAck).Int32(0).Int32(itemID).Int32(buyType).Int32(count) };
+                List<Reply> replies = new List<Reply> { GoldGem(a) };
+                if (StorageBoxContents.ContainsKey(itemID))
+                {
+                    for (int i = 0; i < count; i++) replies.Add(StorageGotBox(r, itemID));
+                }
+                else
+                {
+                    replies.Add(GotItem(a, itemID, count, price[2]));
+                }
+                replies.Add(new Reply(TavernShopId.shopBuyExItemAck).Int32(0).Int32(itemID).Int32(buyType).Int32(count));
+                return replies.ToArray();
             }
         }
 

@@ -59,13 +59,13 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => hero.GetOrnament(1) == 60));
 			Assert.True(game.Shown(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info"));
 
-			// the third fashion takes 10 ore: the upgrade left 8, so the gems make up for it (and the gold short of 5000)
+			// the third fashion takes 10 ore: the upgrade left 8 (and took the 1000 gold), so the gems make up for it and the 5000 gold
 			game.Click(Right + "/Pages/Page2");
 			game.Click(Right + "/PageItem2/FashionGrid/Item3");
 			Assert.Equal("[ff0000]8[-]/10", game.Label(Right + "/PageItem2/CostGrid/Item1/Info/Count"));
 			game.Click(Right + "/PageItem2/BtnMake");
 			string gemBox = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm";
-			Assert.Equal("40", game.Label(gemBox + "/Label"));
+			Assert.Equal("50", game.Label(gemBox + "/Label"));
 			game.Click(gemBox);
 			Assert.True(game.WaitFor(() => hero.curSkin == 3));
 			game.Frames(1);
@@ -105,6 +105,7 @@ public class ArmorTalentTests
 			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
 			Assert.True(game.WaitFor(() => hero.talent1 == 0 && hero.talent2 == 0));
 			Assert.Equal("5", game.Label(page + "/RemainPointValue"));
+			Assert.Equal("34", game.Label(Tavern + "/PanelFrame/Anchor-Center/offset/Money/Gem"));
 			NoErrors(game);
 		}
 	}
@@ -124,6 +125,7 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => PlayerItemManager.Instance().getPlayerItemByID(3203).count == 2));
 			game.Frames(61);
 			Assert.Equal("2", game.Label(page + "/ItemNum"));
+			Assert.Equal("65 %", game.Label(page + "/dragPos/DragPanel/Pos/Cell1/PotentialBar/Percent"));   // 40 and a quarter of 100
 			NoErrors(game);
 		}
 	}
@@ -176,6 +178,45 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
 			game.Click(Account + "/BtnClose");
 			Assert.False(game.Shown(Account));
+			NoErrors(game);
+		}
+	}
+
+	// Issue 21: the armor's next level takes the gold shown (1000), a sold ornament pays its price (300), and a fashion
+	// made with gems takes the gold held and the gems shown for the rest ((5000 - 300) / 100).
+	[Fact]
+	public void ArmorOrnamentAndFashionMoveTheGoldAndGemsShown()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(1).level == 6));
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			OpenArmor(game);
+			const string Money = Armor + "/Money";
+			Assert.Equal("1000", game.Label(Money + "/Gold"));
+			game.Click(Right + "/PageItem1/BtnUpgrade");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "0"), "armor not charged");
+
+			game.Click(Right + "/Pages/Page3");
+			game.Click(Right + "/PageItem3/DragPanel/GridSlot/Material01");
+			game.Click(Right + "/PageItem3/SelectOrOperBtns/BtnSell");
+			Assert.Equal("Sell [0076ff]Ruby Ring[-] for 300 gold?", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/Content"));
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "300"), "ornament not paid");
+
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			game.Click(Right + "/PageItem2/BtnMake");
+			string gemBox = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm";
+			Assert.Equal("47", game.Label(gemBox + "/Label"));
+			game.Click(gemBox);
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gem") == "53"), "fashion not charged");
+			Assert.Equal("0", game.Label(Money + "/Gold"));
 			NoErrors(game);
 		}
 	}

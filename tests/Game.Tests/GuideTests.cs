@@ -259,6 +259,7 @@ public class GuideTests
 			game.Click(GameHarness.TopBar + "/Gem/BtnBuyGem");
 			Assert.True(game.WaitFor(() => game.Shown(GemPack)));
 			AndroidJavaClass.PayPurchases = true;
+			game.Server.PaysReceipts = true;
 			try
 			{
 				game.Click(GemPack + "/BtnCost");
@@ -293,6 +294,24 @@ public class GuideTests
 			game.Click(Ads + "/AdGem/offset/Roll/BtnGo");
 			Assert.True(game.WaitFor(() => game.Shown(GemPack)));
 			Assert.Equal(2, Client.getShopUIInstance().getDetailIndex());
+			NoErrors(game);
+		}
+	}
+
+	// Issue 21: a receipt typed into the kept data with any sign is sent at login and refused: nothing is credited.
+	[Fact]
+	public void AForgedReceiptIsRefusedAtLogin()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			PlayerPrefs.SetString("BillingData", "test_1_" + Client.getPlayerInfo().getUserID() + "_3");
+			PlayerPrefs.SetString("BillingSign", "x");
+			PlayerPrefs.Save();
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Contains("game:billing", game.Seen());
+			Assert.Equal("100", game.Label(GameHarness.TopBar + "/Gem"));
 			NoErrors(game);
 		}
 	}

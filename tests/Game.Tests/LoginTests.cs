@@ -73,4 +73,24 @@ public class LoginTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// Issue 21: a name another account holds is refused with the game's message; the player stays on the name screen.
+	[Fact]
+	public void ATakenNameIsRefused()
+	{
+		using (GameHarness game = new GameHarness(null, 0, 1))
+		{
+			game.Server.NewAccount("zoe@mail.com", "pw").DisName = "Zoe";
+			game.OpenSelectServer();
+			game.Click("RootOfAllUI/SelectServer/Page2/Enter");
+			Assert.True(game.WaitFor(() => game.Shown("RootOfAllUI/SettingNewUser/BtnDone")));
+			game.Type("RootOfAllUI/SettingNewUser/Input", "Zoe");
+			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
+			Assert.True(game.WaitFor(() => game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label") == Config.StringImport.GetText(3150)));
+			game.Frames(10);
+			Assert.True(game.Shown("RootOfAllUI/SettingNewUser/BtnDone"));
+			Assert.NotEqual("SelectHero", Application.loadedLevelName);
+			Assert.Empty(game.Errors);
+		}
+	}
 }

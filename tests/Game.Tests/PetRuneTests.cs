@@ -32,10 +32,11 @@ public class PetTests
 	const string Center = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
 
 	// the account's pets: 1001 a fire fox at its top level 20, 1002 a water turtle at level 5 (30 of 500 experience)
-	static GameHarness OpenPets()
+	static GameHarness OpenPets(bool askForGems = false)
 	{
 		GameHarness game = new GameHarness();
 		game.LoginAsGuest();
+		if (askForGems) game.Click(GameHarness.TopBar + "/BtnAskGem");   // 1000 more gems
 		game.Frames(30);   // the town settles (its camera starts) before the player opens a screen
 		// the pets and the pet foods come after the login (RequestExtraData)
 		Assert.True(game.WaitFor(() => PlayerPetManager.Instance().getPlayerPetCount() == 2 && PlayerItemManager.getPlayerItemCount(50) == 5), "no pets");
@@ -184,6 +185,25 @@ public class PetTests
 			game.Click(Center + "/InfoBox/BtnGoView");
 			Assert.True(game.Shown(Pets + "/PetSlot03/PetInfo"), "not on the pets screen");
 			Assert.Equal("Lv:1", game.Label(Pets + "/PetSlot03/PetInfo/FlashState/PetLvl"));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// Issue 21: all the closed slots (86) are bought for the gems shown, 66 * 86 / 16.
+	[Fact]
+	public void AllPetSlotsTakeTheShownGems()
+	{
+		using (GameHarness game = OpenPets(true))
+		{
+			const string Options = Center + "/PanelBuyPetSlot/Anchor-Center/offset/SlotBuyUI/BuySlotGrid";
+			const string Gem = "RootOfAllUI/PanelPet/PanelFrame/Anchor-Center/offset/Money/Gem";
+			Assert.Equal("1100", game.Label(Gem));
+			game.Click(Right + "/PageItems/Item1/DragPanel/SlotTable/SlotBtn");
+			Assert.Equal("354", game.Label(Options + "/BuySlotObj3/BtnBuySlot/Label"));
+			game.Click(Options + "/BuySlotObj3/BtnBuySlot");
+			game.Click(Center + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().getPetSlotCount() == 96), "no slots bought");
+			Assert.Equal("746", game.Label(Gem));
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -17,10 +17,11 @@ public class StorageTests
 	const string Boxes = "RootOfAllUI/MsgPanel/Anchor-Center/offset/";
 	const string Confirm = Boxes + "MessageBox/BtnConfirm";
 
-	static GameHarness OpenStorage()
+	static GameHarness OpenStorage(bool askForGems = false)
 	{
 		GameHarness game = new GameHarness();
 		game.LoginAsGuest();
+		if (askForGems) game.Click(GameHarness.TopBar + "/BtnAskGem");   // 1000 more gems
 		Assert.True(game.WaitFor(() => PlayerItemManager.Instance().getPlayerItemByID(32) != null), "no storage data");
 		game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnShort01");
 		Assert.True(game.Shown(Panel), "no storage");
@@ -116,7 +117,7 @@ public class StorageTests
 			game.Click(Detail + "1/BtnDestroy");
 			game.Click(Confirm);
 			Assert.True(game.WaitFor(() => Equip(202) == null), "not decomposed");
-			Assert.Equal("x0", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
+			Assert.Equal("x240", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
 			Assert.Empty(game.Errors);
 		}
 	}
@@ -238,6 +239,73 @@ public class StorageTests
 			Assert.True(game.WaitFor(() => Count(42) == 6), "not sold");
 			Assert.False(game.Shown(Boxes + "BatchSellBox"));
 			Assert.Equal("x6", game.Label(Slot(42) + "/Info/Label"));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	const string Money = Panel + "/PanelFrame/Anchor-Center/offset/Money";
+
+	// Issue 21: an equip sold, one decomposed and materials sold pay the gold the screen showed (100, 240, 3 x 12).
+	[Fact]
+	public void SalesAndDecomposingPayTheShownGold()
+	{
+		using (GameHarness game = OpenStorage())
+		{
+			Assert.Equal("1000", game.Label(Money + "/Gold"));
+			game.Click(Slot(201));
+			game.Click(Detail + "1/ButtonSell");
+			game.Click(Confirm);
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1100"), "sale not paid");
+
+			game.Click(Slot(202));
+			game.Click(Detail + "1/BtnDestroy");
+			game.Click(Confirm);
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1340"), "decomposing not paid");
+			Assert.Equal("x240", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
+
+			game.Click(Pages + "4");
+			game.Click(Slot(42));
+			game.Click(Detail + "5/BtnSell");
+			game.Click(Boxes + "BatchSellBox/Items/BtnAdd");
+			game.Click(Boxes + "BatchSellBox/Items/BtnAdd");
+			Assert.Equal("36", game.Label(Boxes + "BatchSellBox/Items/CurrencyItems/Label"));
+			game.Click(Boxes + "BatchSellBox/Items/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1376"), "materials not paid");
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// Issue 21: a chest without its key, an item box and more slots, bought with gems, take the gems shown (10, 30, 66).
+	[Fact]
+	public void BoxesWithoutKeysAndSlotsTakeTheShownGems()
+	{
+		using (GameHarness game = OpenStorage(true))
+		{
+			Assert.Equal("1100", game.Label(Money + "/Gem"));
+			game.Click(Slot(203));
+			game.Click(Detail + "2/ButtonUnlock");   // the only green key
+			Assert.True(game.WaitFor(() => game.Shown(Boxes + "UnlockEquipBox")), "no weapon shown");
+			game.Click(Boxes + "UnlockEquipBox/DealBoxItem/EquipDetail/ButtonKeep");
+			game.Click(Slot(206));
+			game.Click(Detail + "2/ButtonUnlock");
+			Assert.Equal("10", game.Label(Boxes + "OpenEquipBox/BtnGem/Label"));
+			game.Click(Boxes + "OpenEquipBox/BtnGem");
+			Assert.True(game.WaitFor(() => game.Shown(Boxes + "UnlockEquipBox")), "no weapon shown");
+			Assert.Equal("1090", game.Label(Money + "/Gem"));
+			game.Click(Boxes + "UnlockEquipBox/DealBoxItem/EquipDetail/ButtonKeep");
+
+			game.Click(Slot(204));
+			game.Click(Detail + "3/ButtonUnlock");
+			Assert.Equal("30", game.Label(Boxes + "OpenItemBox/HideIsAniming/BtnGem/Label"));
+			game.Click(Boxes + "OpenItemBox/HideIsAniming/BtnGem");
+			Assert.True(game.WaitFor(() => game.Shown(Boxes + "OpenItemBox/ShowAfterAnim/BtnKeep")), "item box not opened");
+			game.Click(Boxes + "OpenItemBox/ShowAfterAnim/BtnKeep");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gem") == "1060"), "item box not charged");
+
+			game.Click(Table + "/SlotBtn");
+			game.Click(Boxes + "PanelBuyStorageSlot/Anchor-Center/offset/SlotBuyUI/BuySlotGrid/BuySlotObj2/BtnBuySlot");
+			game.Click(Confirm);
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gem") == "994"), "slots not charged");
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -214,4 +214,90 @@ public class TavernShopTests
 			NoErrors(game);
 		}
 	}
+
+	// Issue 21: a green key bought in the shop takes the gems shown.
+	[Fact]
+	public void AKeyTakesTheGemsShown()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn3");
+			string key = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail2";
+			Assert.Equal("10", game.Label(key + "/BuyBtns/BtnGem/Label"));
+			game.Click(key + "/BuyBtns/BtnGem");
+			game.Click(BatchBox + "/Items/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(ShopGem) == "90"), "key not charged");
+			Assert.Equal(2, PlayerItemManager.Instance().getPlayerItemByID(1101).count);
+		}
+	}
+
+	// Issue 21: an equipment box bought in the shop lands in the storage as a box, which opens there.
+	[Fact]
+	public void ABoxBoughtInTheShopOpensInTheStorage()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			OpenShop(game);
+			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn2");
+			string box = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail1";
+			game.Click(box + "/BuyBtns/BtnGold");
+			game.Click(BatchBox + "/Items/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(ShopGold) == "99000"), "box not charged");
+			PlayerEquip bought = PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true);
+			Assert.NotNull(bought);
+
+			game.Click(Shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+			game.Click(Shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnShort01");
+			System.Collections.ArrayList equips = new System.Collections.ArrayList();
+			PlayerEquipManager.Instance().getDisplayEquipList(1, ref equips, Client.getSelectedHeroID());
+			string storage = "RootOfAllUI/PanelStorage/PanelOther/Anchor-Center/offset/BaseItem";
+			game.Click(storage + "/RightItem/StoragePage/DragPanel/SlotTable/GridSlot/Slot" + (equips.IndexOf(bought) + 1).ToString("00"));
+			game.Click(storage + "/LeftItem/ItemDescFrame/Detail2/ButtonUnlock");
+			Assert.True(game.WaitFor(() => game.Shown(Boxes + "/UnlockEquipBox")), "box not opened");
+			Assert.Contains("Battle Axe", game.Label(Boxes + "/UnlockEquipBox/DealBoxItem/EquipDetail/SelectedEquipItem/NotRetainInfo/Name"));
+			Assert.Null(PlayerEquipManager.Instance().getPlayerEquip(bought.id));
+			NoErrors(game);
+		}
+	}
+
+	// Issue 21: a hero bought in the session is owned in the potential panel (its level, no buy button), and the account
+	// keeps the hero's level at the next login.
+	[Fact]
+	public void ABoughtHeroIsOwnedInThePotentialPanelAndKeepsItsLevel()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			OpenTavern(game);
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			game.Click(BuyButtons + "/BuyBtn1");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+			game.Click(Boxes + "/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(game.WaitFor(() => game.Label(TavernLeft + "/HeroTable/Hero2/Level") == "Lv:6"));
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+
+			game.Click(GameHarness.TopBar + "/BtnPotential");
+			string cell = Boxes + "/PanelPotential/RightItem/page1/dragPos/DragPanel/Pos/Cell2";
+			Assert.True(game.WaitFor(() => game.Shown(cell)));
+			Assert.Equal("6", game.Label(cell + "/Level"));
+			Assert.False(game.Shown(cell + "/BtnBuyHero"));
+			Assert.True(game.Shown(cell + "/AddPotentialBtn"));
+
+			game.Restart();
+			game.LoginAsGuest();
+			OpenTavern(game);
+			Assert.Equal("Lv:6", game.Label(TavernLeft + "/HeroTable/Hero2/Level"));
+			NoErrors(game);
+		}
+	}
 }

@@ -54,7 +54,7 @@ namespace GameServer
 
             // account boxes: an opened box gives its weapon, a kept box goes to the backpack, an abandoned one is gone
             Game[ArmorTalentId.accountUnlockBox] = UnlockAccountBox;
-            Game[ArmorTalentId.accountKeepBox] = r => new[] { LootItem(Interlocked.Increment(ref mNextLootID), r.Int32()) };
+            Game[ArmorTalentId.accountKeepBox] = r => { int box = r.Int32(); return new[] { LootItem(StoragePutEquip(r, box), box) }; };
             Game[ArmorTalentId.accountAbandonBox] = r => null;
             Game[ArmorTalentId.AskUserInfo] = AskUserInfo;
         }

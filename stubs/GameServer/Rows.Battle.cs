@@ -44,6 +44,7 @@ namespace GameServer
             public const short RequestMapID = 37;
             public const short EnterMap = 38;
             public const short PlayerMove = 39;
+            public const short SpecialMove = 40;
             public const short borcastUseSkill = 46;
             public const short useSkill = 47;
             public const short revive_SelfUseItem = 77;
@@ -85,9 +86,9 @@ namespace GameServer
             { 2, new BattleScript { Monster = "Ogre", Hits = new[] { new[] { 60, 40, 100, 0, 0, 0 }, new[] { 40, 0, 0, 100, 50, 0 } } } },
         };
 
-        // The end of the battle: gold, and the hero's level, experience and the next level's experience.
+        // The end of the battle: gold, and the experience a win gives and a level's experience (a full bar is one level more).
         public const int BattleGold = 50;
-        public static readonly int[] BattleExp = { 1, 80, 100 };
+        public static readonly int[] BattleExp = { 80, 100 };
 
         // What a session's battle has reached: the map, hits taken by the monster, the hero's last position, the buff on him.
         private class BattleState
@@ -101,12 +102,13 @@ namespace GameServer
 
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
         private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
+        private readonly Random mRandomMap = new Random();
 
         private void RowsBattle()
         {
             // job 17: the world map
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
-            Game[BattleId.RequestMapID] = r => { r.Int32(); return new[] { new Reply(BattleId.RequestMapIDAck).Int32(r.Int32()) }; };
+            Game[BattleId.RequestMapID] = RandomMap;
             Game[BattleId.getMapBonus] = r => new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
             Game[BattleId.EnterMap] = r => { r.String(); int map = r.Int32(); return EnterBattle(r, map, r.Int32()); };
             Game[BattleId.EnterMapEx] = r => { r.String(); r.String(); return EnterBattle(r, 0, r.Int32()); };
@@ -114,6 +116,7 @@ namespace GameServer
 
             // job 18: the battle
             Game[BattleId.PlayerMove] = BattleMove;
+            Game[BattleId.SpecialMove] = BattleDash;
             Game[BattleId.borcastUseSkill] = r => null;
             Game[BattleId.useSkill] = BattleHit;
             Game[BattleId.CollectReq] = BattleCollect;
@@ -178,6 +181,21 @@ namespace GameServer
                 new Reply(BattleId.ObjectMove).Int16(BattleMonsterID).Single(BattleMonsterX).Single(BattleMonsterY)
                     .Single(BattleMonsterX - 1f).Single(BattleMonsterY),
             };
+        }
+
+        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random)
+        private Reply[] RandomMap(Request r)
+        {
+            long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
+            int open;
+            lock (mMapProgress)
+            {
+                if (!mMapProgress.TryGetValue(user, out open))
+                {
+                    open = MapProgress;
+                }
+                return new[] { new Reply(BattleId.RequestMapIDAck).Int32(mRandomMap.Next(1, open + 1)) };
+            }
         }
 
         // PlayerMove(time, x[], y[]): the hero's way; its last point is where the loot falls.
@@ -261,6 +279,15 @@ namespace GameServer
             return replies.ToArray();
         }
 
+        // SpecialMove(x, y, speed): the hero's dash, answered as PlayerMove is; where it ends is where the loot falls.
+        private Reply[] BattleDash(Request r)
+        {
+            BattleState b = Battle(r.Session);
+            b.X = r.Single();
+            b.Y = r.Single();
+            return null;
+        }
+
         // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), renascence(id, hp)
         private static Reply[] Revive(short id, short used)
         {
@@ -270,6 +297,8 @@ namespace GameServer
         // Collect(objectID, type, count, perOrValue) -> Collect(uid, objectID, type); the loot was the battle's last:
         // EndBattle(uid, WinData[], WeaponData[], gold, items[], items[]) with the player's result, then the rewards:
         // heroExpChange(hero, level, exp, maxExp), the gold (the shop's account, Rows.TavernShop) and the next map open.
+        // The hero's level is the shop's account's, the experience the account's: WinData has the level before the win and
+        // the experience with the win's (past the bar the account screen shows the level-up), heroExpChange both after it.
         private Reply[] BattleCollect(Request r)
         {
             int id = r.Int32();
@@ -282,14 +311,25 @@ namespace GameServer
             }
             BattleState b = Battle(r.Session);
             int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
+            TavernShopAccount money = TavernShopOf(r);
+            int level, won;
+            lock (money)
+            {
+                if (!money.HeroLevels.TryGetValue(hero, out level))
+                {
+                    level = 1;
+                }
+                won = a.Exp + BattleExp[0];
+                a.Exp = won % BattleExp[1];
+                money.HeroLevels[hero] = level + won / BattleExp[1];
+            }
             // WinData: name, userID, heroID, face, heroCount, fs, level, exp, maxExp, killed, mapID, friends[], weaponIDs[], boxes[]
             Reply end = new Reply(BattleId.EndBattle).Int32(0).Int16(1)
                 .String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1).Byte((byte)a.Heroes.Count).Int32(0)
-                .Int32(BattleExp[0]).Int32(BattleExp[1]).Int32(BattleExp[2]).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
+                .Int32(level).Int32(won).Int32(BattleExp[1]).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
             AccountWeapons(end, a);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
             end.Int32(BattleGold).Int32s().Int32s();
-            Reply exp = new Reply(BattleId.heroExpChange).Int32(hero).Int32(BattleExp[0]).Int32(BattleExp[1]).Int32(BattleExp[2]);
-            TavernShopAccount money = TavernShopOf(r);
+            Reply exp = new Reply(BattleId.heroExpChange).Int32(hero).Int32(level + won / BattleExp[1]).Int32(won % BattleExp[1]).Int32(BattleExp[1]);
             Reply gold;
             lock (money)
             {

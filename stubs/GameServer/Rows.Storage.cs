@@ -249,6 +249,18 @@ namespace GameServer
             return new[] { new Reply(StorageId.equipDeAck).Int32(0).Int32(equip).Int32s().Int32(0).Int32(0).Int32(0) };
         }
 
+        // Puts an equip (config id) into the account's storage; returns its player equip id.
+        private int StoragePutEquip(Request r, int cfg)
+        {
+            StorageData data = StorageOf(r);
+            lock (mStorage)
+            {
+                int id = data.NextEquipID++;
+                data.Equips[id] = cfg;
+                return id;
+            }
+        }
+
         // The equip out of a box: gotLootItem(playerEquipID, config id, level 1, isNew 1, holes 0, dps 0).
         private Reply StorageGotEquip(Request r, int boxID, out int newID)
         {

@@ -342,6 +342,7 @@ namespace GameServer
         public readonly List<int> Heroes = new List<int>();
         public readonly List<int> EquipIDs = new List<int>();      // player equip ids (one weapon per hero)
         public readonly List<int> EquipCfgs = new List<int>();     // their config ids
+        public int Exp;                                             // the experience won in battles on the hero's level (Rows.Battle.cs)
 
         public int AddHero(int heroID)
         {

@@ -179,4 +179,59 @@ public class ArmorTalentTests
 			NoErrors(game);
 		}
 	}
+
+	// A box kept on the account screen goes to the backpack; opened later from its treasure slot it gives its own weapon.
+	[Fact]
+	public void AKeptBoxOpensAsItsWeapon()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnKeep")));
+			game.Click(DealBox + "/BtnKeep");
+			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true) != null));
+			string treasure = Account + "/PlayerGrid/AccountPlayer1/Treasures/Treasure1";
+			Assert.True(game.Shown(treasure + "/Icon"));
+			game.Click(treasure);
+			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnEquip")));
+			game.Click(DealBox + "/BtnEquip");
+			Assert.True(game.WaitFor(() => game.Shown(treasure + "/OpenedItem")));
+			Assert.Equal("Axe1", game.Find(treasure + "/OpenedItem").GetComponent<UISprite>().spriteName);
+			Assert.Null(PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true));
+			NoErrors(game);
+		}
+	}
+
+	// The account keeps its experience: the first win fills 80 of the level's 100, the second passes the bar and the
+	// account screen shows the level-up (the hero's level 2) before it offers the won box.
+	[Fact]
+	public void ASecondWinLevelsTheAccountUp()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			string lvlUp = "RootOfAllUI/MsgPanel/Anchor-Center/offset/AccountLvlUp";
+			game.LoginAsGuest();
+			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
+			Assert.False(game.Shown(lvlUp));
+			game.Click(DealBox + "/BtnAbandon");
+			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
+			game.Click(Account + "/BtnClose");
+			game.Click("RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/AfterAccount/BtnToTown");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu), 10));
+			game.Frames(30);
+
+			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(lvlUp), 10));
+			Assert.Equal("2", game.Label(lvlUp + "/Level"));
+			Assert.Equal("Lv.2", game.Label(Account + "/PlayerGrid/AccountPlayer1/ExpItem/Level"));
+			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
+			Assert.False(game.Shown(DealBox));
+			// a tap closes it once its 4 seconds are over; then the won box is offered
+			Assert.True(game.WaitFor(() => { if (game.Shown(lvlUp)) game.Click(lvlUp); return !game.Shown(lvlUp); }, 8));
+			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
+			NoErrors(game);
+		}
+	}
 }

@@ -153,4 +153,49 @@ public class BattleTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// A double tap on the ground dashes the hero 5.5 toward it, past the tapped point; the server hears where the dash
+	// ends, so the loot falls at the hero's feet there and is picked up.
+	[Fact]
+	public void ADoubleTapDashesTheHero()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			EnterMap(game, 1);
+			Vector3 target = new Vector3(-3f, 0f, -2f);
+			game.TapAt(target);
+			game.TapAt(target);
+			Assert.True(game.WaitFor(() => Client.s_self.transform.position.magnitude > 5f));
+			Assert.Equal(1, Requests(game, "SpecialMove"));
+			game.Click(Skill1);
+			game.Frames(90);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => !Monster().IsAlive));
+			Assert.True(game.WaitFor(() => Requests(game, "Collect") == 1 && game.Shown(HudCenter + "/BattleEndVictor/BattleVictory(Clone)"), 10));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// The random map button offers one of the levels open (1-1 or 1-2 at map progress 2), not always the same one.
+	[Fact]
+	public void TheRandomMapVariesAmongTheOpenLevels()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			System.Collections.Generic.HashSet<string> offered = new System.Collections.Generic.HashSet<string>();
+			for (int i = 0; i < 20 && offered.Count < 2; i++)
+			{
+				game.Click("RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Bottom/offset/BtnRandom");
+				Assert.True(game.WaitFor(() => Client.getEnterMapID() != 0));
+				Assert.InRange(Client.getEnterMapID(), 1, 2);
+				offered.Add(game.Label(BattleItem + "/NameAndProgress"));
+			}
+			Assert.Equal(new[] { "1-1 Green Meadow", "1-2 Old Mill" }, offered.OrderBy(x => x));
+			Assert.Empty(game.Errors);
+		}
+	}
 }

@@ -372,4 +372,30 @@ public class RuneTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// the client takes the fused runes off its list twice (on the roulette and at the ack): the server's rune list sets it again
+	[Fact]
+	public void TheRuneLeftAfterAFuseStillShows()
+	{
+		using (GameHarness game = OpenRunes())
+		{
+			game.Click(MainPages + "/Page3");
+			game.Click(Slots + "/RuneSlot02/Quality");
+			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnMake");
+			for (int i = 0; i < 6; i++)
+			{
+				game.Click(Slots + "/RuneSlot01/Quality");
+			}
+			game.Click(Left + "/PageItem5/BtnMake");
+			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1")), "no fused rune");
+			game.Click(Center + "/InfoBox");
+			// the runes page lists the seventh attack rune
+			game.Click(MainPages + "/Page2");
+			Assert.Equal("Rune1", game.Find(Slots + "/RuneSlot01/Item/Icon").GetComponent<UISprite>().spriteName);
+			Assert.Equal("x1", game.Label(Slots + "/RuneSlot01/Item/Count"));
+			Assert.Equal("x2", game.Label(Slots + "/RuneSlot02/Item/Count"));
+			Assert.Equal(1, PlayerRuneMgr.Instance().GetPlayerRune(2001).count);
+			Assert.Empty(game.Errors);
+		}
+	}
 }

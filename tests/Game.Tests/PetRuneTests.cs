@@ -245,7 +245,7 @@ public class RuneTests
 			Assert.Equal("Rune1", game.Find(Left + "/PageItem7/BridgeSlot/Item1/BeMoved/Icon").GetComponent<UISprite>().spriteName);
 			// a second attack rune finds no free red hole
 			game.Click(Slots + "/RuneSlot01/Quality");
-			Assert.Equal(StringImport.GetText(462), game.Label(Center + "/TemporaryInfoBox/Label"));
+			Assert.Equal("No free rune hole.", game.Label(Center + "/TemporaryInfoBox/Label"));
 
 			game.Click(Left + "/PageItem7/MosaicBtns/BtnMosaic");
 

@@ -182,7 +182,7 @@ public class ArmorTalentTests
 		}
 	}
 
-	// Issue 21: the armor's next level takes the gold shown (1000), a sold ornament pays its price (300), and a fashion
+	// Job 7: the armor's next level takes the gold shown (1000), a sold ornament pays its price (300), and a fashion
 	// made with gems takes the gold held and the gems shown for the rest ((5000 - 300) / 100).
 	[Fact]
 	public void ArmorOrnamentAndFashionMoveTheGoldAndGemsShown()

@@ -298,7 +298,7 @@ public class GuideTests
 		}
 	}
 
-	// Issue 21: a receipt typed into the kept data with any sign is sent at login and refused: nothing is credited.
+	// Job 26: a receipt typed into the kept data with any sign is sent at login and refused: nothing is credited.
 	[Fact]
 	public void AForgedReceiptIsRefusedAtLogin()
 	{

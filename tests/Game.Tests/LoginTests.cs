@@ -74,7 +74,7 @@ public class LoginTests
 		}
 	}
 
-	// Issue 21: a name another account holds is refused with the game's message; the player stays on the name screen.
+	// Job 1: a name another account holds is refused with the game's message; the player stays on the name screen.
 	[Fact]
 	public void ATakenNameIsRefused()
 	{

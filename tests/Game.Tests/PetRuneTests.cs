@@ -189,7 +189,7 @@ public class PetTests
 		}
 	}
 
-	// Issue 21: all the closed slots (86) are bought for the gems shown, 66 * 86 / 16.
+	// Job 5: all the closed slots (86) are bought for the gems shown, 66 * 86 / 16.
 	[Fact]
 	public void AllPetSlotsTakeTheShownGems()
 	{

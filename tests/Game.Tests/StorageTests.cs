@@ -245,7 +245,7 @@ public class StorageTests
 
 	const string Money = Panel + "/PanelFrame/Anchor-Center/offset/Money";
 
-	// Issue 21: an equip sold, one decomposed and materials sold pay the gold the screen showed (100, 240, 3 x 12).
+	// Job 2: an equip sold, one decomposed and materials sold pay the gold the screen showed (100, 240, 3 x 12).
 	[Fact]
 	public void SalesAndDecomposingPayTheShownGold()
 	{
@@ -275,7 +275,7 @@ public class StorageTests
 		}
 	}
 
-	// Issue 21: a chest without its key, an item box and more slots, bought with gems, take the gems shown (10, 30, 66).
+	// Job 2: a chest without its key, an item box and more slots, bought with gems, take the gems shown (10, 30, 66).
 	[Fact]
 	public void BoxesWithoutKeysAndSlotsTakeTheShownGems()
 	{

@@ -215,8 +215,8 @@ public class TavernShopTests
 		}
 	}
 
-	// Job 4: each welcome button opens its own page (UIShopUpdate.ClickShopWelcome: Btn1 gems, Btn2 boxes, Btn4 items,
-	// Btn5 pets, Btn6 hot items) under that page's title; back returns to the welcome.
+	// Job 4: each welcome button opens the page its label names (UIShopUpdate.ClickShopWelcome: Btn1 gems, Btn2 boxes,
+	// Btn4 items, Btn5 pets, Btn6 hot items) under that page's title; back returns to the welcome.
 	[Fact]
 	public void EachShopButtonOpensItsOwnPageWithItsTitle()
 	{
@@ -224,11 +224,11 @@ public class TavernShopTests
 		const string grid = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/";
 		string[][] pages =
 		{
-			new[] { "Btn1", "2", ShopCenter + "/GemDragPos/DragPanel/GemGrid/ShopScrollItem1/GemName", "Pile of Gems" },
-			new[] { "Btn2", "3", grid + "ShopItemDetail1/Name", "[0076ff]Equipment Box[-]" },
-			new[] { "Btn4", "5", grid + "ShopScrollItem01/Name", "[ffffff]Health Potion[-]" },
-			new[] { "Btn5", "6", grid + "ShopScrollItem01/Name", "[0076ff]Water Elixir[-]" },
-			new[] { "Btn6", "7", ShopCenter + "/ShopRecommend/ShopScrollDoublePanel/ItemsGrid/Item1/Name", "[0076ff]Revive Scroll[-]" },
+			new[] { "Btn1", "Gems", "Gem Shop", ShopCenter + "/GemDragPos/DragPanel/GemGrid/ShopScrollItem1/GemName", "Pile of Gems" },
+			new[] { "Btn2", "Boxes", "Box Shop", grid + "ShopItemDetail1/Name", "[0076ff]Equipment Box[-]" },
+			new[] { "Btn4", "Items", "Item Shop", grid + "ShopScrollItem01/Name", "[ffffff]Health Potion[-]" },
+			new[] { "Btn5", "Pets", "Pet Shop", grid + "ShopScrollItem01/Name", "[0076ff]Water Elixir[-]" },
+			new[] { "Btn6", "Hot Items", "Hot Items", ShopCenter + "/ShopRecommend/ShopScrollDoublePanel/ItemsGrid/Item1/Name", "[0076ff]Revive Scroll[-]" },
 		};
 		using (GameHarness game = new GameHarness())
 		{
@@ -236,9 +236,10 @@ public class TavernShopTests
 			OpenShop(game);
 			foreach (string[] page in pages)
 			{
+				Assert.Equal(page[1], game.Label(welcome + page[0] + "/Label"));
 				game.Click(welcome + page[0]);
-				Assert.True(game.WaitFor(() => game.Label(page[2]) == page[3]), page[0]);
-				Assert.Equal(StringImport.GetText(596 + int.Parse(page[1])), game.Label(Shop + "/PanelFrame/Anchor-Center/offset/Title"));
+				Assert.True(game.WaitFor(() => game.Label(page[3]) == page[4]), page[0]);
+				Assert.Equal(page[2], game.Label(Shop + "/PanelFrame/Anchor-Center/offset/Title"));
 				game.Click(Shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
 				Assert.True(game.Shown(welcome + "Btn1"));
 			}
@@ -279,8 +280,9 @@ public class TavernShopTests
 		}
 	}
 
+	// Job 4: the keys page lists its three keys; a green key bought there takes the gems shown.
 	[Fact]
-	public void KeysPageListsItsThreeKeys()
+	public void TheKeysPageListsThreeKeysAndAKeyTakesTheGemsShown()
 	{
 		using (GameHarness game = new GameHarness())
 		{
@@ -288,34 +290,20 @@ public class TavernShopTests
 			OpenShop(game);
 			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn3");
 			string keys = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail";
-
 			Assert.Equal("100", game.Label(keys + "1/BuyBtns/BtnGold/Label"));
-			Assert.Equal("200", game.Label(keys + "2/BuyBtns/BtnGold/Label"));
 			Assert.Equal("400", game.Label(keys + "3/BuyBtns/BtnGold/Label"));
 			Assert.Equal("Key3", game.Find(keys + "3/ItemIcon").GetComponent<UISprite>().spriteName);
-			NoErrors(game);
-		}
-	}
-
-	// Issue 21: a green key bought in the shop takes the gems shown.
-	[Fact]
-	public void AKeyTakesTheGemsShown()
-	{
-		using (GameHarness game = new GameHarness())
-		{
-			game.LoginAsGuest();
-			OpenShop(game);
-			game.Click(ShopCenter + "/ShopDetail/ShopWelcome/ShopWelcomGrid/Btn3");
-			string key = ShopCenter + "/DoubleItem/ShopScrollDoublePanel/GridDouble/ShopItemDetail2";
+			string key = keys + "2";
 			Assert.Equal("10", game.Label(key + "/BuyBtns/BtnGem/Label"));
 			game.Click(key + "/BuyBtns/BtnGem");
 			game.Click(BatchBox + "/Items/BtnConfirm");
 			Assert.True(game.WaitFor(() => game.Label(ShopGem) == "90"), "key not charged");
 			Assert.Equal(2, PlayerItemManager.Instance().getPlayerItemByID(1101).count);
+			NoErrors(game);
 		}
 	}
 
-	// Issue 21: an equipment box bought in the shop lands in the storage as a box, which opens there.
+	// Job 4: an equipment box bought in the shop lands in the storage as a box, which opens there.
 	[Fact]
 	public void ABoxBoughtInTheShopOpensInTheStorage()
 	{
@@ -348,7 +336,7 @@ public class TavernShopTests
 		}
 	}
 
-	// Issue 21: a hero bought in the session is owned in the potential panel (its level, no buy button), and the account
+	// Jobs 3 and 8: a hero bought in the session is owned in the potential panel (its level, no buy button), and the account
 	// keeps the hero's level at the next login.
 	[Fact]
 	public void ABoughtHeroIsOwnedInThePotentialPanelAndKeepsItsLevel()

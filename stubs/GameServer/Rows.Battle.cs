@@ -193,6 +193,22 @@ namespace GameServer
             b.MapID = mapID;
             BattleScript script;
             b.Script = BattleScripts.TryGetValue(mapID, out script) ? script : BattleDefault;
+            List<Reply> replies = new List<Reply>
+            {
+                new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(BattleStartX).Single(BattleStartY)
+                    .Int32(100).Int32(100).Single(6.5f).Int16(0).Int32(-1),
+            };
+            replies.AddRange(HeroEnterInfo(r, heroID));
+            replies.Add(new Reply(BattleId.ObjectAppear).String(b.Script.Monster).Single(180f).Int16(BattleMonsterID).Byte(1).Byte(0)
+                .Single(BattleMonsterX).Single(BattleMonsterY).Int32(0).Int32(100).Byte(1).Int32(0).Int32(1).Int32(1));
+            replies.Add(new Reply(BattleId.ObjectMove).Int16(BattleMonsterID).Single(BattleMonsterX).Single(BattleMonsterY)
+                .Single(BattleMonsterX - 1f).Single(BattleMonsterY));
+            return replies.ToArray();
+        }
+
+        // The hero's level (the one the shop's account keeps), experience and mana on entering a map
+        private Reply[] HeroEnterInfo(Request r, int heroID)
+        {
             TavernShopAccount shop = TavernShopOf(r);
             int level;
             lock (shop)
@@ -205,15 +221,9 @@ namespace GameServer
             short hero = (short)BattlePlayerID;
             return new[]
             {
-                new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(BattleStartX).Single(BattleStartY)
-                    .Int32(100).Int32(100).Single(6.5f).Int16(0).Int32(-1),
                 new Reply(BattleId.upDataLevelInfo).Int16(hero).Int32(level),
                 new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(0),
                 new Reply(BattleId.upDataMPInfo).Int16(hero).Int32(100),
-                new Reply(BattleId.ObjectAppear).String(b.Script.Monster).Single(180f).Int16(BattleMonsterID).Byte(1).Byte(0)
-                    .Single(BattleMonsterX).Single(BattleMonsterY).Int32(0).Int32(100).Byte(1).Int32(0).Int32(1).Int32(1),
-                new Reply(BattleId.ObjectMove).Int16(BattleMonsterID).Single(BattleMonsterX).Single(BattleMonsterY)
-                    .Single(BattleMonsterX - 1f).Single(BattleMonsterY),
             };
         }
 

@@ -264,20 +264,10 @@ namespace GameServer
         {
             byte type = r.Byte();
             Account account = r.Session.Account;
-            int gems = 0;
+            int gems;
             lock (account)
             {
-                int left = MaxSlots - account.PetSlots;
-                if (type == 1 && left >= 16)
-                {
-                    gems = SlotsGems;
-                    account.PetSlots += 16;
-                }
-                else if (type == 2)
-                {
-                    gems = SlotsGems * left / 16;
-                    account.PetSlots = MaxSlots;
-                }
+                gems = BuySlots(ref account.PetSlots, type == 1, type == 2);
             }
             return AddMoney(r, 0, -gems, new Reply(PetRuneId.BuyPetSlotAck).Byte(0).Byte(type));
         }

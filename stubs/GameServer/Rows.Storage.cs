@@ -422,22 +422,29 @@ namespace GameServer
         {
             int type = r.Int32();
             Account account = r.Session.Account;
-            int gems = 0;
+            int gems;
             lock (account)
             {
-                int left = MaxSlots - account.LootSlots;
-                if (type == 2 && left >= 16)
-                {
-                    gems = SlotsGems;
-                    account.LootSlots += 16;
-                }
-                else if (type == 3)
-                {
-                    gems = SlotsGems * left / 16;
-                    account.LootSlots = MaxSlots;
-                }
+                gems = BuySlots(ref account.LootSlots, type == 2, type == 3);
             }
             return AddMoney(r, 0, -gems, new Reply(StorageId.BuyStorageSlotAck).Int32(0).Int32(type));
+        }
+
+        // 16 more slots, or all the rest (the storage's and the pets'): the gems they cost, as the client shows them
+        private static int BuySlots(ref int slots, bool more, bool all)
+        {
+            int left = MaxSlots - slots;
+            if (more && left >= 16)
+            {
+                slots += 16;
+                return SlotsGems;
+            }
+            if (all)
+            {
+                slots = MaxSlots;
+                return SlotsGems * left / 16;
+            }
+            return 0;
         }
 
         // A box bought (config id) goes into the storage as the storage's own boxes are: gotLootItem(new player equip id, box, ...).

@@ -369,23 +369,9 @@ namespace GameServer
                 }
             }
             ack.Int32(self < 4 ? 1 : 2);
-            TavernShopAccount shop = TavernShopOf(r);
-            int level;
-            lock (shop)
-            {
-                if (!shop.HeroLevels.TryGetValue(heroID, out level))
-                {
-                    level = 1;
-                }
-            }
-            short hero = (short)BattlePlayerID;
-            return new[]
-            {
-                ack,
-                new Reply(BattleId.upDataLevelInfo).Int16(hero).Int32(level),
-                new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(0),
-                new Reply(BattleId.upDataMPInfo).Int16(hero).Int32(100),
-            };
+            List<Reply> replies = new List<Reply> { ack };
+            replies.AddRange(HeroEnterInfo(r, heroID));
+            return replies.ToArray();
         }
 
         // Collect of the last loot in a gate's battle (Rows.Battle.cs): the gate is won, and instead of a level's EndBattle

@@ -327,26 +327,6 @@ public class TeamsTests
 		}
 	}
 
-	[Fact]
-	public void PvpRoomIsCreatedFromTheMainMenu()
-	{
-		using (GameHarness game = LogIn())
-		{
-			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
-			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
-			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
-			Assert.Equal(Net.disName, game.Label(Seat(1) + "OnHavePlayer/Name"));
-			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
-			Assert.True(game.Shown(Room + "Button_StartGame"));
-
-			game.Click(Room + "Button_StartGame");
-			WaitFor(game, () => !game.Shown("RootOfAllUI/PanelPVPRoomInfo"), "not started");
-			Assert.True(Sent(game, "PVP_StartGame"));
-			Assert.Equal(MapType.PVP, Client.getEnterMapType());
-			NoErrors(game);
-		}
-	}
-
 	// the hero and what the server put on the map (a player, a monster) are there
 	static void WaitForMap(GameHarness game, int objectID)
 	{
@@ -398,8 +378,12 @@ public class TeamsTests
 		{
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
 			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
+			// the created room is led by its creator
 			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
+			Assert.Equal(Net.disName, game.Label(Seat(1) + "OnHavePlayer/Name"));
+			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
 			game.Click(Room + "Button_StartGame");
+			Assert.True(Sent(game, "PVP_StartGame"));
 
 			// the PVP map: the player on the blue side, Bob (place 5) on the red
 			int bob = GameServer.Stand.BattlePlayerID + 5;

@@ -185,16 +185,10 @@ public class BattleTests
 	[Fact]
 	public void TheFirstTapOnTheAutoBoxTurnsAutoAttackOn()
 	{
-		const string tavern = "RootOfAllUI/PanelTavern";
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
-			Assert.True(game.WaitFor(() => game.Shown(tavern)));
-			game.Click(tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
-			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).level == 6));
-			game.Click(tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
-			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.RaiseHero(3);
 			EnterMap(game, 1);
 			string auto = Hud + "/PanelOther/Anchor-Left/offset/Checkbox";
 			ActionMaker maker = Client.s_self.GetComponent<ActionMaker>();

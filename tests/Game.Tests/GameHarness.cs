@@ -211,6 +211,24 @@ public sealed class GameHarness : IDisposable
 	}
 
 	public const string MainMenu = "RootOfAllUI/PanelMainMenu";
+
+	// The selected hero raised to at least that level with the tavern's level-up button, as a player does; then back
+	// to the main menu.
+	public void RaiseHero(int level)
+	{
+		const string tavern = "RootOfAllUI/PanelTavern";
+		Click(MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+		Assert.True(WaitFor(() => Shown(tavern)));
+		Config.PlayerHero hero = Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+		while (hero.level < level)
+		{
+			int was = hero.level;
+			Click(tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
+			Assert.True(WaitFor(() => hero.level > was));
+		}
+		Click(tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+		Assert.True(WaitFor(() => Shown(TopBar)));
+	}
 	public const string TopBar = MainMenu + "/PanelFrame/Anchor-Top/offset/GameTopBar";
 
 	string Report()

@@ -20,22 +20,6 @@ public class RewardsTests
 	}
 
 	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
-	static void RaiseHero(GameHarness game, int level)
-	{
-		const string tavern = "RootOfAllUI/PanelTavern";
-		game.Click(BtnGrid + "/BtnShort02");
-		Assert.True(game.WaitFor(() => game.Shown(tavern)));
-		PlayerHero hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
-		while (hero.level < level)
-		{
-			int was = hero.level;
-			game.Click(tavern + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
-			Assert.True(game.WaitFor(() => hero.level > was));
-		}
-		game.Click(tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
-		Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
-	}
-
 	// Job 19: a treasure map bought for gold opens; sold back for half; bought again, its treasure found and taken;
 	// then one more leads to its level on the world map.
 	[Fact]
@@ -48,7 +32,7 @@ public class RewardsTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			RaiseHero(game, 15);
+			game.RaiseHero(15);
 			game.Click(BtnGrid + "/BtnShort07");
 			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnBuy/Label") == "100"));
 			Assert.Equal("2/3", game.Label(map1 + "/LabelStockValue"));
@@ -156,7 +140,7 @@ public class RewardsTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			RaiseHero(game, 5);
+			game.RaiseHero(5);
 			OpenCharge(game);
 			string login = ChargePages + "1/AccuLogin";
 			Assert.Equal("Logged in 1 days", game.Label(login + "/LoginCount"));
@@ -283,7 +267,7 @@ public class RewardsTests
 		using (GameHarness game = new GameHarness("Hero", 30, 6))
 		{
 			game.LoginAsGuest();
-			RaiseHero(game, 15);
+			game.RaiseHero(15);
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
 			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
 			game.Click(panel + "/LeftItem/Checkbox2");
@@ -367,7 +351,7 @@ public class RewardsTests
 		using (GameHarness game = new GameHarness("Hero", 30, 6))
 		{
 			game.LoginAsGuest();
-			RaiseHero(game, 15);
+			game.RaiseHero(15);
 			OpenCharge(game);
 			game.Click(ChargeLeft + "/Checkbox05");
 			string gift = ChargePages + "5/DragPos/DragPanel/Pos/LevelGrid03";

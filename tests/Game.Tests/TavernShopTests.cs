@@ -257,14 +257,7 @@ public class TavernShopTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			OpenTavern(game);
-			for (int level = 6; level <= 16; level += 5)
-			{
-				game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
-				Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(1).level == level));
-			}
-			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
-			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.RaiseHero(16);
 			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
 			Assert.True(game.WaitFor(() => game.Label(map1 + "/LabelStockValue") == "2/3"));
 			Assert.Equal("0/3", game.Label(map1 + "/BtnStockAdd/BuyState"));

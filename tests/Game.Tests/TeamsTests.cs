@@ -64,22 +64,6 @@ public class TeamsTests
 	}
 
 	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
-	static void RaiseHero(GameHarness game, int level)
-	{
-		const string tavern = "RootOfAllUI/PanelTavern/";
-		game.Click(Menu + "BtnShort02");
-		WaitFor(game, () => game.Shown(tavern), "no tavern");
-		PlayerHero hero = PlayerHeroManager.Instance().getHero();
-		while (hero.level < level)
-		{
-			int was = hero.level;
-			game.Click(tavern + "PanelOther/Anchor-Center/offset/BaseItem/LeftItem/HeroBuyItem/HeroLevel/BtnUpLevel");
-			WaitFor(game, () => hero.level > was, "no level up");
-		}
-		game.Click(tavern + "PanelFrame/Anchor-Center/offset/BtnBack");
-		WaitFor(game, () => game.Shown(Menu), "no main menu");
-	}
-
 	// Another player's game logged in on the server on its own connection (the player is online).
 	static TcpClient OnlinePlayer(GameHarness game, string name)
 	{
@@ -217,7 +201,7 @@ public class TeamsTests
 			Assert.False(game.Shown(Boxes + "ChampionTeamPanel"));
 			// the hero is levelled up in the tavern; the online Carol is added as a friend
 			game.Click(Arena + "Anchor-TopLeft/offset/BtnBack");
-			RaiseHero(game, 30);
+			game.RaiseHero(30);
 			AddFriend(game, "Carol");
 			game.Click(Menu + "BtnShort05");
 			game.Click(matches + "BtnArena");
@@ -263,7 +247,7 @@ public class TeamsTests
 	{
 		using (GameHarness game = LogIn(1))
 		{
-			RaiseHero(game, 30);
+			game.RaiseHero(30);
 			game.Click(Menu + "BtnShort05");
 			game.Click(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/BtnArena");
 			WaitFor(game, () => game.Shown(Boxes + "PvpWT"), "not queued");

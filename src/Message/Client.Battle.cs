@@ -459,10 +459,6 @@ namespace Message
             setResult(1);
             Analytics.OnCompleted("" + getEnterMapID());
             SetBattleAccount(winDatas, weapons);
-            if (goldBonus > 0 && s_self != null)
-            {
-                tex3D.Show_CollectionEffect(s_self, goldBonus, CollType.gold);
-            }
             ShowGotItems(eliteTowerBonus);
             ShowGotItems(luckBonus);
             ShowBattleEnd(true);

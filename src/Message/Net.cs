@@ -516,6 +516,7 @@ namespace Message
         {
             PlatformAPI.ShowWaitting(false);
             GameObject obj = K17Tools.ShowUI("Prefab/SettingNewUser");
+            UIMainMenuUpdate.InitNewUserSettingLabel(obj);
             Transform btn = obj.transform.Find("BtnDone");
             if (btn != null && btn.GetComponent<NewUser>() == null)
             {

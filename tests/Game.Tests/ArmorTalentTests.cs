@@ -88,6 +88,11 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => hero.level == 6));
 			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page3");
 			string page = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/RightItem/HeroInformationFrame/PageItem3";
+			string[] tabs = { "Stats", "Skins", "Talents", "Skills" };
+			for (int i = 1; i <= 4; i++)
+				Assert.Equal(tabs[i - 1], game.Label(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page" + i + "/Label"));
+			Assert.Equal("Attack", game.Label(page + "/Talentframe/Talent1/Name"));
+			Assert.Equal("Health", game.Label(page + "/Talentframe/Talent2/Name"));
 			Assert.Equal("5", game.Label(page + "/RemainPointValue"));
 			game.Click(page + "/Talentframe/Talent1/TalentAdd");
 			game.Click(page + "/Talentframe/Talent1/TalentAdd");

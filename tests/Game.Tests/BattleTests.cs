@@ -109,6 +109,8 @@ public class BattleTests
 			// its loot falls at the hero's feet and is picked up; the battle ends with its rewards
 			Assert.True(game.WaitFor(() => Requests(game, "Collect") == 1 && game.Shown(HudCenter + "/BattleEndVictor/BattleVictory(Clone)")));
 			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 1050));
+			// the level's 50 gold pops up once over the hero
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<UILabel>(), label => label.text == "Gold 50");
 			game.Frames(300);
 			Assert.True(game.Shown("RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem"));
 			Assert.Empty(game.Errors);

@@ -32,6 +32,38 @@ public class LoginTests
 		}
 	}
 
+	// The main menu's pop menu: each button's label names the screen it opens; its back button leads to the menu again.
+	[Fact]
+	public void ThePopMenusLabelsNameTheScreensTheirButtonsOpen()
+	{
+		string[,] screens = {
+			{ "Storage", "PanelStorage", "PanelFrame/Anchor-Center/offset/BaseFrame/BtnBack" },
+			{ "Tavern", "PanelTavern", "PanelFrame/Anchor-Center/offset/BtnBack" },
+			{ "Workshop", "PanelWorkShop", "PanelFrame/Anchor-Center/offset/BtnBack" },
+			{ "Pets", "PanelPet", "PanelFrame/Anchor-Center/offset/BaseFrame/BtnBack" },
+			{ "Arena", "PanelArenaNew", "PanelFrame/Anchor-TopLeft/offset/BtnBack" },
+			{ "Friends", "PanelFriend", "PanelFrame/Anchor-Center/offset/BtnBack" },
+			{ "Black Market", "PanelBlackMarket", "PanelFrame/Anchor-Center/offset/BtnBack" },
+			{ "Guild", "PanelGuild", "PanelFrame/Anchor-Center/offset/BtnBack" },
+			{ "Magic Gate", "PanelMagicGate", "PanelBack/ScaleCenter/offset/BtnBack" },
+			{ "Ranks", "PanelRank", "PanelFrame/Anchor-Center/offset/BtnBack" } };
+		using (GameHarness game = new GameHarness("Hero", 30, 2))
+		{
+			game.LoginAsGuest();
+			for (int i = 1; i <= 10; i++)
+			{
+				string button = GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort" + i.ToString("00");
+				Assert.Equal(screens[i - 1, 0], game.Label(button + "/Label"));
+				game.Click(button);
+				string screen = "RootOfAllUI/" + screens[i - 1, 1];
+				Assert.True(game.WaitFor(() => game.Shown(screen)), screens[i - 1, 0]);
+				game.Click(screen + "/" + screens[i - 1, 2]);
+				Assert.True(game.WaitFor(() => game.Shown(button)), screens[i - 1, 0]);
+			}
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	// A new player names the hero: an empty name is refused with the note the code gives; a name goes to the server's
 	// check and on to the hero choice, where a tap on a hero (SelectHero's ray from the camera) shows it and its
 	// confirm button names the account with that hero (InitName) and enters the first battle.
@@ -43,6 +75,10 @@ public class LoginTests
 			game.OpenSelectServer();
 			game.Click("RootOfAllUI/SelectServer/Page2/Enter");
 			Assert.True(game.WaitFor(() => game.Shown("RootOfAllUI/SettingNewUser/BtnDone")));
+			Assert.Equal("Name your hero", game.Label("RootOfAllUI/SettingNewUser/TitleLabel"));
+			Assert.Equal("Names can't be empty or too long.", game.Label("RootOfAllUI/SettingNewUser/LabelInputLimit"));
+			Assert.Equal("Tap to type", game.Label("RootOfAllUI/SettingNewUser/Input/Label"));
+			Assert.Equal("OK", game.Label("RootOfAllUI/SettingNewUser/BtnDone/Label"));
 
 			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
 			Assert.Equal("Please type a name.", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
@@ -86,7 +122,7 @@ public class LoginTests
 			Assert.True(game.WaitFor(() => game.Shown("RootOfAllUI/SettingNewUser/BtnDone")));
 			game.Type("RootOfAllUI/SettingNewUser/Input", "Zoe");
 			game.Click("RootOfAllUI/SettingNewUser/BtnDone");
-			Assert.True(game.WaitFor(() => game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label") == Config.StringImport.GetText(3150)));
+			Assert.True(game.WaitFor(() => game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label") == "That name is taken."));
 			game.Frames(10);
 			Assert.True(game.Shown("RootOfAllUI/SettingNewUser/BtnDone"));
 			Assert.NotEqual("SelectHero", Application.loadedLevelName);

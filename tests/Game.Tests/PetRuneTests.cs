@@ -135,6 +135,8 @@ public class PetTests
 			Assert.False(game.Shown(Pets + "/PetSlot01/PetInfo/FlashState/IsFight"));
 
 			game.Click(Left + "/DiffPageItem/Page1/BtnRelease");
+			Assert.Equal("Release pet", game.Label(Center + "/MessageBox/Title"));
+			Assert.Equal("Release this pet? It will be gone for good.", game.Label(Center + "/MessageBox/Content"));
 			game.Click(Center + "/MessageBox/BtnConfirm");
 			Assert.True(game.WaitFor(() => PlayerPetManager.Instance().getPlayerPetCount() == 1), "not released");
 			Assert.Contains("Water Turtle", game.Label(Left + "/PetName"));

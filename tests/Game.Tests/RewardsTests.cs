@@ -36,9 +36,11 @@ public class RewardsTests
 			game.Click(BtnGrid + "/BtnShort07");
 			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnBuy/Label") == "100"));
 			Assert.Equal("2/3", game.Label(map1 + "/LabelStockValue"));
+			Assert.Equal("Needs hero level 26", game.Label(market + "/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap2/LockTips/Label"));
 
 			game.Click(map1 + "/BtnBuy");
 			Assert.True(game.WaitFor(() => game.Shown(indexMap + "/BtnGo")));
+			Assert.Equal("Go", game.Label(indexMap + "/BtnGo/Label"));
 			Assert.Equal("You got Common Treasure Map", game.Label(Note));
 			Assert.Equal("900", game.Label(gold));
 			Assert.Equal("1/3", game.Label(map1 + "/LabelStockValue"));

@@ -217,7 +217,7 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Shown(GuildPages + "/PageItem3")));
 			game.Click(GuildTabs + "/Page4");
 			game.Click(GuildPages + "/PageItem4/BtnCreate");
-			Assert.Equal("Names are 2 to 12 letters.", game.Label(Note));
+			Assert.Equal("Names can't be empty or too long.", game.Label(Note));
 			game.Frames(5);
 			Assert.Equal(0, Asked(game, "createGuild"));
 			Assert.Equal(0, Message.Client.getPlayerInfo().guildID);

@@ -574,7 +574,10 @@ public class UIMainMenuUpdate : MonoBehaviour
                 BtButtonMessage.target = objHelper;
             }
         }
-
+        InitNewUserSettingLabel(objPrefab);
+    }
+    public static void InitNewUserSettingLabel(GameObject objPrefab)
+    {
         Transform transBtnLabel = objPrefab.transform.FindChild("BtnDone/Label");
         Transform transInputHolder = objPrefab.transform.FindChild("Input/Label");
         Transform transTitle = objPrefab.transform.FindChild("TitleLabel");

@@ -176,6 +176,7 @@ public class ArmorTalentTests
 
 			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
 			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			Assert.Equal("Player ID", game.Label(PlayerInfo + "/StateItem/UserIDDesc"));
 			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
 			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
 			game.Click(PlayerInfo + "/BtnClose");

@@ -34,7 +34,8 @@ namespace GameServer
         // The prices the client shows: an armor level L takes L * 500 gold and L of items 40 and 41 (data/Armor.csv); a
         // fashion (index 2, 3) takes its gold and items (UIArmorUpdate.makeFashionCosts, data/heroSkinCost.csv), what is
         // missing paid in gems (an item at its gem price, 100 gold a gem); retraining talents takes 66 gems; a replenish
-        // adds a quarter of the daily top, a training takes a quarter (UIPotentialUpdate) and a training book (3204).
+        // adds a quarter of the daily top, a training takes a quarter (UIPotentialUpdate) and a training book (3204) and
+        // gives the hero a quarter of its level's experience ("Training done: +25%").
         const int ArmorGold = 500, RetrainGems = 66, GoldPerGem = 100, TrainBook = 3204, ReplenishBook = 3203;
         static readonly int[] gArmorItems = { 40, 41 };
         static readonly int[][] gFashionCosts = { new int[0], new[] { 3000, 40, 5, 41, 3 }, new[] { 5000, 40, 10, 41, 8 } };
@@ -68,7 +69,12 @@ namespace GameServer
             Game[ArmorTalentId.talentChangeConfirm] = r => new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(r.Int32()) };
             Game[ArmorTalentId.talentRetrain] = r => AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(r.Int32()));
             Game[ArmorTalentId.addPotential] = r => ChangePotential(r, r.Int32(), DailyPotential / 4, ReplenishBook, ReplenishBooks, new Reply(ArmorTalentId.addPotentialAck).Boolean(true));
-            Game[ArmorTalentId.trainPotential] = r => ChangePotential(r, r.Int32(), -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
+            Game[ArmorTalentId.trainPotential] = r =>
+            {
+                int hero = r.Int32(), level, had;
+                Reply[] done = ChangePotential(r, hero, -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
+                return new[] { done[0], HeroExp(r, hero, LevelExp(HeroLevel(r, hero)) / 4, out level, out had), done[1] };   // +25% of the level's bar
+            };
 
             // account boxes: an opened box gives its weapon, a kept box goes to the backpack, an abandoned one is gone
             Game[ArmorTalentId.accountUnlockBox] = UnlockAccountBox;

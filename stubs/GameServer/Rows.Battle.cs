@@ -50,6 +50,7 @@ namespace GameServer
             public const short useSkill = 47;
             public const short revive_SelfUseItem = 77;
             public const short revive_SaveTeam = 78;
+            public const short selectedHeroChanged = 58;
             public const short getMapBonus = 90;
             public const short clickEndBattle = 91;
             public const short worldEnter = 138;
@@ -88,14 +89,20 @@ namespace GameServer
             { 2, new BattleScript { Monster = "Ogre", Hits = new[] { new[] { 60, 40, 100, 0, 0, 0 }, new[] { 40, 0, 0, 100, 50, 0 } } } },
         };
 
-        // The end of the battle: gold, and the experience a win gives and a level's experience (a full bar is one level more).
+        // The end of the battle: gold, and the experience a won map gives (data/map.csv's exp by map id). A hero's level
+        // takes 100 times the level squared of experience (data/level.csv's exp; a full bar is one level more), up to 45.
+        // The maps' chapters (map.csv's page by map id) and boss bonuses {item, count} (map.csv's bossBonus by map id).
         public const int BattleGold = 50;
-        public static readonly int[] BattleExp = { 80, 100 };
+        public static readonly int[] MapExps = { 100, 120, 150, 200, 220, 250, 300 };
+        const int MaxHeroLevel = 45;
+        static readonly int[] gMapPages = { 1, 1, 1, 2, 2, 2, 2 };
+        static readonly Dictionary<int, int[]> gMapBossBonus = new Dictionary<int, int[]> { { 3, new[] { 20, 1 } }, { 7, new[] { 21, 1 } } };
 
         // What a session's battle has reached: the map, hits taken by the monster, the hero's last position, the buff on him.
         private class BattleState
         {
             public int MapID;
+            public int Hero;
             public int Hits;
             public int Buff;
             public float X = BattleStartX, Y = BattleStartY;
@@ -105,6 +112,7 @@ namespace GameServer
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
         private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
         private readonly Random mRandomMap = new Random();
+        private readonly HashSet<(long, int, int)> mMapBonusesTaken = new HashSet<(long, int, int)>();   // user id, hero, chapter
 
         // The maps' bonuses for finishing them, sent after login: mapBonusInit(index[], type[], item1[], count1[], ... item4[],
         // count4[]); type 3 (items): items 1 and 2 for heroes 1-2, items 3 and 4 for heroes 3-4. Map 1: two potions, or a
@@ -131,7 +139,7 @@ namespace GameServer
             // job 17: the world map
             Game[BattleId.askForMapProgress] = r => new[] { new Reply(BattleId.askForMapProgressAck) };
             Game[BattleId.RequestMapID] = RandomMap;
-            Game[BattleId.getMapBonus] = r => new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[BattleId.getMapBonus] = MapBonus;
             Game[BattleId.EnterMap] = r =>
             {
                 r.String();
@@ -147,6 +155,7 @@ namespace GameServer
             };
             Game[BattleId.EnterMapEx] = r => { r.String(); r.String(); return EnterBattle(r, 0, r.Int32()); };
             Game[BattleId.worldEnter] = r => null;
+            Game[BattleId.selectedHeroChanged] = r => { int hero = r.Int32(); if (r.Session.Account != null) r.Session.Account.Hero = hero; return null; };
 
             // job 18: the battle
             Game[BattleId.PlayerMove] = BattleMove;
@@ -155,8 +164,8 @@ namespace GameServer
             Game[BattleId.useSkill] = BattleHit;
             Game[BattleId.CollectReq] = BattleCollect;
             Game[BattleId.DamageSelf] = r => new[] { new Reply(BattleId.upDataHpInfo).Int16((short)BattlePlayerID).Int32(r.Int32()) };
-            Game[BattleId.revive_SelfUseItem] = r => Revive(r.Int16(), BattleId.CastSelfRelifItem);
-            Game[BattleId.revive_SaveTeam] = r => Revive(r.Int16(), BattleId.CastTeamRelifItem);
+            Game[BattleId.revive_SelfUseItem] = r => Revive(r, r.Int16(), BattleId.CastSelfRelifItem, 1310);
+            Game[BattleId.revive_SaveTeam] = r => Revive(r, r.Int16(), BattleId.CastTeamRelifItem, 1321);
             Game[BattleId.clickEndBattle] = r => { EndBattleState(r.Session); return null; };
         }
 
@@ -191,6 +200,7 @@ namespace GameServer
             EndBattleState(r.Session);
             BattleState b = Battle(r.Session);
             b.MapID = mapID;
+            b.Hero = heroID;
             BattleScript script;
             b.Script = BattleScripts.TryGetValue(mapID, out script) ? script : BattleDefault;
             List<Reply> replies = new List<Reply>
@@ -332,17 +342,89 @@ namespace GameServer
             return null;
         }
 
-        // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), renascence(id, hp)
-        private static Reply[] Revive(short id, short used)
+        // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), or
+        // without one the new gems (the scroll's gem price, as the death screen shows), renascence(id, hp)
+        private Reply[] Revive(Request r, short id, short used, int scroll)
         {
-            return new[] { new Reply(used).Int32(1), new Reply(BattleId.renascence).Int16(id).Int32(100) };
+            int held = Math.Min(1, StorageCount(r, scroll));
+            StorageTake(r, scroll, held);
+            return new[] { AddGoldGem(r, 0, -(1 - held) * gItemPrices[scroll][1]), new Reply(used).Int32(held),
+                new Reply(BattleId.renascence).Int16(id).Int32(100) };
+        }
+
+        // getMapBonus(heroID, chapter) -> the hero's items of the chapter's bonus (mapBonusInit), getMapBonusAck(result,
+        // heroID, chapter); refused (1) before a map of a later chapter is open and when the hero took it already
+        private Reply[] MapBonus(Request r)
+        {
+            int hero = r.Int32();
+            int chapter = r.Int32();
+            long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
+            int open;
+            lock (mMapProgress)
+            {
+                if (!mMapProgress.TryGetValue(user, out open))
+                {
+                    open = MapProgress;
+                }
+                if (chapter != MapBonus1[0] || open <= Array.LastIndexOf(gMapPages, chapter) + 1 || !mMapBonusesTaken.Add((user, hero, chapter)))
+                {
+                    return new[] { new Reply(BattleId.getMapBonusAck).Int32(1).Int32(hero).Int32(chapter) };
+                }
+            }
+            int o = hero > 2 ? 6 : 2;
+            return RewardsJoin(Give(r, MapBonus1[o], MapBonus1[o + 1], MapBonus1[o + 2], MapBonus1[o + 3]),
+                new[] { new Reply(BattleId.getMapBonusAck).Int32(0).Int32(hero).Int32(chapter) });
+        }
+
+        // The hero's experience grows by exp (a full bar is one level more); level and had: the hero's before.
+        // -> heroExpChange(hero, level, exp, the level's bar)
+        private Reply HeroExp(Request r, int hero, int exp, out int level, out int had)
+        {
+            Account a = r.Session.Account;
+            TavernShopAccount money = TavernShopOf(r);
+            lock (money)
+            {
+                level = HeroLevel(r, hero);
+                a.Exps.TryGetValue(hero, out had);
+                int now = had + exp, to = level;
+                while (to < MaxHeroLevel && now >= LevelExp(to))
+                {
+                    now -= LevelExp(to);
+                    to++;
+                }
+                money.HeroLevels[hero] = to;
+                a.Exps[hero] = now;
+                return new Reply(BattleId.heroExpChange).Int32(hero).Int32(to).Int32(now).Int32(LevelExp(to));
+            }
+        }
+
+        private static int LevelExp(int level)
+        {
+            return 100 * level * level;
+        }
+
+        // The hero's level (the shop's account keeps it; 1 when not listed).
+        private int HeroLevel(Request r, int hero)
+        {
+            TavernShopAccount money = TavernShopOf(r);
+            lock (money)
+            {
+                int level;
+                return money.HeroLevels.TryGetValue(hero, out level) ? level : 1;
+            }
+        }
+
+        // The hero the player has selected (selectedHeroChanged), or the first.
+        private static int SelectedHero(Account a)
+        {
+            return a.Hero != 0 ? a.Hero : a.Heroes.Count > 0 ? a.Heroes[0] : 1;
         }
 
         // Collect(objectID, type, count, perOrValue) -> Collect(uid, objectID, type); the loot was the battle's last:
         // EndBattle(uid, WinData[], WeaponData[], gold, items[], items[]) with the player's result, then the rewards:
         // heroExpChange(hero, level, exp, maxExp), the gold (the shop's account, Rows.TavernShop) and the next map open.
-        // The hero's level is the shop's account's, the experience the account's: WinData has the level before the win and
-        // the experience with the win's (past the bar the account screen shows the level-up), heroExpChange both after it.
+        // The experience (the map's) goes to the hero who entered the map: WinData has the level before the win and the
+        // experience with the win's (past the bar the account screen shows the level-up), heroExpChange both after it.
         private Reply[] BattleCollect(Request r)
         {
             int id = r.Int32();
@@ -359,26 +441,18 @@ namespace GameServer
                 return gate;
             }
             BattleState b = Battle(r.Session);
-            int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
+            int hero = b.Hero != 0 ? b.Hero : SelectedHero(a);
+            int gain = b.MapID >= 1 && b.MapID <= MapExps.Length ? MapExps[b.MapID - 1] : 0;
+            int level, had;
+            Reply exp = HeroExp(r, hero, gain, out level, out had);
+            int won = had + gain;
             TavernShopAccount money = TavernShopOf(r);
-            int level, won;
-            lock (money)
-            {
-                if (!money.HeroLevels.TryGetValue(hero, out level))
-                {
-                    level = 1;
-                }
-                won = a.Exp + BattleExp[0];
-                a.Exp = won % BattleExp[1];
-                money.HeroLevels[hero] = level + won / BattleExp[1];
-            }
             // WinData: name, userID, heroID, face, heroCount, fs, level, exp, maxExp, killed, mapID, friends[], weaponIDs[], boxes[]
             Reply end = new Reply(BattleId.EndBattle).Int32(0).Int16(1)
                 .String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1).Byte((byte)a.Heroes.Count).Int32(0)
-                .Int32(level).Int32(won).Int32(BattleExp[1]).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
+                .Int32(level).Int32(won).Int32(LevelExp(level)).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
             AccountWeapons(end, a);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
             end.Int32(BattleGold).Int32s().Int32s();
-            Reply exp = new Reply(BattleId.heroExpChange).Int32(hero).Int32(level + won / BattleExp[1]).Int32(won % BattleExp[1]).Int32(BattleExp[1]);
             Reply gold;
             lock (money)
             {

@@ -28,30 +28,40 @@ namespace GameServer
         // The reply table's plain data. Treasure maps by type (1 common, 2 rare, 3 epic): the map level each leads to, its
         // price in gold (sold for half), what its treasure holds {gold, gems, item, count} and the wait before the next map
         // (seconds). Achievements a new account has {id, value, step reached, step taken}. Gift codes: code -> {gold, gems}.
-        // Entrusts (data/entrust.csv): id -> {target count, gold}. The pool's costs and prizes {type, id, count}. The
-        // levels with a gift (data/levelGifts.csv). The offline experience's wait after taking it (Client.OfflineEntrust_CycleTime)
-        // and the time-limited bonus windows' times left (seconds).
+        // Entrusts (data/entrust.csv): id -> {target count, gold, type, item, count}. The pool's costs and prizes {type, id,
+        // count}. The levels with a gift (data/levelGifts.csv). The online bonuses' packages (data/onlineBonus.csv). The
+        // offline experience's wait after taking it (Client.OfflineEntrust_CycleTime) and the time-limited bonus windows'
+        // times left (seconds).
         static readonly int[] gTreasureMapLevels = { 3, 5, 7 };
         static readonly int[] gTreasureMapPrices = { 100, 300, 600 };
         static readonly int[][] gTreasures = { new[] { 1000, 0, 30, 2 }, new[] { 3000, 10, 22, 1 }, new[] { 6000, 30, 20, 1 } };
-        static readonly int[] gTreasureMapRefresh = { 14400, 21600, 43200 };
         static readonly int[][] gStartAchieves = { new[] { 1, 12, 1, 0 }, new[] { 2, 1, 1, 0 } };
         static readonly Dictionary<string, int[]> gGiftCodes = new Dictionary<string, int[]>
         {
             { "WELCOME", new[] { 0, 100 } },
             { "GOLDRUSH", new[] { 5000, 0 } },
         };
-        static readonly Dictionary<int, int[]> gEntrusts = new Dictionary<int, int[]> { { 1, new[] { 10, 500 } }, { 2, new[] { 20, 800 } }, { 3, new[] { 3, 1200 } } };
+        static readonly Dictionary<int, int[]> gEntrusts = new Dictionary<int, int[]>
+        {
+            { 1, new[] { 10, 500, 1, 40, 2 } }, { 2, new[] { 20, 800, 2, 41, 2 } }, { 3, new[] { 3, 1200, 3, 55, 1 } },
+        };
         const int PoolGold = 2800, PoolGem = 300;
         static readonly int[][] gPoolGoldBonus = { new[] { 1, 30, 3 } };
         static readonly int[][] gPoolGemBonus = { new[] { 1, 22, 1 }, new[] { 1, 31, 2 }, new[] { 1, 40, 5 } };
         static readonly short[] gLevelGifts = { 5, 10, 20 };
-        // The gold among these bonuses (the item 253 rows of the client's tables): login bonus by day, level gift by level,
-        // achievement by {id, step}; the daily gold per hero.
+        static readonly Dictionary<int, int[]> gLevelGiftItems = new Dictionary<int, int[]>
+        {
+            { 5, new[] { 30, 5, GoldItem, 1000 } }, { 10, new[] { 22, 2, 20, 1 } }, { 20, new[] { 21, 2, GoldItem, 5000 } },
+        };
+        static readonly int[] gOnlinePackages = { 21, 30, 22, 20 };
+        // The gold among these bonuses (the item 253 rows of the client's tables): login bonus by day, achievement by
+        // {id, step}; the daily gold per hero. The entrust's experience by its type (data/level.csv's entrustExp: times the
+        // top hero level) and the offline experience (level.csv's offLineExp: times the top hero level).
         static readonly Dictionary<int, int> gAccuGold = new Dictionary<int, int> { { 1, 1000 }, { 8, 1000 }, { 15, 1000 }, { 22, 1000 } };
-        static readonly Dictionary<int, int> gLevelGiftGold = new Dictionary<int, int> { { 5, 1000 }, { 20, 5000 } };
         static readonly Dictionary<int, int> gAchieveGold = new Dictionary<int, int> { { 101, 500 }, { 102, 2000 } };
         const int DailyGoldPerHero = 300;
+        static readonly int[] gEntrustExps = { 50, 80, 120, 160, 200 };
+        const int OffLineExpPerLevel = 300;
         const int OffLineWait = 82800;
         static readonly int[] gTimeLimitLeft = { 3600, 25200 };
 
@@ -86,10 +96,10 @@ namespace GameServer
             // rewards (job 20)
             Game[RewardsId.requestPlayerAchieve] = r => new[] { Achieves(RewardsOf(r), 1) };
             Game[RewardsId.requestPlayerAchieveAward] = AchieveAward;
-            Game[RewardsId.getOnlineReward] = r => new[] { new Reply(RewardsId.getOnlineRewardAck).Byte(0).Int32(r.Int32()) };
+            Game[RewardsId.getOnlineReward] = r => { int index = r.Int32(); return RewardsJoin(Give(r, gOnlinePackages[index - 1], 1), new[] { new Reply(RewardsId.getOnlineRewardAck).Byte(0).Int32(index) }); };
             Game[RewardsId.GetAccuBonus] = r => { int day = r.Int32(); return Remember(r, a => a.AccuGot = day, Gold(r, gAccuGold, day), new Reply(RewardsId.GetAccuBonusAck).Int32(0).Int32(day)); };
-            Game[RewardsId.BonusLottery] = r => Remember(r, a => a.DailyBonus = false,
-                AddGoldGem(r, DailyGoldPerHero * HeroCount(r), 0), new Reply(RewardsId.BonusLotteryAck).Int32(0));
+            Game[RewardsId.BonusLottery] = r => RewardsOf(r).DailyBonus ? Remember(r, a => a.DailyBonus = false,
+                AddGoldGem(r, DailyGoldPerHero * HeroCount(r), 0), new Reply(RewardsId.BonusLotteryAck).Int32(0)) : null;
             Game[RewardsId.getMonthCardBonus] = r => new[] { new Reply(RewardsId.getMonthCardBonusAck).Boolean(RewardsOf(r).MonthCardDays > 0) };
             Game[RewardsId.GetLevelGift] = LevelGift;
             Game[RewardsId.gotTimeLimitBonus] = r => Remember(r, a => a.TimeLimitGot[0] = 1, new Reply(RewardsId.gotTimeLimitBonusAck).Byte(0).Int32(1));
@@ -101,7 +111,8 @@ namespace GameServer
             Game[RewardsId.readEntrust] = r => { int id = r.Int32(); return Remember(r, a => a.EntrustState = 1, new Reply(RewardsId.readEntrustAck).Int32(0).Int32(id)); };
             Game[RewardsId.refreshEntrust] = RefreshEntrust;
             Game[RewardsId.getEntrustBonus] = EntrustBonus;
-            Game[RewardsId.requestOffLineExp] = r => { int exp = r.Int32(); return Remember(r, a => a.OffLineRest = OffLineWait, new Reply(RewardsId.requestOffLineExpAck).Boolean(true).Int32(exp).Int32(OffLineWait)); };
+            Game[RewardsId.requestOffLineExp] = r => { int exp = OffLineExpPerLevel * TopHeroLevel(r); int l, h; return Remember(r, a => a.OffLineRest = OffLineWait,
+                HeroExp(r, SelectedHero(r.Session.Account), exp, out l, out h), new Reply(RewardsId.requestOffLineExpAck).Boolean(true).Int32(exp).Int32(OffLineWait)); };
         }
 
         public RewardsAccount RewardsOf(Request r)
@@ -219,7 +230,7 @@ namespace GameServer
                 }
                 a.LevelGifts.Add(level);
             }
-            return new[] { Gold(r, gLevelGiftGold, level), new Reply(RewardsId.GetLevelGiftAck).Int16(level) };
+            return RewardsJoin(Give(r, gLevelGiftItems[level]), new[] { new Reply(RewardsId.GetLevelGiftAck).Int16(level) });
         }
 
         // requestExhangeGift(code) -> the new gold and gems, then requestExhangeGiftAck(0); 1: no such code, 2: used already
@@ -243,17 +254,60 @@ namespace GameServer
             return new[] { AddGoldGem(r, gift[0], gift[1]), new Reply(RewardsId.requestExhangeGiftAck).Byte(0) };
         }
 
-        // sendPoolGamble(type 1 gems, 3 gold) -> the new gold and gems, then sendPoolResult(bonus {type, id, count}[])
+        // sendPoolGamble(type 1 gems, 3 gold) -> the new gold and gems, the items won, then sendPoolResult(bonus {type, id, count}[])
         private Reply[] PoolGamble(Request r)
         {
             bool gem = r.Int32() == 1;
             int[][] bonus = gem ? gPoolGemBonus : gPoolGoldBonus;
             Reply result = new Reply(RewardsId.sendPoolResult).Int16((short)bonus.Length);
+            List<Reply> replies = new List<Reply> { AddGoldGem(r, gem ? 0 : -PoolGold, gem ? -PoolGem : 0) };
             foreach (int[] b in bonus)
             {
                 result.Byte((byte)b[0]).Int32(b[1]).Int32(b[2]);
+                replies.AddRange(Give(r, b[1], b[2]));
             }
-            return new[] { AddGoldGem(r, gem ? 0 : -PoolGold, gem ? -PoolGem : 0), result };
+            replies.Add(result);
+            return replies.ToArray();
+        }
+
+        // What a reward holds, {item, count} pairs: gold (253) onto the top bar, a box into the storage as the storage's
+        // own boxes, any other item into the storage (gotPowerItem at its place: the shop's, else the stuff page, 8); item 0 is none.
+        private Reply[] Give(Request r, params int[] items)
+        {
+            List<Reply> replies = new List<Reply>();
+            for (int i = 0; i < items.Length; i += 2)
+            {
+                int[] price;
+                int position = gItemPrices.TryGetValue(items[i], out price) ? price[2] : 8;
+                if (items[i] == 0)
+                {
+                    continue;
+                }
+                if (items[i] == GoldItem)
+                {
+                    replies.Add(AddGoldGem(r, items[i + 1], 0));
+                }
+                else if (StorageBoxContents.ContainsKey(items[i]))
+                {
+                    for (int n = 0; n < items[i + 1]; n++) replies.Add(StorageGotBox(r, items[i]));
+                }
+                else
+                {
+                    replies.Add(new Reply(StorageId.gotPowerItem).Int32(items[i]).Int32(StoragePut(r, items[i], items[i + 1], position)).Int32(position).Int32(1));
+                }
+            }
+            return replies.ToArray();
+        }
+
+        // The top level among the account's heroes (the shop's account keeps their levels).
+        private int TopHeroLevel(Request r)
+        {
+            int top = 1;
+            foreach (int hero in r.Session.Account.Heroes)
+            {
+                top = Math.Max(top, HeroLevel(r, hero));
+            }
+            return top;
         }
 
         private int HeroCount(Request r)
@@ -299,7 +353,7 @@ namespace GameServer
             return new[]
             {
                 AddGoldGem(r, -gTreasureMapPrices[type - 1], 0),
-                new Reply(RewardsId.buyTreasureMapAck).Int32(0).Int32(type).Int32(gTreasureMapLevels[type - 1]).Int32(TreasureMapWait(type)),
+                new Reply(RewardsId.buyTreasureMapAck).Int32(0).Int32(type).Int32(gTreasureMapLevels[type - 1]).Int32(TreasureMapWait(r, type, 1)),
             };
         }
 
@@ -320,15 +374,19 @@ namespace GameServer
             return new[]
             {
                 AddGoldGem(r, gTreasureMapPrices[type - 1] / 2, 0),
-                new Reply(RewardsId.sellTreasureMapAck).Int32(0).Int32(type).Int32(TreasureMapWait(type)),
+                new Reply(RewardsId.sellTreasureMapAck).Int32(0).Int32(type).Int32(TreasureMapWait(r, type, -1)),
             };
         }
 
-        // The wait before the stock is full again once a map was bought: one map more than the black market's first look
-        // (Rows.TavernShop) counts.
-        private static int TreasureMapWait(int type)
+        // The wait before the stock is full again (the account's, Rows.TavernShop): a map bought adds one map's wait
+        // (one map fewer in stock), a map sold back takes one off.
+        private int TreasureMapWait(Request r, int type, int maps)
         {
-            return 2 * gTreasureMapRefresh[type - 1];
+            TavernShopAccount t = TavernShopOf(r);
+            lock (t)
+            {
+                return t.MapWaits[type - 1] = Math.Max(0, t.MapWaits[type - 1] + maps * gTreasureMapWaits[type - 1]);
+            }
         }
 
         private static Reply[] RewardsJoin(Reply[] a, Reply[] b)
@@ -481,27 +539,28 @@ namespace GameServer
             }
         }
 
-        // getEntrustBonus -> the new gold, then getEntrustBonusAck(result, the next entrust) when the entrust is complete
+        // getEntrustBonus -> the new gold, the item, the experience (the selected hero's), then getEntrustBonusAck(result,
+        // the next entrust) when the entrust is complete
         private Reply[] EntrustBonus(Request r)
         {
             RewardsAccount a = RewardsOf(r);
-            int gold;
+            int[] e;
             int next;
             lock (a)
             {
-                int[] e;
                 if (a.EntrustState != 2 || !gEntrusts.TryGetValue(a.EntrustID, out e))
                 {
                     return new[] { new Reply(RewardsId.getEntrustBonusAck).Int32(1).Int32(a.EntrustID) };
                 }
-                gold = e[1];
                 a.EntrustsDone++;
                 a.EntrustID = a.EntrustID % gEntrusts.Count + 1;
                 a.EntrustCount = 0;
                 a.EntrustState = 0;
                 next = a.EntrustID;
             }
-            return new[] { AddGoldGem(r, gold, 0), new Reply(RewardsId.getEntrustBonusAck).Int32(0).Int32(next) };
+            int level, had;
+            Reply exp = HeroExp(r, SelectedHero(r.Session.Account), gEntrustExps[e[2] - 1] * TopHeroLevel(r), out level, out had);
+            return RewardsJoin(Give(r, GoldItem, e[1], e[3], e[4]), new[] { exp, new Reply(RewardsId.getEntrustBonusAck).Int32(0).Int32(next) });
         }
     }
 }

@@ -35,6 +35,7 @@ namespace GameServer
         // What gifts hold: a friend's gift of each kind (the items the friend list's gift buttons show,
         // ClickHandselGift.GiftType 1 and 2), the new player's reward in the mail (gold, item 253).
         public const int FriendGift1 = 1314, FriendGift2 = 1312, GoldItem = 253, WelcomeGold = 1000;
+        public const int GuildGold = 1000;   // what creating a guild costs (UIGuildUpdate: "Costs 1000 gold.")
 
         // AddFriendAck results: 0 request sent, 1 no such player, 2 already friends.
         public const byte AddFriendAdded = 0, AddFriendNoPlayer = 1, AddFriendAlready = 2;
@@ -236,7 +237,7 @@ namespace GameServer
                 {
                     return new[] { new Reply(Social.createGuildAck).Byte(1) };   // the name is taken
                 }
-                return new[] { GuildInfo(new Reply(Social.sendGuildInfo), g), new Reply(Social.createGuildAck).Byte(0) };
+                return new[] { AddGoldGem(r, -GuildGold, 0), GuildInfo(new Reply(Social.sendGuildInfo), g), new Reply(Social.createGuildAck).Byte(0) };
             });
             Game[Social.applyJoinGuild_Req] = r => Mine(r, (me, s) =>
             {

@@ -277,7 +277,7 @@ namespace GameServer
             return AddMoney(r, gold, 0, new Reply(StorageId.equipDeAck).Int32(0).Int32(equip).Int32s().Int32(0).Int32(gold).Int32(0));
         }
 
-        // What selling a player equip gives: the sell price of its config (a storage equip or a hero's weapon).
+        // What selling a player equip gives: the sell price of its config (a storage equip, a hero's weapon or the runes' weapon).
         private int StorageEquipPrice(Request r, int playerEquipID)
         {
             StorageData data = StorageOf(r);
@@ -287,7 +287,7 @@ namespace GameServer
                 if (!data.Equips.TryGetValue(playerEquipID, out cfg))
                 {
                     int i = r.Session.Account.EquipIDs.IndexOf(playerEquipID);
-                    cfg = i < 0 ? 0 : r.Session.Account.EquipCfgs[i];
+                    cfg = i >= 0 ? r.Session.Account.EquipCfgs[i] : PetRuneOf(r).WeaponID == playerEquipID ? PetRuneOf(r).WeaponCfg : 0;
                 }
             }
             StorageSellPrices.TryGetValue(cfg, out price);

@@ -58,6 +58,7 @@ namespace GameServer
             public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
             public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
             public readonly int[] StockBuys = new int[3];                                   // treasure map type - 1 -> stock bought
+            public readonly int[] MapWaits = (int[])gTreasureMapWaits.Clone();              // its wait till the stock is full (one map's at first)
         }
 
         public readonly Dictionary<long, TavernShopAccount> TavernShopAccounts = new Dictionary<long, TavernShopAccount>();
@@ -237,7 +238,7 @@ namespace GameServer
 
         // Black market stock: buyStockAdd(mapType) -> the new gems, then buyStockAddAck(result 0, mapType). A buy costs the
         // gems the client shows (PlayerTreasureMap.getBuyStockPrice: the type's price, half again for each buy before) and
-        // takes one map's wait off the type's time (askForRemainTime).
+        // takes one map's wait off the type's time (askForRemainTime; a map bought adds one, Rows.Rewards.cs).
         const short BuyStockAddId = 200, BuyStockAddAckId = 326;
         static readonly int[] gStockPrices = { 21, 64, 128 };
 
@@ -258,6 +259,7 @@ namespace GameServer
             {
                 a.Gem -= (int)Math.Round(gStockPrices[type - 1] * Math.Pow(1.5, a.StockBuys[type - 1]));
                 a.StockBuys[type - 1]++;
+                a.MapWaits[type - 1] = Math.Max(0, a.MapWaits[type - 1] - gTreasureMapWaits[type - 1]);
                 return new[] { GoldGem(a), new Reply(BuyStockAddAckId).Byte(0).Int32(type) };
             }
         }
@@ -269,7 +271,7 @@ namespace GameServer
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    waits[i] = Math.Max(0, gTreasureMapWaits[i] * (1 - a.StockBuys[i]));
+                    waits[i] = a.MapWaits[i];
                 }
             }
             return waits;

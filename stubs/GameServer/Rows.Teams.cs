@@ -375,7 +375,9 @@ namespace GameServer
         }
 
         // Collect of the last loot in a gate's battle (Rows.Battle.cs): the gate is won, and instead of a level's EndBattle
-        // the team hears sendMGTeamFightingVictory(team, MGVictoryData[]: userID, damage, item won, bkp) (null: no gate battle)
+        // the team hears sendMGTeamFightingVictory(team, MGVictoryData[]: userID, damage, item won, count) (null: no gate
+        // battle). The player gets the gold picked up and the gate map's boss bonus (map.csv), and its damage is what its
+        // skills dealt in the battle.
         private Reply[] MgVictory(Request r, Reply collect)
         {
             Account a = TeamsAccount(r);
@@ -385,13 +387,24 @@ namespace GameServer
                 return null;
             }
             d.Battle = 0;
+            BattleState b = Battle(r.Session);
+            int damage = 0;
+            for (int i = 0; i < b.Hits; i++)
+            {
+                damage += b.Script.Hits[i][0];
+            }
+            int[] prize;
+            if (!gMapBossBonus.TryGetValue(d.GateMap, out prize))
+            {
+                prize = new int[2];   // map.csv's 0_0: none
+            }
             Reply victory = new Reply(TeamIds.sendMGTeamFightingVictory).Int32(d.GateTeam).Int16((short)(d.BobInGate ? 2 : 1))
-                .Int64(a.UserID).Int32(100).Int32(0).Int32(0);
+                .Int64(a.UserID).Int32(damage).Int32(prize[0]).Int32(prize[1]);
             if (d.BobInGate)
             {
-                victory.Int64(BobID).Int32(0).Int32(0).Int32(0);
+                victory.Int64(BobID).Int32(0).Int32(prize[0]).Int32(prize[1]);
             }
-            return new[] { collect, victory };
+            return RewardsJoin(RewardsJoin(new[] { collect, AddGoldGem(r, BattleGold, 0) }, Give(r, prize)), new[] { victory });
         }
 
         // ---- arena and championship ----

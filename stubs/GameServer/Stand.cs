@@ -343,7 +343,8 @@ namespace GameServer
         public readonly List<int> EquipIDs = new List<int>();      // player equip ids (one weapon per hero)
         public readonly List<int> EquipCfgs = new List<int>();     // their config ids
         public int LootSlots = 20, PetSlots = 10;                  // storage and pet slots (LoginAck), more when bought
-        public int Exp;                                             // the experience won in battles on the hero's level (Rows.Battle.cs)
+        public readonly Dictionary<int, int> Exps = new Dictionary<int, int>();   // hero id -> experience on its level (Rows.Battle.cs)
+        public int Hero;                                            // the hero selected (0: the first)
 
         public int AddHero(int heroID)
         {

@@ -133,6 +133,7 @@ public class ArmorTalentTests
 	const string Account = "RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem";
 	const string DealBox = "AccountUIDealBox/Anchor-Center/offset/AccountUIDealBox/Anchor-Center/offset/DealBoxItem";
 	const string PlayerInfo = "RootOfAllUI/PanelAccount/PanelFrame/Anchor-Center/offset/AccountPlayerInfo";
+	const string LvlUp = "RootOfAllUI/MsgPanel/Anchor-Center/offset/AccountLvlUp";
 
 	// A won battle (the world map's first level, its monster killed with the first skill) opens the account screen.
 	static void WinFirstBattle(GameHarness game)
@@ -142,6 +143,7 @@ public class ArmorTalentTests
 		string map = "RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Center/offset/MapDetail/DragPanel/Items/MapZones/mapPoint/SubMap01";
 		Assert.True(game.WaitFor(() => game.Shown(map)));
 		game.Click(map + "/MapIcon/MapIcon");
+		Assert.Equal("100", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem/VictoryValue"));
 		game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem/BtnBattle");
 		Assert.True(game.WaitFor(() => Client.FindObj(GameServer.Stand.BattleMonsterID) != null && game.Shown(skill)));
 		ActorDB monster = Client.FindObj(GameServer.Stand.BattleMonsterID).GetComponent<ActorDB>();
@@ -155,6 +157,13 @@ public class ArmorTalentTests
 		Assert.False(game.Shown("RootOfAllUI/AccountsSystem"));
 	}
 
+	// The first win fills level 1's bar: the level-up box comes first; a tap closes it once its 4 seconds are over.
+	static void CloseLevelUp(GameHarness game)
+	{
+		Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));
+		Assert.True(game.WaitFor(() => { if (game.Shown(LvlUp)) game.Click(LvlUp); return !game.Shown(LvlUp); }, 8));
+	}
+
 	[Fact]
 	public void TheAccountScreenOpensAWonBoxAndShowsThePlayer()
 	{
@@ -162,6 +171,7 @@ public class ArmorTalentTests
 		{
 			game.LoginAsGuest();
 			WinFirstBattle(game);
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnEquip")));
 			game.Click(DealBox + "/BtnEquip");
 			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(5, true) != null));
@@ -170,7 +180,7 @@ public class ArmorTalentTests
 			Assert.False(game.Shown(DealBox));
 
 			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
-			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			Assert.Equal("2", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
 			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
 			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
 			game.Click(PlayerInfo + "/BtnClose");
@@ -229,6 +239,7 @@ public class ArmorTalentTests
 		{
 			game.LoginAsGuest();
 			WinFirstBattle(game);
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnKeep")));
 			game.Click(DealBox + "/BtnKeep");
 			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true) != null));
@@ -244,18 +255,39 @@ public class ArmorTalentTests
 		}
 	}
 
-	// The account keeps its experience: the first win fills 80 of the level's 100, the second passes the bar and the
-	// account screen shows the level-up (the hero's level 2) before it offers the won box.
+	// Job 18: a won level gives the "Victory bonus" its battle box showed (map.csv: 100 for 1-1) to the hero who entered
+	// it (the Archer, bought and so selected): it fills level 1's bar (100), and the account screen shows the level-up
+	// (level 2) before it offers the won box; the Warrior keeps level 1. A second win's 100 are kept on level 2's 400.
 	[Fact]
-	public void ASecondWinLevelsTheAccountUp()
+	public void AWinGivesTheLevelsVictoryBonusToTheHeroWhoEnteredIt()
 	{
 		using (GameHarness game = new GameHarness())
 		{
-			string lvlUp = "RootOfAllUI/MsgPanel/Anchor-Center/offset/AccountLvlUp";
 			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			Assert.Equal(2, Client.getSelectedHeroID());
+			game.Frames(30);
+
 			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));
+			Assert.Equal("2", game.Label(LvlUp + "/Level"));
+			Assert.Equal("Lv.2", game.Label(Account + "/PlayerGrid/AccountPlayer1/ExpItem/Level"));
+			Assert.False(game.Shown(DealBox));
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
-			Assert.False(game.Shown(lvlUp));
+			PlayerHero archer = PlayerHeroManager.Instance().getHero(2);
+			Assert.Equal(2, archer.level);
+			Assert.Equal(1, PlayerHeroManager.Instance().getHero(1).level);
 			game.Click(DealBox + "/BtnAbandon");
 			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
 			game.Click(Account + "/BtnClose");
@@ -264,14 +296,14 @@ public class ArmorTalentTests
 			game.Frames(30);
 
 			WinFirstBattle(game);
-			Assert.True(game.WaitFor(() => game.Shown(lvlUp), 10));
-			Assert.Equal("2", game.Label(lvlUp + "/Level"));
-			Assert.Equal("Lv.2", game.Label(Account + "/PlayerGrid/AccountPlayer1/ExpItem/Level"));
-			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
-			Assert.False(game.Shown(DealBox));
-			// a tap closes it once its 4 seconds are over; then the won box is offered
-			Assert.True(game.WaitFor(() => { if (game.Shown(lvlUp)) game.Click(lvlUp); return !game.Shown(lvlUp); }, 8));
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
+			Assert.False(game.Shown(LvlUp));
+			game.Click(DealBox + "/BtnAbandon");
+			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
+			game.Click(Account + "/BtnClose");
+			Assert.True(game.WaitFor(() => archer.exp == 100));
+			Assert.Equal(2, archer.level);
+			Assert.Equal(400, archer.maxExp);
 			NoErrors(game);
 		}
 	}

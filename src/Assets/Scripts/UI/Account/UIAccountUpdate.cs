@@ -186,7 +186,7 @@ public class UIAccountUpdate : MonoBehaviour {
         GameObject objExp = GameObject.Find("ExpItem/Exp");
 
         gExp = gExp + val;
-        if (gExp > 100)
+        if (gExp >= 100)
         {
             gExp -= 100;
             gWinDatas[id].lvl++;

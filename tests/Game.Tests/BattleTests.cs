@@ -57,6 +57,12 @@ public class BattleTests
 			Assert.False(game.Shown(MapPoints + "/SubMap02/Lock"));
 			Assert.True(game.Shown(MapPoints + "/SubMap03/Lock"));
 
+			// the chapter's bonus before its last level (1-3) is done: refused, nothing given
+			game.Click("RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-TopLeft/offset/MapBonus");
+			Assert.Contains("game:getMapBonus", game.Seen());
+			Assert.Equal(5, Config.PlayerItemManager.getPlayerItemCount(32));
+			Assert.False(Config.PlayerHeroManager.Instance().getHero(1).isGotBonus(1));
+
 			// beyond the hero's map progress (2) a level doesn't open
 			game.Click(MapPoints + "/SubMap03/MapIcon/MapIcon");
 			Assert.False(game.Shown(BattleItem));
@@ -142,8 +148,10 @@ public class BattleTests
 			Assert.True(game.WaitFor(() => game.Shown(HudCenter + "/DeathUI(Clone)")));
 			Assert.False(Client.s_self.GetComponent<ActorDB>().IsAlive);
 
+			Assert.Equal("10", game.Label(HudCenter + "/DeathUI(Clone)/RevivePart/offset/ButtonRevive/Label"));
 			game.Click(HudCenter + "/DeathUI(Clone)/RevivePart/offset/ButtonRevive");
 			Assert.True(game.WaitFor(() => !game.Shown(HudCenter + "/DeathUI(Clone)")));
+			Assert.Equal(90, Client.getPlayerInfo().gem);
 			Assert.True(Client.s_self.GetComponent<ActorDB>().IsAlive);
 			Assert.Equal(1f, Slider(game, PlayerState + "/PlayerHP"));
 
@@ -155,7 +163,8 @@ public class BattleTests
 	}
 
 	// The bonus of a finished map (map 1, at map progress 6), from the server's list after login: the entrust panel's
-	// map page shows the items the bonus holds for the player's hero (items 1 and 2 for heroes 1-2), its button takes it.
+	// map page shows the items the bonus holds for the player's hero (items 1 and 2 for heroes 1-2), its button takes it:
+	// they reach the storage (5 and 5 held before); a second tap before the answer is refused.
 	[Fact]
 	public void AFinishedMapsBonusShowsTheHerosItemsAndIsTaken()
 	{
@@ -172,8 +181,12 @@ public class BattleTests
 			Assert.Equal("x6", game.Label(page + "/BonusItem2/Count"));
 			Assert.True(game.Shown(panel + "/LeftItem/Checkbox1/Award"));
 
+			UICamera.Tap(game.Find(page + "/Btns/BtnGotBonus"));
 			game.Click(page + "/Btns/BtnGotBonus");
+			Assert.Equal(2, Requests(game, "getMapBonus"));
 			Assert.True(game.WaitFor(() => !game.Shown(panel + "/LeftItem/Checkbox1/Award")));
+			Assert.Equal(10, Config.PlayerItemManager.getPlayerItemCount(32));
+			Assert.Equal(11, Config.PlayerItemManager.getPlayerItemCount(33));
 			Assert.Equal("Bonus received!", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
 			Assert.True(Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).isGotBonus(1));
 			Assert.Empty(game.Errors);

@@ -133,7 +133,8 @@ public class RewardsTests
 		}
 	}
 
-	// Job 20: the login bonus, the online bonus after five minutes on line, the daily mystery box and the level gift.
+	// Job 20: the login bonus, the online bonus after five minutes on line (an item box), the daily mystery box (the day's
+	// gold once: a second tap pays nothing) and the level gift (5 health potions and 1000 gold).
 	[Fact]
 	public void LoginOnlineDailyAndLevelBonusesAreTaken()
 	{
@@ -157,11 +158,16 @@ public class RewardsTests
 			game.Click(online + "/BtnGot");
 			Assert.True(game.WaitFor(() => game.Shown(online + "/GotIcon")));
 			Assert.False(game.Shown(online + "/BtnGot"));
+			Assert.NotNull(PlayerEquipManager.Instance().getPlayerEquipByItemID(21, true));
 
 			game.Click(ChargeLeft + "/Checkbox03");
 			game.Click(ChargePages + "3/DailyLogin/DailyMysteryGrid/BtnLottery");
 			Assert.True(game.WaitFor(() => game.Label(Note) == "Daily gold +300"));
 			Assert.False(Client.getDailyBonus());
+			Assert.Equal(2300, Client.getPlayerInfo().money);
+			game.Click(ChargePages + "3/DailyLogin/DailyMysteryGrid/BtnLottery");
+			Assert.True(game.WaitFor(() => game.Seen().FindAll(x => x == "game:BonusLottery").Count == 2));
+			game.Frames(10);
 			Assert.Equal(2300, Client.getPlayerInfo().money);
 
 			game.Click(ChargeLeft + "/Checkbox05");
@@ -171,6 +177,7 @@ public class RewardsTests
 			Assert.True(game.WaitFor(() => game.Shown(gift + "/Obtained")));
 			Assert.Equal("Level 5 gift received!", game.Label(Note));
 			Assert.Equal(3300, Client.getPlayerInfo().money);
+			Assert.Equal(5, PlayerItemManager.getPlayerItemCount(30));
 			game.Click(Charge + "/BtnClose");
 			game.Frames(1);
 			Assert.False(game.Shown(Charge));
@@ -225,7 +232,7 @@ public class RewardsTests
 		}
 	}
 
-	// Job 20: at the town's fountain the pool gamble takes gold and shows the prize; short of gems it says so.
+	// Job 20: at the town's fountain the pool gamble takes gold and gives the prize it shows; short of gems it says so.
 	[Fact]
 	public void PoolGambleTakesGoldAndShowsThePrize()
 	{
@@ -247,6 +254,7 @@ public class RewardsTests
 			game.Click(Boxes + "/MessageBox/BtnConfirm");
 			Assert.True(game.WaitFor(() => game.Shown(pool + "/BuyAfter/one")));
 			Assert.Equal("[ffffff]Health Potion[-] x 3", game.Label(pool + "/BuyAfter/one/Item/Tex_des"));
+			Assert.Equal(3, PlayerItemManager.getPlayerItemCount(30));
 			Assert.Equal("98200", game.Label(pool + "/Moneys/Label_Money"));
 			game.Click(pool + "/BuyAfter/BtnBack");
 			Assert.True(game.Shown(pool + "/BuyBefor"));
@@ -258,7 +266,8 @@ public class RewardsTests
 		}
 	}
 
-	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken; then the offline experience.
+	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken (500 gold, 2 iron ores and the exp it
+	// shows: level.csv's 50 a level at 16); then the offline experience (300 a level): both go to the hero.
 	[Fact]
 	public void EntrustIsAcceptedAndRewardedAndOfflineExperienceTaken()
 	{
@@ -289,6 +298,10 @@ public class RewardsTests
 			Assert.True(game.WaitFor(() => EntrustSysMgr.playerEntrust.entrustID == 2));
 			Assert.Equal("0/20", game.Label(page + "/Process"));
 			Assert.Equal("1500", game.Label(GameHarness.TopBar + "/Gold"));
+			Assert.Equal(12, PlayerItemManager.getPlayerItemCount(40));
+			PlayerHero hero = PlayerHeroManager.Instance().getHero(1);
+			Assert.Equal(800, hero.exp);
+			Assert.EndsWith("[ffffff]Exp[-]x800", game.Label(Note));
 
 			game.Click(panel + "/LeftItem/Checkbox3");
 			string offline = panel + "/RightItem/RightPage5/Items";
@@ -296,6 +309,8 @@ public class RewardsTests
 			Assert.Equal(exp.ToString(), game.Label(offline + "/ExpectedAward"));
 			game.Click(offline + "/BtnGet");
 			Assert.True(game.WaitFor(() => game.Label(Note) == "You got " + exp + "! exp"));
+			Assert.Equal(800 + exp, hero.exp);
+			Assert.Equal(16, hero.level);
 			Assert.Equal("23 : 0 : 0", game.Label(offline + "/RestTime"));
 			NoErrors(game);
 		}

@@ -154,10 +154,12 @@ public class SocialTests
 			Assert.Contains(Me(), knights.Applicants);
 
 			game.Click(GuildTabs + "/Page4");
+			Assert.Equal("Costs 1000 gold.", game.Label(GuildPages + "/PageItem4/GoldAlert"));
 			game.Type(GuildPages + "/PageItem4/NameInput", "Wolves");
 			game.Click(GuildPages + "/PageItem4/BtnCreate");
 			string members = GuildPages + "/PageItem1/MemberPanel/DragPanel/MemberGrid";
 			Assert.True(game.WaitFor(() => game.Shown(members + "/Member01")));
+			Assert.Equal(0, Message.Client.getPlayerInfo().money);
 			Assert.Equal("Wolves", game.Label(GuildPages + "/PageItem1/Name"));
 			Assert.Equal("Leader", game.Label(members + "/Member01/Job"));
 

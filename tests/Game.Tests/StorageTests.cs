@@ -245,7 +245,8 @@ public class StorageTests
 
 	const string Money = Panel + "/PanelFrame/Anchor-Center/offset/Money";
 
-	// Job 2: an equip sold, one decomposed and materials sold pay the gold the screen showed (100, 240, 3 x 12).
+	// Job 2: an equip sold, one decomposed and materials sold pay the gold the screen showed (100, 240, 3 x 12); so does
+	// the Battle Axe with rune holes (the runes' weapon) when destroyed (240).
 	[Fact]
 	public void SalesAndDecomposingPayTheShownGold()
 	{
@@ -262,6 +263,11 @@ public class StorageTests
 			game.Click(Confirm);
 			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1340"), "decomposing not paid");
 			Assert.Equal("x240", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
+			game.Click(Slot(901));
+			game.Click(Detail + "1/BtnDestroy");
+			game.Click(Confirm);
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1580"), "the rune weapon not paid");
+			Assert.Equal("x240", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
 
 			game.Click(Pages + "4");
 			game.Click(Slot(42));
@@ -270,7 +276,7 @@ public class StorageTests
 			game.Click(Boxes + "BatchSellBox/Items/BtnAdd");
 			Assert.Equal("36", game.Label(Boxes + "BatchSellBox/Items/CurrencyItems/Label"));
 			game.Click(Boxes + "BatchSellBox/Items/BtnConfirm");
-			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1376"), "materials not paid");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gold") == "1616"), "materials not paid");
 			Assert.Empty(game.Errors);
 		}
 	}

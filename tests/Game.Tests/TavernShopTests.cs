@@ -248,7 +248,7 @@ public class TavernShopTests
 	}
 
 	// Job 4: the black market's stock button (hero level 16) asks for a map more: the stock shown grows and the gems
-	// go down by the price the confirm box shows.
+	// go down by the price the confirm box shows; a map bought then takes one from the full stock.
 	[Fact]
 	public void BlackMarketStockIsBoughtForGems()
 	{
@@ -269,6 +269,10 @@ public class TavernShopTests
 			Assert.Contains("game:buyStockAdd", game.Seen());
 			Assert.Equal("1/3", game.Label(map1 + "/BtnStockAdd/BuyState"));
 			Assert.Equal("79", game.Label(market + "/PanelFrame/Anchor-Center/offset/Money/Gem"));
+
+			game.Click(map1 + "/BtnBuy");
+			Assert.True(game.WaitFor(() => PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(1).mapID == 3));
+			Assert.Equal("2/3", game.Label(map1 + "/LabelStockValue"));
 			NoErrors(game);
 		}
 	}

@@ -349,6 +349,11 @@ public class TeamsTests
 			WaitFor(game, () => game.Shown(victory + "Member2"), "no gate victory");
 			Assert.Equal(Net.disName, game.Label(victory + "Member1/Name"));
 			Assert.Equal("100", game.Label(victory + "Member1/Damage"));
+			// the gate map's prize (map.csv's bossBonus: an equipment box) reaches the storage, the gold picked up the top bar
+			Assert.Equal(StorageItemCfg.Instance().getStorageItem(20).GetName(), game.Label(victory + "Member1/Item/Name"));
+			Assert.Equal("x1", game.Label(victory + "Member1/Bkp"));
+			Assert.NotNull(PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true));
+			Assert.Equal(1000 + GameServer.Stand.BattleGold, Client.getPlayerInfo().money);
 			Assert.Equal("Bob", game.Label(victory + "Member2/Name"));
 			Assert.Equal(teamID, Client.getPlayerInfo().teamID);
 			NoErrors(game);

@@ -130,6 +130,48 @@ public class ArmorTalentTests
 		}
 	}
 
+	// Job 8: training the potential of a hero at level 10 or more and 5 below the top hero (the Archer at 11, the Warrior
+	// at 21) takes a training book and gives the hero a quarter of its level's exp ("Training done: +25%": 3025 of 12100).
+	[Fact]
+	public void TrainingThePotentialGivesTheHeroAQuarterOfItsLevel()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(21);
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 101000));
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.Frames(30);   // the town's player model, now the Archer's, starts
+			game.RaiseHero(11);
+
+			game.Click(GameHarness.TopBar + "/BtnPotential");
+			string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/PanelPotential";
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			string cell = panel + "/RightItem/page2/dragPos/DragPanel/Pos/Cell2";
+			Assert.Equal("Exp:0", game.Label(cell + "/ExpBar/PotenNum"));
+			game.Click(cell + "/TrainBtn");
+			PlayerHero archer = PlayerHeroManager.Instance().getHero(2);
+			Assert.True(game.WaitFor(() => archer.exp == 3025));
+			Assert.Equal("Training done: +25%", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
+			Assert.Equal(12100, archer.maxExp);
+			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(3204));
+			game.Frames(90);
+			Assert.Equal("Exp:3025", game.Label(cell + "/ExpBar/PotenNum"));
+			Assert.Equal(0.25f, game.Find(cell + "/ExpBar").GetComponent<UISlider>().sliderValue, 3);
+			NoErrors(game);
+		}
+	}
+
 	const string Account = "RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem";
 	const string DealBox = "AccountUIDealBox/Anchor-Center/offset/AccountUIDealBox/Anchor-Center/offset/DealBoxItem";
 	const string PlayerInfo = "RootOfAllUI/PanelAccount/PanelFrame/Anchor-Center/offset/AccountPlayerInfo";
@@ -276,7 +318,7 @@ public class ArmorTalentTests
 			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
 			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
 			Assert.Equal(2, Client.getSelectedHeroID());
-			game.Frames(30);
+			game.Frames(30);   // the town's player model, now the Archer's, starts
 
 			WinFirstBattle(game);
 			Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));

@@ -164,14 +164,14 @@ namespace GameServer
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
         // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress
-        // and the levels the heroes reached (Rows.TavernShop.cs)
+        // and the levels and experience the heroes reached (Rows.TavernShop.cs, Rows.Battle.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
             int[] ones = new int[n];
             int[] zeros = new int[n];
             int[] progress = new int[n];
-            int[] levels = new int[n];
+            int[] levels = new int[n], exps = new int[n], bars = new int[n];
             TavernShopAccount kept;
             lock (TavernShopAccounts)
             {
@@ -190,9 +190,11 @@ namespace GameServer
                     }
                 }
                 levels[i] = Math.Max(level, 1);
+                a.Exps.TryGetValue(a.Heroes[i], out exps[i]);
+                bars[i] = LevelExp(levels[i]);
             }
             int[] weapons = a.EquipIDs.GetRange(0, n).ToArray();
-            return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(zeros).Int32s(ones)
+            return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(exps).Int32s(bars)
                 .Int32s(zeros).Int32s(weapons).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(ones).Int32s(zeros);

@@ -398,8 +398,8 @@ namespace GameServer
             return all;
         }
 
-        // requestTreasureBonus(mapType) -> the new gold and gems, then requestTreasureBonusAck(result, mapType, gold, gems,
-        // item type, item, count) when the map's treasure was found
+        // requestTreasureBonus(mapType) -> the new gold and gems, the item, then requestTreasureBonusAck(result, mapType,
+        // gold, gems, item type, item, count) when the map's treasure was found
         private Reply[] TreasureBonus(Request r)
         {
             int type = r.Int32();
@@ -414,11 +414,10 @@ namespace GameServer
                 a.Treasures[type - 1] = false;
             }
             int[] t = gTreasures[type - 1];
-            return new[]
+            return RewardsJoin(new[] { AddGoldGem(r, t[0], t[1]) }, RewardsJoin(Give(r, t[2], t[3]), new[]
             {
-                AddGoldGem(r, t[0], t[1]),
                 new Reply(RewardsId.requestTreasureBonusAck).Int32(0).Int32(type).Int32(t[0]).Int32(t[1]).Int32(1).Int32(t[2]).Int32(t[3]),
-            };
+            }));
         }
 
         // The treasure of the account's map of this type is found (the game server learns it in the map's battle): kept,

@@ -67,6 +67,8 @@ public class RewardsTests
 			Assert.True(game.WaitFor(() => game.Shown(treasure)));
 			Assert.Equal("Treasure found!", game.Label(treasure + "/Title"));
 			Assert.Equal("Gold x 1000", game.Label(treasure + "/BonusGrid/Bonus1/Count"));
+			Assert.Equal("[ffffff]Health Potion[-] x 2", game.Label(treasure + "/BonusGrid/Bonus3/Count"));
+			Assert.Equal(2, PlayerItemManager.getPlayerItemCount(30));
 			game.Click(treasure + "/BtnOK");
 			game.Frames(1);
 			Assert.False(game.Shown(treasure));
@@ -267,7 +269,8 @@ public class RewardsTests
 	}
 
 	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken (500 gold, 2 iron ores and the exp it
-	// shows: level.csv's 50 a level at 16); then the offline experience (300 a level): both go to the hero.
+	// shows: level.csv's 50 a level at 16); then the offline experience (300 a level): both go to the hero, who has them
+	// at the next login too.
 	[Fact]
 	public void EntrustIsAcceptedAndRewardedAndOfflineExperienceTaken()
 	{
@@ -313,6 +316,11 @@ public class RewardsTests
 			Assert.Equal(16, hero.level);
 			Assert.Equal("23 : 0 : 0", game.Label(offline + "/RestTime"));
 			NoErrors(game);
+			game.Restart();
+			game.LoginAsGuest();
+			hero = PlayerHeroManager.Instance().getHero(1);
+			Assert.Equal(800 + exp, hero.exp);
+			Assert.Equal(LevelMgr.Instance().GetLevelCfg(16).exp, hero.maxExp);
 		}
 	}
 

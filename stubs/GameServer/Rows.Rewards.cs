@@ -29,7 +29,7 @@ namespace GameServer
         // price in gold (sold for half), what its treasure holds {gold, gems, item, count} and the wait before the next map
         // (seconds). Achievements a new account has {id, value, step reached, step taken}. Gift codes: code -> {gold, gems}.
         // Entrusts (data/entrust.csv): id -> {target count, gold, type, item, count}. The pool's costs and prizes {type, id,
-        // count}. The levels with a gift (data/levelGifts.csv). The online bonuses' packages (data/onlineBonus.csv). The
+        // count}. The levels' gifts {item, count, ...} (data/levelGifts.csv). The online bonuses' packages (data/onlineBonus.csv). The
         // offline experience's wait after taking it (Client.OfflineEntrust_CycleTime) and the time-limited bonus windows'
         // times left (seconds).
         static readonly int[] gTreasureMapLevels = { 3, 5, 7 };
@@ -48,7 +48,6 @@ namespace GameServer
         const int PoolGold = 2800, PoolGem = 300;
         static readonly int[][] gPoolGoldBonus = { new[] { 1, 30, 3 } };
         static readonly int[][] gPoolGemBonus = { new[] { 1, 22, 1 }, new[] { 1, 31, 2 }, new[] { 1, 40, 5 } };
-        static readonly short[] gLevelGifts = { 5, 10, 20 };
         static readonly Dictionary<int, int[]> gLevelGiftItems = new Dictionary<int, int[]>
         {
             { 5, new[] { 30, 5, GoldItem, 1000 } }, { 10, new[] { 22, 2, 20, 1 } }, { 20, new[] { 21, 2, GoldItem, 5000 } },
@@ -224,7 +223,7 @@ namespace GameServer
             RewardsAccount a = RewardsOf(r);
             lock (a)
             {
-                if (Array.IndexOf(gLevelGifts, level) < 0 || a.LevelGifts.Contains(level))
+                if (!gLevelGiftItems.ContainsKey(level) || a.LevelGifts.Contains(level))
                 {
                     return null;
                 }
@@ -277,12 +276,6 @@ namespace GameServer
             List<Reply> replies = new List<Reply>();
             for (int i = 0; i < items.Length; i += 2)
             {
-                int[] price;
-                int position = gItemPrices.TryGetValue(items[i], out price) ? price[2] : 8;
-                if (items[i] == 0)
-                {
-                    continue;
-                }
                 if (items[i] == GoldItem)
                 {
                     replies.Add(AddGoldGem(r, items[i + 1], 0));
@@ -291,8 +284,10 @@ namespace GameServer
                 {
                     for (int n = 0; n < items[i + 1]; n++) replies.Add(StorageGotBox(r, items[i]));
                 }
-                else
+                else if (items[i] != 0)
                 {
+                    int[] price;
+                    int position = gItemPrices.TryGetValue(items[i], out price) ? price[2] : 8;
                     replies.Add(new Reply(StorageId.gotPowerItem).Int32(items[i]).Int32(StoragePut(r, items[i], items[i + 1], position)).Int32(position).Int32(1));
                 }
             }

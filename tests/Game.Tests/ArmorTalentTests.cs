@@ -135,9 +135,52 @@ public class ArmorTalentTests
 		}
 	}
 
+	// Job 8: training the potential of a hero at level 10 or more and 5 below the top hero (the Archer at 11, the Warrior
+	// at 21) takes a training book and gives the hero a quarter of its level's exp ("Training done: +25%": 3025 of 12100).
+	[Fact]
+	public void TrainingThePotentialGivesTheHeroAQuarterOfItsLevel()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(21);
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 101000));
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.Frames(30);   // the town's player model, now the Archer's, starts
+			game.RaiseHero(11);
+
+			game.Click(GameHarness.TopBar + "/BtnPotential");
+			string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/PanelPotential";
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			string cell = panel + "/RightItem/page2/dragPos/DragPanel/Pos/Cell2";
+			Assert.Equal("Exp:0", game.Label(cell + "/ExpBar/PotenNum"));
+			game.Click(cell + "/TrainBtn");
+			PlayerHero archer = PlayerHeroManager.Instance().getHero(2);
+			Assert.True(game.WaitFor(() => archer.exp == 3025));
+			Assert.Equal("Training done: +25%", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
+			Assert.Equal(12100, archer.maxExp);
+			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(3204));
+			game.Frames(90);
+			Assert.Equal("Exp:3025", game.Label(cell + "/ExpBar/PotenNum"));
+			Assert.Equal(0.25f, game.Find(cell + "/ExpBar").GetComponent<UISlider>().sliderValue, 3);
+			NoErrors(game);
+		}
+	}
+
 	const string Account = "RootOfAllUI/PanelAccount/PanelBack/Anchor-Center/offset/AccountBaseItem";
 	const string DealBox = "AccountUIDealBox/Anchor-Center/offset/AccountUIDealBox/Anchor-Center/offset/DealBoxItem";
 	const string PlayerInfo = "RootOfAllUI/PanelAccount/PanelFrame/Anchor-Center/offset/AccountPlayerInfo";
+	const string LvlUp = "RootOfAllUI/MsgPanel/Anchor-Center/offset/AccountLvlUp";
 
 	// A won battle (the world map's first level, its monster killed with the first skill) opens the account screen.
 	static void WinFirstBattle(GameHarness game)
@@ -147,6 +190,7 @@ public class ArmorTalentTests
 		string map = "RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Center/offset/MapDetail/DragPanel/Items/MapZones/mapPoint/SubMap01";
 		Assert.True(game.WaitFor(() => game.Shown(map)));
 		game.Click(map + "/MapIcon/MapIcon");
+		Assert.Equal("100", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem/VictoryValue"));
 		game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/GoBattle/Anchor-Center/offset/BattleItem/BtnBattle");
 		Assert.True(game.WaitFor(() => Client.FindObj(GameServer.Stand.BattleMonsterID) != null && game.Shown(skill)));
 		ActorDB monster = Client.FindObj(GameServer.Stand.BattleMonsterID).GetComponent<ActorDB>();
@@ -160,6 +204,13 @@ public class ArmorTalentTests
 		Assert.False(game.Shown("RootOfAllUI/AccountsSystem"));
 	}
 
+	// The first win fills level 1's bar: the level-up box comes first; a tap closes it once its 4 seconds are over.
+	static void CloseLevelUp(GameHarness game)
+	{
+		Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));
+		Assert.True(game.WaitFor(() => { if (game.Shown(LvlUp)) game.Click(LvlUp); return !game.Shown(LvlUp); }, 8));
+	}
+
 	[Fact]
 	public void TheAccountScreenOpensAWonBoxAndShowsThePlayer()
 	{
@@ -167,6 +218,7 @@ public class ArmorTalentTests
 		{
 			game.LoginAsGuest();
 			WinFirstBattle(game);
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnEquip")));
 			game.Click(DealBox + "/BtnEquip");
 			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(5, true) != null));
@@ -175,7 +227,7 @@ public class ArmorTalentTests
 			Assert.False(game.Shown(DealBox));
 
 			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
-			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			Assert.Equal("2", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
 			Assert.Equal("Player ID", game.Label(PlayerInfo + "/StateItem/UserIDDesc"));
 			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
 			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
@@ -235,6 +287,7 @@ public class ArmorTalentTests
 		{
 			game.LoginAsGuest();
 			WinFirstBattle(game);
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnKeep")));
 			game.Click(DealBox + "/BtnKeep");
 			Assert.True(game.WaitFor(() => PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true) != null));
@@ -250,18 +303,39 @@ public class ArmorTalentTests
 		}
 	}
 
-	// The account keeps its experience: the first win fills 80 of the level's 100, the second passes the bar and the
-	// account screen shows the level-up (the hero's level 2) before it offers the won box.
+	// Job 18: a won level gives the "Victory bonus" its battle box showed (map.csv: 100 for 1-1) to the hero who entered
+	// it (the Archer, bought and so selected): it fills level 1's bar (100), and the account screen shows the level-up
+	// (level 2) before it offers the won box; the Warrior keeps level 1. A second win's 100 are kept on level 2's 400.
 	[Fact]
-	public void ASecondWinLevelsTheAccountUp()
+	public void AWinGivesTheLevelsVictoryBonusToTheHeroWhoEnteredIt()
 	{
 		using (GameHarness game = new GameHarness())
 		{
-			string lvlUp = "RootOfAllUI/MsgPanel/Anchor-Center/offset/AccountLvlUp";
 			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			game.Click(TavernLeft + "/HeroTable/Hero2");
+			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			Assert.Equal(2, Client.getSelectedHeroID());
+			game.Frames(30);   // the town's player model, now the Archer's, starts
+
 			WinFirstBattle(game);
+			Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));
+			Assert.Equal("2", game.Label(LvlUp + "/Level"));
+			Assert.Equal("Lv.2", game.Label(Account + "/PlayerGrid/AccountPlayer1/ExpItem/Level"));
+			Assert.False(game.Shown(DealBox));
+			CloseLevelUp(game);
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
-			Assert.False(game.Shown(lvlUp));
+			PlayerHero archer = PlayerHeroManager.Instance().getHero(2);
+			Assert.Equal(2, archer.level);
+			Assert.Equal(1, PlayerHeroManager.Instance().getHero(1).level);
 			game.Click(DealBox + "/BtnAbandon");
 			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
 			game.Click(Account + "/BtnClose");
@@ -270,14 +344,14 @@ public class ArmorTalentTests
 			game.Frames(30);
 
 			WinFirstBattle(game);
-			Assert.True(game.WaitFor(() => game.Shown(lvlUp), 10));
-			Assert.Equal("2", game.Label(lvlUp + "/Level"));
-			Assert.Equal("Lv.2", game.Label(Account + "/PlayerGrid/AccountPlayer1/ExpItem/Level"));
-			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
-			Assert.False(game.Shown(DealBox));
-			// a tap closes it once its 4 seconds are over; then the won box is offered
-			Assert.True(game.WaitFor(() => { if (game.Shown(lvlUp)) game.Click(lvlUp); return !game.Shown(lvlUp); }, 8));
 			Assert.True(game.WaitFor(() => game.Shown(DealBox + "/BtnAbandon")));
+			Assert.False(game.Shown(LvlUp));
+			game.Click(DealBox + "/BtnAbandon");
+			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
+			game.Click(Account + "/BtnClose");
+			Assert.True(game.WaitFor(() => archer.exp == 100));
+			Assert.Equal(2, archer.level);
+			Assert.Equal(400, archer.maxExp);
 			NoErrors(game);
 		}
 	}

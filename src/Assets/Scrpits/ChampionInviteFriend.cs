@@ -56,6 +56,7 @@ public class ChampionInviteFriend : MonoBehaviour
                 friendUi.gameObject.SetActive(false);
                 continue;
             }
+            friendUi.gameObject.SetActive(true);
             Transform btn = friendUi.FindChild("BtnInvite");
             OnMessageLong onL = btn.GetComponent<OnMessageLong>();
             onL.id = data.id;

@@ -47,6 +47,12 @@ public class ArmorTalentTests
 			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
 			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
 			OpenArmor(game);
+			Assert.Equal("Gold", game.Find(Armor + "/Money/GoldIcon").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Gem", game.Find(Armor + "/Money/GemIcon").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Armor", game.Label(Right + "/Pages/Page1/Label"));
+			Assert.Equal("Fashion", game.Label(Right + "/Pages/Page2/Label"));
+			Assert.Equal("Ornaments", game.Label(Right + "/Pages/Page3/Label"));
+			Assert.Equal("Upgrade", game.Label(Right + "/PageItem1/BtnUpgrade/Label"));
 
 			game.Click(Right + "/PageItem1/BtnUpgrade");
 			Assert.True(game.WaitFor(() => hero.armorLevel == 2));
@@ -55,9 +61,12 @@ public class ArmorTalentTests
 
 			game.Click(Right + "/Pages/Page3");
 			game.Click(Right + "/PageItem3/DragPanel/GridSlot/Material01");
+			Assert.Equal("Put on", game.Label(Right + "/PageItem3/SelectOrOperBtns/BtnUse/Label"));
 			game.Click(Right + "/PageItem3/SelectOrOperBtns/BtnUse");
 			Assert.True(game.WaitFor(() => hero.GetOrnament(1) == 60));
 			Assert.True(game.Shown(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info"));
+			game.Click(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info");
+			Assert.Equal("Take off", game.Label(Right + "/PageItem3/SelectOrOperBtns/BtnUnUse/Label"));
 
 			// the third fashion takes 10 ore: the upgrade left 8 (and took the 1000 gold), so the gems make up for it and the 5000 gold
 			game.Click(Right + "/Pages/Page2");
@@ -121,6 +130,9 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => game.Shown(page)));
 			game.Frames(2);
 			Assert.Equal("3", game.Label(page + "/ItemNum"));
+			Assert.Equal("Buy", game.Label(page + "/BtnBuy/Label"));
+			Assert.Equal("Buy hero", game.Label(page + "/dragPos/DragPanel/Pos/Cell2/BtnBuyHero/Label"));
+			Assert.Equal("Add", game.Label(page + "/dragPos/DragPanel/Pos/Cell1/AddPotentialBtn/Label"));
 			game.Click(page + "/dragPos/DragPanel/Pos/Cell1/AddPotentialBtn");
 			Assert.True(game.WaitFor(() => PlayerItemManager.Instance().getPlayerItemByID(3203).count == 2));
 			game.Frames(61);
@@ -169,13 +181,18 @@ public class ArmorTalentTests
 			Assert.Equal("Axe1", game.Find(Account + "/PlayerGrid/AccountPlayer1/Treasures/Treasure1/OpenedItem").GetComponent<UISprite>().spriteName);
 			Assert.False(game.Shown(DealBox));
 
+			Assert.Equal("You", game.Label(Account + "/PlayerGrid/AccountPlayer1/Name"));
+			Assert.Equal("Info", game.Label(Account + "/PlayerGrid/AccountPlayer1/BtnInfo/Label"));
 			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
 			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			Assert.Equal("Strength:", game.Label(PlayerInfo + "/StateItem/PlayerFsDesc"));
+			Assert.Equal("Close", game.Label(PlayerInfo + "/BtnClose/Label"));
 			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
 			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
 			game.Click(PlayerInfo + "/BtnClose");
 			Assert.False(game.Shown(PlayerInfo));
 			Assert.True(game.WaitFor(() => game.Shown(Account + "/BtnClose")));
+			Assert.Equal("Close", game.Label(Account + "/BtnClose/Label"));
 			game.Click(Account + "/BtnClose");
 			Assert.False(game.Shown(Account));
 			NoErrors(game);

@@ -20,6 +20,7 @@ public class LoginTests
 			Assert.Equal("1000", game.Label(GameHarness.TopBar + "/Gold"));
 			Assert.Equal("100", game.Label(GameHarness.TopBar + "/Gem"));
 			Assert.Equal("Lv.1", game.Label(GameHarness.TopBar + "/Level"));
+			Assert.Equal("Storage", game.Label(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnShort01/Label"));
 			Assert.Equal("guest" + userID, PlayerPrefs.GetString("name"));
 			Assert.Contains("game:Login", game.Seen());
 
@@ -61,6 +62,8 @@ public class LoginTests
 			Assert.True(game.Shown(choice + "/Anchor-Right/offset/UI_hero2"));
 			Assert.False(game.Shown(choice + "/Anchor-Right/offset/UI_hero1"));
 			Assert.False(game.Shown("scene"));
+			Assert.Equal("Confirm", game.Label(choice + "/Anchor-Bottom/offset/BtnConfirm/Label"));
+			Assert.Equal("Back", game.Label(choice + "/Anchor-Bottom/offset/BtnBack/Label"));
 			game.Click(choice + "/Anchor-Bottom/offset/BtnConfirm");
 			Assert.True(game.WaitFor(() => Client.s_self != null));
 			Assert.Contains("game:InitName", game.Seen());

@@ -125,10 +125,12 @@ public class PetTests
 		using (GameHarness game = OpenPets())
 		{
 			PlayerPet fox = PlayerPetManager.Instance().GetPlayerPet(1001);
+			Assert.Equal("Fight", game.Label(Left + "/DiffPageItem/Page1/BtnFight/Label"));
 			game.Click(Left + "/DiffPageItem/Page1/BtnFight");
 			Assert.True(game.WaitFor(() => fox.isFight == 1), "not in battle");
 			Assert.True(game.Shown(Pets + "/PetSlot01/PetInfo/FlashState/IsFight"));
 			Assert.True(game.Shown(Left + "/DiffPageItem/Page1/BtnBreak"));
+			Assert.Equal("Rest", game.Label(Left + "/DiffPageItem/Page1/BtnBreak/Label"));
 
 			game.Click(Left + "/DiffPageItem/Page1/BtnBreak");
 			Assert.True(game.WaitFor(() => fox.isFight == 0), "still in battle");
@@ -152,6 +154,7 @@ public class PetTests
 			game.Click(Right + "/PageItems/Item1/DragPanel/SlotTable/SlotBtn");
 			// all 86 closed slots cost 66 * 86 / 16 = 354 gems, more than the 100 the player has
 			Assert.Equal("[ff0000]354[-]", game.Label(Options + "/BuySlotObj3/BtnBuySlot/Label"));
+			Assert.Equal("Cancel", game.Label(Options + "/BuySlotObj1/BtnCancel/Label"));
 			game.Click(Options + "/BuySlotObj3/BtnBuySlot");
 			Assert.Equal(StringImport.GetText(218), game.Label(Center + "/TemporaryInfoBox/Label"));
 			Assert.Equal(0, Requests(game, "BuyPetSlot"));
@@ -307,6 +310,7 @@ public class RuneTests
 		{
 			game.Click(MainPages + "/Page3");
 			game.Click(Slots + "/RuneSlot02/Quality");   // the second drawing: good runes from normal ones
+			Assert.Equal("Quick make", game.Label(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake/Label"));
 			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnMake");
 			for (int i = 0; i < 6; i++)
 			{
@@ -335,12 +339,14 @@ public class RuneTests
 		{
 			game.Click(MainPages + "/Page2");
 			game.Click(Slots + "/RuneSlot01/Quality");   // the attack rune
+			Assert.Equal("Lock", game.Label(Left + "/PageItem2/Items/BtnLock/Label"));
 			game.Click(Left + "/PageItem2/Items/BtnLock");
 			game.Click(Center + "/MessageBox/BtnConfirm");
 			PlayerRune attack = PlayerRuneMgr.Instance().GetPlayerRune(2001);
 			Assert.True(game.WaitFor(() => attack.isLock == 1), "not locked");
 			Assert.True(game.Shown(Slots + "/RuneSlot01/Item/IsLock"));
 			Assert.True(game.Shown(Left + "/PageItem2/Items/BtnUnLock"));
+			Assert.Equal("Unlock", game.Label(Left + "/PageItem2/Items/BtnUnLock/Label"));
 
 			game.Click(MainPages + "/Page1");
 			PickAxe(game);
@@ -359,6 +365,8 @@ public class RuneTests
 		{
 			Assert.False(game.Shown(Holes + "/Hole4"));
 			game.Click(Left + "/PageItem1/BtnDestroy");
+			Assert.Equal("Destroy", game.Label(Left + "/PageItem6/BtnDestroy/Label"));
+			Assert.Equal("Cancel", game.Label(Left + "/PageItem6/BtnCancel/Label"));
 			game.Click(Left + "/PageItem6/BtnDestroy");
 			game.Click(Center + "/MessageBox/BtnConfirm");
 

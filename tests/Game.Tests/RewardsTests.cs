@@ -35,6 +35,7 @@ public class RewardsTests
 			game.RaiseHero(15);
 			game.Click(BtnGrid + "/BtnShort07");
 			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnBuy/Label") == "100"));
+			Assert.Equal("Gold", game.Find(map1 + "/BtnBuy/Icon").GetComponent<UISprite>().spriteName);
 			Assert.Equal("2/3", game.Label(map1 + "/LabelStockValue"));
 
 			game.Click(map1 + "/BtnBuy");

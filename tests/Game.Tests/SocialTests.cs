@@ -62,6 +62,7 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Shown(NoFriendTips)), string.Join("\n", game.Errors));
 
 			game.Click(FriendTabs + "/Page3");
+			Assert.False(game.Shown(FriendPage + "/FriendInvite/InvalidDesc"));
 			game.Type(FriendPage + "/FriendInvite/Input", "Bob");
 			game.Click(FriendPage + "/FriendInvite/BtnAdd");
 			Assert.True(game.WaitFor(() => game.Label(Note) == "Friend request sent."));
@@ -78,6 +79,14 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Server.SocialOf(bob.UserID).Mails.Exists(m => m.Type == Stand.MailGift && m.From == Me())));
 
 			game.Click(FriendTabs + "/Page1");
+			game.Click(FriendPage + "/DragItem/GridDouble/Friend01/BaseFrame");
+			game.Click(Center + "/FriendOpBox/BtnGrid/Btn1View");
+			Assert.True(game.WaitFor(() => game.Label(Center + "/AccountPlayerInfo/StateItem/Name") == "Bob"));
+			Assert.Equal("Strength:", game.Label(Center + "/AccountPlayerInfo/StateItem/PlayerFsDesc"));
+			Assert.Equal("Close", game.Label(Center + "/AccountPlayerInfo/BtnClose/Label"));
+			game.Click(Center + "/AccountPlayerInfo/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(Center + "/AccountPlayerInfo"));
 			game.Click(FriendPage + "/DragItem/GridDouble/Friend01/BaseFrame");
 			game.Click(Center + "/FriendOpBox/BtnGrid/Btn3Delete");
 			game.Click(Center + "/MessageBox/BtnConfirm");
@@ -148,6 +157,9 @@ public class SocialTests
 			string found = GuildPages + "/PageItem3/Item1/DragItem/DragPanel/Grid/Guild01";
 			Assert.True(game.WaitFor(() => game.Shown(found)), string.Join("\n", game.Errors));
 			Assert.Equal("Knights", game.Label(found + "/Name"));
+			Assert.Equal("Guilds", game.Label(GuildTabs + "/Page3/Label"));
+			Assert.Equal("Create", game.Label(GuildTabs + "/Page4/Label"));
+			Assert.Equal("Search", game.Label(GuildTabs + "/Page5/Label"));
 			Assert.Equal("Bob", game.Label(found + "/ChairmanName"));
 			game.Click(found + "/ApplyState/BtnApply");
 			Assert.True(game.WaitFor(() => game.Shown(found + "/ApplyState/Applied")));
@@ -160,6 +172,9 @@ public class SocialTests
 			Assert.True(game.WaitFor(() => game.Shown(members + "/Member01")));
 			Assert.Equal("Wolves", game.Label(GuildPages + "/PageItem1/Name"));
 			Assert.Equal("Leader", game.Label(members + "/Member01/Job"));
+			Assert.Equal("My Guild", game.Label(GuildTabs + "/Page1/Label"));
+			Assert.Equal("Manage", game.Label(GuildTabs + "/Page2/Label"));
+			Assert.Equal("Applicants", game.Label(GuildTabs + "/Page6/Label"));
 
 			game.Server.ApplyGuild(ann, game.Server.GuildOf(Me()).Id);
 			Assert.True(game.WaitFor(() => Config.GuildMgr.s_selfGuild.applyMembers.Length == 1));

@@ -92,6 +92,9 @@ public class TavernShopTests
 			OpenTavern(game);
 			string info = Tavern + "/PanelOther/Anchor-Center/offset/BaseItem/RightItem/HeroInformationFrame";
 			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page2");
+			// a fashion not made yet offers to make it (on the armor's fashion page)
+			game.Click(info + "/PageItem2/TavernHeroInfo/Fashions/Fashion3");
+			Assert.Equal("Make", game.Label(TavernLeft + "/HeroBuyItem/BtnMake1/Label"));
 			game.Click(info + "/PageItem2/TavernHeroInfo/Fashions/Fashion2");
 			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(1).curSkin == 2));
 			Assert.Equal("hskin1_2", game.Find(TavernLeft + "/HeroTable/Hero1/Background").GetComponent<UISprite>().spriteName);
@@ -99,6 +102,14 @@ public class TavernShopTests
 			game.Click(TavernLeft + "/HeroBuyItem/HeroLevel/BtnUpLevel");
 			Assert.True(game.WaitFor(() => game.Label(TavernLeft + "/HeroTable/Hero1/Level") == "Lv:6"));
 			Assert.Equal(6, PlayerHeroManager.Instance().getHero(1).level);
+			game.Click(info + "/PageItem2/TavernHeroInfo/Fashions/Fashion3");
+			Assert.Equal("Make", game.Label(TavernLeft + "/HeroBuyItem/BtnMake/Label"));
+
+			// a skill's box shows no empty detail line
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page4");
+			game.Click(info + "/PageItem4/SkillItem1/Quality");
+			Assert.Equal("Slash", game.Label(Boxes + "/InfoBox/Item/Name"));
+			Assert.False(game.Shown(Boxes + "/InfoBox/Item/DetailGrid/Detail1"));
 			NoErrors(game);
 		}
 	}

@@ -114,6 +114,8 @@ public class TeamsTests
 		using (GameHarness game = LogIn())
 		{
 			game.Click(Menu + "BtnShort09");
+			// the arena opens at hero level 15
+			Assert.Equal("LV15", game.Label(Gate + "MGPage1/Item3/BtnUnlockMake/Lvl"));
 			game.Click(Gate + "MGPage1/Item2/Btn");
 			WaitFor(game, () => game.Label(Gate + "MGPage3/TeamItem/TeamLst/DragPanel/Teams/SingleTeam1/LeaderName") == "Alice", "no team list");
 			Assert.Equal("x2", game.Label(Gate + "MGPage3/DescAndCreate/Items/Item1/Count"));
@@ -228,6 +230,7 @@ public class TeamsTests
 			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
 			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
 			Assert.Equal("Carol", game.Label(friend + "Name"));
+			Assert.False(game.Shown(Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend1"));
 			game.Click(friend + "BtnInvite");
 			WaitFor(game, () => game.Shown(friend + "AlreadyInvite"), "not invited");
 			Assert.False(game.Shown(friend + "BtnInvite"));

@@ -359,14 +359,12 @@ namespace GameServer
             return replies.ToArray();
         }
 
-        // runeFuse(playerRuneIDs[6], quality, itemID) -> the fused rune, runeFuseAck(0, playerRuneID, itemID), then playerRuneInit
-        // (the login's rune list) of the runes used that are left: the client took them off on the roulette and again at the ack
+        // runeFuse(playerRuneIDs[6], quality, itemID) -> the fused rune, then runeFuseAck(0, playerRuneID, itemID)
         private Reply[] RuneFuse(Request r)
         {
             short n = r.Int16();
             PetRuneAccount a = PetRuneOf(r);
             int runeID = 0;
-            List<RuneRecord> used = new List<RuneRecord>();
             for (int i = 0; i < n; i++)
             {
                 RuneRecord rune = FindRune(a, r.Int32());
@@ -374,10 +372,6 @@ namespace GameServer
                 {
                     runeID = rune.RuneID;
                     UseRune(a, rune);
-                    if (!used.Contains(rune))
-                    {
-                        used.Add(rune);
-                    }
                 }
             }
             r.Int32();
@@ -390,17 +384,7 @@ namespace GameServer
             StorageTake(r, itemID, 1);
             Reply got = GiveRune(a, fused);
             int playerRuneID = a.Runes.Find(x => x.RuneID == fused).Id;
-            used.RemoveAll(x => !a.Runes.Contains(x));
-            int m = used.Count;
-            int[] ids = new int[m], runeIDs = new int[m], zero = new int[m], counts = new int[m];
-            byte[] locks = new byte[m];
-            for (int i = 0; i < m; i++)
-            {
-                ids[i] = used[i].Id; runeIDs[i] = used[i].RuneID; counts[i] = used[i].Count; locks[i] = used[i].IsLock;
-            }
-            Reply left = new Reply(PetRuneId.playerRuneInit).Int32s(ids).Int32s(runeIDs).Int32s(zero).Int32s(zero).Int32s(zero)
-                .Int32s(counts).Bytes(locks);
-            return new[] { got, new Reply(PetRuneId.runeFuseAck).Int32(0).Int32(playerRuneID).Int32(itemID), left };
+            return new[] { got, new Reply(PetRuneId.runeFuseAck).Int32(0).Int32(playerRuneID).Int32(itemID) };
         }
 
         // equipOpenHole(playerEquipID) -> equipOpenHoleAck(hole index, playerEquipID, hole type) for the next closed hole

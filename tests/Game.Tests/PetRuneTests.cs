@@ -393,7 +393,7 @@ public class RuneTests
 		}
 	}
 
-	// the client takes the fused runes off its list twice (on the roulette and at the ack): the server's rune list sets it again
+	// Make: the runes put on the roulette come off the list once (not again at the ack); the seventh attack rune stays, x1
 	[Fact]
 	public void TheRuneLeftAfterAFuseStillShows()
 	{
@@ -415,6 +415,29 @@ public class RuneTests
 			Assert.Equal("x1", game.Label(Slots + "/RuneSlot01/Item/Count"));
 			Assert.Equal("x2", game.Label(Slots + "/RuneSlot02/Item/Count"));
 			Assert.Equal(1, PlayerRuneMgr.Instance().GetPlayerRune(2001).count);
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// Quick Make takes six runes off the list at the ack: what the list shows is what the server holds
+	[Fact]
+	public void QuickMakeLeavesTheRunesTheServerHolds()
+	{
+		using (GameHarness game = OpenRunes())
+		{
+			game.Click(MainPages + "/Page3");
+			game.Click(Slots + "/RuneSlot02/Quality");
+			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake");
+			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1")), "no fused rune");
+			game.Click(Center + "/InfoBox");
+			ArrayList shown = new ArrayList();
+			PlayerRuneMgr.Instance().GetDisplayRuneList(ref shown);
+			System.Collections.Generic.List<GameServer.Stand.RuneRecord> held = game.Server.PetRuneAccounts[Client.getPlayerInfo().getUserID()].Runes;
+			Assert.Equal(held.Count, shown.Count);
+			foreach (GameServer.Stand.RuneRecord rune in held)
+			{
+				Assert.Equal(rune.Count, PlayerRuneMgr.Instance().GetPlayerRune(rune.Id).count);
+			}
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -1531,6 +1531,10 @@ public class UIRuneUpdate : MonoBehaviour
 	{
 		int[] array = new int[this.selectFuseRuneID.Length];
 		this.selectFuseRuneID.CopyTo(array, 0);
+		if (this.selectLeftPage == 5)
+		{
+			this.InitFuseRuneID();
+		}
 		for (int i = 1; i <= array.Length; i++)
 		{
 			PlayerRuneMgr.Instance().DeletePlayerRune(array[i - 1]);

@@ -27,6 +27,7 @@ namespace GameServer
         // (now, daily top) and the tries and books a replenish takes, the boxes a won battle gives (EndBattle's WinData,
         // Rows.Battle.cs). What a box holds is the storage's table.
         static readonly int[][] gStartOrnaments = { new[] { 60, 1, 1 }, new[] { 61, 1, 1 } };
+        static readonly Dictionary<int, int> gOrnamentSlots = new Dictionary<int, int> { { 60, 1 }, { 61, 2 } };   // item.csv's subType
         const int StartPotential = 40, DailyPotential = 100, ReplenishTries = 3, ReplenishBooks = 1;
         public static readonly int[] AccountBoxes = { 20 };
         int mNextLootID = 5000;
@@ -39,12 +40,16 @@ namespace GameServer
         static readonly int[] gArmorItems = { 40, 41 };
         static readonly int[][] gFashionCosts = { new int[0], new[] { 3000, 40, 5, 41, 3 }, new[] { 5000, 40, 10, 41, 8 } };
 
-        // What the stand-in keeps of an account for these jobs: the heroes' armor levels and potential, replenishes left.
+        // What the stand-in keeps of an account for these jobs: the heroes' armor levels and potential, replenishes left,
+        // the heroes' talents, the ornaments held {id, level, count} and the ones each hero wears (orna1..4).
         class ArmorTalentAccount
         {
             public readonly Dictionary<int, int> ArmorLevels = new Dictionary<int, int>();
             public readonly Dictionary<int, int> Potential = new Dictionary<int, int>();
             public int ReplenishLeft = ReplenishTries;
+            public readonly Dictionary<int, int[]> Talents = new Dictionary<int, int[]>();
+            public readonly List<int[]> Ornaments = new List<int[]>();
+            public readonly Dictionary<int, int[]> WornOrnaments = new Dictionary<int, int[]>();
         }
 
         readonly Dictionary<long, ArmorTalentAccount> mArmorTalent = new Dictionary<long, ArmorTalentAccount>();
@@ -58,15 +63,19 @@ namespace GameServer
 
             // armor, ornaments, fashion: result 0 and the request's fields (after the new gold and gems when charged or paid)
             Game[ArmorTalentId.upgradeArmor] = UpgradeArmor;
-            Game[ArmorTalentId.useOrnament] = r => new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[ArmorTalentId.unUseOrnament] = r => new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()).Byte(r.Byte()) };
+            Game[ArmorTalentId.useOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); int slot; gOrnamentSlots.TryGetValue(orna, out slot);
+                WearOrnament(r, hero, slot, orna); return new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(hero).Int32(orna) }; };
+            Game[ArmorTalentId.unUseOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); byte slot = r.Byte();
+                WearOrnament(r, hero, slot, 0); return new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(hero).Int32(orna).Byte(slot) }; };
             Game[ArmorTalentId.sellOrnament] = SellOrnament;
-            Game[ArmorTalentId.makeFashion] = r => new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[ArmorTalentId.makeFashion] = r => { int hero = r.Int32(); int index = r.Int32(); MakeSkin(r, hero, index);
+                return new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(hero).Int32(index) }; };
             Game[ArmorTalentId.makeFashionWithGem] = MakeFashionWithGem;
 
             // talents (result 0, heroID) and potential (the new value, then succeeded)
-            Game[ArmorTalentId.talentChangeConfirm] = r => new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(r.Int32()) };
-            Game[ArmorTalentId.talentRetrain] = r => AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(r.Int32()));
+            Game[ArmorTalentId.talentChangeConfirm] = ConfirmTalents;
+            Game[ArmorTalentId.talentRetrain] = r => { int hero = r.Int32(); ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+                lock (a) a.Talents.Remove(hero); return AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(hero)); };
             Game[ArmorTalentId.addPotential] = r => ChangePotential(r, r.Int32(), DailyPotential / 4, ReplenishBook, ReplenishBooks, new Reply(ArmorTalentId.addPotentialAck).Boolean(true));
             Game[ArmorTalentId.trainPotential] = r => ChangePotential(r, r.Int32(), -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
 
@@ -77,7 +86,7 @@ namespace GameServer
             Game[ArmorTalentId.AskUserInfo] = AskUserInfo;
         }
 
-        // After the replies other jobs give: playerHeroInitExtra (the armor levels, no ornaments on), playerOrnaInit,
+        // After the replies other jobs give: playerHeroInitExtra (the armor levels, the ornaments worn), playerOrnaInit,
         // sendPotentialValue
         private Reply[] ArmorTalentInit(Request r, Reply[] others)
         {
@@ -86,34 +95,46 @@ namespace GameServer
             ArmorTalentAccount kept = ArmorTalentOf(account);
             int n = account.Heroes.Count;
             int[] heroes = account.Heroes.ToArray();
-            int[] armor = new int[n], zeros = new int[n];
+            int[] armor = new int[n];
+            int[][] worn = { new int[n], new int[n], new int[n], new int[n] };
+            List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
+            Reply orna = new Reply(ArmorTalentId.playerOrnaInit);
             lock (kept)
             {
                 for (int i = 0; i < n; i++)
                 {
                     armor[i] = ArmorLevel(kept, heroes[i]);
+                    int[] on;
+                    if (kept.WornOrnaments.TryGetValue(heroes[i], out on))
+                    {
+                        for (int k = 0; k < 4; k++) worn[k][i] = on[k];
+                    }
+                }
+
+                // playerOrnaInit(id[], position[] (13: backpack, 14: worn), level[], count[], relatedHeroIDs[] (the heroes wearing it))
+                int m = kept.Ornaments.Count;
+                int[] ids = new int[m], positions = new int[m], levels = new int[m], counts = new int[m];
+                List<int>[] wearers = new List<int>[m];
+                for (int i = 0; i < m; i++)
+                {
+                    ids[i] = kept.Ornaments[i][0];
+                    levels[i] = kept.Ornaments[i][1];
+                    counts[i] = kept.Ornaments[i][2];
+                    wearers[i] = new List<int>();
+                    for (int h = 0; h < n; h++)
+                    {
+                        if (System.Array.IndexOf(new[] { worn[0][h], worn[1][h], worn[2][h], worn[3][h] }, ids[i]) >= 0) wearers[i].Add(heroes[h]);
+                    }
+                    positions[i] = wearers[i].Count > 0 ? 14 : 13;
+                }
+                orna.Int32s(ids).Int32s(positions).Int32s(levels).Int32s(counts).Int16((short)m);
+                for (int i = 0; i < m; i++)
+                {
+                    orna.Int32s(wearers[i].ToArray());
                 }
             }
-            List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
             replies.Add(new Reply(ArmorTalentId.playerHeroInitExtra).Int32s(heroes).Int32s(armor)
-                .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros));
-
-            // playerOrnaInit(id[], position[] (13: backpack), level[], count[], relatedHeroIDs[] (no hero wears one))
-            int m = gStartOrnaments.Length;
-            Reply orna = new Reply(ArmorTalentId.playerOrnaInit);
-            int[] ids = new int[m], positions = new int[m], levels = new int[m], counts = new int[m];
-            for (int i = 0; i < m; i++)
-            {
-                ids[i] = gStartOrnaments[i][0];
-                positions[i] = 13;
-                levels[i] = gStartOrnaments[i][1];
-                counts[i] = gStartOrnaments[i][2];
-            }
-            orna.Int32s(ids).Int32s(positions).Int32s(levels).Int32s(counts).Int16((short)m);
-            for (int i = 0; i < m; i++)
-            {
-                orna.Int32s();
-            }
+                .Int32s(worn[0]).Int32s(worn[1]).Int32s(worn[2]).Int32s(worn[3]));
             replies.Add(orna);
 
             replies.Add(PotentialValue(r));
@@ -128,6 +149,10 @@ namespace GameServer
                 if (!mArmorTalent.TryGetValue(account.UserID, out a))
                 {
                     a = new ArmorTalentAccount();
+                    foreach (int[] orna in gStartOrnaments)
+                    {
+                        a.Ornaments.Add((int[])orna.Clone());
+                    }
                     mArmorTalent[account.UserID] = a;
                 }
                 return a;
@@ -193,14 +218,77 @@ namespace GameServer
             return AddMoney(r, -ArmorGold * level, 0, new Reply(ArmorTalentId.upgradeArmorAck).Byte(0).Int32(heroID));
         }
 
-        // sellOrnament(heroID, ornaID, position, index) -> the new gold (the ornament's sell price), sellOrnamentAck(result 0, the request's fields)
+        // sellOrnament(heroID, ornaID, position, index) -> the new gold (the ornament's sell price), sellOrnamentAck(result 0, the request's fields);
+        // one less held, taken off the hero when worn (index > 0)
         private Reply[] SellOrnament(Request r)
         {
             int heroID = r.Int32();
             int orna = r.Int32();
+            byte position = r.Byte();
+            byte index = r.Byte();
             int price;
             StorageSellPrices.TryGetValue(orna, out price);
-            return AddMoney(r, price, 0, new Reply(ArmorTalentId.sellOrnamentAck).Byte(0).Int32(heroID).Int32(orna).Byte(r.Byte()).Byte(r.Byte()));
+            if (index > 0)
+            {
+                WearOrnament(r, heroID, index, 0);
+            }
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            lock (a)
+            {
+                int[] held = a.Ornaments.Find(o => o[0] == orna);
+                if (held != null && --held[2] <= 0)
+                {
+                    a.Ornaments.Remove(held);
+                }
+            }
+            return AddMoney(r, price, 0, new Reply(ArmorTalentId.sellOrnamentAck).Byte(0).Int32(heroID).Int32(orna).Byte(position).Byte(index));
+        }
+
+        // The hero wears the ornament (0: none) in its slot 1-4.
+        private void WearOrnament(Request r, int heroID, int slot, int orna)
+        {
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            lock (a)
+            {
+                int[] worn;
+                if (!a.WornOrnaments.TryGetValue(heroID, out worn))
+                {
+                    worn = new int[4];
+                    a.WornOrnaments[heroID] = worn;
+                }
+                if (slot >= 1 && slot <= 4)
+                {
+                    worn[slot - 1] = orna;
+                }
+            }
+        }
+
+        // The hero's talent1..4 (playerHeroInit): 0 until points are confirmed.
+        private int[] HeroTalents(Account account, int heroID)
+        {
+            ArmorTalentAccount a = ArmorTalentOf(account);
+            lock (a)
+            {
+                int[] talents;
+                return a.Talents.TryGetValue(heroID, out talents) ? (int[])talents.Clone() : new int[4];
+            }
+        }
+
+        // talentChangeConfirm(heroID, changes 1..4) -> talentChangedConfirmAck(result 0, heroID); the hero's talents grow by the changes
+        private Reply[] ConfirmTalents(Request r)
+        {
+            int heroID = r.Int32();
+            int[] talents = HeroTalents(r.Session.Account, heroID);
+            for (int k = 0; k < 4; k++)
+            {
+                talents[k] += r.Int32();
+            }
+            ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+            lock (a)
+            {
+                a.Talents[heroID] = talents;
+            }
+            return new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(heroID) };
         }
 
         // makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, what is missing
@@ -225,6 +313,7 @@ namespace GameServer
                 gold = System.Math.Min(money.Gold, cost[0]);
                 gems += (cost[0] - gold) / GoldPerGem;
             }
+            MakeSkin(r, heroID, index);
             return AddMoney(r, -gold, -gems, new Reply(ArmorTalentId.makeFashionWithGemAck).Byte(0).Int32(heroID).Int32(index));
         }
 

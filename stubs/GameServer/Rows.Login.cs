@@ -143,28 +143,41 @@ namespace GameServer
                 .Int32(1).Int32(1).Int32(selected).Int64s();
         }
 
-        // playerEquipInit(id[], equipID[], level[], position[], isNew[], hole1..4[], rune1..4[], dps[]) for the account's equips from index 'from'
+        // playerEquipInit(id[], equipID[], level[], position[], isNew[], hole1..4[], rune1..4[], dps[]) for the account's equips
+        // from index 'from' that are not gone (position 0 worn, 1 in the storage)
         private static Reply EquipInit(Account a, int from)
         {
-            int n = a.EquipIDs.Count - from;
-            int[] ids = a.EquipIDs.GetRange(from, n).ToArray();
-            int[] cfgs = a.EquipCfgs.GetRange(from, n).ToArray();
+            List<int> kept = new List<int>(), keptCfgs = new List<int>();
+            for (int i = from; i < a.EquipIDs.Count; i++)
+            {
+                if (!a.Gone.Contains(a.EquipIDs[i]))
+                {
+                    kept.Add(a.EquipIDs[i]);
+                    keptCfgs.Add(a.EquipCfgs[i]);
+                }
+            }
+            int n = kept.Count;
+            int[] ids = kept.ToArray();
+            int[] cfgs = keptCfgs.ToArray();
             short[] level = new short[n];
             short[] zero16 = new short[n];
             byte[] zero8 = new byte[n];
+            byte[] position = new byte[n];
             float[] dps = new float[n];
             for (int i = 0; i < n; i++)
             {
                 level[i] = 1;
+                position[i] = EquipPosition(a, ids[i]);
             }
-            return new Reply(ID_playerEquipInit).Int32s(ids).Int32s(cfgs).Int16s(level).Bytes(zero8).Bytes(zero8)
+            return new Reply(ID_playerEquipInit).Int32s(ids).Int32s(cfgs).Int16s(level).Bytes(position).Bytes(zero8)
                 .Bytes(zero8).Bytes(zero8).Bytes(zero8).Bytes(zero8)
                 .Int16s(zero16).Int16s(zero16).Int16s(zero16).Int16s(zero16).Singles(dps);
         }
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
-        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress
-        // and the levels the heroes reached (Rows.TavernShop.cs)
+        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress,
+        // the levels the heroes reached and the skins they wear (Rows.TavernShop.cs), the weapons they wear
+        // (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
@@ -172,6 +185,9 @@ namespace GameServer
             int[] zeros = new int[n];
             int[] progress = new int[n];
             int[] levels = new int[n];
+            int[] skins = new int[n];
+            int[][] equips = { new int[n], new int[n], new int[n], new int[n] };
+            int[][] talents = { new int[n], new int[n], new int[n], new int[n] };
             TavernShopAccount kept;
             lock (TavernShopAccounts)
             {
@@ -181,21 +197,29 @@ namespace GameServer
             {
                 ones[i] = 1;
                 progress[i] = MapProgress;
-                int level = 1;
+                int level = 1, skin = 1;
                 if (kept != null)
                 {
                     lock (kept)
                     {
                         kept.HeroLevels.TryGetValue(a.Heroes[i], out level);
+                        kept.CurSkins.TryGetValue(a.Heroes[i], out skin);
                     }
                 }
                 levels[i] = Math.Max(level, 1);
+                skins[i] = Math.Max(skin, 1);
+                int[] worn = HeroEquips(a, i);
+                int[] talent = HeroTalents(a, a.Heroes[i]);
+                for (int k = 0; k < 4; k++)
+                {
+                    equips[k][i] = worn[k];
+                    talents[k][i] = talent[k];
+                }
             }
-            int[] weapons = a.EquipIDs.GetRange(0, n).ToArray();
             return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(zeros).Int32s(ones)
-                .Int32s(zeros).Int32s(weapons).Int32s(zeros).Int32s(zeros)
-                .Int32s(zeros).Int32s(zeros).Int32s(zeros).Int32s(zeros)
-                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(ones).Int32s(zeros);
+                .Int32s(equips[0]).Int32s(equips[1]).Int32s(equips[2]).Int32s(equips[3])
+                .Int32s(talents[0]).Int32s(talents[1]).Int32s(talents[2]).Int32s(talents[3])
+                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(skins).Int32s(zeros);
         }
 
         // InitName(name, heroID) -> the hero's weapon, then InitNameAck(name, heroID, equipID, mapID of the first battle)

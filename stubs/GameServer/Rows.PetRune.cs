@@ -148,16 +148,21 @@ namespace GameServer
             replies.Add(new Reply(PetRuneId.playerRuneInit).Int32s(rid).Int32s(runeID).Int32s(zero).Int32s(zero).Int32s(zero)
                 .Int32s(count).Bytes(locks));
 
-            // playerEquipInit(id, equipID, level, position (1 backpack), isNew, hole1..4, rune1..4, dps) for the holed weapon and the packages
-            int k = a.Packages.Count + 1;
+            // playerEquipInit(id, equipID, level, position (1 backpack), isNew, hole1..4, rune1..4, dps) for the holed weapon (unless
+            // gone; worn: as Rows.Storage's EquipPosition) and the packages
+            int axe = r.Session.Account.Gone.Contains(a.WeaponID) ? 0 : 1;
+            int k = a.Packages.Count + axe;
             int[] eid = new int[k], cfg = new int[k];
             short[] elevel = new short[k], r1 = new short[k], r2 = new short[k], r3 = new short[k], r4 = new short[k];
             byte[] pos = new byte[k], enew = new byte[k], h1 = new byte[k], h2 = new byte[k], h3 = new byte[k], h4 = new byte[k];
             float[] dps = new float[k];
-            eid[0] = a.WeaponID; cfg[0] = a.WeaponCfg; dps[0] = 10f;
-            h1[0] = (byte)a.Holes[0]; h2[0] = (byte)a.Holes[1]; h3[0] = (byte)a.Holes[2]; h4[0] = (byte)a.Holes[3];
-            r1[0] = (short)a.WeaponRunes[0]; r2[0] = (short)a.WeaponRunes[1]; r3[0] = (short)a.WeaponRunes[2]; r4[0] = (short)a.WeaponRunes[3];
-            int e = 1;
+            if (axe == 1)
+            {
+                eid[0] = a.WeaponID; cfg[0] = a.WeaponCfg; dps[0] = 10f;
+                h1[0] = (byte)a.Holes[0]; h2[0] = (byte)a.Holes[1]; h3[0] = (byte)a.Holes[2]; h4[0] = (byte)a.Holes[3];
+                r1[0] = (short)a.WeaponRunes[0]; r2[0] = (short)a.WeaponRunes[1]; r3[0] = (short)a.WeaponRunes[2]; r4[0] = (short)a.WeaponRunes[3];
+            }
+            int e = axe;
             foreach (KeyValuePair<int, int> package in a.Packages)
             {
                 eid[e] = package.Key;
@@ -168,6 +173,10 @@ namespace GameServer
             {
                 elevel[i] = 1;
                 pos[i] = 1;
+            }
+            if (axe == 1)
+            {
+                pos[0] = EquipPosition(r.Session.Account, a.WeaponID);
             }
             replies.Add(new Reply(PetRuneId.playerEquipInit).Int32s(eid).Int32s(cfg).Int16s(elevel).Bytes(pos).Bytes(enew)
                 .Bytes(h1).Bytes(h2).Bytes(h3).Bytes(h4).Int16s(r1).Int16s(r2).Int16s(r3).Int16s(r4).Singles(dps));

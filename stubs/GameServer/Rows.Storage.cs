@@ -94,9 +94,9 @@ namespace GameServer
             Game.TryGetValue(StorageId.RequestExtraData, out before);
             Game[StorageId.RequestExtraData] = r => StorageJoin(before == null ? null : before(r), StorageInit(r));
 
-            // equip and unequip: the ack repeats the request (result 0, hero, player item id, position)
-            Game[StorageId.heroEquipWeapon] = r => new[] { new Reply(StorageId.heroEquipWeaponAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[StorageId.heroUnEquipWeapon] = r => new[] { new Reply(StorageId.heroUnEquipWeaponAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
+            // equip and unequip: the ack repeats the request (result 0, hero, player item id, position); the hero keeps the weapon
+            Game[StorageId.heroEquipWeapon] = r => StorageWear(r, StorageId.heroEquipWeaponAck, true);
+            Game[StorageId.heroUnEquipWeapon] = r => StorageWear(r, StorageId.heroUnEquipWeaponAck, false);
             Game[StorageId.heroEquipPowerItem] = r => new[] { new Reply(StorageId.heroEquipPowerItemAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
             Game[StorageId.heroUnEquipPowerItem] = r => new[] { new Reply(StorageId.heroUnEquipPowerItemAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
 
@@ -181,7 +181,7 @@ namespace GameServer
             for (int i = 0; i < n; i++)
             {
                 level[i] = 1;
-                inStorage[i] = 1;
+                inStorage[i] = EquipPosition(r.Session.Account, equips[i]);
             }
             short[] zero16 = new short[n];
             byte[] zero8 = new byte[n];
@@ -201,6 +201,64 @@ namespace GameServer
             {
                 data.Equips.Remove(playerEquipID);
             }
+            lock (r.Session.Account)
+            {
+                r.Session.Account.Gone.Add(playerEquipID);
+            }
+        }
+
+        // heroEquipWeapon / heroUnEquipWeapon(heroID, playerEquipID, position 1-4) -> the ack with the request's fields
+        private Reply[] StorageWear(Request r, short ack, bool on)
+        {
+            int hero = r.Int32();
+            int equip = r.Int32();
+            int pos = r.Int32();
+            Account a = r.Session.Account;
+            int i = a.Heroes.IndexOf(hero);
+            if (i >= 0 && pos >= 1 && pos <= 4)
+            {
+                lock (a)
+                {
+                    int[] worn = HeroEquips(a, i);
+                    worn[pos - 1] = on ? equip : 0;
+                    a.Worn[hero] = worn;
+                }
+            }
+            return new[] { new Reply(ack).Int32(0).Int32(hero).Int32(equip).Int32(pos) };
+        }
+
+        // equip1..4 of the account's i-th hero (playerHeroInit): its first weapon in equip2 until the player changes them,
+        // none that is gone
+        public static int[] HeroEquips(Account a, int i)
+        {
+            lock (a)
+            {
+                int[] worn;
+                if (!a.Worn.TryGetValue(a.Heroes[i], out worn))
+                {
+                    worn = new[] { 0, a.EquipIDs[i], 0, 0 };
+                }
+                int[] left = new int[4];
+                for (int k = 0; k < 4; k++)
+                {
+                    left[k] = a.Gone.Contains(worn[k]) ? 0 : worn[k];
+                }
+                return left;
+            }
+        }
+
+        // The position an equip of the account has at login (playerEquipInit): 0 when a hero wears it (as the heroes'
+        // first weapons), else 1 (the storage)
+        public static byte EquipPosition(Account a, int playerEquipID)
+        {
+            for (int i = 0; i < a.Heroes.Count; i++)
+            {
+                if (Array.IndexOf(HeroEquips(a, i), playerEquipID) >= 0)
+                {
+                    return 0;
+                }
+            }
+            return 1;
         }
 
         // How many of an item the account's storage holds.

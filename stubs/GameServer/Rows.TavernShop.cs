@@ -58,6 +58,8 @@ namespace GameServer
             public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
             public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
             public readonly int[] StockBuys = new int[3];                                   // treasure map type - 1 -> stock bought
+            public readonly Dictionary<int, List<int>> Skins = new Dictionary<int, List<int>>(); // hero id -> skins made
+            public readonly Dictionary<int, int> CurSkins = new Dictionary<int, int>();     // hero id -> skin worn (1 when not listed)
         }
 
         public readonly Dictionary<long, TavernShopAccount> TavernShopAccounts = new Dictionary<long, TavernShopAccount>();
@@ -71,7 +73,8 @@ namespace GameServer
 
             // tavern and heroes
             Game[TavernShopId.buyHero] = BuyHeroCharged;
-            Game[TavernShopId.heroChangeSkin] = r => new[] { new Reply(TavernShopId.heroChangeSkinAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[TavernShopId.heroChangeSkin] = r => { int hero = r.Int32(); int skin = r.Int32(); TavernShopAccount a = TavernShopOf(r);
+                lock (a) a.CurSkins[hero] = skin; return new[] { new Reply(TavernShopId.heroChangeSkinAck).Int32(0).Int32(hero).Int32(skin) }; };
             Game[TavernShopId.askHeroAddLevel] = AskHeroAddLevel;
 
             // shop
@@ -111,16 +114,25 @@ namespace GameServer
             }
         }
 
-        // After login: the account's gold and gems, its first hero's skins, the shop's list, the gem packs' prices
-        // and the three treasure maps (none bought, not yet set going).
+        // After login: the account's gold and gems, its heroes' skins (the first hero's start skins and the skins made),
+        // the shop's list, the gem packs' prices and the three treasure maps (none bought, not yet set going).
         private Reply[] TavernShopInit(Request r)
         {
             TavernShopAccount a = TavernShopOf(r);
             List<Reply> replies = new List<Reply>();
             replies.Add(GoldGem(a));
-            if (r.Session.Account.Heroes.Count > 0)
+            for (int i = 0; i < r.Session.Account.Heroes.Count; i++)
             {
-                replies.Add(new Reply(TavernShopId.playerHeroSkin).Int32(r.Session.Account.Heroes[0]).Int32s(gStartSkins));
+                int hero = r.Session.Account.Heroes[i];
+                List<int> skins = new List<int>(i == 0 ? gStartSkins : new int[0]);
+                lock (a)
+                {
+                    if (a.Skins.ContainsKey(hero)) skins.AddRange(a.Skins[hero]);
+                }
+                if (skins.Count > 0)
+                {
+                    replies.Add(new Reply(TavernShopId.playerHeroSkin).Int32(hero).Int32s(skins.ToArray()));
+                }
             }
             int[][] columns = new int[6][];
             for (int c = 0; c < 6; c++)
@@ -139,6 +151,18 @@ namespace GameServer
             replies.Add(new Reply(TavernShopId.sendAllTreasureMapToPlayer).Int32s(1, 2, 3).Int32s(zeros).Int32s(zeros).Int32s(zeros)
                 .Int32s(zeros).Int32s(a.StockBuys));
             return replies.ToArray();
+        }
+
+        // A fashion made (makeFashion, makeFashionWithGem): the hero owns the skin and wears it.
+        private void MakeSkin(Request r, int heroID, int index)
+        {
+            TavernShopAccount a = TavernShopOf(r);
+            lock (a)
+            {
+                if (!a.Skins.ContainsKey(heroID)) a.Skins[heroID] = new List<int>();
+                a.Skins[heroID].Add(index);
+                a.CurSkins[heroID] = index;
+            }
         }
 
         private static Reply GoldGem(TavernShopAccount a)

@@ -344,6 +344,8 @@ namespace GameServer
         public readonly List<int> EquipCfgs = new List<int>();     // their config ids
         public int LootSlots = 20, PetSlots = 10;                  // storage and pet slots (LoginAck), more when bought
         public int Exp;                                             // the experience won in battles on the hero's level (Rows.Battle.cs)
+        public readonly Dictionary<int, int[]> Worn = new Dictionary<int, int[]>();   // hero id -> equip1..4, once changed (Rows.Storage.cs)
+        public readonly List<int> Gone = new List<int>();           // player equip ids sold, destroyed or abandoned
 
         public int AddHero(int heroID)
         {

@@ -71,6 +71,27 @@ public class ArmorTalentTests
 			game.Frames(1);
 			Assert.False(game.Shown(gemBox));
 			Assert.False(game.Shown(Right + "/PageItem2/BtnMake"));
+			// the necklace left in the bag is sold
+			game.Click(Right + "/Pages/Page3");
+			game.Click(Right + "/PageItem3/DragPanel/GridSlot/Material02");
+			Assert.Equal(61, Client.getArmorUIInstance().selectOrnaID);
+			game.Click(Right + "/PageItem3/SelectOrOperBtns/BtnSell");
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => OrnamentMgr.Instance().GetPlayerOrna(61) == null));
+
+			// at the next login the hero wears the made fashion and the ring, and the sold necklace is gone
+			game.Restart();
+			game.LoginAsGuest();
+			OpenArmor(game);
+			hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+			Assert.Equal(3, hero.curSkin);
+			Assert.Equal(60, hero.GetOrnament(1));
+			Assert.Null(OrnamentMgr.Instance().GetPlayerOrna(61));
+			game.Click(Right + "/Pages/Page3");
+			Assert.True(game.Shown(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info"));
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			Assert.False(game.Shown(Right + "/PageItem2/BtnMake"));
 			NoErrors(game);
 		}
 	}
@@ -98,6 +119,17 @@ public class ArmorTalentTests
 			game.Click(page + "/BtnConfirm");
 			Assert.True(game.WaitFor(() => hero.talent1 == 1 && hero.talent2 == 1));
 			Assert.Equal("3", game.Label(page + "/RemainPointValue"));
+			Assert.Equal("1/25", game.Label(page + "/Talentframe/Talent2/NumLabel"));
+
+			// the next login shows the talents as confirmed
+			game.Restart();
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+			hero = PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID());
+			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page3");
+			Assert.Equal("3", game.Label(page + "/RemainPointValue"));
+			Assert.Equal("1/25", game.Label(page + "/Talentframe/Talent1/NumLabel"));
 			Assert.Equal("1/25", game.Label(page + "/Talentframe/Talent2/NumLabel"));
 
 			// retraining (66 gems, asked first) gives all the points back

@@ -90,6 +90,13 @@ public class StorageTests
 			game.Click(Panel + "/PanelFrame/Anchor-Center/offset/BaseFrame/BtnBack");
 			Assert.True(game.Shown(GameHarness.MainMenu), "not back in the main menu");
 			Assert.True(game.WaitFor(() => { lock (game.Server.Seen) return game.Server.Seen.Contains("game:clearStorageNew"); }));
+
+			// the next login shows the hammer where it was put
+			game.Restart();
+			game.LoginAsGuest();
+			hero = PlayerHeroManager.Instance().getHero(1);
+			Assert.Equal(101, hero.equip1);
+			Assert.Equal(0, hero.equip2);
 			Assert.Empty(game.Errors);
 		}
 	}
@@ -118,6 +125,20 @@ public class StorageTests
 			game.Click(Confirm);
 			Assert.True(game.WaitFor(() => Equip(202) == null), "not decomposed");
 			Assert.Equal("x240", game.Label(Boxes + "InfoBox/AnimItem/DeItems/Item1Gold/GoldValue"));
+
+			// the battle axe with rune holes is destroyed too; none of them is back at the next login
+			game.Click(Boxes + "InfoBox");
+			game.Click(Slot(901));
+			game.Click(Detail + "1/BtnDestroy");
+			game.Click(Confirm);
+			Assert.True(game.WaitFor(() => Equip(901) == null), "not decomposed");
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.True(game.WaitFor(() => Equip(203) != null));
+			Assert.Null(Equip(201));
+			Assert.Null(Equip(204));
+			Assert.Null(Equip(202));
+			Assert.Null(Equip(901));
 			Assert.Empty(game.Errors);
 		}
 	}

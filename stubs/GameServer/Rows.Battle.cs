@@ -105,6 +105,7 @@ namespace GameServer
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
         private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
         private readonly Random mRandomMap = new Random();
+        private static readonly int[] MapMinLevels = { 1, 1, 2, 3, 4, 5, 6 };   // map id - 1 -> the hero level it needs (data/map.csv's minLvl)
 
         // The maps' bonuses for finishing them, sent after login: mapBonusInit(index[], type[], item1[], count1[], ... item4[],
         // count4[]); type 3 (items): items 1 and 2 for heroes 1-2, items 3 and 4 for heroes 3-4. Map 1: two potions, or a
@@ -227,16 +228,22 @@ namespace GameServer
             };
         }
 
-        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random)
+        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random): the maps before the
+        // furthest one, and that one when the hero has its level (as the world map shows them)
         private Reply[] RandomMap(Request r)
         {
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
+            int level = r.Session.Account == null ? 1 : HeroLevel(r.Session.Account, r.Int32());
             int open;
             lock (mMapProgress)
             {
                 if (!mMapProgress.TryGetValue(user, out open))
                 {
                     open = MapProgress;
+                }
+                if (open > 1 && open <= MapMinLevels.Length && level < MapMinLevels[open - 1])
+                {
+                    open--;
                 }
                 return new[] { new Reply(BattleId.RequestMapIDAck).Int32(mRandomMap.Next(1, open + 1)) };
             }

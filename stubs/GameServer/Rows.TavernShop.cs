@@ -204,6 +204,25 @@ namespace GameServer
             }
         }
 
+        // The level a hero of the account has reached (1 when never raised).
+        private int HeroLevel(Account account, int heroID)
+        {
+            TavernShopAccount a;
+            lock (TavernShopAccounts)
+            {
+                TavernShopAccounts.TryGetValue(account.UserID, out a);
+            }
+            int level = 1;
+            if (a != null)
+            {
+                lock (a)
+                {
+                    a.HeroLevels.TryGetValue(heroID, out level);
+                }
+            }
+            return Math.Max(level, 1);
+        }
+
         // askHeroAddLevel(heroID, levels) -> askHeroAddLevelAck(result 0, heroID, the hero's new level)
         private Reply[] AskHeroAddLevel(Request r)
         {

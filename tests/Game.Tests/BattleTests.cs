@@ -246,17 +246,19 @@ public class BattleTests
 		}
 	}
 
-	// The random map button offers one of the levels open (1-1 or 1-2 at map progress 2), not always the same one.
+	// The random map button offers one of the levels open, not always the same one: at map progress 3, 1-1 or 1-2;
+	// 1-3 needs a level 2 hero (the map shows it locked, "Lv2").
 	[Fact]
 	public void TheRandomMapVariesAmongTheOpenLevels()
 	{
-		using (GameHarness game = new GameHarness())
+		using (GameHarness game = new GameHarness(mapProgress: 3))
 		{
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
 			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			Assert.Equal("Lv2", game.Label(MapPoints + "/SubMap03/LvLock"));
 			System.Collections.Generic.HashSet<string> offered = new System.Collections.Generic.HashSet<string>();
-			for (int i = 0; i < 20 && offered.Count < 2; i++)
+			for (int i = 0; i < 20; i++)
 			{
 				game.Click("RootOfAllUI/PanelWorldMap2/PanelOther/Anchor-Bottom/offset/BtnRandom");
 				Assert.True(game.WaitFor(() => Client.getEnterMapID() != 0));

@@ -27,10 +27,14 @@ namespace GameServer
         // (now, daily top) and the tries and books a replenish takes, the boxes a won battle gives (EndBattle's WinData,
         // Rows.Battle.cs). What a box holds is the storage's table.
         static readonly int[][] gStartOrnaments = { new[] { 60, 1, 1 }, new[] { 61, 1, 1 } };
-        static readonly Dictionary<int, int> gOrnamentSlots = new Dictionary<int, int> { { 60, 1 }, { 61, 2 } };   // item.csv's subType
+        static readonly Dictionary<int, int[]> gOrnaments = new Dictionary<int, int[]> { { 60, new[] { 1, 2 } }, { 61, new[] { 2, 2 } } };   // item.csv's subType, quality
         const int StartPotential = 40, DailyPotential = 100, ReplenishTries = 3, ReplenishBooks = 1;
         public static readonly int[] AccountBoxes = { 20 };
         int mNextLootID = 5000;
+
+        // The strength rule of data/PlayerFs.csv: its level L row gives a hero 10 L, an armor level 3 (at the hero's level)
+        // and an ornament of quality q 10 q L (at the ornament's level).
+        const int FsHero = 10, FsArmor = 3, FsOrna = 10;
 
         // The prices the client shows: an armor level L takes L * 500 gold and L of items 40 and 41 (data/Armor.csv); a
         // fashion (index 2, 3) takes its gold and items (UIArmorUpdate.makeFashionCosts, data/heroSkinCost.csv), what is
@@ -63,8 +67,8 @@ namespace GameServer
 
             // armor, ornaments, fashion: result 0 and the request's fields (after the new gold and gems when charged or paid)
             Game[ArmorTalentId.upgradeArmor] = UpgradeArmor;
-            Game[ArmorTalentId.useOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); int slot; gOrnamentSlots.TryGetValue(orna, out slot);
-                WearOrnament(r, hero, slot, orna); return new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(hero).Int32(orna) }; };
+            Game[ArmorTalentId.useOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); int[] cfg;
+                WearOrnament(r, hero, gOrnaments.TryGetValue(orna, out cfg) ? cfg[0] : 0, orna); return new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(hero).Int32(orna) }; };
             Game[ArmorTalentId.unUseOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); byte slot = r.Byte();
                 WearOrnament(r, hero, slot, 0); return new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(hero).Int32(orna).Byte(slot) }; };
             Game[ArmorTalentId.sellOrnament] = SellOrnament;
@@ -353,7 +357,38 @@ namespace GameServer
             }
         }
 
-        // AskUserInfo(userID) -> ChatUserInfo(WinData of that player, its weapons)
+        // A player's strength: their (first, the login's selected) hero's, its armor's and the ornaments it wears.
+        public int Strength(Account account)
+        {
+            if (account == null || account.Heroes.Count == 0)
+            {
+                return 0;
+            }
+            int hero = account.Heroes[0];
+            ArmorTalentAccount a = ArmorTalentOf(account);
+            int fs = FsHero * HeroLevel(account, hero);
+            lock (a)
+            {
+                fs += FsArmor * ArmorLevel(a, hero);
+                int[] worn;
+                if (a.WornOrnaments.TryGetValue(hero, out worn))
+                {
+                    foreach (int orna in worn)
+                    {
+                        int[] held = a.Ornaments.Find(o => o[0] == orna);
+                        int[] cfg;
+                        if (held != null && gOrnaments.TryGetValue(orna, out cfg))
+                        {
+                            fs += FsOrna * cfg[1] * held[1];
+                        }
+                    }
+                }
+            }
+            return fs;
+        }
+
+        // AskUserInfo(userID) -> ChatUserInfo(WinData of that player: their first hero, its skin and level, their strength
+        // and furthest map; their weapons)
         private Reply[] AskUserInfo(Request r)
         {
             Account a = FindAccount(r.Int64());
@@ -362,8 +397,9 @@ namespace GameServer
                 return null;
             }
             int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
-            Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1)
-                .Byte((byte)a.Heroes.Count).Int32(0).Int32(1).Int32(0).Int32(100).Int32(0).Int32(1).Int32s().Int32s().Int32s();
+            Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(hero).Byte((byte)HeroSkin(a, hero))
+                .Byte((byte)a.Heroes.Count).Int32(Strength(a)).Int32(HeroLevel(a, hero)).Int32(0).Int32(100).Int32(0).Int32(MapProgressOf(a.UserID))
+                .Int32s().Int32s().Int32s();
             AccountWeapons(info, a);
             return new[] { info };
         }

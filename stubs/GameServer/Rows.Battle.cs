@@ -234,18 +234,24 @@ namespace GameServer
         {
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
             int level = r.Session.Account == null ? 1 : HeroLevel(r.Session.Account, r.Int32());
-            int open;
+            int open = MapProgressOf(user);
+            if (open > 1 && open <= MapMinLevels.Length && level < MapMinLevels[open - 1])
+            {
+                open--;
+            }
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(user, out open))
-                {
-                    open = MapProgress;
-                }
-                if (open > 1 && open <= MapMinLevels.Length && level < MapMinLevels[open - 1])
-                {
-                    open--;
-                }
                 return new[] { new Reply(BattleId.RequestMapIDAck).Int32(mRandomMap.Next(1, open + 1)) };
+            }
+        }
+
+        // The furthest map a player has open.
+        private int MapProgressOf(long user)
+        {
+            lock (mMapProgress)
+            {
+                int open;
+                return mMapProgress.TryGetValue(user, out open) ? open : MapProgress;
             }
         }
 

@@ -20,12 +20,12 @@ namespace GameServer
         // server list): the server screen then shows the Facebook buttons. Off by default.
         public bool UsesFacebook = false;
 
-        // The ranks' plain table: the players above the account (name, fighting strength, challenge points); the
-        // account comes after them with the strength and points given here.
+        // The ranks' plain table: the other players (name, fighting strength, challenge points); the account comes among
+        // them by its strength (Rows.ArmorTalent's Strength), after them with the points given here.
         static readonly string[] gRankNames = { "Alice", "Bob" };
         static readonly int[] gRankFs = { 5200, 4100 };
         static readonly int[] gRankChallenge = { 900, 600 };
-        const int OwnFs = 1000, OwnChallenge = 0;
+        const int OwnChallenge = 0;
 
         // When set, the main menu's UpdateAD gets an ad (views under Resources/ad): the rating ad until the account
         // answers it (ClearAD), then the gem ad. Off by default: no ad ("").
@@ -138,13 +138,18 @@ namespace GameServer
         {
             GuideOf(r);
             Account account = r.Session.Account;
-            int own = gRankNames.Length + 1;
-            Reply reply = new Reply(GuideId.sendPlayerFsRank).Int16((short)own);
-            for (int i = 0; i < gRankNames.Length; i++)
+            int fs = Strength(account);
+            List<string> names = new List<string>(gRankNames);
+            List<int> scores = new List<int>(gRankFs);
+            int own = scores.FindAll(x => x >= fs).Count + 1;
+            names.Insert(own - 1, account.DisName);
+            scores.Insert(own - 1, fs);
+            Reply reply = new Reply(GuideId.sendPlayerFsRank).Int16((short)names.Count);
+            for (int i = 0; i < names.Count; i++)
             {
-                reply.Int32(i + 1).Int32(i + 1).String(gRankNames[i]).Int32(gRankFs[i]);
+                reply.Int32(i + 1).Int32(i + 1).String(names[i]).Int32(scores[i]);
             }
-            return reply.Int32(own).Int32(own).String(account.DisName).Int32(OwnFs).Int32(own);
+            return reply.Int32(own);
         }
 
         // RushInfo(RushInfo[] (id, name, point), six Int32 that Client.RushInfo takes as the account's points, its rank,

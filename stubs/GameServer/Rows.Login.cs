@@ -188,26 +188,12 @@ namespace GameServer
             int[] skins = new int[n];
             int[][] equips = { new int[n], new int[n], new int[n], new int[n] };
             int[][] talents = { new int[n], new int[n], new int[n], new int[n] };
-            TavernShopAccount kept;
-            lock (TavernShopAccounts)
-            {
-                TavernShopAccounts.TryGetValue(a.UserID, out kept);
-            }
             for (int i = 0; i < n; i++)
             {
                 ones[i] = 1;
                 progress[i] = MapProgress;
-                int level = 1, skin = 1;
-                if (kept != null)
-                {
-                    lock (kept)
-                    {
-                        kept.HeroLevels.TryGetValue(a.Heroes[i], out level);
-                        kept.CurSkins.TryGetValue(a.Heroes[i], out skin);
-                    }
-                }
-                levels[i] = Math.Max(level, 1);
-                skins[i] = Math.Max(skin, 1);
+                levels[i] = HeroLevel(a, a.Heroes[i]);
+                skins[i] = HeroSkin(a, a.Heroes[i]);
                 int[] worn = HeroEquips(a, i);
                 int[] talent = HeroTalents(a, a.Heroes[i]);
                 for (int k = 0; k < 4; k++)

@@ -26,7 +26,7 @@ namespace GameServer
                 requestSearchGuilds_Req = 170, requestPointGuild_Req = 171, applyJoinGuild_Req = 173,
                 agreeApplyMember_Req = 174, denyApplyMember_Req = 175, upgradeGuidlMember_Req = 176,
                 transferGuildMember_Req = 178, kickGuildMember_Req = 179, changeGuildSet_Req = 180,
-                degradeGuildMember_Req = 181, RequestExtraData_Req = 167;
+                degradeGuildMember_Req = 181, RequestExtraData_Req = 167, Login_Req = 30;
         }
 
         // Mail types (Message.MsgData.type): 2 friend request, 3 gift from a friend, 7 system note, 8 system reward.
@@ -94,6 +94,21 @@ namespace GameServer
                     replies.Add(GuildInfo(new Reply(Social.sendGuildInfo), g));
                 }
                 return replies.ToArray();
+            };
+
+            // the login data (not a reconnect's lone LoginAck): then the count of the mails in the mailbox
+            Func<Request, Reply[]> login;
+            Game.TryGetValue(Social.Login_Req, out login);
+            Game[Social.Login_Req] = r =>
+            {
+                Reply[] replies = login(r);
+                if (replies == null || replies.Length < 2 || r.Session.Account == null)
+                {
+                    return replies;
+                }
+                List<Reply> all = new List<Reply>(replies);
+                lock (mSocial) all.Add(NewMailCount(SocialOf(r.Session.Account.UserID).Mails.Count));
+                return all.ToArray();
             };
 
             // friends
@@ -323,7 +338,14 @@ namespace GameServer
             Mail m = NewMail(from == null ? 0 : from.UserID, from == null ? "System" : Name(from), type, data, content);
             lock (mSocial) s.Mails.Add(m);
             Push(toUserID, MailData(new Reply(Social.AddNewMsg), m, from));
+            Push(toUserID, NewMailCount(1));
             return m;
+        }
+
+        // New mail for the main menu's badge: RefreshMsgListAck(no mail, -count) (the client adds a time index <= 0 to its count).
+        private static Reply NewMailCount(int count)
+        {
+            return new Reply(Social.RefreshMsgListAck).Int16(0).Int64(-count);
         }
 
         public Account FindAccountByName(string name)
@@ -461,7 +483,8 @@ namespace GameServer
             return new[] { BlockData(new Reply(Social.AddNewBlock), id) };
         }
 
-        // Chat(channel, text): 0 world, 1 guild, 2 private ("/name text"), 3 room; each listener gets Chat(channel, message).
+        // Chat(channel, text): 0 world, 1 guild, 2 private ("/name text"), 3 room; each listener gets Chat(channel, message)
+        // unless they blocked the speaker.
         private Reply[] Chat(Account me, byte channel, string text)
         {
             if (channel == 2)
@@ -475,7 +498,10 @@ namespace GameServer
                 {
                     return null;
                 }
-                Push(to.UserID, ChatReply(channel, me.UserID, Name(me), message));
+                if (!Blocks(to.UserID, me.UserID))
+                {
+                    Push(to.UserID, ChatReply(channel, me.UserID, Name(me), message));
+                }
                 return new[] { ChatReply(channel, me.UserID, Name(to), message) };
             }
             Guild guild = channel == 1 ? GuildOf(me.UserID) : null;
@@ -485,7 +511,7 @@ namespace GameServer
             }
             foreach (Session session in GameSessions())
             {
-                if (session.Account.UserID == me.UserID)
+                if (session.Account.UserID == me.UserID || Blocks(session.Account.UserID, me.UserID))
                 {
                     continue;
                 }
@@ -495,6 +521,12 @@ namespace GameServer
                 }
             }
             return new[] { ChatReply(channel, me.UserID, Name(me), text) };
+        }
+
+        // Whether a player has blocked another: their chat lines don't reach them.
+        private bool Blocks(long userID, long blocked)
+        {
+            lock (mSocial) return SocialOf(userID).Blocks.Contains(blocked);
         }
 
         private static Reply ChatReply(byte channel, long userID, string name, string message)
@@ -719,7 +751,7 @@ namespace GameServer
             Account a = FindAccount(userID);
             byte hero = (byte)(a != null && a.Heroes.Count > 0 ? a.Heroes[0] : 1);
             return reply.Int64(userID).String(Name(a)).Byte(hero).Byte(1).Byte(1).Byte(1)
-                .Byte(IsOnline(userID) ? (byte)1 : (byte)0).Int16(0).Int32(0);
+                .Byte(IsOnline(userID) ? (byte)1 : (byte)0).Int16(0).Int32(Strength(a));
         }
 
         // BlockData(id, name, heroID, faceID)

@@ -204,23 +204,33 @@ namespace GameServer
             }
         }
 
-        // The level a hero of the account has reached (1 when never raised).
+        // The level a hero of the account has reached (1 when never raised) and the skin it wears (1 when never changed).
         private int HeroLevel(Account account, int heroID)
+        {
+            return HeroKept(account, heroID, a => a.HeroLevels);
+        }
+
+        private int HeroSkin(Account account, int heroID)
+        {
+            return HeroKept(account, heroID, a => a.CurSkins);
+        }
+
+        private int HeroKept(Account account, int heroID, Func<TavernShopAccount, Dictionary<int, int>> table)
         {
             TavernShopAccount a;
             lock (TavernShopAccounts)
             {
                 TavernShopAccounts.TryGetValue(account.UserID, out a);
             }
-            int level = 1;
+            int value = 1;
             if (a != null)
             {
                 lock (a)
                 {
-                    a.HeroLevels.TryGetValue(heroID, out level);
+                    table(a).TryGetValue(heroID, out value);
                 }
             }
-            return Math.Max(level, 1);
+            return Math.Max(value, 1);
         }
 
         // askHeroAddLevel(heroID, levels) -> askHeroAddLevelAck(result 0, heroID, the hero's new level)

@@ -447,7 +447,7 @@ namespace GameServer
                 reply.Int64(AliceID).String("Alice").Int32(1200).Int32(3).Int32(3).Int32(1);
                 n++;
             }
-            reply.Int64(a.UserID).String(a.DisName).Int32(100).Int32(d.ArenaStep).Int32(1).Int32(1);
+            reply.Int64(a.UserID).String(a.DisName).Int32(Strength(a)).Int32(d.ArenaStep).Int32(1).Int32(1);
             for (n++; n < size; n++)
             {
                 reply.Int64(0).String("").Int32(0).Int32(1).Int32(0).Int32(0);

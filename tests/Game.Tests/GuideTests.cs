@@ -145,6 +145,7 @@ public class GuideTests
 			Assert.Equal("Alice", game.Label(RankRow(1) + "/NameInfo/Name"));
 			Assert.Equal("5200", game.Label(RankRow(1) + "/ScoreInfo/Score"));
 			Assert.Equal(me, game.Label(RankRow(3) + "/NameInfo/Name"));
+			Assert.Equal("13", game.Label(RankRow(3) + "/ScoreInfo/Score"));   // PlayerFs.csv: a level 1 hero 10, its armor 3
 			Assert.True(game.Shown(RankRow(3) + "/RankInfo/RankKeep"));
 			Assert.Equal(3, game.Find(PlayerRanks + "/RankPanel/DragPanel/ItemTable/RankGrid").transform.childCount);
 			Assert.Equal("3", game.Label(PlayerRanks + "/RightItems/GuildInfo/Fs"));

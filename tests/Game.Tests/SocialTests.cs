@@ -1,3 +1,6 @@
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
 using GameServer;
 using Xunit;
 
@@ -44,6 +47,37 @@ public class SocialTests
 	static int Asked(GameHarness game, string request)
 	{
 		lock (game.Server.Seen) return game.Server.Seen.FindAll(x => x == "game:" + request).Count;
+	}
+
+	// A request from another player's game (TeamsTests.OnlinePlayer): its id, then Int32 and string fields.
+	static void Send(TcpClient player, short id, params object[] fields)
+	{
+		MemoryStream request = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(request);
+		w.Write((short)1980);
+		w.Write(id);
+		foreach (object field in fields)
+		{
+			if (field is string text)
+			{
+				w.Write((short)Encoding.UTF8.GetByteCount(text));
+				w.Write(Encoding.UTF8.GetBytes(text));
+			}
+			else if (field is byte b) w.Write(b);
+			else w.Write((int)field);
+		}
+		BinaryWriter net = new BinaryWriter(player.GetStream());
+		net.Write((int)request.Length);
+		net.Write(request.ToArray());
+	}
+
+	// Bob, on line, says a line in the world chat; the player's open chat shows it last.
+	static string BobSays(GameHarness game, TcpClient bob, string text)
+	{
+		Send(bob, 163, (byte)0, text);	// Chat(channel 0: world, text)
+		string line = Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj";
+		Assert.True(game.WaitFor(() => game.Label(line + "/Label") == "Bob: " + text), string.Join("\n", game.Errors));
+		return line;
 	}
 
 	static void NoErrors(GameHarness game)
@@ -94,8 +128,12 @@ public class SocialTests
 		{
 			Account bob = Other(game, "Bob");
 			game.LoginAsGuest();
+			// the mail badge counts the welcome note and gift from the login, then each mail as it arrives
+			string badge = GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg/NumCount";
+			Assert.Equal("2", game.Label(badge));
 			game.Server.AddFriend(bob, game.Server.FindAccount(Me()));
 			game.Server.SendMail(Me(), bob, Stand.MailGift, "Gift-Bob-0-1", "A gift from Bob");
+			Assert.True(game.WaitFor(() => game.Label(badge) == "4"));
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg");
 			Assert.True(game.WaitFor(() => game.Shown(MailList + "/Friend2")), string.Join("\n", game.Errors));
 			Assert.Equal("Bob", game.Label(MailList + "/Friend1/Name"));
@@ -291,6 +329,52 @@ public class SocialTests
 			Assert.Equal(2, Message.Client.getEnterMapID());
 			Assert.Equal(2, Asked(game, "EnterBattleMap"));
 			Assert.False(game.Shown("RootOfAllUI/PanelLoading"));
+			NoErrors(game);
+		}
+	}
+
+	// Job 12: a chat line's Info shows the speaker's own hero: Bob raised his hero to level 6 and changed its skin; his
+	// strength is a level 6 hero's 60 and his armor's 3 (PlayerFs.csv); his furthest map is 1-2.
+	[Fact]
+	public void AnotherPlayersInfoFromTheChatIsTheirOwn()
+	{
+		using (GameHarness game = new GameHarness())
+		using (TcpClient bob = TeamsTests.OnlinePlayer(game, "Bob"))
+		{
+			game.LoginAsGuest();
+			Send(bob, 23, 1, 5);	// askHeroAddLevel(hero 1, 5 levels)
+			Send(bob, 57, 1, 2);	// heroChangeSkin(hero 1, skin 2)
+			game.Click(Chat + "/BtnChat");
+			game.Click(BobSays(game, bob, "hi"));
+			game.Click(Center + "/ChatClick/BtnInfo");
+			string info = Center + "/AccountPlayerInfo";
+			Assert.True(game.WaitFor(() => game.Shown(info)), string.Join("\n", game.Errors));
+			Assert.Equal("6", game.Label(info + "/HeroItem/HeroLvl"));
+			Assert.Equal("hskin1_2", game.Find(info + "/HeroItem/HeroIcon").GetComponent<UISprite>().spriteName);
+			Assert.Equal("63", game.Label(info + "/StateItem/PlayerFs"));
+			Assert.Equal("1-2", game.Label(info + "/HeroItem/Dungeon"));
+			NoErrors(game);
+		}
+	}
+
+	// Job 10: after the player blocks Bob from his chat line, Bob's lines no longer arrive.
+	[Fact]
+	public void ABlockedPlayersChatLinesDontArrive()
+	{
+		using (GameHarness game = new GameHarness())
+		using (TcpClient bob = TeamsTests.OnlinePlayer(game, "Bob"))
+		{
+			game.LoginAsGuest();
+			game.Click(Chat + "/BtnChat");
+			game.Click(BobSays(game, bob, "hi"));
+			game.Click(Center + "/ChatClick/BtnBlock");
+			Account b = game.Server.FindAccount("bob");
+			Assert.True(game.WaitFor(() => game.Server.SocialOf(Me()).Blocks.Contains(b.UserID)));
+			Send(bob, 163, (byte)0, "still here");
+			Assert.True(game.WaitFor(() => Asked(game, "Chat") == 2));
+			game.Frames(30);
+			Assert.Equal("Bob: hi", game.Label(Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj/Label"));
+			Assert.False(game.Shown(Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj(Clone)"));   // no second line
 			NoErrors(game);
 		}
 	}

@@ -65,7 +65,7 @@ public class TeamsTests
 
 	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
 	// Another player's game logged in on the server on its own connection (the player is online).
-	static TcpClient OnlinePlayer(GameHarness game, string name)
+	internal static TcpClient OnlinePlayer(GameHarness game, string name)
 	{
 		GameServer.Account a = game.Server.NewAccount(name.ToLowerInvariant(), "");
 		a.DisName = name;
@@ -223,11 +223,13 @@ public class TeamsTests
 			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
 			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
 			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
+			Assert.Equal("313", game.Label(ArenaTeam + "Members/Member1/Fs"));   // PlayerFs.csv: a level 31 hero 310, its armor 3
 
 			// the player's online friend is invited
 			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
 			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
 			Assert.Equal("Carol", game.Label(friend + "Name"));
+			Assert.Equal("Pow:13", game.Label(friend + "Fs"));
 			game.Click(friend + "BtnInvite");
 			WaitFor(game, () => game.Shown(friend + "AlreadyInvite"), "not invited");
 			Assert.False(game.Shown(friend + "BtnInvite"));

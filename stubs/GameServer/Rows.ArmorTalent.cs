@@ -67,19 +67,41 @@ namespace GameServer
 
             // armor, ornaments, fashion: result 0 and the request's fields (after the new gold and gems when charged or paid)
             Game[ArmorTalentId.upgradeArmor] = UpgradeArmor;
-            Game[ArmorTalentId.useOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); int[] cfg;
-                WearOrnament(r, hero, gOrnaments.TryGetValue(orna, out cfg) ? cfg[0] : 0, orna); return new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(hero).Int32(orna) }; };
-            Game[ArmorTalentId.unUseOrnament] = r => { int hero = r.Int32(); int orna = r.Int32(); byte slot = r.Byte();
-                WearOrnament(r, hero, slot, 0); return new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(hero).Int32(orna).Byte(slot) }; };
+            Game[ArmorTalentId.useOrnament] = r =>
+            {
+                int hero = r.Int32();
+                int orna = r.Int32();
+                int[] cfg;
+                WearOrnament(r, hero, gOrnaments.TryGetValue(orna, out cfg) ? cfg[0] : 0, orna);
+                return new[] { new Reply(ArmorTalentId.useOrnamentAck).Byte(0).Int32(hero).Int32(orna) };
+            };
+            Game[ArmorTalentId.unUseOrnament] = r =>
+            {
+                int hero = r.Int32();
+                int orna = r.Int32();
+                byte slot = r.Byte();
+                WearOrnament(r, hero, slot, 0);
+                return new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(hero).Int32(orna).Byte(slot) };
+            };
             Game[ArmorTalentId.sellOrnament] = SellOrnament;
-            Game[ArmorTalentId.makeFashion] = r => { int hero = r.Int32(); int index = r.Int32(); MakeSkin(r, hero, index);
-                return new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(hero).Int32(index) }; };
+            Game[ArmorTalentId.makeFashion] = r =>
+            {
+                int hero = r.Int32();
+                int index = r.Int32();
+                MakeSkin(r, hero, index);
+                return new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(hero).Int32(index) };
+            };
             Game[ArmorTalentId.makeFashionWithGem] = MakeFashionWithGem;
 
             // talents (result 0, heroID) and potential (the new value, then succeeded)
             Game[ArmorTalentId.talentChangeConfirm] = ConfirmTalents;
-            Game[ArmorTalentId.talentRetrain] = r => { int hero = r.Int32(); ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
-                lock (a) a.Talents.Remove(hero); return AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(hero)); };
+            Game[ArmorTalentId.talentRetrain] = r =>
+            {
+                int hero = r.Int32();
+                ArmorTalentAccount a = ArmorTalentOf(r.Session.Account);
+                lock (a) a.Talents.Remove(hero);
+                return AddMoney(r, 0, -RetrainGems, new Reply(ArmorTalentId.talentRetrainAck).Int32(0).Int32(hero));
+            };
             Game[ArmorTalentId.addPotential] = r => ChangePotential(r, r.Int32(), DailyPotential / 4, ReplenishBook, ReplenishBooks, new Reply(ArmorTalentId.addPotentialAck).Boolean(true));
             Game[ArmorTalentId.trainPotential] = r => ChangePotential(r, r.Int32(), -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
 
@@ -101,8 +123,7 @@ namespace GameServer
             int[] heroes = account.Heroes.ToArray();
             int[] armor = new int[n];
             int[][] worn = { new int[n], new int[n], new int[n], new int[n] };
-            List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
-            Reply orna = new Reply(ArmorTalentId.playerOrnaInit);
+            List<int[]> held;
             lock (kept)
             {
                 for (int i = 0; i < n; i++)
@@ -114,31 +135,34 @@ namespace GameServer
                         for (int k = 0; k < 4; k++) worn[k][i] = on[k];
                     }
                 }
-
-                // playerOrnaInit(id[], position[] (13: backpack, 14: worn), level[], count[], relatedHeroIDs[] (the heroes wearing it))
-                int m = kept.Ornaments.Count;
-                int[] ids = new int[m], positions = new int[m], levels = new int[m], counts = new int[m];
-                List<int>[] wearers = new List<int>[m];
-                for (int i = 0; i < m; i++)
-                {
-                    ids[i] = kept.Ornaments[i][0];
-                    levels[i] = kept.Ornaments[i][1];
-                    counts[i] = kept.Ornaments[i][2];
-                    wearers[i] = new List<int>();
-                    for (int h = 0; h < n; h++)
-                    {
-                        if (System.Array.IndexOf(new[] { worn[0][h], worn[1][h], worn[2][h], worn[3][h] }, ids[i]) >= 0) wearers[i].Add(heroes[h]);
-                    }
-                    positions[i] = wearers[i].Count > 0 ? 14 : 13;
-                }
-                orna.Int32s(ids).Int32s(positions).Int32s(levels).Int32s(counts).Int16((short)m);
-                for (int i = 0; i < m; i++)
-                {
-                    orna.Int32s(wearers[i].ToArray());
-                }
+                held = kept.Ornaments.ConvertAll(o => (int[])o.Clone());
             }
+            List<Reply> replies = new List<Reply>(others ?? new Reply[0]);
             replies.Add(new Reply(ArmorTalentId.playerHeroInitExtra).Int32s(heroes).Int32s(armor)
                 .Int32s(worn[0]).Int32s(worn[1]).Int32s(worn[2]).Int32s(worn[3]));
+
+            // playerOrnaInit(id[], position[] (13: backpack, 14: worn), level[], count[], relatedHeroIDs[] (the heroes wearing it))
+            int m = held.Count;
+            Reply orna = new Reply(ArmorTalentId.playerOrnaInit);
+            int[] ids = new int[m], positions = new int[m], levels = new int[m], counts = new int[m];
+            List<int>[] wearers = new List<int>[m];
+            for (int i = 0; i < m; i++)
+            {
+                ids[i] = held[i][0];
+                wearers[i] = new List<int>();
+                for (int h = 0; h < n; h++)
+                {
+                    for (int k = 0; k < 4; k++) if (worn[k][h] == ids[i]) wearers[i].Add(heroes[h]);
+                }
+                positions[i] = wearers[i].Count > 0 ? 14 : 13;
+                levels[i] = held[i][1];
+                counts[i] = held[i][2];
+            }
+            orna.Int32s(ids).Int32s(positions).Int32s(levels).Int32s(counts).Int16((short)m);
+            for (int i = 0; i < m; i++)
+            {
+                orna.Int32s(wearers[i].ToArray());
+            }
             replies.Add(orna);
 
             replies.Add(PotentialValue(r));

@@ -73,8 +73,14 @@ namespace GameServer
 
             // tavern and heroes
             Game[TavernShopId.buyHero] = BuyHeroCharged;
-            Game[TavernShopId.heroChangeSkin] = r => { int hero = r.Int32(); int skin = r.Int32(); TavernShopAccount a = TavernShopOf(r);
-                lock (a) a.CurSkins[hero] = skin; return new[] { new Reply(TavernShopId.heroChangeSkinAck).Int32(0).Int32(hero).Int32(skin) }; };
+            Game[TavernShopId.heroChangeSkin] = r =>
+            {
+                int hero = r.Int32();
+                int skin = r.Int32();
+                TavernShopAccount a = TavernShopOf(r);
+                lock (a) a.CurSkins[hero] = skin;
+                return new[] { new Reply(TavernShopId.heroChangeSkinAck).Int32(0).Int32(hero).Int32(skin) };
+            };
             Game[TavernShopId.askHeroAddLevel] = AskHeroAddLevel;
 
             // shop

@@ -203,6 +203,7 @@ public class ArmorTalentTests
 
 			game.Click(Account + "/PlayerGrid/AccountPlayer1/BtnInfo");
 			Assert.Equal("1", game.Label(PlayerInfo + "/HeroItem/HeroLvl"));
+			Assert.Equal("13", game.Label(PlayerInfo + "/StateItem/PlayerFs"));   // PlayerFs.csv: a level 1 hero 10, its armor 3
 			game.Click(PlayerInfo + "/EquipItem/EquipGrid/Equip2/Quality");
 			Assert.True(game.Shown(PlayerInfo + "/EquipItem/SelectedEquipItem/NotRetainInfo"));
 			game.Click(PlayerInfo + "/BtnClose");

@@ -113,6 +113,7 @@ namespace GameServer
         private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
         private readonly Random mRandomMap = new Random();
         private readonly HashSet<(long, int, int)> mMapBonusesTaken = new HashSet<(long, int, int)>();   // user id, hero, chapter
+        private static readonly int[] MapMinLevels = { 1, 1, 2, 3, 4, 5, 6 };   // map id - 1 -> the hero level it needs (data/map.csv's minLvl)
 
         // The maps' bonuses for finishing them, sent after login: mapBonusInit(index[], type[], item1[], count1[], ... item4[],
         // count4[]); type 3 (items): items 1 and 2 for heroes 1-2, items 3 and 4 for heroes 3-4. Map 1: two potions, or a
@@ -237,18 +238,30 @@ namespace GameServer
             };
         }
 
-        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random)
+        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random): the maps before the
+        // furthest one, and that one when the hero has its level (as the world map shows them)
         private Reply[] RandomMap(Request r)
         {
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
-            int open;
+            int level = r.Session.Account == null ? 1 : HeroLevel(r.Session.Account, r.Int32());
+            int open = MapProgressOf(user);
+            if (open > 1 && open <= MapMinLevels.Length && level < MapMinLevels[open - 1])
+            {
+                open--;
+            }
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(user, out open))
-                {
-                    open = MapProgress;
-                }
                 return new[] { new Reply(BattleId.RequestMapIDAck).Int32(mRandomMap.Next(1, open + 1)) };
+            }
+        }
+
+        // The furthest map a player has open.
+        private int MapProgressOf(long user)
+        {
+            lock (mMapProgress)
+            {
+                int open;
+                return mMapProgress.TryGetValue(user, out open) ? open : MapProgress;
             }
         }
 
@@ -449,7 +462,7 @@ namespace GameServer
             TavernShopAccount money = TavernShopOf(r);
             // WinData: name, userID, heroID, face, heroCount, fs, level, exp, maxExp, killed, mapID, friends[], weaponIDs[], boxes[]
             Reply end = new Reply(BattleId.EndBattle).Int32(0).Int16(1)
-                .String(a.DisName).Int64(a.UserID).Int32(hero).Byte(1).Byte((byte)a.Heroes.Count).Int32(0)
+                .String(a.DisName).Int64(a.UserID).Int32(hero).Byte((byte)HeroSkin(a, hero)).Byte((byte)a.Heroes.Count).Int32(Strength(a))
                 .Int32(level).Int32(won).Int32(LevelExp(level)).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
             AccountWeapons(end, a);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
             end.Int32(BattleGold).Int32s().Int32s();

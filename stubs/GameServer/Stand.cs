@@ -345,6 +345,8 @@ namespace GameServer
         public int LootSlots = 20, PetSlots = 10;                  // storage and pet slots (LoginAck), more when bought
         public readonly Dictionary<int, int> Exps = new Dictionary<int, int>();   // hero id -> experience on its level (Rows.Battle.cs)
         public int Hero;                                            // the hero selected (0: the first)
+        public readonly Dictionary<int, int[]> Worn = new Dictionary<int, int[]>();   // hero id -> equip1..4, once changed (Rows.Storage.cs)
+        public readonly List<int> Gone = new List<int>();           // player equip ids sold, destroyed or abandoned
 
         public int AddHero(int heroID)
         {

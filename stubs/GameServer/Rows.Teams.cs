@@ -42,6 +42,7 @@ namespace GameServer
         private const int PvpMapID = 1, GateKeyID = 70;
         private static readonly int[] GateMaps = { 3, 5, 7 };             // the gates' battle maps
         private const int GateBattle = 1, PvpBattle = 2;
+        private const int PvpCreatedRoom = 1000;                          // a created room's id: this plus its leader's number
 
         // What the stand-in keeps of a player's team games between requests (plain data, no rules).
         private class TeamsData
@@ -196,12 +197,14 @@ namespace GameServer
                 });
             };
             Game[TeamIds.AskStartPVPRoomGame] = PvpStart;
-            Game[TeamIds.AskEndPVPRoom] = r => null;
+            Game[TeamIds.AskEndPVPRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
             Game[TeamIds.AskRankInfo] = PvpRank;
             Game[TeamIds.PVP_NewRoom] = r =>
             {
                 Account a = TeamsAccount(r);
                 TeamsData d = PvpEmptyRoom(Teams(a));
+                d.RoomID = PvpCreatedRoom + (int)(a.UserID % 100000);
+                d.RoomName = a.DisName;
                 d.Seats[0] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1, Leader = true };
                 d.Seats[4] = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
                 return new[]
@@ -235,7 +238,7 @@ namespace GameServer
                 }
                 return new[] { new Reply(TeamIds.ChangeSiteAck).Int64(a.UserID).Byte(site) };
             };
-            Game[TeamIds.PVP_ExitRoom] = r => null;
+            Game[TeamIds.PVP_ExitRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
             Game[TeamIds.QuitQueue] = r => null;                  // closing the PVP screen; the player was in no queue
             Game[TeamIds.PVP_StartGame] = PvpStart;
         }
@@ -457,10 +460,27 @@ namespace GameServer
 
         // ---- PVP rooms ----
 
-        // [whenPage, maxPage,] rooms (PVPFreeRoomTittleInfo: RoomID, RoomName, RoomNumber): Alice's, and an empty one
-        private static Reply PvpRooms(Reply reply)
+        // [whenPage, maxPage,] rooms (PVPFreeRoomTittleInfo: RoomID, RoomName (its leader's), RoomNumber): Alice's, an
+        // empty one, then the rooms players created (PVP_NewRoom) and are in
+        private Reply PvpRooms(Reply reply)
         {
-            return reply.Int16(2).Int32(101).String("Alice's room").Int32(2).Int32(102).String("null").Int32(0);
+            List<TeamsData> created = new List<TeamsData>();
+            lock (mTeamsData)
+            {
+                foreach (TeamsData d in mTeamsData.Values)
+                {
+                    if (d.RoomID > PvpCreatedRoom)
+                    {
+                        created.Add(d);
+                    }
+                }
+            }
+            reply.Int16((short)(2 + created.Count)).Int32(101).String("Alice").Int32(2).Int32(102).String("null").Int32(0);
+            foreach (TeamsData d in created)
+            {
+                reply.Int32(d.RoomID).String(d.RoomName).Int32(Array.FindAll(d.Seats, x => x != null).Length);
+            }
+            return reply;
         }
 
         // AskJoinRoom(roomID) -> pvpOngetInRoom(the room): Alice's room has Alice (leader) and Bob; in the empty one the
@@ -475,7 +495,7 @@ namespace GameServer
             Seat bob = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
             if (room == 101)
             {
-                d.RoomName = "Alice's room";
+                d.RoomName = "Alice";
                 d.Seats[0] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };
                 d.Seats[4] = bob;
                 d.Seats[1] = self;
@@ -503,6 +523,7 @@ namespace GameServer
         private Reply[] PvpStart(Request r)
         {
             Teams(TeamsAccount(r)).Starting = PvpBattle;
+            Teams(TeamsAccount(r)).RoomID = 0;                            // no longer a free room
             return new[] { LoadMap(PvpMapID), LoadingMap() };
         }
 

@@ -88,6 +88,19 @@ public class TeamsTests
 		return other;
 	}
 
+	// A request from the other player's game: its id and fields as Message.Server writes them.
+	static void Send(TcpClient other, short id, Action<BinaryWriter> fields = null)
+	{
+		MemoryStream request = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(request);
+		w.Write((short)1980);
+		w.Write(id);
+		if (fields != null) fields(w);
+		BinaryWriter net = new BinaryWriter(other.GetStream());
+		net.Write((int)request.Length);
+		net.Write(request.ToArray());
+	}
+
 	// The friends job: the friend panel's invite page adds a player by name; then back to the main menu.
 	static void AddFriend(GameHarness game, string name)
 	{
@@ -266,7 +279,10 @@ public class TeamsTests
 	public void PvpRoomIsJoinedKickedFromEndedAndStarted()
 	{
 		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
 		{
+			Send(carol, 153);	// PVP_NewRoom: Carol creates a room
+			WaitFor(game, () => Sent(game, "PVP_NewRoom"), "no room created");
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
 
@@ -280,12 +296,15 @@ public class TeamsTests
 			game.Click(Pvp + "Button_Type_2");
 			string newRoom = Rooms + "RoomPos/RoomRPoint_2/RoomRecord(Clone)";
 			WaitFor(game, () => game.Shown(newRoom), "no room list");
-			Assert.Equal("Alice's room", game.Label(Rooms + "RoomPos/RoomRPoint_1/RoomRecord(Clone)/RoomName"));
+			Assert.Equal("Alice", game.Label(Rooms + "RoomPos/RoomRPoint_1/RoomRecord(Clone)/RoomName"));
 			Assert.Equal("New room", game.Label(newRoom + "/RoomName"));
+			Assert.Equal("Carol", game.Label(Rooms + "RoomPos/RoomRPoint_3/RoomRecord(Clone)/RoomName"));
+			Assert.Equal("2", game.Label(Rooms + "RoomPos/RoomRPoint_3/RoomRecord(Clone)/RoomNumber"));	// Carol and Bob
 			game.Click(newRoom);
 			game.Click(Rooms + "Button_StartGame");
 			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "not in the room");
 			Assert.Equal("Room No. 102", game.Label(Room + "RoomNumber/Label"));
+			Assert.Equal(Net.disName + "'s room", game.Label(Room + "MainTitel/Label"));
 			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
 			Assert.False(game.Shown(Seat(1) + "OnHavePlayer/Button_keick"));
 
@@ -351,6 +370,12 @@ public class TeamsTests
 			Assert.Equal("100", game.Label(victory + "Member1/Damage"));
 			Assert.Equal("Bob", game.Label(victory + "Member2/Name"));
 			Assert.Equal(teamID, Client.getPlayerInfo().teamID);
+			Assert.False(game.Shown(victory + "Member3"));                             // rows past the team's two hidden
+
+			// its button closes it, and the team is over
+			game.Click("RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/MagicGateVictory/BtnClose");
+			Assert.False(game.Shown("RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/MagicGateVictory"));
+			Assert.Equal(0, Client.getPlayerInfo().teamID);
 			NoErrors(game);
 		}
 	}

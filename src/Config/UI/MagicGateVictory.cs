@@ -15,6 +15,11 @@ public class MagicGateVictory : MonoBehaviour
             return;
         }
         int teamID = Client.getPlayerInfo().teamID;
+        Transform members = transform.FindChild("Members");
+        for (int i = datas.Length; i < members.childCount; i++)
+        {
+            members.GetChild(i).gameObject.SetActive(false);
+        }
         for (int i = 1; i <= datas.Length; i++)
         {
             Transform row = transform.FindChild("Members/Member" + i);
@@ -35,5 +40,10 @@ public class MagicGateVictory : MonoBehaviour
                 K17Tools.SetLabel(row, "Item/Name", item.GetName());
             }
         }
+    }
+
+    void ClickBtnClose()
+    {
+        Client.getAPUIInstance().CloseMGVictory();
     }
 }

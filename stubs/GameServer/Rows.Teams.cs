@@ -60,6 +60,8 @@ namespace GameServer
             public int GateMap, GateTeam;                                 // the player's gate team: its map and id
             public bool BobInGate;
             public int Starting, Battle;                                  // the battle the next EnterMap enters, the one entered (GateBattle, PvpBattle)
+            public int Honour;                                            // got in PVP battles (Rows.MapBattles.cs)
+            public int ArenaTicket;                                       // the arena's match to come (Rows.MapBattles.cs)
         }
 
         private class Seat
@@ -536,6 +538,10 @@ namespace GameServer
             if (a == null || Teams(a).Battle != PvpBattle)
             {
                 return false;
+            }
+            if (PvpMapWon(userID, team))
+            {
+                return true;
             }
             TeamsData d = Teams(a);
             d.Battle = 0;

@@ -45,9 +45,10 @@ namespace GameServer
 
         public Stand()
         {
-            // RowsLogin first: it sets the base rows (Connected, Login) that other jobs' rows may wrap
+            // RowsLogin first: it sets the base rows (Connected, Login) that other jobs' rows may wrap; RowsMapBattles last:
+            // it wraps the battle rows
             foreach (MethodInfo m in typeof(Stand).GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .OrderBy(m => m.Name == "RowsLogin" ? 0 : 1))
+                .OrderBy(m => m.Name == "RowsLogin" ? 0 : m.Name == "RowsMapBattles" ? 2 : 1))
             {
                 if (m.Name.StartsWith("Rows") && m.GetParameters().Length == 0)
                 {
@@ -362,6 +363,7 @@ namespace GameServer
         public readonly Session Session;
         public readonly short Id;
         private readonly byte[] mBody;
+        private readonly int mStart;
         private int mPos;
 
         public Request(Stand stand, Session session, short id, byte[] body, int pos)
@@ -370,8 +372,11 @@ namespace GameServer
             Session = session;
             Id = id;
             mBody = body;
-            mPos = pos;
+            mStart = mPos = pos;
         }
+
+        // the same request, its fields to be read again from the first (a row that wraps another reads them too)
+        public Request Again() { return new Request(Stand, Session, Id, mBody, mStart); }
 
         public string Name { get { return Stand.RequestName(Id); } }
         public int Length { get { return mBody.Length; } }

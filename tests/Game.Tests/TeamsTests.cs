@@ -199,7 +199,7 @@ public class TeamsTests
 	}
 
 	[Fact]
-	public void ChampionshipTeamIsCreatedReadiedAndInvitesAFriend()
+	public void ChampionshipTeamIsCreatedInvitesAFriendAndReadyGetsItsMatch()
 	{
 		using (GameHarness game = LogIn())
 		using (TcpClient carol = OnlinePlayer(game, "Carol"))
@@ -232,11 +232,6 @@ public class TeamsTests
 			Assert.Equal("1/2", game.Label(ArenaTeam + "MemberCount"));
 			Assert.True(game.Shown(ArenaTeam + "LeaderItems/BtnInvite"));
 
-			game.Click(ArenaTeam + "BtnReady");
-			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
-			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
-			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
-
 			// the player's online friend is invited
 			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
 			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
@@ -251,12 +246,40 @@ public class TeamsTests
 			game.Click(Arena + "Anchor-TopLeft/offset/BtnBack");
 			WaitFor(game, () => game.Shown(Arena + "Anchor-Center/offset/BaseFrame"), "team not disbanded");
 			Assert.Null(ArenaSysMgr.Instance().selfTeam);
+
+			// a new team, ready: the match against the stand-in's team (Bob) comes a moment later
+			game.Click(matches + "BtnArena");
+			game.Click(Boxes + "ChampionTeamPanel/BtnCreate");
+			game.Type(Boxes + "ChampionCreateTeam/Items/Input", "Wolves");
+			game.Click(Boxes + "ChampionCreateTeam/Items/BtnConfirm");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "no team page again");
+			game.Click(ArenaTeam + "BtnReady");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
+			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
+			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
+			ArenaMatchEnds(game, 1);
 			NoErrors(game);
 		}
 	}
 
+	// The arena's match: the PVP map with Bob on the red side; the side wins (as the game server's console says it):
+	// the end screen marks the winners' rows (the arena's Win) and the player's result (1 won, 2 lost).
+	static void ArenaMatchEnds(GameHarness game, int winner)
+	{
+		int bob = GameServer.Stand.BattlePlayerID + 5;
+		WaitForMap(game, bob);
+		Assert.Equal(MapType.PVP, Client.getEnterMapType());
+		Assert.Equal(UIArenaUpdate.ClickType.Arena, UIArenaUpdate.mType);
+		Assert.True(game.Server.PvpWon(Client.getPlayerInfo().getUserID(), winner));
+		string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
+		WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
+		Assert.Equal(winner == 1, game.Shown(end + "Team_1_1/PVPDataInfo(Clone)/Info/WinScore"));
+		Assert.Equal(winner == 2, game.Shown(end + "Team_2_1/PVPDataInfo(Clone)/Info/WinScore"));
+		Assert.Equal(winner, Client.getResult());
+	}
+
 	[Fact]
-	public void OnePlayerChampionshipIsQueuedAndCancelled()
+	public void OnePlayerChampionshipIsQueuedCancelledAndQueuedForItsMatch()
 	{
 		using (GameHarness game = LogIn(1))
 		{
@@ -271,6 +294,12 @@ public class TeamsTests
 			game.Frames(2);
 			Assert.False(game.Shown(Boxes + "PvpWT"));
 			Assert.Equal(UIArenaUpdate.ClickType.Other, UIArenaUpdate.mType);
+			Assert.False(game.WaitFor(() => Client.getEnterMapType() == MapType.PVP, 3f));      // no match once cancelled
+
+			// queued again: the match comes, and is lost
+			game.Click(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/BtnArena");
+			WaitFor(game, () => game.Shown(Boxes + "PvpWT"), "not queued again");
+			ArenaMatchEnds(game, 2);
 			NoErrors(game);
 		}
 	}
@@ -401,14 +430,38 @@ public class TeamsTests
 			Assert.Equal(1, Client.PVPflag);
 			Assert.Equal("ID_" + bob, Client.FindObj(bob).name);
 
-			// the blue side wins: the end screen lists both sides
-			Assert.True(game.Server.PvpWon(Client.getPlayerInfo().getUserID(), 1));
+			// the hero walks up to Bob; the hammer's skill hits him by the hero's attack (24 at level 1) until he dies
+			ActorDB bobDB = Client.FindObj(bob).GetComponent<ActorDB>();
+			game.TapAt(new UnityEngine.Vector3(2f, 0f, 0f));
+			WaitFor(game, () => UnityEngine.Vector3.Distance(Client.s_self.transform.position, new UnityEngine.Vector3(2f, 0f, 0f)) < 0.5f, "not walked");
+			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
+			game.Click(skill);
+			WaitFor(game, () => bobDB.getHP() == 76, "Bob not hit");
+			for (int hp = 52; hp >= 4; hp -= 24)
+			{
+				game.Frames(75);
+				game.Click(skill);
+				int left = hp;
+				WaitFor(game, () => bobDB.getHP() == left, "Bob not hit again");
+			}
+			game.Frames(75);
+			game.Click(skill);
+			WaitFor(game, () => !bobDB.IsAlive, "Bob not dead");
+
+			// the blue side wins: the end screen lists both sides with the battle's kills and deaths
 			string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
 			WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
 			Assert.Equal(Net.disName, game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/PlayerName"));
 			Assert.Equal("1", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal("0", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/DeathNumber"));
 			Assert.Equal("Bob", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("0", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal("1", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/DeathNumber"));
 			Assert.Equal(1, Client.getResult());
+			// a win's exp (data/PVPMapInfo.txt: 400, four bars) and honour are the account's
+			Assert.Equal("Exp +400  Honor +10", game.Label(Note));
+			Assert.Equal(10, Client.getPlayerInfo().honor);
+			Assert.Equal(5, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
 
 			// home: back to town
 			game.Click("RootOfAllUI/PVPendbattleUI/BtnHome");

@@ -500,6 +500,7 @@ public class UIArenaNew : MonoBehaviour
 
     void ClickBtnReady()
     {
+        UIArenaUpdate.mType = UIArenaUpdate.ClickType.Arena;
         Message.Server.arenaTeamMemberReady(ArenaSysMgr.Instance().belongTeamID);
     }
 

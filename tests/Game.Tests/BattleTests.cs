@@ -219,6 +219,10 @@ public class BattleTests
 			game.Frames(40);
 			game.Click(Anger + "/BtnAnger");
 			Assert.True(game.WaitFor(() => Requests(game, "useSkill") == 3));
+			// the server answers it: the anger is spent, its bar empties and its button goes
+			Assert.True(game.WaitFor(() => Slider(game, Anger + "/AngerBar") == 0f));
+			game.Frames(40);
+			Assert.False(game.Shown(Anger + "/BtnAnger"));
 			Assert.Empty(game.Errors);
 		}
 	}

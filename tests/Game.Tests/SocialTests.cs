@@ -272,15 +272,17 @@ public class SocialTests
 	}
 
 	[Fact]
-	public void AFriendsMapInvitationInTheChatIsTappedAndTheMapEntered()
+	public void AFriendsMapInvitationInTheChatIsTappedAndTheMapSharedWithTheFriend()
 	{
 		using (GameHarness game = new GameHarness())
+		using (System.Net.Sockets.TcpClient bobGame = TeamsTests.OnlinePlayer(game, "Bob"))
 		{
-			Account bob = Other(game, "Bob");
+			Account bob = game.Server.FindAccount("bob");
 			game.LoginAsGuest();
 			game.Server.SocialOf(bob.UserID).Friends.Add(Me());
 			game.Server.SocialOf(Me()).Friends.Add(bob.UserID);
-			game.Server.InviteFriends(bob, 2);   // Bob enters level 1-2 asking friends
+			// Bob enters level 1-2 asking friends: EnterMap(name, map, hero, friendOnly, requestFriend)
+			TeamsTests.Send(bobGame, 38, w => { w.Write((short)0); w.Write(2); w.Write(2); w.Write(0); w.Write(1); });
 			game.Click(Chat + "/BtnChat");
 			string line = Chat + "/DialogBox/Content/DragPos/DragPanel/Pos/MsgObj";
 			Assert.True(game.WaitFor(() => game.Label(line + "/Label") == "Bob asks you to join in Old Mill."), string.Join("\n", game.Errors));
@@ -291,6 +293,32 @@ public class SocialTests
 			Assert.Equal(2, Message.Client.getEnterMapID());
 			Assert.Equal(2, Asked(game, "EnterBattleMap"));
 			Assert.False(game.Shown("RootOfAllUI/PanelLoading"));
+
+			// one battle: the player sees Bob's hero (the map's first place: BattlePlayerID + 1), Bob sees the player's
+			// (the second: BattlePlayerID + 2) appear
+			int bobHero = Stand.BattlePlayerID + 1, myHero = Stand.BattlePlayerID + 2;
+			UnityEngine.GameObject bobObj = Message.Client.FindObj(bobHero);
+			Assert.Equal("Player", bobObj.tag);
+			TeamsTests.Received(bobGame, 97);	// the goblin on Bob's entering
+			System.IO.BinaryReader appear = TeamsTests.Received(bobGame, 97);
+			appear.ReadBytes(appear.ReadInt16() + 4);
+			Assert.Equal(myHero, appear.ReadInt16());
+
+			// Bob walks (PlayerMove(time, x[], y[])) and hits the goblin with his hammer (useSkill): the player sees both
+			TeamsTests.Send(bobGame, 39, w => { w.Write(0); w.Write((short)1); w.Write(100); w.Write((short)1); w.Write(0); });
+			Assert.True(game.WaitFor(() => UnityEngine.Vector3.Distance(bobObj.transform.position, new UnityEngine.Vector3(1f, 0f, 0f)) < 0.2f));
+			TeamsTests.Send(bobGame, 47, w => { w.Write(11); w.Write(1); w.Write(200); w.Write(0); w.Write(Stand.BattleMonsterID); w.Write(0); w.Write(0); });
+			ActorDB goblin = Message.Client.FindObj(Stand.BattleMonsterID).GetComponent<ActorDB>();
+			Assert.True(game.WaitFor(() => goblin.getHP() == 40));
+
+			// the player walks and hits: Bob sees the player's hero move (ObjectMove) and cast (OnObjectUseSkill)
+			game.TapAt(new UnityEngine.Vector3(-2f, 0f, -1f));
+			Assert.True(game.WaitFor(() => Asked(game, "PlayerMove") == 2));	// Bob's and the player's
+			Assert.Equal(myHero, TeamsTests.Received(bobGame, 96).ReadInt16());
+			game.Click("RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1");
+			Assert.True(game.WaitFor(() => Asked(game, "useSkill") == 2));
+			Assert.Equal(myHero, TeamsTests.Received(bobGame, 117).ReadInt16());
+			Assert.True(game.WaitFor(() => !goblin.IsAlive));
 			NoErrors(game);
 		}
 	}

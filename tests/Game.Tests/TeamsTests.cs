@@ -65,7 +65,7 @@ public class TeamsTests
 
 	// The tavern's level-up button (+5 levels a tap) until the hero reaches the level, then back to the main menu.
 	// Another player's game logged in on the server on its own connection (the player is online).
-	static TcpClient OnlinePlayer(GameHarness game, string name)
+	internal static TcpClient OnlinePlayer(GameHarness game, string name)
 	{
 		GameServer.Account a = game.Server.NewAccount(name.ToLowerInvariant(), "");
 		a.DisName = name;
@@ -89,7 +89,7 @@ public class TeamsTests
 	}
 
 	// A request from the other player's game: its id and fields as Message.Server writes them.
-	static void Send(TcpClient other, short id, Action<BinaryWriter> fields = null)
+	internal static void Send(TcpClient other, short id, Action<BinaryWriter> fields = null)
 	{
 		MemoryStream request = new MemoryStream();
 		BinaryWriter w = new BinaryWriter(request);
@@ -99,6 +99,17 @@ public class TeamsTests
 		BinaryWriter net = new BinaryWriter(other.GetStream());
 		net.Write((int)request.Length);
 		net.Write(request.ToArray());
+	}
+
+	// The next message of that id the server sent the other player's game (its fields after the id).
+	internal static BinaryReader Received(TcpClient other, short id)
+	{
+		BinaryReader r = new BinaryReader(other.GetStream());
+		while (true)
+		{
+			byte[] message = r.ReadBytes(r.ReadInt32());
+			if (BitConverter.ToInt16(message, 0) == id) return new BinaryReader(new MemoryStream(message, 2, message.Length - 2));
+		}
 	}
 
 	// The friends job: the friend panel's invite page adds a player by name; then back to the main menu.
@@ -385,6 +396,10 @@ public class TeamsTests
 			game.Click(Boxes + "MessageBox/BtnConfirm");
 			WaitForMap(game, GameServer.Stand.BattleMonsterID);
 			Assert.Equal("Map03", UnityEngine.Application.loadedLevelName);
+			// Bob, of the team, is on the map with the player (place 2 of the team: BattlePlayerID + 2)
+			int bob = GameServer.Stand.BattlePlayerID + 2;
+			Assert.NotNull(Client.FindObj(bob));
+			Assert.Equal("Player", Client.FindObj(bob).tag);
 			Assert.Equal(1, PlayerItemManager.getPlayerItemCount(70));
 
 			// the goblin falls to two skills; its loot is taken and the gate is won

@@ -51,7 +51,7 @@ namespace GameServer
                 int hero = a.Int32();
                 Reply[] replies = before(r);
                 TeamsData d = Teams(TeamsAccount(r));
-                string key = d.Battle == PvpBattle ? "pvp:" + r.Session.Account.UserID
+                string key = d.Battle == PvpBattle ? "pvp:" + Array.Find(d.Seats, x => x != null && FindAccount(x.ID) != null).ID
                     : d.Battle == GateBattle ? "gate:" + d.GateTeam : "map:" + r.Session.Account.UserID;
                 return EnterSharedMap(r, key, hero, replies);
             });
@@ -105,6 +105,9 @@ namespace GameServer
                 LeaveMap(r.Session);
                 return before(r);
             });
+            // a room's start loads the map for the players in it too
+            WrapGame(TeamIds.AskStartPVPRoomGame, PvpStartAll);
+            WrapGame(TeamIds.PVP_StartGame, PvpStartAll);
             // job 15: a ready team and the one-player queue get their match a moment later, unless cancelled first
             WrapGame(TeamIds.arenaTeamMemberReady, (r, before) => ArenaMatch(r, before(r)));
             WrapGame(TeamIds.joinArenaQueue, (r, before) => ArenaMatch(r, before(r)));
@@ -145,7 +148,7 @@ namespace GameServer
                     for (int i = 0; b.Pvp && i < 8; i++)
                     {
                         Seat s = d.Seats[i];
-                        if (s != null && s.ID != a.UserID)
+                        if (s != null && FindAccount(s.ID) == null)
                         {
                             b.Fighters.Add(new MapFighter { UserID = s.ID, Name = s.Name, Hero = s.Hero, Level = s.Level, Place = i,
                                 Side = i < 4 ? 1 : 2, X = i < 4 ? -4f : 4f, Y = i % 4 * 2f });
@@ -513,6 +516,54 @@ namespace GameServer
             }
             EndPvpBattle(b, team);
             return true;
+        }
+
+        // AskJoinRoom(roomID) of a room a player created (PVP_NewRoom): the player takes its first free place in the
+        // leader's room (the places shared) -> pvpOngetInRoom(the room); the leader hears brocasRoomInfo(the room).
+        // null: no player's room.
+        private Reply[] JoinPlayersRoom(Request r, int room)
+        {
+            TeamsData led = null;
+            lock (mTeamsData)
+            {
+                foreach (TeamsData x in mTeamsData.Values)
+                {
+                    if (room > PvpCreatedRoom && x.RoomID == room)
+                    {
+                        led = x;
+                    }
+                }
+            }
+            if (led == null)
+            {
+                return null;
+            }
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            d.Seats = led.Seats;
+            d.Open = led.Open;
+            int place = Array.FindIndex(d.Seats, x => x == null);
+            d.Seats[place] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
+            Seat leader = Array.Find(d.Seats, x => x != null && x.Leader);
+            SendToPlayer(leader.ID, PvpRoom(TeamIds.brocasRoomInfo, led));
+            return new[] { PvpRoom(TeamIds.pvpOngetInRoom, led) };
+        }
+
+        // AskStartPVPRoomGame / PVP_StartGame: the other players in the room load the map too (pvpLoadeMap, EnterMapAck)
+        private Reply[] PvpStartAll(Request r, Func<Request, Reply[]> before)
+        {
+            Reply[] replies = before(r);
+            foreach (Seat s in Teams(TeamsAccount(r)).Seats)
+            {
+                Account other = s == null || s.ID == r.Session.Account.UserID ? null : FindAccount(s.ID);
+                if (other != null)
+                {
+                    Teams(other).Starting = PvpBattle;
+                    SendToPlayer(other.UserID, LoadMap(PvpMapID));
+                    SendToPlayer(other.UserID, LoadingMap());
+                }
+            }
+            return replies;
         }
 
         // job 15: once the player's arena team is ready (arenaTeamMemberReady) or the player joins the one-player queue,

@@ -53,8 +53,8 @@ namespace GameServer
             public string ArenaTeamName;
             public long ArenaLeaderID;
             public readonly List<long> Invited = new List<long>();
-            public readonly Seat[] Seats = new Seat[8];                   // a PVP room's places: 1-4 blue, 5-8 red
-            public readonly bool[] Open = new bool[8];
+            public Seat[] Seats = new Seat[8];                            // a PVP room's places: 1-4 blue, 5-8 red (the
+            public bool[] Open = new bool[8];                             // leader's when the player joined a player's room)
             public int RoomID;
             public string RoomName;
             public int GateMap, GateTeam;                                 // the player's gate team: its map and id
@@ -486,10 +486,15 @@ namespace GameServer
         }
 
         // AskJoinRoom(roomID) -> pvpOngetInRoom(the room): Alice's room has Alice (leader) and Bob; in the empty one the
-        // player leads, then Bob comes in (brocasRoomInfo)
+        // player leads, then Bob comes in (brocasRoomInfo); a room a player created is shared (Rows.MapBattles.cs)
         private Reply[] PvpJoinRoom(Request r)
         {
             int room = r.Int32();
+            Reply[] joined = JoinPlayersRoom(r, room);
+            if (joined != null)
+            {
+                return joined;
+            }
             Account a = TeamsAccount(r);
             TeamsData d = PvpEmptyRoom(Teams(a));
             d.RoomID = room;
@@ -513,9 +518,10 @@ namespace GameServer
 
         private static TeamsData PvpEmptyRoom(TeamsData d)
         {
+            d.Seats = new Seat[8];
+            d.Open = new bool[8];
             for (int i = 0; i < 8; i++)
             {
-                d.Seats[i] = null;
                 d.Open[i] = true;
             }
             return d;

@@ -428,6 +428,7 @@ public class TeamsTests
 	public void PvpRoomBattleLoadsBothSidesAndEndsOnItsEndScreen()
 	{
 		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
 		{
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
 			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
@@ -435,8 +436,15 @@ public class TeamsTests
 			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
 			Assert.Equal(Net.disName, game.Label(Seat(1) + "OnHavePlayer/Name"));
 			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
+			// Carol joins it from the room list (AskJoinRoom(room): 1000 and the leader's number): the room shows her
+			int room = 1000 + (int)(Client.getPlayerInfo().getUserID() % 100000);
+			Send(carol, 128, w => w.Write(room));
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == "Carol", "Carol not in the room");
 			game.Click(Room + "Button_StartGame");
 			Assert.True(Sent(game, "PVP_StartGame"));
+			// the start loads the map for Carol too; she enters it (EnterMap) and sees the player there
+			Assert.Equal(1, Received(carol, 150).ReadInt32());
+			Send(carol, 38, w => { w.Write((short)0); w.Write(1); w.Write(1); w.Write(0); w.Write(0); });
 
 			// the PVP map: the player on the blue side, Bob (place 5) on the red
 			int bob = GameServer.Stand.BattlePlayerID + 5;
@@ -444,6 +452,12 @@ public class TeamsTests
 			Assert.Equal(MapType.PVP, Client.getEnterMapType());
 			Assert.Equal(1, Client.PVPflag);
 			Assert.Equal("ID_" + bob, Client.FindObj(bob).name);
+			Assert.NotNull(Client.FindObj(GameServer.Stand.BattlePlayerID + 2));        // Carol, place 2
+			Received(carol, 88);                                                       // the loading screen's
+			BinaryReader carolsMap = Received(carol, 88);
+			carolsMap.ReadBytes(28);
+			Assert.Equal(2, carolsMap.ReadInt16());                                   // the player and Bob
+			Assert.Equal(GameServer.Stand.BattlePlayerID + 1, carolsMap.ReadInt32()); // the player, place 1
 
 			// the hero walks up to Bob; the hammer's skill hits him by the hero's attack (24 at level 1) until he dies
 			ActorDB bobDB = Client.FindObj(bob).GetComponent<ActorDB>();
@@ -472,6 +486,8 @@ public class TeamsTests
 			Assert.Equal("Bob", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
 			Assert.Equal("0", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/KillNumber"));
 			Assert.Equal("1", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/DeathNumber"));
+			Assert.Equal("Carol", game.Label(end + "Team_1_2/PVPDataInfo(Clone)/Info/PlayerName"));
+			Received(carol, 173);                                                      // Carol's end screen too
 			Assert.Equal(1, Client.getResult());
 			// a win's exp (data/PVPMapInfo.txt: 400, four bars) and honour are the account's
 			Assert.Equal("Exp +400  Honor +10", game.Label(Note));

@@ -67,10 +67,12 @@ namespace GameServer
                 {
                     return replies;
                 }
+                bool open;
                 lock (mMapBattles)
                 {
-                    return EnterSharedMap(r, "map:" + (mMapBattles.ContainsKey("map:" + battle) ? battle : TeamsAccount(r).UserID), hero, replies);
+                    open = mMapBattles.ContainsKey("map:" + battle);
                 }
+                return EnterSharedMap(r, "map:" + (open ? battle : TeamsAccount(r).UserID), hero, replies);
             });
             WrapGame(BattleId.PlayerMove, (r, before) =>
             {
@@ -134,10 +136,7 @@ namespace GameServer
             TeamsData d = Teams(a);
             LeaveMap(r.Session);
             MapFighter me = new MapFighter { Session = r.Session, Shop = TavernShopOf(r), UserID = a.UserID, Name = a.DisName, Hero = hero };
-            lock (me.Shop)
-            {
-                me.Level = me.Shop.HeroLevels.TryGetValue(hero, out me.Level) ? me.Level : 1;
-            }
+            me.Level = HeroLevel(me);
             List<MapFighter> others;
             lock (mMapBattles)
             {
@@ -205,6 +204,24 @@ namespace GameServer
                     .Single(me.X).Single(me.Y).Int32(0).Int32(me.HP).Byte(1).Int32(0).Int32(0).Int32(0));
             }
             return replies;
+        }
+
+        // the level the shop's account keeps for the fighter's hero (Rows.TavernShop.cs)
+        private static int HeroLevel(MapFighter f)
+        {
+            lock (f.Shop)
+            {
+                int level;
+                return f.Shop.HeroLevels.TryGetValue(f.Hero, out level) ? level : 1;
+            }
+        }
+
+        private MapFighter[] FightersOf(MapBattle b)
+        {
+            lock (mMapBattles)
+            {
+                return b.Fighters.ToArray();
+            }
         }
 
         private static string HeroPrefab(MapFighter f)
@@ -289,7 +306,7 @@ namespace GameServer
             {
                 return;
             }
-            foreach (MapFighter f in b.Fighters.ToArray())
+            foreach (MapFighter f in FightersOf(b))
             {
                 if (f != me)
                 {
@@ -335,7 +352,7 @@ namespace GameServer
                 return replies;
             }
             int[] row = s.Hits > hits ? s.Script.Hits[hits] : null;
-            foreach (MapFighter f in b.Fighters.ToArray())
+            foreach (MapFighter f in FightersOf(b))
             {
                 if (f == me)
                 {
@@ -387,7 +404,7 @@ namespace GameServer
             int damage = 20 + 4 * me.Level;
             List<MapFighter> hit = new List<MapFighter>();
             int winner = 0;
-            lock (b)
+            lock (mMapBattles)
             {
                 foreach (MapFighter f in b.Fighters)
                 {
@@ -408,7 +425,7 @@ namespace GameServer
                     winner = me.Side;
                 }
             }
-            foreach (MapFighter v in b.Fighters.ToArray())
+            foreach (MapFighter v in FightersOf(b))
             {
                 short[] targets = hit.ConvertAll(f => (short)SeenID(v, f)).ToArray();
                 if (v != me)
@@ -448,7 +465,7 @@ namespace GameServer
             {
                 mMapBattles.Remove(b.Key);
             }
-            MapFighter[] all = b.Fighters.ToArray();
+            MapFighter[] all = FightersOf(b);
             Array.Sort(all, (p, q) => p.Place.CompareTo(q.Place));
             int most = 0;
             foreach (MapFighter f in all)
@@ -476,13 +493,9 @@ namespace GameServer
                         .Int32(f.Kills).Int32(f.Deaths).Int32(0).Single(f.Damage).Int32(0).Int32(0);
                 }
                 SendTo(v, end.Int32(winner).Int32(most).Int32(PvpExp[won]).Int32(PvpHonour[won]));
-                int level, exp;
+                int level = HeroLevel(v), exp;
                 lock (v.Shop)
                 {
-                    if (!v.Shop.HeroLevels.TryGetValue(v.Hero, out level))
-                    {
-                        level = 1;
-                    }
                     exp = a.Exp + PvpExp[won];
                     a.Exp = exp % BattleExp[1];
                     v.Shop.HeroLevels[v.Hero] = level + exp / BattleExp[1];

@@ -535,9 +535,8 @@ namespace GameServer
             return new[] { LoadMap(PvpMapID), LoadingMap() };
         }
 
-        // The PVP battle of the account's player is won by a side (1 blue, 2 red), as the game server sees it end:
-        // pvpEndBattle(pvpBattleData[] the room's players: side, battle id, userID, name, hero, face, kills, deaths,
-        // assists, damage, ran away, rank; the winning side, the most damage, exp and honour got) goes to the player on line.
+        // The PVP battle of the account's player is won by a side (1 blue, 2 red), as the game server sees it end: the
+        // shared battle ends so (Rows.MapBattles.cs EndPvpBattle).
         public bool PvpWon(long userID, int team)
         {
             Account a = FindAccount(userID);
@@ -545,25 +544,7 @@ namespace GameServer
             {
                 return false;
             }
-            if (PvpMapWon(userID, team))
-            {
-                return true;
-            }
-            TeamsData d = Teams(a);
-            d.Battle = 0;
-            Reply end = new Reply(TeamIds.pvpEndBattle).Int16((short)Array.FindAll(d.Seats, s => s != null).Length);
-            for (int i = 0; i < 8; i++)
-            {
-                Seat s = d.Seats[i];
-                if (s != null)
-                {
-                    int side = i < 4 ? 1 : 2;
-                    end.Int32(side).Int64(s.ID == userID ? BattlePlayerID : BattlePlayerID + 1 + i).Int64(s.ID).String(s.Name).Int32(s.Hero).Int32(1)
-                        .Int32(side == team ? 1 : 0).Int32(side == team ? 0 : 1).Int32(0).Single(side == team ? 100f : 0f).Int32(0).Int32(0);
-                }
-            }
-            SendToPlayer(userID, end.Int32(team).Int32(100).Int32(50).Int32(10));
-            return true;
+            return PvpMapWon(userID, team);
         }
 
         // A server console line: "pvp-win [USERID] TEAM" (no id: the players on line)

@@ -110,6 +110,13 @@ namespace GameServer
             // a room's start loads the map for the players in it too
             WrapGame(TeamIds.AskStartPVPRoomGame, PvpStartAll);
             WrapGame(TeamIds.PVP_StartGame, PvpStartAll);
+            // the account's data after login: the honour got in PVP battles too (otherCurrencyChanged)
+            WrapGame(BattleId.RequestExtraData, (r, before) =>
+            {
+                List<Reply> replies = new List<Reply>(before(r) ?? new Reply[0]);
+                replies.Add(new Reply(otherCurrencyChanged).Int32(0).Int32(Teams(TeamsAccount(r)).Honour).Int32(0));
+                return replies.ToArray();
+            });
             // job 15: a ready team and the one-player queue get their match a moment later, unless cancelled first
             WrapGame(TeamIds.arenaTeamMemberReady, (r, before) => ArenaMatch(r, before(r)));
             WrapGame(TeamIds.joinArenaQueue, (r, before) => ArenaMatch(r, before(r)));

@@ -498,6 +498,11 @@ public class TeamsTests
 			game.Click("RootOfAllUI/PVPendbattleUI/BtnHome");
 			WaitFor(game, () => game.Shown(GameHarness.MainMenu), "not back in town");
 			Assert.True(Sent(game, "clickEndBattle"));
+			// kept at the next login
+			game.Restart();
+			game.LoginAsGuest();
+			WaitFor(game, () => Client.getPlayerInfo().honor == 10, "honour not kept");
+			Assert.Equal(5, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
 			NoErrors(game);
 		}
 	}

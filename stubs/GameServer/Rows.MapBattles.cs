@@ -136,7 +136,7 @@ namespace GameServer
         // The player enters the map's battle (made when the first one enters): a PVP battle has the room's places, a
         // gate's has Bob when he is in the team. The player's EnterMapAck lists the others (the PVP map's lists them
         // already: Rows.Teams.cs); the others see the player appear (ObjectAppear, as a level's monster appears). On a
-        // level the players share its monster (Rows.Battle.cs' BattleState).
+        // level the players share its monster (Rows.Battle.cs' BattleState), as the others left it.
         private Reply[] EnterSharedMap(Request r, string key, int hero, Reply[] replies)
         {
             Account a = TeamsAccount(r);
@@ -186,6 +186,18 @@ namespace GameServer
                         {
                             mBattles[r.Session] = mBattles[first.Session];
                         }
+                    }
+                    BattleState shared = Battle(r.Session);
+                    if (shared.Hits > 0)
+                    {
+                        // the monster as the others left it: its hit points (upDataHpInfo), its death
+                        int hp = shared.Script.Hits[shared.Hits - 1][1];
+                        List<Reply> seen = new List<Reply>(replies) { new Reply(BattleId.upDataHpInfo).Int16(BattleMonsterID).Int32(hp) };
+                        if (hp == 0)
+                        {
+                            seen.Add(new Reply(BattleId.ObjectDeath).Int32(0).Int32(BattleMonsterID).Int32(0));
+                        }
+                        replies = seen.ToArray();
                     }
                 }
                 others = new List<MapFighter>(b.Fighters);

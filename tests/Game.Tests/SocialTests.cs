@@ -299,17 +299,17 @@ public class SocialTests
 			int bobHero = Stand.BattlePlayerID + 1, myHero = Stand.BattlePlayerID + 2;
 			UnityEngine.GameObject bobObj = Message.Client.FindObj(bobHero);
 			Assert.Equal("Player", bobObj.tag);
-			TeamsTests.Received(bobGame, 97);	// the goblin on Bob's entering
+			TeamsTests.Received(bobGame, 97);	// the ogre (map 2's monster) on Bob's entering
 			System.IO.BinaryReader appear = TeamsTests.Received(bobGame, 97);
 			appear.ReadBytes(appear.ReadInt16() + 4);
 			Assert.Equal(myHero, appear.ReadInt16());
 
-			// Bob walks (PlayerMove(time, x[], y[])) and hits the goblin with his hammer (useSkill): the player sees both
+			// Bob walks (PlayerMove(time, x[], y[])) and hits the ogre with his hammer (useSkill): the player sees both
 			TeamsTests.Send(bobGame, 39, w => { w.Write(0); w.Write((short)1); w.Write(100); w.Write((short)1); w.Write(0); });
 			Assert.True(game.WaitFor(() => UnityEngine.Vector3.Distance(bobObj.transform.position, new UnityEngine.Vector3(1f, 0f, 0f)) < 0.2f));
 			TeamsTests.Send(bobGame, 47, w => { w.Write(11); w.Write(1); w.Write(200); w.Write(0); w.Write(Stand.BattleMonsterID); w.Write(0); w.Write(0); });
-			ActorDB goblin = Message.Client.FindObj(Stand.BattleMonsterID).GetComponent<ActorDB>();
-			Assert.True(game.WaitFor(() => goblin.getHP() == 40));
+			ActorDB ogre = Message.Client.FindObj(Stand.BattleMonsterID).GetComponent<ActorDB>();
+			Assert.True(game.WaitFor(() => ogre.getHP() == 40));
 
 			// the player walks and hits: Bob sees the player's hero move (ObjectMove) and cast (OnObjectUseSkill)
 			game.TapAt(new UnityEngine.Vector3(-2f, 0f, -1f));
@@ -318,7 +318,7 @@ public class SocialTests
 			game.Click("RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1");
 			Assert.True(game.WaitFor(() => Asked(game, "useSkill") == 2));
 			Assert.Equal(myHero, TeamsTests.Received(bobGame, 117).ReadInt16());
-			Assert.True(game.WaitFor(() => !goblin.IsAlive));
+			Assert.True(game.WaitFor(() => !ogre.IsAlive));
 			NoErrors(game);
 		}
 	}

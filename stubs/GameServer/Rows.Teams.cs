@@ -42,6 +42,7 @@ namespace GameServer
         private const int PvpMapID = 1, GateKeyID = 70;
         private static readonly int[] GateMaps = { 3, 5, 7 };             // the gates' battle maps
         private const int GateBattle = 1, PvpBattle = 2;
+        private const int PvpCreatedRoom = 1000;                          // a created room's id: this plus its leader's number
 
         // What the stand-in keeps of a player's team games between requests (plain data, no rules).
         private class TeamsData
@@ -52,13 +53,15 @@ namespace GameServer
             public string ArenaTeamName;
             public long ArenaLeaderID;
             public readonly List<long> Invited = new List<long>();
-            public readonly Seat[] Seats = new Seat[8];                   // a PVP room's places: 1-4 blue, 5-8 red
-            public readonly bool[] Open = new bool[8];
+            public Seat[] Seats = new Seat[8];                            // a PVP room's places: 1-4 blue, 5-8 red (the
+            public bool[] Open = new bool[8];                             // leader's when the player joined a player's room)
             public int RoomID;
             public string RoomName;
             public int GateMap, GateTeam;                                 // the player's gate team: its map and id
             public bool BobInGate;
             public int Starting, Battle;                                  // the battle the next EnterMap enters, the one entered (GateBattle, PvpBattle)
+            public int Honour;                                            // got in PVP battles (Rows.MapBattles.cs)
+            public int ArenaTicket;                                       // the arena's match to come (Rows.MapBattles.cs)
         }
 
         private class Seat
@@ -196,12 +199,14 @@ namespace GameServer
                 });
             };
             Game[TeamIds.AskStartPVPRoomGame] = PvpStart;
-            Game[TeamIds.AskEndPVPRoom] = r => null;
+            Game[TeamIds.AskEndPVPRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
             Game[TeamIds.AskRankInfo] = PvpRank;
             Game[TeamIds.PVP_NewRoom] = r =>
             {
                 Account a = TeamsAccount(r);
                 TeamsData d = PvpEmptyRoom(Teams(a));
+                d.RoomID = PvpCreatedRoom + (int)(a.UserID % 100000);
+                d.RoomName = a.DisName;
                 d.Seats[0] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1, Leader = true };
                 d.Seats[4] = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
                 return new[]
@@ -235,7 +240,7 @@ namespace GameServer
                 }
                 return new[] { new Reply(TeamIds.ChangeSiteAck).Int64(a.UserID).Byte(site) };
             };
-            Game[TeamIds.PVP_ExitRoom] = r => null;
+            Game[TeamIds.PVP_ExitRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
             Game[TeamIds.QuitQueue] = r => null;                  // closing the PVP screen; the player was in no queue
             Game[TeamIds.PVP_StartGame] = PvpStart;
         }
@@ -470,17 +475,39 @@ namespace GameServer
 
         // ---- PVP rooms ----
 
-        // [whenPage, maxPage,] rooms (PVPFreeRoomTittleInfo: RoomID, RoomName, RoomNumber): Alice's, and an empty one
-        private static Reply PvpRooms(Reply reply)
+        // [whenPage, maxPage,] rooms (PVPFreeRoomTittleInfo: RoomID, RoomName (its leader's), RoomNumber): Alice's, an
+        // empty one, then the rooms players created (PVP_NewRoom) and are in
+        private Reply PvpRooms(Reply reply)
         {
-            return reply.Int16(2).Int32(101).String("Alice's room").Int32(2).Int32(102).String("null").Int32(0);
+            List<TeamsData> created = new List<TeamsData>();
+            lock (mTeamsData)
+            {
+                foreach (TeamsData d in mTeamsData.Values)
+                {
+                    if (d.RoomID > PvpCreatedRoom)
+                    {
+                        created.Add(d);
+                    }
+                }
+            }
+            reply.Int16((short)(2 + created.Count)).Int32(101).String("Alice").Int32(2).Int32(102).String("null").Int32(0);
+            foreach (TeamsData d in created)
+            {
+                reply.Int32(d.RoomID).String(d.RoomName).Int32(Array.FindAll(d.Seats, x => x != null).Length);
+            }
+            return reply;
         }
 
         // AskJoinRoom(roomID) -> pvpOngetInRoom(the room): Alice's room has Alice (leader) and Bob; in the empty one the
-        // player leads, then Bob comes in (brocasRoomInfo)
+        // player leads, then Bob comes in (brocasRoomInfo); a room a player created is shared (Rows.MapBattles.cs)
         private Reply[] PvpJoinRoom(Request r)
         {
             int room = r.Int32();
+            Reply[] joined = JoinPlayersRoom(r, room);
+            if (joined != null)
+            {
+                return joined;
+            }
             Account a = TeamsAccount(r);
             TeamsData d = PvpEmptyRoom(Teams(a));
             d.RoomID = room;
@@ -488,7 +515,7 @@ namespace GameServer
             Seat bob = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
             if (room == 101)
             {
-                d.RoomName = "Alice's room";
+                d.RoomName = "Alice";
                 d.Seats[0] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };
                 d.Seats[4] = bob;
                 d.Seats[1] = self;
@@ -504,9 +531,10 @@ namespace GameServer
 
         private static TeamsData PvpEmptyRoom(TeamsData d)
         {
+            d.Seats = new Seat[8];
+            d.Open = new bool[8];
             for (int i = 0; i < 8; i++)
             {
-                d.Seats[i] = null;
                 d.Open[i] = true;
             }
             return d;
@@ -516,12 +544,12 @@ namespace GameServer
         private Reply[] PvpStart(Request r)
         {
             Teams(TeamsAccount(r)).Starting = PvpBattle;
+            Teams(TeamsAccount(r)).RoomID = 0;                            // no longer a free room
             return new[] { LoadMap(PvpMapID), LoadingMap() };
         }
 
-        // The PVP battle of the account's player is won by a side (1 blue, 2 red), as the game server sees it end:
-        // pvpEndBattle(pvpBattleData[] the room's players: side, battle id, userID, name, hero, face, kills, deaths,
-        // assists, damage, ran away, rank; the winning side, the most damage, exp and honour got) goes to the player on line.
+        // The PVP battle of the account's player is won by a side (1 blue, 2 red), as the game server sees it end: the
+        // shared battle ends so (Rows.MapBattles.cs EndPvpBattle).
         public bool PvpWon(long userID, int team)
         {
             Account a = FindAccount(userID);
@@ -529,21 +557,7 @@ namespace GameServer
             {
                 return false;
             }
-            TeamsData d = Teams(a);
-            d.Battle = 0;
-            Reply end = new Reply(TeamIds.pvpEndBattle).Int16((short)Array.FindAll(d.Seats, s => s != null).Length);
-            for (int i = 0; i < 8; i++)
-            {
-                Seat s = d.Seats[i];
-                if (s != null)
-                {
-                    int side = i < 4 ? 1 : 2;
-                    end.Int32(side).Int64(s.ID == userID ? BattlePlayerID : BattlePlayerID + 1 + i).Int64(s.ID).String(s.Name).Int32(s.Hero).Int32(1)
-                        .Int32(side == team ? 1 : 0).Int32(side == team ? 0 : 1).Int32(0).Single(side == team ? 100f : 0f).Int32(0).Int32(0);
-                }
-            }
-            SendToPlayer(userID, end.Int32(team).Int32(100).Int32(50).Int32(10));
-            return true;
+            return PvpMapWon(userID, team);
         }
 
         // A server console line: "pvp-win [USERID] TEAM" (no id: the players on line)

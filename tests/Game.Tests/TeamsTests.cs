@@ -88,6 +88,30 @@ public class TeamsTests
 		return other;
 	}
 
+	// A request from the other player's game: its id and fields as Message.Server writes them.
+	internal static void Send(TcpClient other, short id, Action<BinaryWriter> fields = null)
+	{
+		MemoryStream request = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(request);
+		w.Write((short)1980);
+		w.Write(id);
+		if (fields != null) fields(w);
+		BinaryWriter net = new BinaryWriter(other.GetStream());
+		net.Write((int)request.Length);
+		net.Write(request.ToArray());
+	}
+
+	// The next message of that id the server sent the other player's game (its fields after the id).
+	internal static BinaryReader Received(TcpClient other, short id)
+	{
+		BinaryReader r = new BinaryReader(other.GetStream());
+		while (true)
+		{
+			byte[] message = r.ReadBytes(r.ReadInt32());
+			if (BitConverter.ToInt16(message, 0) == id) return new BinaryReader(new MemoryStream(message, 2, message.Length - 2));
+		}
+	}
+
 	// The friends job: the friend panel's invite page adds a player by name; then back to the main menu.
 	static void AddFriend(GameHarness game, string name)
 	{
@@ -188,7 +212,7 @@ public class TeamsTests
 	}
 
 	[Fact]
-	public void ChampionshipTeamIsCreatedReadiedAndInvitesAFriend()
+	public void ChampionshipTeamIsCreatedInvitesAFriendAndReadyGetsItsMatch()
 	{
 		using (GameHarness game = LogIn())
 		using (TcpClient carol = OnlinePlayer(game, "Carol"))
@@ -221,12 +245,6 @@ public class TeamsTests
 			Assert.Equal("1/2", game.Label(ArenaTeam + "MemberCount"));
 			Assert.True(game.Shown(ArenaTeam + "LeaderItems/BtnInvite"));
 
-			game.Click(ArenaTeam + "BtnReady");
-			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
-			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
-			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
-			Assert.Equal("313", game.Label(ArenaTeam + "Members/Member1/Fs"));   // PlayerFs.csv: a level 31 hero 310, its armor 3
-
 			// the player's online friend is invited
 			game.Click(ArenaTeam + "LeaderItems/BtnInvite");
 			string friend = Boxes + "ChampionInviteFriend/Items/DragPanel/Grid/Friend01/";
@@ -243,12 +261,41 @@ public class TeamsTests
 			game.Click(Arena + "Anchor-TopLeft/offset/BtnBack");
 			WaitFor(game, () => game.Shown(Arena + "Anchor-Center/offset/BaseFrame"), "team not disbanded");
 			Assert.Null(ArenaSysMgr.Instance().selfTeam);
+
+			// a new team, ready: the match against the stand-in's team (Bob) comes a moment later
+			game.Click(matches + "BtnArena");
+			game.Click(Boxes + "ChampionTeamPanel/BtnCreate");
+			game.Type(Boxes + "ChampionCreateTeam/Items/Input", "Wolves");
+			game.Click(Boxes + "ChampionCreateTeam/Items/BtnConfirm");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "no team page again");
+			game.Click(ArenaTeam + "BtnReady");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnCancelReady"), "not ready");
+			Assert.True(game.Shown(ArenaTeam + "Members/Member1/State"));
+			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
+			Assert.Equal("313", game.Label(ArenaTeam + "Members/Member1/Fs"));   // PlayerFs.csv: a level 31 hero 310, its armor 3
+			ArenaMatchEnds(game, 1);
 			NoErrors(game);
 		}
 	}
 
+	// The arena's match: the PVP map with Bob on the red side; the side wins (as the game server's console says it):
+	// the end screen marks the winners' rows (the arena's Win) and the player's result (1 won, 2 lost).
+	static void ArenaMatchEnds(GameHarness game, int winner)
+	{
+		int bob = GameServer.Stand.BattlePlayerID + 5;
+		WaitForMap(game, bob);
+		Assert.Equal(MapType.PVP, Client.getEnterMapType());
+		Assert.Equal(UIArenaUpdate.ClickType.Arena, UIArenaUpdate.mType);
+		Assert.True(game.Server.PvpWon(Client.getPlayerInfo().getUserID(), winner));
+		string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
+		WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
+		Assert.Equal(winner == 1, game.Shown(end + "Team_1_1/PVPDataInfo(Clone)/Info/WinScore"));
+		Assert.Equal(winner == 2, game.Shown(end + "Team_2_1/PVPDataInfo(Clone)/Info/WinScore"));
+		Assert.Equal(winner, Client.getResult());
+	}
+
 	[Fact]
-	public void OnePlayerChampionshipIsQueuedAndCancelled()
+	public void OnePlayerChampionshipIsQueuedCancelledAndQueuedForItsMatch()
 	{
 		using (GameHarness game = LogIn(1))
 		{
@@ -263,6 +310,12 @@ public class TeamsTests
 			game.Frames(2);
 			Assert.False(game.Shown(Boxes + "PvpWT"));
 			Assert.Equal(UIArenaUpdate.ClickType.Other, UIArenaUpdate.mType);
+			Assert.False(game.WaitFor(() => Client.getEnterMapType() == MapType.PVP, 3f));      // no match once cancelled
+
+			// queued again: the match comes, and is lost
+			game.Click(Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/BtnArena");
+			WaitFor(game, () => game.Shown(Boxes + "PvpWT"), "not queued again");
+			ArenaMatchEnds(game, 2);
 			NoErrors(game);
 		}
 	}
@@ -271,7 +324,10 @@ public class TeamsTests
 	public void PvpRoomIsJoinedKickedFromEndedAndStarted()
 	{
 		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
 		{
+			Send(carol, 153);	// PVP_NewRoom: Carol creates a room
+			WaitFor(game, () => Sent(game, "PVP_NewRoom"), "no room created");
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
 
@@ -285,12 +341,15 @@ public class TeamsTests
 			game.Click(Pvp + "Button_Type_2");
 			string newRoom = Rooms + "RoomPos/RoomRPoint_2/RoomRecord(Clone)";
 			WaitFor(game, () => game.Shown(newRoom), "no room list");
-			Assert.Equal("Alice's room", game.Label(Rooms + "RoomPos/RoomRPoint_1/RoomRecord(Clone)/RoomName"));
+			Assert.Equal("Alice", game.Label(Rooms + "RoomPos/RoomRPoint_1/RoomRecord(Clone)/RoomName"));
 			Assert.Equal("New room", game.Label(newRoom + "/RoomName"));
+			Assert.Equal("Carol", game.Label(Rooms + "RoomPos/RoomRPoint_3/RoomRecord(Clone)/RoomName"));
+			Assert.Equal("2", game.Label(Rooms + "RoomPos/RoomRPoint_3/RoomRecord(Clone)/RoomNumber"));	// Carol and Bob
 			game.Click(newRoom);
 			game.Click(Rooms + "Button_StartGame");
 			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "not in the room");
 			Assert.Equal("Room No. 102", game.Label(Room + "RoomNumber/Label"));
+			Assert.Equal(Net.disName + "'s room", game.Label(Room + "MainTitel/Label"));
 			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
 			Assert.False(game.Shown(Seat(1) + "OnHavePlayer/Button_keick"));
 
@@ -342,6 +401,10 @@ public class TeamsTests
 			game.Click(Boxes + "MessageBox/BtnConfirm");
 			WaitForMap(game, GameServer.Stand.BattleMonsterID);
 			Assert.Equal("Map03", UnityEngine.Application.loadedLevelName);
+			// Bob, of the team, is on the map with the player (place 2 of the team: BattlePlayerID + 2)
+			int bob = GameServer.Stand.BattlePlayerID + 2;
+			Assert.NotNull(Client.FindObj(bob));
+			Assert.Equal("Player", Client.FindObj(bob).tag);
 			Assert.Equal(1, PlayerItemManager.getPlayerItemCount(70));
 
 			// the goblin falls to two skills; its loot is taken and the gate is won
@@ -361,6 +424,12 @@ public class TeamsTests
 			Assert.Equal(1000 + GameServer.Stand.BattleGold, Client.getPlayerInfo().money);
 			Assert.Equal("Bob", game.Label(victory + "Member2/Name"));
 			Assert.Equal(teamID, Client.getPlayerInfo().teamID);
+			Assert.False(game.Shown(victory + "Member3"));                             // rows past the team's two hidden
+
+			// its button closes it, and the team is over
+			game.Click("RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/MagicGateVictory/BtnClose");
+			Assert.False(game.Shown("RootOfAllUI/Panel/PanelOther/Anchor-Center/offset/MagicGateVictory"));
+			Assert.Equal(0, Client.getPlayerInfo().teamID);
 			NoErrors(game);
 		}
 	}
@@ -369,6 +438,7 @@ public class TeamsTests
 	public void PvpRoomBattleLoadsBothSidesAndEndsOnItsEndScreen()
 	{
 		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
 		{
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVPRoom");
 			game.Click(Boxes + "PvpJoinTypeSelect/BtnCreate");
@@ -376,8 +446,15 @@ public class TeamsTests
 			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == "Bob", "no room");
 			Assert.Equal(Net.disName, game.Label(Seat(1) + "OnHavePlayer/Name"));
 			Assert.True(game.Shown(Seat(1) + "OnHavePlayer/IsLeader"));
+			// Carol joins it from the room list (AskJoinRoom(room): 1000 and the leader's number): the room shows her
+			int room = 1000 + (int)(Client.getPlayerInfo().getUserID() % 100000);
+			Send(carol, 128, w => w.Write(room));
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == "Carol", "Carol not in the room");
 			game.Click(Room + "Button_StartGame");
 			Assert.True(Sent(game, "PVP_StartGame"));
+			// the start loads the map for Carol too; she enters it (EnterMap) and sees the player there
+			Assert.Equal(1, Received(carol, 150).ReadInt32());
+			Send(carol, 38, w => { w.Write((short)0); w.Write(1); w.Write(1); w.Write(0); w.Write(0); });
 
 			// the PVP map: the player on the blue side, Bob (place 5) on the red
 			int bob = GameServer.Stand.BattlePlayerID + 5;
@@ -385,20 +462,57 @@ public class TeamsTests
 			Assert.Equal(MapType.PVP, Client.getEnterMapType());
 			Assert.Equal(1, Client.PVPflag);
 			Assert.Equal("ID_" + bob, Client.FindObj(bob).name);
+			Assert.NotNull(Client.FindObj(GameServer.Stand.BattlePlayerID + 2));        // Carol, place 2
+			Received(carol, 88);                                                       // the loading screen's
+			BinaryReader carolsMap = Received(carol, 88);
+			carolsMap.ReadBytes(28);
+			Assert.Equal(2, carolsMap.ReadInt16());                                   // the player and Bob
+			Assert.Equal(GameServer.Stand.BattlePlayerID + 1, carolsMap.ReadInt32()); // the player, place 1
 
-			// the blue side wins: the end screen lists both sides
-			Assert.True(game.Server.PvpWon(Client.getPlayerInfo().getUserID(), 1));
+			// the hero walks up to Bob; the hammer's skill hits him by the hero's attack (24 at level 1) until he dies
+			ActorDB bobDB = Client.FindObj(bob).GetComponent<ActorDB>();
+			game.TapAt(new UnityEngine.Vector3(2f, 0f, 0f));
+			WaitFor(game, () => UnityEngine.Vector3.Distance(Client.s_self.transform.position, new UnityEngine.Vector3(2f, 0f, 0f)) < 0.5f, "not walked");
+			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
+			game.Click(skill);
+			WaitFor(game, () => bobDB.getHP() == 76, "Bob not hit");
+			for (int hp = 52; hp >= 4; hp -= 24)
+			{
+				game.Frames(75);
+				game.Click(skill);
+				int left = hp;
+				WaitFor(game, () => bobDB.getHP() == left, "Bob not hit again");
+			}
+			game.Frames(75);
+			game.Click(skill);
+			WaitFor(game, () => !bobDB.IsAlive, "Bob not dead");
+
+			// the blue side wins: the end screen lists both sides with the battle's kills and deaths
 			string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
 			WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
 			Assert.Equal(Net.disName, game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/PlayerName"));
 			Assert.Equal("1", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal("0", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/DeathNumber"));
 			Assert.Equal("Bob", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("0", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal("1", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/DeathNumber"));
+			Assert.Equal("Carol", game.Label(end + "Team_1_2/PVPDataInfo(Clone)/Info/PlayerName"));
+			Received(carol, 173);                                                      // Carol's end screen too
 			Assert.Equal(1, Client.getResult());
+			// a win's exp (data/PVPMapInfo.txt: 400; level.csv's bars: 100 to level 2, 300 of its 400) and honour are the account's
+			Assert.Equal("Exp +400  Honor +10", game.Label(Note));
+			Assert.Equal(10, Client.getPlayerInfo().honor);
+			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
 
 			// home: back to town
 			game.Click("RootOfAllUI/PVPendbattleUI/BtnHome");
 			WaitFor(game, () => game.Shown(GameHarness.MainMenu), "not back in town");
 			Assert.True(Sent(game, "clickEndBattle"));
+			// kept at the next login
+			game.Restart();
+			game.LoginAsGuest();
+			WaitFor(game, () => Client.getPlayerInfo().honor == 10, "honour not kept");
+			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
 			NoErrors(game);
 		}
 	}

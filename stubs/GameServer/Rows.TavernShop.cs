@@ -22,7 +22,7 @@ namespace GameServer
         // The reply table's plain data. What a new account has (LoginAck's gold and gems; hero 1 also owns skin 2),
         // what asking for gold or gems gives, what a hero costs (gold, gems), the shop's list (sendAllShopExItemToPlayer:
         // id, item, box, prop, pet pack, honor item), the items' prices and storage places (gold, gem, position; from the
-        // client's data/item.csv rows), the recommended items (item, left, most, price, discount price in gems), the gem
+        // client's data/item.csv rows) and honour prices, the recommended items (item, left, most, price, discount price in gems), the gem
         // packs (real money, gems) and the treasure maps' waiting times (seconds).
         const int StartGold = 1000, StartGem = 100, AskGold = 100000, AskGem = 1000;
         static readonly int[] gStartSkins = { 1, 2 };
@@ -32,9 +32,9 @@ namespace GameServer
         };
         static readonly int[][] gShopRows =
         {
-            new[] { 1, 30, 20, 3202, 52, 0 },
-            new[] { 2, 31, 21, 0, 53, 0 },
-            new[] { 3, 1310, 0, 0, 0, 0 },
+            new[] { 1, 30, 20, 3202, 52, 1310 },
+            new[] { 2, 31, 21, 0, 53, 1321 },
+            new[] { 3, 1310, 0, 0, 0, 34 },
             new[] { 4, 1321, 0, 0, 0, 0 },
         };
         static readonly Dictionary<int, int[]> gItemPrices = new Dictionary<int, int[]>
@@ -42,8 +42,9 @@ namespace GameServer
             { 20, new[] { 2000, 0, 0 } }, { 21, new[] { 1000, 0, 0 } }, { 22, new[] { 0, 10, 0 } }, { 30, new[] { 100, 0, 2 } },
             { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 0 } }, { 53, new[] { 200, 0, 0 } }, { 1310, new[] { 0, 10, 2 } },
             { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } }, { 1100, new[] { 100, 5, 8 } }, { 1101, new[] { 200, 10, 8 } },
-            { 1102, new[] { 400, 20, 8 } }, { 1504, new[] { 0, 45, 8 } }, { 1505, new[] { 0, 90, 8 } },
+            { 1102, new[] { 400, 20, 8 } }, { 1504, new[] { 0, 45, 8 } }, { 1505, new[] { 0, 90, 8 } }, { 34, new[] { 0, 10, 2 } },
         };
+        static readonly Dictionary<int, int> gHonorPrices = new Dictionary<int, int> { { 34, 20 }, { 1310, 10 }, { 1321, 30 } };
         static readonly int[][] gRecommended = { new[] { 1310, 5, 5, 10, 6 }, new[] { 1321, 3, 3, 30, 20 }, new[] { 22, 10, 10, 10, 5 } };
         const int RecommendSeconds = 6 * 3600;
         static readonly float[] gGemPackPrices = { 24.99f, 0.99f, 4.99f, 9.99f, 19.99f, 49.99f, 99.99f };
@@ -274,6 +275,16 @@ namespace GameServer
                 if (buyType == 1) a.Gold -= price[0] * count;
                 else if (buyType == 2) a.Gem -= price[1] * count;
                 List<Reply> replies = new List<Reply> { GoldGem(a) };
+                int honour;
+                if (buyType == 4 && gHonorPrices.TryGetValue(itemID, out honour))
+                {
+                    TeamsData d = Teams(r.Session.Account);
+                    lock (d)
+                    {
+                        d.Honour -= honour * count;
+                        replies.Add(new Reply(otherCurrencyChanged).Int32(0).Int32(d.Honour).Int32(0));
+                    }
+                }
                 if (StorageBoxContents.ContainsKey(itemID))
                 {
                     for (int i = 0; i < count; i++) replies.Add(StorageGotBox(r, itemID));

@@ -513,6 +513,20 @@ public class TeamsTests
 			game.LoginAsGuest();
 			WaitFor(game, () => Client.getPlayerInfo().honor == 10, "honour not kept");
 			Assert.Equal(2, PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).level);
+
+			// job 4: the honour is spent in the shop's Honor Shop (data/item.csv's honour prices)
+			game.Click(GameHarness.TopBar + "/BtnShop");
+			string shop = "RootOfAllUI/PanelShop/PanelOther/Anchor-Center/offset/";
+			game.Click(shop + "ShopDetail/ShopWelcome/ShopWelcomGrid/Btn8");
+			string scroll = shop + "DoubleItem/ShopScrollDoublePanel/GridDouble/ShopScrollItem01/";
+			Assert.Equal("[0076ff]Revive Scroll[-]", game.Label(scroll + "Name"));
+			Assert.Equal("10", game.Label(scroll + "BuyBtns/BtnHonor/Label"));
+			Assert.False(game.Shown(scroll + "BuyBtns/BtnGem"));
+			Assert.Equal("30", game.Label(shop + "DoubleItem/ShopScrollDoublePanel/GridDouble/ShopScrollItem02/BuyBtns/BtnHonor/Label"));
+			game.Click(scroll + "BuyBtns/BtnHonor");
+			game.Click(Boxes + "BatchBuyBox/Items/BtnConfirm");
+			WaitFor(game, () => Client.getPlayerInfo().honor == 0, "honour not spent");
+			Assert.Equal(1, PlayerItemManager.Instance().getPlayerItemByID(1310).count);
 			NoErrors(game);
 		}
 	}

@@ -27,6 +27,23 @@ public class ArmorTalentTests
 		game.Frames(2);
 	}
 
+	// The Archer bought for gold in the tavern (the player asks for gold first), then back in town.
+	static void BuyArcher(GameHarness game)
+	{
+		game.Click(GameHarness.TopBar + "/BtnAskGold");
+		Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
+		game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
+		Assert.True(game.WaitFor(() => game.Shown(Tavern)));
+		game.Click(TavernLeft + "/HeroTable/Hero2");
+		game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
+		game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
+		Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
+		game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
+		game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
+		Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+		game.Frames(30);   // the town's player model, now the Archer's, starts
+	}
+
 	[Fact]
 	public void ArmorUpgradesAnOrnamentIsPutOnAndAFashionIsMade()
 	{
@@ -188,18 +205,7 @@ public class ArmorTalentTests
 		{
 			game.LoginAsGuest();
 			game.RaiseHero(21);
-			game.Click(GameHarness.TopBar + "/BtnAskGold");
-			Assert.True(game.WaitFor(() => Client.getPlayerInfo().money == 101000));
-			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
-			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
-			game.Click(TavernLeft + "/HeroTable/Hero2");
-			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
-			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
-			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
-			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
-			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
-			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
-			game.Frames(30);   // the town's player model, now the Archer's, starts
+			BuyArcher(game);
 			game.RaiseHero(11);
 
 			game.Click(GameHarness.TopBar + "/BtnPotential");
@@ -362,19 +368,8 @@ public class ArmorTalentTests
 		using (GameHarness game = new GameHarness())
 		{
 			game.LoginAsGuest();
-			game.Click(GameHarness.TopBar + "/BtnAskGold");
-			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
-			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort02");
-			Assert.True(game.WaitFor(() => game.Shown(Tavern)));
-			game.Click(TavernLeft + "/HeroTable/Hero2");
-			game.Click(TavernLeft + "/HeroBuyItem/BuyHeroItem/BuyBtn1");
-			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MessageBox/BtnConfirm");
-			Assert.True(game.WaitFor(() => PlayerHeroManager.Instance().getHero(2) != null));
-			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/ObtainNewHeroTip/AnimItem/BtnCool");
-			game.Click(Tavern + "/PanelFrame/Anchor-Center/offset/BtnBack");
-			Assert.True(game.WaitFor(() => game.Shown(GameHarness.MainMenu)));
+			BuyArcher(game);
 			Assert.Equal(2, Client.getSelectedHeroID());
-			game.Frames(30);   // the town's player model, now the Archer's, starts
 
 			WinFirstBattle(game);
 			Assert.True(game.WaitFor(() => game.Shown(LvlUp), 10));

@@ -108,7 +108,7 @@ namespace GameServer
             {
                 int hero = r.Int32(), level, had;
                 Reply[] done = ChangePotential(r, hero, -DailyPotential / 4, TrainBook, 1, new Reply(ArmorTalentId.trainPotentialAck).Boolean(true));
-                return new[] { done[0], HeroExp(r, hero, LevelExp(HeroLevel(r, hero)) / 4, out level, out had), done[1] };   // +25% of the level's bar
+                return new[] { done[0], HeroExp(r, hero, LevelExp(HeroLevel(r.Session.Account, hero)) / 4, out level, out had), done[1] };   // +25% of the level's bar
             };
 
             // account boxes: an opened box gives its weapon, a kept box goes to the backpack, an abandoned one is gone

@@ -397,7 +397,7 @@ namespace GameServer
             TavernShopAccount money = TavernShopOf(r);
             lock (money)
             {
-                level = HeroLevel(r, hero);
+                level = HeroLevel(a, hero);
                 a.Exps.TryGetValue(hero, out had);
                 int now = had + exp, to = level;
                 while (to < MaxHeroLevel && now >= LevelExp(to))
@@ -414,17 +414,6 @@ namespace GameServer
         private static int LevelExp(int level)
         {
             return 100 * level * level;
-        }
-
-        // The hero's level (the shop's account keeps it; 1 when not listed).
-        private int HeroLevel(Request r, int hero)
-        {
-            TavernShopAccount money = TavernShopOf(r);
-            lock (money)
-            {
-                int level;
-                return money.HeroLevels.TryGetValue(hero, out level) ? level : 1;
-            }
         }
 
         // The hero the player has selected (selectedHeroChanged), or the first.

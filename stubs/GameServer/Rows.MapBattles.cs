@@ -12,7 +12,6 @@ namespace GameServer
         private class MapFighter
         {
             public Session Session;
-            public TavernShopAccount Shop;                                // where its hero's level is kept
             public long UserID;
             public string Name;
             public int Hero, Level, Place, Side;                          // the side on a PVP map: 1 blue (places 1-4), 2 red (5-8)
@@ -142,8 +141,7 @@ namespace GameServer
             Account a = TeamsAccount(r);
             TeamsData d = Teams(a);
             LeaveMap(r.Session);
-            MapFighter me = new MapFighter { Session = r.Session, Shop = TavernShopOf(r), UserID = a.UserID, Name = a.DisName, Hero = hero };
-            me.Level = HeroLevel(me);
+            MapFighter me = new MapFighter { Session = r.Session, UserID = a.UserID, Name = a.DisName, Hero = hero, Level = HeroLevel(a, hero) };
             List<MapFighter> others;
             lock (mMapBattles)
             {
@@ -223,16 +221,6 @@ namespace GameServer
                     .Single(me.X).Single(me.Y).Int32(0).Int32(me.HP).Byte(1).Int32(0).Int32(0).Int32(0));
             }
             return replies;
-        }
-
-        // the level the shop's account keeps for the fighter's hero (Rows.TavernShop.cs)
-        private static int HeroLevel(MapFighter f)
-        {
-            lock (f.Shop)
-            {
-                int level;
-                return f.Shop.HeroLevels.TryGetValue(f.Hero, out level) ? level : 1;
-            }
         }
 
         private MapFighter[] FightersOf(MapBattle b)

@@ -300,7 +300,7 @@ namespace GameServer
             int top = 1;
             foreach (int hero in r.Session.Account.Heroes)
             {
-                top = Math.Max(top, HeroLevel(r, hero));
+                top = Math.Max(top, HeroLevel(r.Session.Account, hero));
             }
             return top;
         }

@@ -32,11 +32,13 @@ public static class Scenes
         return go;
     }
 
-    // Scene 0: the UI root (its camera and the message panel's anchors, where MessageBox puts boxes) and the object
-    // holding PlatformAPI and NetSingletonInit, which start the game, load its tables and open the login screens.
+    // Scene 0: the UI root (its camera, the message panel's anchors, where MessageBox puts boxes, and RootFunction, which
+    // notes the items got) and the object holding PlatformAPI and NetSingletonInit, which start the game, load its tables
+    // and open the login screens.
     static void BuildStart()
     {
         GameObject root = Child(null, "RootOfAllUI");
+        root.AddComponent<RootFunction>();
         GameObject camera = Child(root, "Camera");
         Camera cam = camera.AddComponent<Camera>();
         cam.orthographic = true;

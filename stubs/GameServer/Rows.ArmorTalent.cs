@@ -417,8 +417,8 @@ namespace GameServer
             return fs;
         }
 
-        // AskUserInfo(userID) -> ChatUserInfo(WinData of that player: their first hero, its skin and level, their strength
-        // and furthest map; their weapons)
+        // AskUserInfo(userID) -> ChatUserInfo(WinData of that player: the hero they picked, its skin and level, their strength
+        // and its furthest map; their weapons)
         private Reply[] AskUserInfo(Request r)
         {
             Account a = FindAccount(r.Int64());
@@ -426,9 +426,9 @@ namespace GameServer
             {
                 return null;
             }
-            int hero = a.Heroes.Count > 0 ? a.Heroes[0] : 1;
+            int hero = SelectedHero(a);
             Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(hero).Byte((byte)HeroSkin(a, hero))
-                .Byte((byte)a.Heroes.Count).Int32(Strength(a)).Int32(HeroLevel(a, hero)).Int32(0).Int32(100).Int32(0).Int32(MapProgressOf(a.UserID))
+                .Byte((byte)a.Heroes.Count).Int32(Strength(a)).Int32(HeroLevel(a, hero)).Int32(0).Int32(100).Int32(0).Int32(MapProgressOf(a.UserID, hero))
                 .Int32s().Int32s().Int32s();
             AccountWeapons(info, a);
             return new[] { info };

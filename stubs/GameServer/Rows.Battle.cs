@@ -36,6 +36,8 @@ namespace GameServer
             public const short mapBonusInit = 133;
             public const short goldGemChanged = 165;
             public const short ObjectDeath = 171;
+            public const short sendBossBonus = 337;
+            public const short sendBossBonusOnce = 338;
 
             // Request ids (Message.Server).
             public const short askForMapProgress = 22;
@@ -110,7 +112,9 @@ namespace GameServer
         }
 
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
-        private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
+        private readonly Dictionary<(long, int), int> mMapProgress = new Dictionary<(long, int), int>();   // user id, hero -> the furthest map open (Rows.Login's MapProgress at first, 1 for a hero bought)
+        private readonly Dictionary<(long, int), int> mBossBonusesGot = new Dictionary<(long, int), int>();   // user id, map -> its boss bonus got
+        private const int BossBonusTimes = 2;                                   // the times a map's boss bonus is got (the level box's count at first)
         private readonly Random mRandomMap = new Random();
         private readonly HashSet<(long, int, int)> mMapBonusesTaken = new HashSet<(long, int, int)>();   // user id, hero, chapter
         private static readonly int[] MapMinLevels = { 1, 1, 2, 3, 4, 5, 6 };   // map id - 1 -> the hero level it needs (data/map.csv's minLvl)
@@ -134,6 +138,7 @@ namespace GameServer
                     bonus.Int32s(v);
                 }
                 replies.Add(bonus);
+                replies.Add(BossBonusLeft(r));
                 return replies.ToArray();
             };
 
@@ -217,34 +222,36 @@ namespace GameServer
             return replies.ToArray();
         }
 
-        // The hero's level (the one the shop's account keeps), experience and mana on entering a map
+        // The hero's level (the one the shop's account keeps), experience (its own, Account.Exps) and mana on entering a map
         private Reply[] HeroEnterInfo(Request r, int heroID)
         {
             TavernShopAccount shop = TavernShopOf(r);
-            int level;
+            int level, exp;
             lock (shop)
             {
                 if (!shop.HeroLevels.TryGetValue(heroID, out level))
                 {
                     level = 1;
                 }
+                r.Session.Account.Exps.TryGetValue(heroID, out exp);
             }
             short hero = (short)BattlePlayerID;
             return new[]
             {
                 new Reply(BattleId.upDataLevelInfo).Int16(hero).Int32(level),
-                new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(0),
+                new Reply(BattleId.upDataExpInfo).Int16(hero).Int32(exp),
                 new Reply(BattleId.upDataMPInfo).Int16(hero).Int32(100),
             };
         }
 
-        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the player has open, at random): the maps before the
+        // RequestMapID(heroID, page) -> RequestMapIDAck(one of the maps the hero has open, at random): the maps before its
         // furthest one, and that one when the hero has its level (as the world map shows them)
         private Reply[] RandomMap(Request r)
         {
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
-            int level = r.Session.Account == null ? 1 : HeroLevel(r.Session.Account, r.Int32());
-            int open = MapProgressOf(user);
+            int hero = r.Int32();
+            int level = r.Session.Account == null ? 1 : HeroLevel(r.Session.Account, hero);
+            int open = MapProgressOf(user, hero);
             if (open > 1 && open <= MapMinLevels.Length && level < MapMinLevels[open - 1])
             {
                 open--;
@@ -255,13 +262,13 @@ namespace GameServer
             }
         }
 
-        // The furthest map a player has open.
-        private int MapProgressOf(long user)
+        // The furthest map a player's hero has open.
+        private int MapProgressOf(long user, int hero)
         {
             lock (mMapProgress)
             {
                 int open;
-                return mMapProgress.TryGetValue(user, out open) ? open : MapProgress;
+                return mMapProgress.TryGetValue((user, hero), out open) ? open : MapProgress;
             }
         }
 
@@ -356,10 +363,16 @@ namespace GameServer
         }
 
         // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), or
-        // without one the new gems (the scroll's gem price, as the death screen shows), renascence(id, hp)
+        // without one the new gems (the scroll's gem price, as the death screen shows), renascence(id, hp); refused with too
+        // few gems (the death screen stays)
         private Reply[] Revive(Request r, short id, short used, int scroll)
         {
             int held = Math.Min(1, StorageCount(r, scroll));
+            Reply note = Short(r, 0, (1 - held) * gItemPrices[scroll][1]);
+            if (note != null)
+            {
+                return new[] { note };
+            }
             StorageTake(r, scroll, held);
             return new[] { AddGoldGem(r, 0, -(1 - held) * gItemPrices[scroll][1]), new Reply(used).Int32(held),
                 new Reply(BattleId.renascence).Int16(id).Int32(100) };
@@ -375,7 +388,7 @@ namespace GameServer
             int open;
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(user, out open))
+                if (!mMapProgress.TryGetValue((user, hero), out open))
                 {
                     open = MapProgress;
                 }
@@ -464,15 +477,54 @@ namespace GameServer
             int open;
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(a.UserID, out open))
+                if (!mMapProgress.TryGetValue((a.UserID, hero), out open))
                 {
                     open = MapProgress;
                 }
                 open = Math.Max(open, b.MapID + 1);
-                mMapProgress[a.UserID] = open;
+                mMapProgress[(a.UserID, hero)] = open;
             }
             Reply progress = new Reply(BattleId.heroMapProgressChange).Int32(hero).Int32(open);
-            return new[] { collect, end, exp, gold, progress };
+            return RewardsJoin(new[] { collect, end, exp, gold, progress }, BossBonus(r, b.MapID));
+        }
+
+        // A won boss level's bonus (map.csv's bossBonus), while it can still be got: the item into the storage, then
+        // sendBossBonusOnce(mapID) (the client counts it down)
+        private Reply[] BossBonus(Request r, int mapID)
+        {
+            int[] bonus;
+            if (!gMapBossBonus.TryGetValue(mapID, out bonus))
+            {
+                return new Reply[0];
+            }
+            lock (mBossBonusesGot)
+            {
+                int got;
+                mBossBonusesGot.TryGetValue((r.Session.Account.UserID, mapID), out got);
+                if (got >= BossBonusTimes)
+                {
+                    return new Reply[0];
+                }
+                mBossBonusesGot[(r.Session.Account.UserID, mapID)] = got + 1;
+            }
+            return RewardsJoin(Give(r, bonus), new[] { new Reply(BattleId.sendBossBonusOnce).Int32(mapID) });
+        }
+
+        // sendBossBonus(BossBonus {mapID, times left}[]): each boss level's count after login
+        private Reply BossBonusLeft(Request r)
+        {
+            long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
+            Reply left = new Reply(BattleId.sendBossBonus).Int16((short)gMapBossBonus.Count);
+            lock (mBossBonusesGot)
+            {
+                foreach (int map in gMapBossBonus.Keys)
+                {
+                    int got;
+                    mBossBonusesGot.TryGetValue((user, map), out got);
+                    left.Int32(map).Int32(BossBonusTimes - got);
+                }
+            }
+            return left;
         }
     }
 }

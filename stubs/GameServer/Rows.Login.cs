@@ -234,6 +234,10 @@ namespace GameServer
             Account account = r.Session.Account ?? NewAccount("", "");
             r.Session.Account = account;
             int equip = account.AddHero(heroID);
+            lock (mMapProgress)
+            {
+                mMapProgress[(account.UserID, heroID)] = 1;   // as buyHeroAck starts the hero
+            }
             return new[]
             {
                 EquipInit(account, account.EquipIDs.Count - 1),

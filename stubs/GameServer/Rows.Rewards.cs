@@ -16,7 +16,7 @@ namespace GameServer
                 sendEntrustCount = 259, sendEntrustInitData = 260, sendPassedActIDs = 261, sendAddedActs = 262,
                 sendActsScores = 263, getOnlineRewardAck = 275, readEntrustAck = 281, requestOffLineExpAck = 310,
                 sendPoolTipsList = 318, offLineExpRestTimeChange = 319, sendPoolResult = 320, sendMonthCardStatus = 327,
-                getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335;
+                getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335, ErrorNote = 280;
 
             public const short sellTreasureMap = 0, requestTreasureBonus = 1, BonusLottery = 17, buyTreasureMap = 93,
                 requestPlayerAchieve = 107, requestPlayerAchieveAward = 108, requestExhangeGift = 110, GetAccuBonus = 117,
@@ -54,10 +54,12 @@ namespace GameServer
         };
         static readonly int[] gOnlinePackages = { 21, 30, 22, 20 };
         // The gold among these bonuses (the item 253 rows of the client's tables): login bonus by day, achievement by
-        // {id, step}; the daily gold per hero. The entrust's experience by its type (data/level.csv's entrustExp: times the
-        // top hero level) and the offline experience (level.csv's offLineExp: times the top hero level).
+        // {id, step}; an achievement's experience (its item 289 rows, data/achievement.csv) by {id, step}; the daily gold per
+        // hero. The entrust's experience by its type (data/level.csv's entrustExp: times the top hero level) and the offline
+        // experience (level.csv's offLineExp: times the top hero level).
         static readonly Dictionary<int, int> gAccuGold = new Dictionary<int, int> { { 1, 1000 }, { 8, 1000 }, { 15, 1000 }, { 22, 1000 } };
         static readonly Dictionary<int, int> gAchieveGold = new Dictionary<int, int> { { 101, 500 }, { 102, 2000 } };
+        static readonly Dictionary<int, int> gAchieveExp = new Dictionary<int, int> { { 201, 100 } };
         const int DailyGoldPerHero = 300;
         static readonly int[] gEntrustExps = { 50, 80, 120, 160, 200 };
         const int OffLineExpPerLevel = 300;
@@ -198,7 +200,8 @@ namespace GameServer
                 .Int32s(got.ToArray()).Byte(show);
         }
 
-        // requestPlayerAchieveAward(achieveID, step) -> requestPlayerAchieveAwardAck(result, achieveID, the step taken)
+        // requestPlayerAchieveAward(achieveID, step) -> the new gold, or the selected hero's experience (heroExpChange), then
+        // requestPlayerAchieveAwardAck(result, achieveID, the step taken)
         private Reply[] AchieveAward(Request r)
         {
             RewardsAccount a = RewardsOf(r);
@@ -211,7 +214,10 @@ namespace GameServer
                     return new[] { new Reply(RewardsId.requestPlayerAchieveAwardAck).Int32(1).Int32(id).Int32(0) };
                 }
                 e[2]++;
-                return new[] { Gold(r, gAchieveGold, id * 100 + e[2]), new Reply(RewardsId.requestPlayerAchieveAwardAck).Int32(0).Int32(id).Int32(e[2]) };
+                int exp, level, had;
+                Reply gain = gAchieveExp.TryGetValue(id * 100 + e[2], out exp) ? HeroExp(r, SelectedHero(r.Session.Account), exp, out level, out had)
+                    : Gold(r, gAchieveGold, id * 100 + e[2]);
+                return new[] { gain, new Reply(RewardsId.requestPlayerAchieveAwardAck).Int32(0).Int32(id).Int32(e[2]) };
             }
         }
 
@@ -317,6 +323,17 @@ namespace GameServer
             int gold;
             table.TryGetValue(key, out gold);
             return AddGoldGem(r, gold, 0);
+        }
+
+        // null when the account holds this much gold and gems, else ErrorNote("Not enough gold." or "Not enough gems."): a
+        // real server refuses what the player can't pay and takes nothing
+        private Reply Short(Request r, int gold, int gem)
+        {
+            TavernShopAccount t = TavernShopOf(r);
+            lock (t)
+            {
+                return t.Gold >= gold && t.Gem >= gem ? null : new Reply(RewardsId.ErrorNote).String(t.Gold < gold ? "k219" : "k218");
+            }
         }
 
         private Reply AddGoldGem(Request r, int gold, int gem)

@@ -247,6 +247,11 @@ namespace GameServer
             });
             Game[Social.createGuild_Req] = r => Mine(r, (me, s) =>
             {
+                Reply note = Short(r, GuildGold, 0);
+                if (note != null)
+                {
+                    return new[] { note, new Reply(Social.createGuildAck).Byte(1) };
+                }
                 Guild g = CreateGuild(me, r.String());
                 if (g == null)
                 {

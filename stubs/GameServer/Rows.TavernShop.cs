@@ -43,6 +43,7 @@ namespace GameServer
             { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 0 } }, { 53, new[] { 200, 0, 0 } }, { 1310, new[] { 0, 10, 2 } },
             { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } }, { 1100, new[] { 100, 5, 8 } }, { 1101, new[] { 200, 10, 8 } },
             { 1102, new[] { 400, 20, 8 } }, { 1504, new[] { 0, 45, 8 } }, { 1505, new[] { 0, 90, 8 } }, { 34, new[] { 0, 10, 2 } },
+            { 40, new[] { 50, 3, 8 } }, { 41, new[] { 80, 4, 8 } },
         };
         static readonly Dictionary<int, int> gHonorPrices = new Dictionary<int, int> { { 34, 20 }, { 1310, 10 }, { 1321, 30 } };
         static readonly int[][] gRecommended = { new[] { 1310, 5, 5, 10, 6 }, new[] { 1321, 3, 3, 30, 20 }, new[] { 22, 10, 10, 10, 5 } };

@@ -28,7 +28,7 @@ public class ArmorTalentTests
 	}
 
 	// The Archer bought for gold in the tavern (the player asks for gold first), then back in town.
-	static void BuyArcher(GameHarness game)
+	internal static void BuyArcher(GameHarness game)
 	{
 		game.Click(GameHarness.TopBar + "/BtnAskGold");
 		Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
@@ -85,13 +85,14 @@ public class ArmorTalentTests
 			game.Click(Left + "/PageItem3/OrInfo/InfoGrid/Or1/Info");
 			Assert.Equal("Take off", game.Label(Right + "/PageItem3/SelectOrOperBtns/BtnUnUse/Label"));
 
-			// the third fashion takes 10 ore: the upgrade left 8 (and took the 1000 gold), so the gems make up for it and the 5000 gold
+			// the third fashion takes 10 ore: the upgrade left 8 (and took the 1000 gold), so the gems make up for the 2 ore (3
+			// gems each, data/item.csv) and the 5000 gold
 			game.Click(Right + "/Pages/Page2");
 			game.Click(Right + "/PageItem2/FashionGrid/Item3");
 			Assert.Equal("[ff0000]8[-]/10", game.Label(Right + "/PageItem2/CostGrid/Item1/Info/Count"));
 			game.Click(Right + "/PageItem2/BtnMake");
 			string gemBox = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm";
-			Assert.Equal("50", game.Label(gemBox + "/Label"));
+			Assert.Equal("56", game.Label(gemBox + "/Label"));
 			game.Click(gemBox);
 			Assert.True(game.WaitFor(() => hero.curSkin == 3));
 			game.Frames(1);
@@ -297,7 +298,8 @@ public class ArmorTalentTests
 	}
 
 	// Job 7: the armor's next level takes the gold shown (1000), a sold ornament pays its price (300), and a fashion
-	// made with gems takes the gold held and the gems shown for the rest ((5000 - 300) / 100).
+	// made with gems takes the gold held and the gems shown for the rest ((5000 - 300) / 100) and for the 2 ore missing
+	// (3 gems each).
 	[Fact]
 	public void ArmorOrnamentAndFashionMoveTheGoldAndGemsShown()
 	{
@@ -327,9 +329,9 @@ public class ArmorTalentTests
 			game.Click(Right + "/PageItem2/FashionGrid/Item3");
 			game.Click(Right + "/PageItem2/BtnMake");
 			string gemBox = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm";
-			Assert.Equal("47", game.Label(gemBox + "/Label"));
+			Assert.Equal("53", game.Label(gemBox + "/Label"));
 			game.Click(gemBox);
-			Assert.True(game.WaitFor(() => game.Label(Money + "/Gem") == "53"), "fashion not charged");
+			Assert.True(game.WaitFor(() => game.Label(Money + "/Gem") == "47"), "fashion not charged");
 			Assert.Equal("0", game.Label(Money + "/Gold"));
 			NoErrors(game);
 		}

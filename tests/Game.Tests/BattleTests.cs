@@ -16,6 +16,8 @@ public class BattleTests
 	const string Skill1 = Hud + "/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
 	const string Anger = Hud + "/PanelOther/Anchor-BottomRight/offset/AngerPlanel";
 	const string HudCenter = Hud + "/PanelOther/Anchor-Center/offset";
+	const string Note = "RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label";
+	const string WorldMap = "RootOfAllUI/PanelWorldMap2/PanelOther";
 
 	// The world map's level, its battle box's Battle button, then the map scene and the server's battle (and the
 	// scene's first frames, before the player can act).
@@ -164,6 +166,96 @@ public class BattleTests
 		}
 	}
 
+	// A revive without a scroll costs 10 gems: with none left (ten Green Keys bought in the shop for 10 each) it is refused
+	// with the note, and the hero stays down with the gems as they were.
+	[Fact]
+	public void ARevivalWithTooFewGemsIsRefused()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.BuyInShop("Btn3", "ShopItemDetail2", "BtnGem", 10);
+			Assert.Equal(0, Client.getPlayerInfo().gem);
+			EnterMap(game, 2);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => game.Shown(HudCenter + "/DeathUI(Clone)")));
+
+			game.Click(HudCenter + "/DeathUI(Clone)/RevivePart/offset/ButtonRevive");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "Not enough gems."));
+			game.Frames(5);
+			Assert.True(game.Shown(HudCenter + "/DeathUI(Clone)"));
+			Assert.False(Client.s_self.GetComponent<ActorDB>().IsAlive);
+			Assert.Equal(0, Client.getPlayerInfo().gem);
+			Assert.Equal(0, game.Server.TavernShopAccounts[Client.getPlayerInfo().getUserID()].Gem);
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// A boss level (1-3, for a level 2 hero) shows its boss bonus, an Equipment Box, with the times it can still be got;
+	// its win puts the box in the storage and counts one down, at the next login too.
+	[Fact]
+	public void ABossLevelsWinGivesItsBossBonus()
+	{
+		string remain = BattleItem + "/BossBonus/RemainCanGot";
+		using (GameHarness game = new GameHarness(mapProgress: 3))
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(2);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			game.Click(MapPoints + "/SubMap03/MapIcon/MapIcon");
+			Assert.Equal("x1", game.Label(BattleItem + "/BossBonus/Item/Count"));
+			Assert.Equal("2 left", game.Label(remain));
+			int boxes = Config.PlayerEquipManager.Instance().GetPlayerEquipCount();
+			game.Click(BattleItem + "/BtnBattle");
+			Assert.True(game.WaitFor(() => Client.FindObj(GameServer.Stand.BattleMonsterID) != null));
+			game.Frames(2);
+			game.Click(Skill1);
+			game.Frames(70);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Requests(game, "Collect") == 1 && game.Shown(HudCenter + "/BattleEndVictor/BattleVictory(Clone)"), 10));
+			Assert.Equal("You got [0076ff]Equipment Box[-]x1", game.Label(Note));
+			Assert.Equal(boxes + 1, Config.PlayerEquipManager.Instance().GetPlayerEquipCount());
+			Assert.Equal(20, Config.PlayerEquipManager.Instance().getPlayerEquipByItemID(20, true).equipID);
+			Assert.Empty(game.Errors);
+
+			game.Restart();
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			game.Click(MapPoints + "/SubMap03/MapIcon/MapIcon");
+			Assert.Equal("1 left", game.Label(remain));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// The battle's exp bar starts at the hero's own exp: 50 of a level 1 hero's 100, from the day's entrust (open at map
+	// progress 6).
+	[Fact]
+	public void TheBattlesExpBarStartsAtTheHerosExp()
+	{
+		const string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/EntrustPanel";
+		const string page = panel + "/RightItem/RightPage2/Items";
+		using (GameHarness game = new GameHarness("Hero", 30, 6))
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			game.Click(page + "/BtnAccept");
+			game.Server.EntrustCounted(Client.getPlayerInfo().getUserID(), 10);
+			Assert.True(game.WaitFor(() => Config.EntrustSysMgr.playerEntrust.state == 2));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			game.Click(page + "/BtnConfirm");
+			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 50));
+			game.Click(panel + "/BtnClose");
+
+			EnterMap(game, 1);
+			Assert.Equal(0.5f, Slider(game, PlayerState + "/PlayerJY"));
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	// The bonus of a finished map (map 1, at map progress 6), from the server's list after login: the entrust panel's
 	// map page shows the items the bonus holds for the player's hero (items 1 and 2 for heroes 1-2), its button takes it:
 	// they reach the storage (5 and 5 held before); a second tap before the answer is refused.
@@ -285,6 +377,27 @@ public class BattleTests
 				offered.Add(game.Label(BattleItem + "/NameAndProgress"));
 			}
 			Assert.Equal(new[] { "1-1 Green Meadow", "1-2 Old Mill" }, offered.OrderBy(x => x));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// The random map goes by the picked hero's own map progress: a bought Archer has only 1-1 open.
+	[Fact]
+	public void TheRandomMapIsOneOfThePickedHerosLevels()
+	{
+		using (GameHarness game = new GameHarness(mapProgress: 3))
+		{
+			game.LoginAsGuest();
+			ArmorTalentTests.BuyArcher(game);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			Assert.True(game.Shown(MapPoints + "/SubMap02/Lock"));
+			for (int i = 0; i < 10; i++)
+			{
+				game.Click(WorldMap + "/Anchor-Bottom/offset/BtnRandom");
+				Assert.True(game.WaitFor(() => Client.getEnterMapID() != 0));
+				Assert.Equal("1-1 Green Meadow", game.Label(BattleItem + "/NameAndProgress"));
+			}
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -231,6 +231,25 @@ public sealed class GameHarness : IDisposable
 	}
 	public const string TopBar = MainMenu + "/PanelFrame/Anchor-Top/offset/GameTopBar";
 
+	// Items bought in the shop as a player does: the top bar's shop button, a page of the welcome grid (Btn1-6), the
+	// item's buy button (BtnGold or BtnGem), the batch box's + up to the count and its confirm; then back to the main menu.
+	public void BuyInShop(string page, string item, string button, int count)
+	{
+		const string shop = "RootOfAllUI/PanelShop";
+		const string center = shop + "/PanelOther/Anchor-Center/offset";
+		const string batch = "RootOfAllUI/MsgPanel/Anchor-Center/offset/BatchBuyBox/Items";
+		Click(TopBar + "/BtnShop");
+		Assert.True(WaitFor(() => Shown(shop)));
+		Click(center + "/ShopDetail/ShopWelcome/ShopWelcomGrid/" + page);
+		Click(center + "/DoubleItem/ShopScrollDoublePanel/GridDouble/" + item + "/BuyBtns/" + button);
+		for (int i = 1; i < count; i++) Click(batch + "/BtnAdd");
+		Click(batch + "/BtnConfirm");
+		Assert.True(WaitFor(() => !Shown(batch)));
+		Click(shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+		Click(shop + "/PanelFrame/Anchor-Center/offset/ShopBackButton");
+		Assert.True(WaitFor(() => Shown(TopBar)));
+	}
+
 	string Report()
 	{
 		lock (Errors) lock (ServerLines)

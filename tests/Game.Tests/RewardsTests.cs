@@ -271,6 +271,28 @@ public class RewardsTests
 		}
 	}
 
+	// Job 20: the second achievement's first step shows "Exp x100": taken, it goes to the hero (a level 1 hero's whole
+	// bar: level 2), also at the next login.
+	[Fact]
+	public void AnAchievementsExpGoesToTheHero()
+	{
+		const string achieve = Boxes + "/AchievePanel/AchieveUI/AchieveDragPanel/AchieveGrid/Achieve2";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAchieve");
+			Assert.True(game.WaitFor(() => game.Shown(achieve + "/AchieveProgress/BtnAward")));
+			game.Click(achieve + "/AchieveProgress/BtnAward");
+			Assert.True(game.WaitFor(() => PlayerAchieveMgr.Instance().GetPlayerAchieve(2).getStep == 1));
+			Assert.Equal("[ffffff]Exp[-] x100", game.Label(Note));
+			Assert.Equal(2, PlayerHeroManager.Instance().getHero(1).level);
+			NoErrors(game);
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal(2, PlayerHeroManager.Instance().getHero(1).level);
+		}
+	}
+
 	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken (500 gold, 2 iron ores and the exp it
 	// shows: level.csv's 50 a level at 16); then the offline experience (300 a level): both go to the hero, who has them
 	// at the next login too.

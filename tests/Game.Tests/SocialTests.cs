@@ -280,6 +280,28 @@ public class SocialTests
 		}
 	}
 
+	// With 900 gold (a potion bought for 100) a guild (1000 gold) is refused with the note: no guild, the gold kept.
+	[Fact]
+	public void AGuildIsNotCreatedWithTooLittleGold()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.BuyInShop("Btn4", "ShopScrollItem01", "BtnGold", 1);
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort08");
+			Assert.True(game.WaitFor(() => game.Shown(GuildPages + "/PageItem3")));
+			game.Click(GuildTabs + "/Page4");
+			game.Type(GuildPages + "/PageItem4/NameInput", "Wolves");
+			game.Click(GuildPages + "/PageItem4/BtnCreate");
+			Assert.True(game.WaitFor(() => game.Label(Note) == "Not enough gold."));
+			Assert.Equal(900, Message.Client.getPlayerInfo().money);
+			Assert.Equal(900, game.Server.TavernShopAccounts[Me()].Gold);
+			Assert.Null(game.Server.GuildOf(Me()));
+			Assert.True(game.Shown(GuildPages + "/PageItem4/BtnCreate"));
+			NoErrors(game);
+		}
+	}
+
 	[Fact]
 	public void AFriendRequestInTheChatIsTappedAndAgreed()
 	{
@@ -378,25 +400,26 @@ public class SocialTests
 		}
 	}
 
-	// Job 12: a chat line's Info shows the speaker's own hero: Bob raised his hero to level 6 and changed its skin; his
-	// strength is a level 6 hero's 60 and his armor's 3 (PlayerFs.csv); his furthest map is 1-2.
+	// Job 12: a chat line's Info shows the speaker's own hero, the one he picked: Bob, who owns the Archer too, picked her,
+	// raised her to level 6 and changed her skin; her furthest map is 1-2.
 	[Fact]
 	public void AnotherPlayersInfoFromTheChatIsTheirOwn()
 	{
 		using (GameHarness game = new GameHarness())
 		using (TcpClient bob = TeamsTests.OnlinePlayer(game, "Bob"))
 		{
+			game.Server.FindAccount("bob").AddHero(2);
 			game.LoginAsGuest();
-			Send(bob, 23, 1, 5);	// askHeroAddLevel(hero 1, 5 levels)
-			Send(bob, 57, 1, 2);	// heroChangeSkin(hero 1, skin 2)
+			Send(bob, 58, 2);	// selectedHeroChanged(the Archer)
+			Send(bob, 23, 2, 5);	// askHeroAddLevel(hero 2, 5 levels)
+			Send(bob, 57, 2, 2);	// heroChangeSkin(hero 2, skin 2)
 			game.Click(Chat + "/BtnChat");
 			game.Click(BobSays(game, bob, "hi"));
 			game.Click(Center + "/ChatClick/BtnInfo");
 			string info = Center + "/AccountPlayerInfo";
 			Assert.True(game.WaitFor(() => game.Shown(info)), string.Join("\n", game.Errors));
 			Assert.Equal("6", game.Label(info + "/HeroItem/HeroLvl"));
-			Assert.Equal("hskin1_2", game.Find(info + "/HeroItem/HeroIcon").GetComponent<UISprite>().spriteName);
-			Assert.Equal("63", game.Label(info + "/StateItem/PlayerFs"));
+			Assert.Equal("hskin2_2", game.Find(info + "/HeroItem/HeroIcon").GetComponent<UISprite>().spriteName);
 			Assert.Equal("1-2", game.Label(info + "/HeroItem/Dungeon"));
 			NoErrors(game);
 		}

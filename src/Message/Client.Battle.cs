@@ -398,6 +398,11 @@ namespace Message
                 return;
             }
             db.setExp(exp);
+            PlayerHero hero = PlayerHeroManager.Instance().getHero(Client.sHeroID);
+            if (obj == s_self && hero != null)
+            {
+                db.setMaxExp(hero.maxExp);
+            }
             RefreshSelfStatus(obj);
         }
 

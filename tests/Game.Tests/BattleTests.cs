@@ -229,8 +229,8 @@ public class BattleTests
 		}
 	}
 
-	// The battle's exp bar starts at the hero's own exp: 50 of a level 1 hero's 100, from the day's entrust (open at map
-	// progress 6).
+	// The battle's exp bar starts at the hero's own exp, on the bar of the hero's level: 300 of a level 6 hero's 3600,
+	// from the day's entrust (open at map progress 6; 50 times the top hero level).
 	[Fact]
 	public void TheBattlesExpBarStartsAtTheHerosExp()
 	{
@@ -239,6 +239,7 @@ public class BattleTests
 		using (GameHarness game = new GameHarness("Hero", 30, 6))
 		{
 			game.LoginAsGuest();
+			game.RaiseHero(6);
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
 			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
 			game.Click(panel + "/LeftItem/Checkbox2");
@@ -247,11 +248,11 @@ public class BattleTests
 			Assert.True(game.WaitFor(() => Config.EntrustSysMgr.playerEntrust.state == 2));
 			game.Click(panel + "/LeftItem/Checkbox2");
 			game.Click(page + "/BtnConfirm");
-			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 50));
+			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 300));
 			game.Click(panel + "/BtnClose");
 
 			EnterMap(game, 1);
-			Assert.Equal(0.5f, Slider(game, PlayerState + "/PlayerJY"));
+			Assert.Equal(300f / 3600f, Slider(game, PlayerState + "/PlayerJY"), 3);
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -110,7 +110,7 @@ namespace GameServer
         }
 
         private readonly Dictionary<Session, BattleState> mBattles = new Dictionary<Session, BattleState>();
-        private readonly Dictionary<long, int> mMapProgress = new Dictionary<long, int>();     // user id -> the furthest map open (Rows.Login's MapProgress at first)
+        private readonly Dictionary<(long, int), int> mMapProgress = new Dictionary<(long, int), int>();   // user id, hero -> the furthest map open (Rows.Login's MapProgress at first)
         private readonly Random mRandomMap = new Random();
         private readonly HashSet<(long, int, int)> mMapBonusesTaken = new HashSet<(long, int, int)>();   // user id, hero, chapter
         private static readonly int[] MapMinLevels = { 1, 1, 2, 3, 4, 5, 6 };   // map id - 1 -> the hero level it needs (data/map.csv's minLvl)
@@ -255,13 +255,41 @@ namespace GameServer
             }
         }
 
-        // The furthest map a player has open.
+        // The furthest map a player has open (with any hero).
         private int MapProgressOf(long user)
         {
             lock (mMapProgress)
             {
+                int open = MapProgress;
+                foreach (KeyValuePair<(long, int), int> p in mMapProgress)
+                {
+                    if (p.Key.Item1 == user) open = Math.Max(open, p.Value);
+                }
+                return open;
+            }
+        }
+
+        // The furthest map a hero of the player has open.
+        private int HeroMapProgress(long user, int hero)
+        {
+            lock (mMapProgress)
+            {
                 int open;
-                return mMapProgress.TryGetValue(user, out open) ? open : MapProgress;
+                return mMapProgress.TryGetValue((user, hero), out open) ? open : MapProgress;
+            }
+        }
+
+        // The chapters' bonuses a hero of the player took (bit chapter - 1, as the client's PlayerHero.mapBonus).
+        private int HeroMapBonuses(long user, int hero)
+        {
+            lock (mMapProgress)
+            {
+                int taken = 0;
+                foreach ((long, int, int) t in mMapBonusesTaken)
+                {
+                    if (t.Item1 == user && t.Item2 == hero) taken |= 1 << (t.Item3 - 1);
+                }
+                return taken;
             }
         }
 
@@ -372,13 +400,9 @@ namespace GameServer
             int hero = r.Int32();
             int chapter = r.Int32();
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
-            int open;
+            int open = HeroMapProgress(user, hero);
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(user, out open))
-                {
-                    open = MapProgress;
-                }
                 if (chapter != MapBonus1[0] || open <= Array.LastIndexOf(gMapPages, chapter) + 1 || !mMapBonusesTaken.Add((user, hero, chapter)))
                 {
                     return new[] { new Reply(BattleId.getMapBonusAck).Int32(1).Int32(hero).Int32(chapter) };
@@ -464,12 +488,12 @@ namespace GameServer
             int open;
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue(a.UserID, out open))
+                if (!mMapProgress.TryGetValue((a.UserID, hero), out open))
                 {
                     open = MapProgress;
                 }
                 open = Math.Max(open, b.MapID + 1);
-                mMapProgress[a.UserID] = open;
+                mMapProgress[(a.UserID, hero)] = open;
             }
             Reply progress = new Reply(BattleId.heroMapProgressChange).Int32(hero).Int32(open);
             return new[] { collect, end, exp, gold, progress };

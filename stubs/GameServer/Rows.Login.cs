@@ -175,15 +175,15 @@ namespace GameServer
         }
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
-        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the stand's map progress,
-        // the levels and experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the
+        // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the map progress the heroes
+        // won and the chapters' bonuses they took (the stand's map progress at first; Rows.Battle.cs), the levels and experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the
         // weapons they wear (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
             int[] ones = new int[n];
             int[] zeros = new int[n];
-            int[] progress = new int[n];
+            int[] progress = new int[n], bonuses = new int[n];
             int[] levels = new int[n], exps = new int[n], bars = new int[n];
             int[] skins = new int[n];
             int[][] equips = { new int[n], new int[n], new int[n], new int[n] };
@@ -191,7 +191,8 @@ namespace GameServer
             for (int i = 0; i < n; i++)
             {
                 ones[i] = 1;
-                progress[i] = MapProgress;
+                progress[i] = HeroMapProgress(a.UserID, a.Heroes[i]);
+                bonuses[i] = HeroMapBonuses(a.UserID, a.Heroes[i]);
                 levels[i] = HeroLevel(a, a.Heroes[i]);
                 skins[i] = HeroSkin(a, a.Heroes[i]);
                 int[] worn = HeroEquips(a, i);
@@ -207,7 +208,7 @@ namespace GameServer
             return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(exps).Int32s(bars)
                 .Int32s(equips[0]).Int32s(equips[1]).Int32s(equips[2]).Int32s(equips[3])
                 .Int32s(talents[0]).Int32s(talents[1]).Int32s(talents[2]).Int32s(talents[3])
-                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(skins).Int32s(zeros);
+                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(skins).Int32s(bonuses);
         }
 
         // InitName(name, heroID) -> the hero's weapon, then InitNameAck(name, heroID, equipID, mapID of the first battle)

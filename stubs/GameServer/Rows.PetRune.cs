@@ -23,9 +23,10 @@ namespace GameServer
         }
 
         // The reply table's plain data (from the client's data/pet.csv, petFood.csv and runecfg.csv rows):
-        // what a pet evolves into, the experience a food gives, the rune six runes fuse into, the rune a rune package holds.
+        // what a pet evolves into, the experience a food gives, the element an elixir adds one to (2 fire, 3 water, 4 nature), the rune six runes fuse into, the rune a rune package holds.
         static readonly Dictionary<int, int> gPetEvolvesTo = new Dictionary<int, int> { { 1, 3 } };
         static readonly Dictionary<int, int> gFoodExp = new Dictionary<int, int> { { 50, 100 } };
+        static readonly Dictionary<int, int> gFoodElements = new Dictionary<int, int> { { 51, 2 }, { 52, 3 }, { 53, 4 } };
         static readonly Dictionary<int, int> gRuneFusesTo = new Dictionary<int, int> { { 1, 4 }, { 2, 4 }, { 3, 4 } };
         const int PackageRune = 2;
         const int OpenedHoleType = 1;
@@ -201,7 +202,7 @@ namespace GameServer
         }
 
         // feedPet(petID, foodID) -> feedPetAck(petID, foodID, foodCount, level, curExp, maxExp, hp, power): one food used,
-        // an experience food adds its experience (a full bar is one level more)
+        // an experience food adds its experience (a full bar is one level more), an elixir one to its element (as the client does)
         private Reply[] FeedPet(Request r)
         {
             int petID = r.Int32();
@@ -221,6 +222,11 @@ namespace GameServer
                     p.Level++;
                 }
             }
+            int element;
+            gFoodElements.TryGetValue(foodID, out element);
+            if (element == 2) p.Fire++;
+            else if (element == 3) p.Water++;
+            else if (element == 4) p.Nature++;
             StorageTake(r, foodID, 1);
             return new[] { new Reply(PetRuneId.feedPetAck).Int32(petID).Int32(foodID).Int32(1).Int32(p.Level).Int32(p.Exp)
                 .Int32(p.MaxExp).Int32(p.Hp).Int32(p.Power) };
@@ -238,7 +244,7 @@ namespace GameServer
                 return new[] { new Reply(PetRuneId.evoPetAck).Byte(1).Int32(petID).Int32(0) };
             }
             PetRecord evolved = new PetRecord { Id = ++a.NextID, PetID = target, Level = 1, MaxExp = p.MaxExp, Fire = p.Fire,
-                Water = p.Water, Nature = p.Nature, Hp = p.Hp, Power = p.Power };
+                Water = p.Water, Nature = p.Nature, Hp = p.Hp, Power = p.Power, IsFight = p.IsFight };
             a.Pets.Remove(p);
             a.Pets.Add(evolved);
             StorageTake(r, 55, 2);

@@ -21,7 +21,7 @@ namespace GameServer
                 applyJoinTeam = 123, kickTeamMember = 124, disbandTeam = 125, leaveTeam = 126;
 
             public const short sendChampionShip = 339, cancelArenaQueueAck = 340, joinArenaTeamAck = 341, createArenaTeamAck = 342,
-                joinArenaQueueAck = 345, sendChampionRemainTime = 346, requestSelfChampionTeamAck = 352,
+                joinArenaQueueAck = 345, sendChampionRemainTime = 346, sendChampionTeamAndRName = 351, requestSelfChampionTeamAck = 352,
                 randomJoinArenaTeamAck = 353, leaveChampionTeamAck = 354, sendDisbandChampionTeam = 355,
                 sendInvitedFriendIDs = 358, setChampionTeamStateAck = 361;
             public const short joinArenaQueue = 206, cancelArenaQueue = 207, joinArenaTeam = 208, createArenaTeam = 209,
@@ -78,7 +78,7 @@ namespace GameServer
         private void RowsTeams()
         {
             // sent by the client after LoginAck; other jobs answer it too (the storage's item list among them): the
-            // championship's state and the gate keys come after their replies
+            // championship's state, the player's arena team (sendChampionTeamAndRName(teamID, name)) and the gate keys come after their replies
             const short requestExtraData = 167;
             Func<Request, Reply[]> before;
             Game.TryGetValue(requestExtraData, out before);
@@ -90,6 +90,11 @@ namespace GameServer
                     replies.AddRange(before(r) ?? new Reply[0]);
                 }
                 replies.AddRange(ChampionInfo());
+                TeamsData d = Teams(TeamsAccount(r));
+                if (d.ArenaTeamID != 0)
+                {
+                    replies.Add(new Reply(TeamIds.sendChampionTeamAndRName).Int64(d.ArenaTeamID).String(d.ArenaTeamName));
+                }
                 // gotPowerItem(item, count, position 8: the storage's stuff page, isNew): the gate keys a magic gate costs
                 replies.Add(new Reply(TeamIds.gotPowerItem).Int32(GateKeyID).Int32(Teams(TeamsAccount(r)).GateKeys).Int32(8).Int32(0));
                 return replies.ToArray();

@@ -123,6 +123,31 @@ public class BattleTests
 		}
 	}
 
+	// Issue 34: the level a won battle opens for the hero is open at the next login (a new hero: 1-1 only).
+	[Fact]
+	public void AWonBattlesMapProgressIsKeptAtTheNextLogin()
+	{
+		using (GameHarness game = new GameHarness(mapProgress: 1))
+		{
+			game.LoginAsGuest();
+			EnterMap(game, 1);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
+			game.Frames(70);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Requests(game, "Collect") == 1 && game.Shown(HudCenter + "/BattleEndVictor/BattleVictory(Clone)")));
+			Assert.Equal(2, Config.PlayerHeroManager.Instance().getHero(1).mapProgress);
+
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal(2, Config.PlayerHeroManager.Instance().getHero(1).mapProgress);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnBattleShort");
+			Assert.True(game.WaitFor(() => game.Shown(MapPoints)));
+			Assert.False(game.Shown(MapPoints + "/SubMap02/Lock"));
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	// A tap on the ground (inputAnswer's ray from the camera): the hero walks there and the server hears of the way.
 	[Fact]
 	public void TappingTheGroundMovesTheHeroThere()
@@ -190,6 +215,16 @@ public class BattleTests
 			Assert.Equal(10, Config.PlayerItemManager.getPlayerItemCount(32));
 			Assert.Equal(11, Config.PlayerItemManager.getPlayerItemCount(33));
 			Assert.Equal("Bonus received!", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
+			Assert.True(Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).isGotBonus(1));
+
+			// issue 34: taken at the next login too, no badge
+			game.Restart();
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox1")));
+			game.Frames(2);
+			Assert.False(game.Shown(panel + "/LeftItem/Checkbox1/Award"));
+			Assert.False(game.Shown(page + "/Btns/BtnGotBonus"));
 			Assert.True(Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).isGotBonus(1));
 			Assert.Empty(game.Errors);
 		}

@@ -37,20 +37,25 @@ public class PetTests
 		GameHarness game = new GameHarness();
 		game.LoginAsGuest();
 		if (askForGems) game.Click(GameHarness.TopBar + "/BtnAskGem");   // 1000 more gems
+		ShowPets(game);
+		return game;
+	}
+
+	static void ShowPets(GameHarness game)
+	{
 		game.Frames(30);   // the town settles (its camera starts) before the player opens a screen
 		// the pets and the pet foods come after the login (RequestExtraData)
 		Assert.True(game.WaitFor(() => PlayerPetManager.Instance().getPlayerPetCount() == 2 && PlayerItemManager.getPlayerItemCount(50) == 5), "no pets");
 		game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort04");
 		Assert.True(game.Shown(Base), "no pets screen");
-		return game;
 	}
 
-	// on the feed page the player picks the food slot of the experience elixir (item 50)
-	static string ExpFoodSlot()
+	// on the feed page the player picks the food slot of the experience elixir (item 50) or another food
+	static string ExpFoodSlot(int food = 50)
 	{
 		ArrayList foods = new ArrayList();
 		PlayerItemManager.Instance().GetItemListByPos(ref foods, (int)ItemKindEnum.Deck);
-		int slot = foods.IndexOf(PlayerItemManager.Instance().getPlayerItemByID(50)) + 1;
+		int slot = foods.IndexOf(PlayerItemManager.Instance().getPlayerItemByID(food)) + 1;
 		return Right + "/PageItems/Item2/DragPanel/GridSlot/FoodSlot" + slot.ToString("00");
 	}
 
@@ -80,6 +85,29 @@ public class PetTests
 			Assert.Equal("Lv:5", game.Label(Left + "/CurLvl"));
 			Assert.Equal("4/1", game.Label(food + "/FoodInfo/Label"));
 			Assert.Equal(4, PlayerItemManager.getPlayerItemCount(50));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// Issue 34: the element a fire elixir (item 51) adds is the account's at the next login
+	[Fact]
+	public void AnElixirsElementIsKeptAtTheNextLogin()
+	{
+		using (GameHarness game = OpenPets())
+		{
+			string fire = Left + "/ElementAttrs/Attr1/Value";
+			game.Click(Pets + "/PetSlot02");
+			Assert.Equal("1/10", game.Label(fire));
+			game.Click(Right + "/PageLabels/Page2");
+			game.Click(ExpFoodSlot(51));
+			game.Click(Left + "/DiffPageItem/Page2/BtnFeed");
+			Assert.True(game.WaitFor(() => game.Label(fire) == "2/10"), "not fed");
+
+			game.Restart();
+			game.LoginAsGuest();
+			ShowPets(game);
+			game.Click(Pets + "/PetSlot02");
+			Assert.Equal("2/10", game.Label(fire));
 			Assert.Empty(game.Errors);
 		}
 	}
@@ -115,6 +143,28 @@ public class PetTests
 			Assert.Null(PlayerPetManager.Instance().GetPlayerPet(1001));
 			Assert.Equal(2, PlayerPetManager.Instance().getPlayerPetCount());
 			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(55));
+			Assert.Empty(game.Errors);
+		}
+	}
+
+	// Issue 34: a fighting pet evolved still fights, at the next login too
+	[Fact]
+	public void AnEvolvedPetKeepsFighting()
+	{
+		using (GameHarness game = OpenPets())
+		{
+			game.Click(Left + "/DiffPageItem/Page1/BtnFight");
+			Assert.True(game.WaitFor(() => PlayerPetManager.Instance().GetPlayerPet(1001).isFight == 1), "not in battle");
+			game.Click(Right + "/PageLabels/Page3");
+			game.Click(Left + "/DiffPageItem/Page3/BtnEvolution");
+			Assert.True(game.WaitFor(() => PlayerPetManager.Instance().GetPlayerPet(1001) == null), "not evolved");
+			Assert.Equal(1, PlayerPetManager.Instance().GetPlayerPet(3001).isFight);
+
+			game.Restart();
+			game.LoginAsGuest();
+			ShowPets(game);
+			Assert.Equal(1, PlayerPetManager.Instance().GetPlayerPet(3001).isFight);
+			Assert.True(game.Shown(Pets + "/PetSlot01/PetInfo/FlashState/IsFight"));
 			Assert.Empty(game.Errors);
 		}
 	}

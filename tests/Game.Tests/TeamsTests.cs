@@ -278,6 +278,33 @@ public class TeamsTests
 		}
 	}
 
+	// Issue 34: the player's championship team is the player's at the next login: the arena button opens its page.
+	[Fact]
+	public void ChampionshipTeamIsKeptAtTheNextLogin()
+	{
+		string matches = Arena + "Anchor-Center/offset/BaseFrame/RightFrame/MatchBtns/";
+		using (GameHarness game = LogIn())
+		{
+			game.RaiseHero(30);
+			game.Click(Menu + "BtnShort05");
+			game.Click(matches + "BtnArena");
+			game.Click(Boxes + "ChampionTeamPanel/BtnCreate");
+			game.Type(Boxes + "ChampionCreateTeam/Items/Input", "Wolves");
+			game.Click(Boxes + "ChampionCreateTeam/Items/BtnConfirm");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "no team page");
+
+			game.Restart();
+			game.LoginAsGuest();
+			WaitFor(game, () => ArenaSysMgr.Instance().curChampions != null, "no login data");
+			game.Click(Menu + "BtnShort05");
+			game.Click(matches + "BtnArena");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "no team page after the login");
+			Assert.Equal("Wolves 2v2 Championship Team", game.Label(ArenaTeam + "Title"));
+			Assert.False(game.Shown(Boxes + "ChampionTeamPanel"));
+			NoErrors(game);
+		}
+	}
+
 	// The arena's match: the PVP map with Bob on the red side; the side wins (as the game server's console says it):
 	// the end screen marks the winners' rows (the arena's Win) and the player's result (1 won, 2 lost).
 	static void ArenaMatchEnds(GameHarness game, int winner)

@@ -59,7 +59,8 @@ namespace GameServer
             public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
             public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
             public readonly int[] StockBuys = new int[3];                                   // treasure map type - 1 -> stock bought
-            public readonly int[] MapWaits = (int[])gTreasureMapWaits.Clone();              // its wait till the stock is full (one map's at first)
+            public readonly int[] MapWaits = new int[3];                                    // its wait till the stock is full (none at first)
+            public int MapsInit;                                                            // 1: the black market's first look set the maps going
             public readonly Dictionary<int, List<int>> Skins = new Dictionary<int, List<int>>(); // hero id -> skins made
             public readonly Dictionary<int, int> CurSkins = new Dictionary<int, int>();     // hero id -> skin worn (1 when not listed)
         }
@@ -92,8 +93,18 @@ namespace GameServer
             Game[TavernShopId.requestRecommendItems] = r => new[] { RecommendItems(TavernShopOf(r)) };
             Game[TavernShopId.buyRecommendItem] = BuyRecommendItem;
 
-            // black market: the first look sets the maps going, later looks ask for their times
-            Game[TavernShopId.initTreasureMap] = r => new[] { new Reply(TavernShopId.initTreasureMapAck).Int32(0) };
+            // black market: the first look sets the maps going (the common map's wait starts, as the client's initTreasureMapAck),
+            // later looks ask for their times
+            Game[TavernShopId.initTreasureMap] = r =>
+            {
+                TavernShopAccount a = TavernShopOf(r);
+                lock (a)
+                {
+                    a.MapsInit = 1;
+                    a.MapWaits[0] = gTreasureMapWaits[0];
+                }
+                return new[] { new Reply(TavernShopId.initTreasureMapAck).Int32(0) };
+            };
             Game[TavernShopId.askForRemainTime] = r => new[] { new Reply(TavernShopId.askForRemainTimeAck).Int32s(StockWaits(TavernShopOf(r))) };
         }
 
@@ -123,7 +134,8 @@ namespace GameServer
         }
 
         // After login: the account's gold and gems, its heroes' skins (the first hero's start skins and the skins made),
-        // the shop's list, the gem packs' prices and the three treasure maps (none bought, not yet set going).
+        // the shop's list, the gem packs' prices and the three treasure maps (the map held, its wait, its treasure found
+        // (Rows.Rewards.cs), set going, stock bought).
         private Reply[] TavernShopInit(Request r)
         {
             TavernShopAccount a = TavernShopOf(r);
@@ -155,9 +167,19 @@ namespace GameServer
                 .Int32s(columns[3]).Int32s(columns[4]).Int32s(columns[5]));
             replies.Add(new Reply(TavernShopId.Price).Singles(gGemPackPrices).Int32s(gGemPackGems));
             // sendAllTreasureMapToPlayer(id[], mapID[], remainTime[], haveBonus[], isInit[], buyCount[])
-            int[] zeros = new int[3];
-            replies.Add(new Reply(TavernShopId.sendAllTreasureMapToPlayer).Int32s(1, 2, 3).Int32s(zeros).Int32s(zeros).Int32s(zeros)
-                .Int32s(zeros).Int32s(a.StockBuys));
+            RewardsAccount maps = RewardsOf(r);
+            int[] held = new int[3], found = new int[3], init = new int[3];
+            lock (maps)
+            {
+                for (int i = 0; i < 3; i++)
+                {
+                    held[i] = maps.TreasureMaps[i];
+                    found[i] = maps.Treasures[i] ? 1 : 0;
+                    init[i] = a.MapsInit;
+                }
+            }
+            replies.Add(new Reply(TavernShopId.sendAllTreasureMapToPlayer).Int32s(1, 2, 3).Int32s(held).Int32s(StockWaits(a)).Int32s(found)
+                .Int32s(init).Int32s(a.StockBuys));
             return replies.ToArray();
         }
 

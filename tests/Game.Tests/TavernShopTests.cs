@@ -288,6 +288,44 @@ public class TavernShopTests
 		}
 	}
 
+	// Issue 34: the black market's stock stays as the first look shows it (the common map's wait started) at the next
+	// looks and the next login; only a map bought takes one.
+	[Fact]
+	public void BlackMarketStockStaysUntilAMapIsBought()
+	{
+		const string market = "RootOfAllUI/PanelBlackMarket";
+		const string maps = market + "/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap";
+		string[] full = { "2/3", "2/2", "1/1" };
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(15);
+			for (int look = 0; look < 3; look++)
+			{
+				if (look == 2)
+				{
+					game.Restart();
+					game.LoginAsGuest();
+				}
+				game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+				Assert.True(game.WaitFor(() => game.Label(maps + "1/BtnBuy/Label") == "100"));
+				for (int i = 0; i < 3; i++)
+				{
+					Assert.Equal(full[i], game.Label(maps + (i + 1) + "/LabelStockValue"));
+				}
+				game.Click(market + "/PanelFrame/Anchor-Center/offset/BtnBack");
+				Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			}
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Label(maps + "1/BtnBuy/Label") == "100"));
+			game.Click(maps + "1/BtnBuy");
+			Assert.True(game.WaitFor(() => game.Label(maps + "1/LabelStockValue") == "1/3"));
+			Assert.Equal("2/2", game.Label(maps + "2/LabelStockValue"));
+			Assert.Equal("1/1", game.Label(maps + "3/LabelStockValue"));
+			NoErrors(game);
+		}
+	}
+
 	// Job 4: the keys page lists its three keys; a green key bought there takes the gems shown.
 	[Fact]
 	public void TheKeysPageListsThreeKeysAndAKeyTakesTheGemsShown()

@@ -272,6 +272,20 @@ namespace GameServer
             }
         }
 
+        // The chapters' bonuses a hero of the player took (bit chapter - 1, as the client's PlayerHero.mapBonus).
+        private int HeroMapBonuses(long user, int hero)
+        {
+            lock (mMapProgress)
+            {
+                int taken = 0;
+                foreach ((long, int, int) t in mMapBonusesTaken)
+                {
+                    if (t.Item1 == user && t.Item2 == hero) taken |= 1 << (t.Item3 - 1);
+                }
+                return taken;
+            }
+        }
+
         // PlayerMove(time, x[], y[]): the hero's way; its last point is where the loot falls.
         private Reply[] BattleMove(Request r)
         {
@@ -385,13 +399,9 @@ namespace GameServer
             int hero = r.Int32();
             int chapter = r.Int32();
             long user = r.Session.Account == null ? 0 : r.Session.Account.UserID;
-            int open;
+            int open = MapProgressOf(user, hero);
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue((user, hero), out open))
-                {
-                    open = MapProgress;
-                }
                 if (chapter != MapBonus1[0] || open <= Array.LastIndexOf(gMapPages, chapter) + 1 || !mMapBonusesTaken.Add((user, hero, chapter)))
                 {
                     return new[] { new Reply(BattleId.getMapBonusAck).Int32(1).Int32(hero).Int32(chapter) };

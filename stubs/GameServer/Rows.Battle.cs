@@ -487,11 +487,7 @@ namespace GameServer
             int open;
             lock (mMapProgress)
             {
-                if (!mMapProgress.TryGetValue((a.UserID, hero), out open))
-                {
-                    open = MapProgress;
-                }
-                open = Math.Max(open, b.MapID + 1);
+                open = Math.Max(MapProgressOf(a.UserID, hero), b.MapID + 1);
                 mMapProgress[(a.UserID, hero)] = open;
             }
             Reply progress = new Reply(BattleId.heroMapProgressChange).Int32(hero).Int32(open);

@@ -109,9 +109,15 @@ namespace GameServer
             // a room's start loads the map for the players in it too
             WrapGame(TeamIds.AskStartPVPRoomGame, PvpStartAll);
             WrapGame(TeamIds.PVP_StartGame, PvpStartAll);
-            // the account's data after login: the honour got in PVP battles too (otherCurrencyChanged)
+            // the account's data after login: the honour got in PVP battles too (otherCurrencyChanged); the client asks
+            // again when a hero first reaches level 10, and adds what it holds already: nothing then
             WrapGame(BattleId.RequestExtraData, (r, before) =>
             {
+                if (r.Session.DataSentTo == r.Session.Account)
+                {
+                    return new Reply[0];
+                }
+                r.Session.DataSentTo = r.Session.Account;
                 List<Reply> replies = new List<Reply>(before(r) ?? new Reply[0]);
                 replies.Add(new Reply(otherCurrencyChanged).Int32(0).Int32(Teams(TeamsAccount(r)).Honour).Int32(0));
                 return replies.ToArray();

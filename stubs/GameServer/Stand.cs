@@ -292,6 +292,7 @@ namespace GameServer
         public readonly TcpClient Client;
         public readonly string Role;
         public Account Account;
+        public Account DataSentTo;   // the account whose data after login (RequestExtraData) was sent
         public readonly int ClientPort;
         public long Read;
         public long Sent;

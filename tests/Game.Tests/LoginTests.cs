@@ -33,6 +33,21 @@ public class LoginTests
 		}
 	}
 
+	// A hero's first level 10 (heroExpChange, from any exp) has the client ask for the account's data again; nothing
+	// it holds is added twice.
+	[Fact]
+	public void TheFirstLevel10AsksForTheDataAgainWithoutError()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			Client.heroExpChange(1, 10, 0, 12100);
+			Assert.True(game.WaitFor(() => game.Seen().FindAll(s => s == "game:RequestExtraData").Count == 2));
+			game.Frames(10);
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	// The main menu's pop menu: each button's label names the screen it opens; its back button leads to the menu again.
 	[Fact]
 	public void ThePopMenusLabelsNameTheScreensTheirButtonsOpen()

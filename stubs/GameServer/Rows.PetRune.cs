@@ -27,6 +27,7 @@ namespace GameServer
         static readonly Dictionary<int, int> gPetEvolvesTo = new Dictionary<int, int> { { 1, 3 } };
         static readonly Dictionary<int, int> gFoodExp = new Dictionary<int, int> { { 50, 100 } };
         static readonly Dictionary<int, int> gFoodElements = new Dictionary<int, int> { { 51, 2 }, { 52, 3 }, { 53, 4 } };
+        static readonly int[] gFoodNeedCount = { 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6 };   // the elixirs a feed takes by the element's tens (the client's PetDataCfg.PetFoodNeedCount)
         static readonly Dictionary<int, int> gRuneFusesTo = new Dictionary<int, int> { { 1, 4 }, { 2, 4 }, { 3, 4 } };
         const int PackageRune = 2;
         const int OpenedHoleType = 1;
@@ -201,8 +202,9 @@ namespace GameServer
                 .Int32(p.Water).Int32(p.Nature).Byte(p.IsFight).Int32(p.Hp).Int32(p.Power).Int32(p.MaxExp);
         }
 
-        // feedPet(petID, foodID) -> feedPetAck(petID, foodID, foodCount, level, curExp, maxExp, hp, power): one food used,
-        // an experience food adds its experience (a full bar is one level more), an elixir one to its element (as the client does)
+        // feedPet(petID, foodID) -> feedPetAck(petID, foodID, foodCount, level, curExp, maxExp, hp, power): an experience
+        // food adds its experience (a full bar is one level more), an elixir one to its element, taking the count the pet
+        // screen shows (as the client does)
         private Reply[] FeedPet(Request r)
         {
             int petID = r.Int32();
@@ -222,13 +224,13 @@ namespace GameServer
                     p.Level++;
                 }
             }
-            int element;
+            int element, used = 1;
             gFoodElements.TryGetValue(foodID, out element);
-            if (element == 2) p.Fire++;
-            else if (element == 3) p.Water++;
-            else if (element == 4) p.Nature++;
-            StorageTake(r, foodID, 1);
-            return new[] { new Reply(PetRuneId.feedPetAck).Int32(petID).Int32(foodID).Int32(1).Int32(p.Level).Int32(p.Exp)
+            if (element == 2) used = gFoodNeedCount[p.Fire++ / 10];
+            else if (element == 3) used = gFoodNeedCount[p.Water++ / 10];
+            else if (element == 4) used = gFoodNeedCount[p.Nature++ / 10];
+            StorageTake(r, foodID, used);
+            return new[] { new Reply(PetRuneId.feedPetAck).Int32(petID).Int32(foodID).Int32(used).Int32(p.Level).Int32(p.Exp)
                 .Int32(p.MaxExp).Int32(p.Hp).Int32(p.Power) };
         }
 

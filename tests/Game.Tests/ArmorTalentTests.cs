@@ -184,6 +184,7 @@ public class ArmorTalentTests
 			Assert.True(game.WaitFor(() => game.Shown(page)));
 			game.Frames(2);
 			Assert.Equal("3", game.Label(page + "/ItemNum"));
+			Assert.Equal("Potential", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/PanelPotential/LeftItem/Checkbox1/Label"));
 			Assert.Equal("Buy", game.Label(page + "/BtnBuy/Label"));
 			Assert.Equal("Buy hero", game.Label(page + "/dragPos/DragPanel/Pos/Cell2/BtnBuyHero/Label"));
 			Assert.Equal("Add", game.Label(page + "/dragPos/DragPanel/Pos/Cell1/AddPotentialBtn/Label"));
@@ -211,6 +212,7 @@ public class ArmorTalentTests
 			game.Click(GameHarness.TopBar + "/BtnPotential");
 			string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/PanelPotential";
 			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			Assert.Equal("Training", game.Label(panel + "/LeftItem/Checkbox2/Label"));
 			game.Click(panel + "/LeftItem/Checkbox2");
 			string cell = panel + "/RightItem/page2/dragPos/DragPanel/Pos/Cell2";
 			Assert.Equal("Exp:0", game.Label(cell + "/ExpBar/PotenNum"));

@@ -97,6 +97,7 @@ public class BattleTests
 			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
 			Assert.Equal("-60", game.Label(HudHeads + "/Ef3(Clone)/Label"));
 			Assert.Equal(0.4f, game.Find(HudHeads + "/HPObj(Clone)/Hp2").GetComponent<UISprite>().fillAmount, 3);
+			Assert.Empty(game.Find(HudHeads + "/HPObj(Clone)").GetComponentsInChildren<UILabel>());	// no blank label over it
 			// the goblin strikes back and slows the hero; the hero's anger grows
 			Assert.True(game.WaitFor(() => Slider(game, PlayerState + "/PlayerHP") == 0.7f));
 			Assert.NotNull(Client.s_self.transform.FindChild("Slow(Clone)"));

@@ -330,6 +330,7 @@ public class TeamsTests
 			WaitFor(game, () => Sent(game, "PVP_NewRoom"), "no room created");
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
+			Assert.DoesNotContain(game.Find(Boxes + "PVPUI").GetComponentsInChildren<UILabel>(), l => l.text == "");	// the rank labels come with the rank queue
 
 			// the ranks
 			game.Click(Pvp + "Button_Rank");

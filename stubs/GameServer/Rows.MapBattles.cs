@@ -134,8 +134,9 @@ namespace GameServer
 
         // The player enters the map's battle (made when the first one enters): a PVP battle has the room's places, a
         // gate's has Bob when he is in the team. The player's EnterMapAck lists the others (the PVP map's lists them
-        // already: Rows.Teams.cs); the others see the player appear (ObjectAppear, as a level's monster appears). On a
-        // level the players share its monster (Rows.Battle.cs' BattleState), as the others left it.
+        // already: Rows.Teams.cs); the others see the player appear (ObjectAppear, as a level's monster appears); each
+        // gets the others' hero levels (upDataLevelInfo: the level over a hero). On a level the players share its monster
+        // (Rows.Battle.cs' BattleState), as the others left it.
         private Reply[] EnterSharedMap(Request r, string key, int hero, Reply[] replies)
         {
             Account a = TeamsAccount(r);
@@ -215,12 +216,15 @@ namespace GameServer
                     replies[0] = ack.Int32(-1);
                 }
             }
+            List<Reply> levels = new List<Reply>(replies);
             foreach (MapFighter f in others)
             {
+                levels.Add(new Reply(BattleId.upDataLevelInfo).Int16((short)SeenID(me, f)).Int32(f.Level));
                 SendTo(f, new Reply(BattleId.ObjectAppear).String(HeroPrefab(me)).Single(0f).Int16((short)SeenID(f, me)).Byte(0).Byte(0)
                     .Single(me.X).Single(me.Y).Int32(0).Int32(me.HP).Byte(1).Int32(0).Int32(0).Int32(0));
+                SendTo(f, new Reply(BattleId.upDataLevelInfo).Int16((short)SeenID(f, me)).Int32(me.Level));
             }
-            return replies;
+            return levels.ToArray();
         }
 
         private MapFighter[] FightersOf(MapBattle b)

@@ -477,6 +477,10 @@ public class TeamsTests
 			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
 			game.Click(skill);
 			WaitFor(game, () => bobDB.getHP() == 76, "Bob not hit");
+			// Bob's bar (his hit points, over him) shows his level
+			D3D2 bobsBar = Array.Find(game.Find("RootOfAllUI/Panel/PanelBack/Anchor-CenterIgnorScale/offset").GetComponentsInChildren<D3D2>(),
+				bar => bar.obj == bobDB.gameObject && bar.name.StartsWith("HPHero"));
+			Assert.Equal("30", bobsBar.transform.FindChild("Lv").GetComponent<UILabel>().text);
 			for (int hp = 52; hp >= 4; hp -= 24)
 			{
 				game.Frames(75);

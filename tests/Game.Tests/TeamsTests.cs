@@ -357,6 +357,7 @@ public class TeamsTests
 			WaitFor(game, () => Sent(game, "PVP_NewRoom"), "no room created");
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
+			Assert.DoesNotContain(game.Find(Boxes + "PVPUI").GetComponentsInChildren<UILabel>(), l => l.text == "");	// the rank labels come with the rank queue
 
 			// the ranks
 			game.Click(Pvp + "Button_Rank");
@@ -503,6 +504,10 @@ public class TeamsTests
 			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
 			game.Click(skill);
 			WaitFor(game, () => bobDB.getHP() == 76, "Bob not hit");
+			// Bob's bar (his hit points, over him) shows his level
+			D3D2 bobsBar = Array.Find(game.Find("RootOfAllUI/Panel/PanelBack/Anchor-CenterIgnorScale/offset").GetComponentsInChildren<D3D2>(),
+				bar => bar.obj == bobDB.gameObject && bar.name.StartsWith("HPHero"));
+			Assert.Equal("30", bobsBar.transform.FindChild("Lv").GetComponent<UILabel>().text);
 			for (int hp = 52; hp >= 4; hp -= 24)
 			{
 				game.Frames(75);

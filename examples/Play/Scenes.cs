@@ -88,8 +88,9 @@ public static class Scenes
 
     // A map: its camera, AutoLevel (switches the client out of offline play: the player is the server's hero; without
     // NetSingletonInit beside it, it then goes), the level root with its sound (a SoundEeffect: the first one starts
-    // the AudioManager), the player's start (tagged Player: Client.InitHero turns the hero as it) and the battle
-    // screen (Prefab/PanelBattle) in the UI root as "Panel"; actors come from the server's answers.
+    // the AudioManager), the players' starts (tagged Player: Client.InitHero turns the hero as the start of its side
+    // on a PVP map, blue 1 and red 2, and as the first on the others) and the battle screen (Prefab/PanelBattle) in the
+    // UI root as "Panel"; actors come from the server's answers.
     static void BuildMap()
     {
         MainCamera(null);
@@ -99,6 +100,9 @@ public static class Scenes
         sound.type = SoundAnimType.normal;
         sound.isRelateDis = false;
         Child(null, "PlayerStart").tag = "Player";
+        GameObject red = Child(null, "PlayerStart2");
+        red.tag = "Player";
+        red.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
         // the ground the player taps to move (K17Tools.CountRayHitPoint: layer Default), its top at y = 0
         BoxCollider ground = Child(level, "Ground").AddComponent<BoxCollider>();
         ground.center = new Vector3(0f, -0.5f, 0f);

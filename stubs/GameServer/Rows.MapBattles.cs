@@ -16,7 +16,8 @@ namespace GameServer
             public string Name;
             public int Hero, Level, Place, Side;                          // the side on a PVP map: 1 blue (places 1-4), 2 red (5-8)
             public float X, Y;
-            public int HP = MapHP, Kills, Deaths, Damage;
+            public int HP = MapHP, Kills, Deaths, Assists, Damage;
+            public readonly List<MapFighter> HitBy = new List<MapFighter>();   // since the fighter's last death
         }
 
         private class MapBattle
@@ -399,8 +400,9 @@ namespace GameServer
 
         // A skill on a PVP map hits the other side's players within its range of the point it was cast at, each by the
         // caster's attack (data/level.csv atk at the hero's level: 24 at level 1, 4 more a level); at 0 hit points a
-        // player dies (ObjectDeath). Everyone on the map sees the cast and the hits (onHit, upDataHpInfo); the caster's
-        // skill cools down (upDataCD) and the anger skill spends the anger. When a side has no one left, the battle ends.
+        // player dies (ObjectDeath), and each other player who hit it since its last death counts an assist. Everyone on
+        // the map sees the cast and the hits (onHit, upDataHpInfo); the caster's skill cools down (upDataCD) and the
+        // anger skill spends the anger. When a side has no one left, the battle ends.
         private Reply[] MapPvpHit(MapBattle b, MapFighter me, short skill, int serial, float x, float y, int target, int index)
         {
             float range;
@@ -420,10 +422,15 @@ namespace GameServer
                         hit.Add(f);
                         f.HP = Math.Max(0, f.HP - damage);
                         me.Damage += damage;
+                        f.HitBy.Remove(me);
+                        f.HitBy.Add(me);
                         if (f.HP == 0)
                         {
                             f.Deaths++;
                             me.Kills++;
+                            f.HitBy.Remove(me);
+                            f.HitBy.ForEach(h => h.Assists++);
+                            f.HitBy.Clear();
                         }
                     }
                 }
@@ -497,7 +504,7 @@ namespace GameServer
                 foreach (MapFighter f in all)
                 {
                     end.Int32(f.Side).Int64(SeenID(v, f)).Int64(f.UserID).String(f.Name).Int32(f.Hero).Int32(1)
-                        .Int32(f.Kills).Int32(f.Deaths).Int32(0).Single(f.Damage).Int32(0).Int32(0);
+                        .Int32(f.Kills).Int32(f.Deaths).Int32(f.Assists).Single(f.Damage).Int32(0).Int32(0);
                 }
                 SendTo(v, end.Int32(winner).Int32(most).Int32(PvpExp[won]).Int32(PvpHonour[won]));
                 int level, had;
@@ -533,7 +540,7 @@ namespace GameServer
         }
 
         // AskJoinRoom(roomID) of a room a player created (PVP_NewRoom): the player takes its first free place in the
-        // leader's room (the places shared) -> pvpOngetInRoom(the room); the leader hears brocasRoomInfo(the room).
+        // leader's room (the places shared) -> pvpOngetInRoom(the room); its other players hear brocasRoomInfo(the room).
         // null: no player's room.
         private Reply[] JoinPlayersRoom(Request r, int room)
         {
@@ -557,9 +564,8 @@ namespace GameServer
             d.Seats = led.Seats;
             d.Open = led.Open;
             int place = Array.FindIndex(d.Seats, x => x == null);
-            d.Seats[place] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
-            Seat leader = Array.Find(d.Seats, x => x != null && x.Leader);
-            SendToPlayer(leader.ID, PvpRoom(TeamIds.brocasRoomInfo, led));
+            d.Seats[place] = PvpSeat(a);
+            PvpTellRoom(d.Seats, a.UserID, PvpRoom(TeamIds.brocasRoomInfo, led));
             return new[] { PvpRoom(TeamIds.pvpOngetInRoom, led) };
         }
 

@@ -30,7 +30,7 @@ namespace GameServer
                 disbandChampionTeam = 218, inviteFriendJoinTeam = 221, setChampionTeamState = 223;
 
             public const short gotPowerItem = 24, pvpLoadeMap = 150, pvpEndBattle = 173, pvpNewRoomInfo = 206, pvpRoomPage = 208, pvpOngetInRoom = 209,
-                brocasRoomInfo = 210, RankLevelInfo = 211, PVP_AddRoomMember = 250, PVP_EnterRoomAck = 253, ChangeSiteAck = 254;
+                brocasRoomInfo = 210, RankLevelInfo = 211, pvpbeKickOut = 220, pvpRoomFull = 226, PVP_AddRoomMember = 250, PVP_EnterRoomAck = 253, ChangeSiteAck = 254;
             public const short AskPVPFreeRoom = 127, AskJoinRoom = 128, AskCloseSpace = 129, AskPFRpage = 130,
                 AskJoinSpace = 131, AskReOpenSapce = 132, AskStartPVPRoomGame = 133, AskEndPVPRoom = 134, AskRankInfo = 135,
                 AskKickOutSpace = 137, PVP_NewRoom = 153, PVP_EnterRoom = 154, PVP_ExitRoom = 155, PVP_StartGame = 156,
@@ -199,7 +199,7 @@ namespace GameServer
                 });
             };
             Game[TeamIds.AskStartPVPRoomGame] = PvpStart;
-            Game[TeamIds.AskEndPVPRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
+            Game[TeamIds.AskEndPVPRoom] = PvpLeave;
             Game[TeamIds.AskRankInfo] = PvpRank;
             Game[TeamIds.PVP_NewRoom] = r =>
             {
@@ -207,11 +207,14 @@ namespace GameServer
                 TeamsData d = PvpEmptyRoom(Teams(a));
                 d.RoomID = PvpCreatedRoom + (int)(a.UserID % 100000);
                 d.RoomName = a.DisName;
-                d.Seats[0] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1, Leader = true };
+                Seat self = PvpSeat(a);
+                self.Leader = true;
+                d.Seats[0] = self;
                 d.Seats[4] = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
                 return new[]
                 {
-                    PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String(a.DisName).Int64(a.UserID).Int16(1), 1, a.UserID, a.DisName, 1, 1),
+                    PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String(a.DisName).Int64(a.UserID).Int16(1), 1, a.UserID, a.DisName,
+                        (byte)self.Hero, (byte)self.Level),
                     PvpMember(new Reply(TeamIds.PVP_AddRoomMember), 5, BobID, "Bob", 2, 30),
                 };
             };
@@ -220,11 +223,11 @@ namespace GameServer
                 Account a = TeamsAccount(r);
                 TeamsData d = PvpEmptyRoom(Teams(a));
                 d.Seats[0] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };
-                d.Seats[4] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
+                Seat self = d.Seats[4] = PvpSeat(a);
                 return new[]
                 {
                     PvpMember(PvpMember(new Reply(TeamIds.PVP_EnterRoomAck).String("Alice").Int64(AliceID).Int16(2),
-                        1, AliceID, "Alice", 3, 30), 5, a.UserID, a.DisName, 1, 1),
+                        1, AliceID, "Alice", 3, 30), 5, a.UserID, a.DisName, (byte)self.Hero, (byte)self.Level),
                 };
             };
             Game[TeamIds.ChangeSite] = r =>
@@ -238,9 +241,11 @@ namespace GameServer
                     d.Seats[site - 1] = d.Seats[from];
                     d.Seats[from] = null;
                 }
-                return new[] { new Reply(TeamIds.ChangeSiteAck).Int64(a.UserID).Byte(site) };
+                Reply moved = new Reply(TeamIds.ChangeSiteAck).Int64(a.UserID).Byte(site);
+                PvpTellRoom(d.Seats, a.UserID, moved);
+                return new[] { moved };
             };
-            Game[TeamIds.PVP_ExitRoom] = r => { Teams(TeamsAccount(r)).RoomID = 0; return null; };
+            Game[TeamIds.PVP_ExitRoom] = PvpLeave;
             Game[TeamIds.QuitQueue] = r => null;                  // closing the PVP screen; the player was in no queue
             Game[TeamIds.PVP_StartGame] = PvpStart;
         }
@@ -499,7 +504,8 @@ namespace GameServer
         }
 
         // AskJoinRoom(roomID) -> pvpOngetInRoom(the room): Alice's room has Alice (leader) and Bob; in the empty one the
-        // player leads, then Bob comes in (brocasRoomInfo); a room a player created is shared (Rows.MapBattles.cs)
+        // player leads, then Bob comes in (brocasRoomInfo); a room a player created is shared (Rows.MapBattles.cs); a
+        // room not listed is refused (pvpRoomFull)
         private Reply[] PvpJoinRoom(Request r)
         {
             int room = r.Int32();
@@ -508,10 +514,14 @@ namespace GameServer
             {
                 return joined;
             }
+            if (room != 101 && room != 102)
+            {
+                return new[] { new Reply(TeamIds.pvpRoomFull).Int32(room) };
+            }
             Account a = TeamsAccount(r);
             TeamsData d = PvpEmptyRoom(Teams(a));
             d.RoomID = room;
-            Seat self = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1 };
+            Seat self = PvpSeat(a);
             Seat bob = new Seat { ID = BobID, Name = "Bob", Hero = 2, Level = 30 };
             if (room == 101)
             {
@@ -589,16 +599,95 @@ namespace GameServer
             return true;
         }
 
-        // AskKickOutSpace / AskCloseSpace / AskReOpenSapce / AskJoinSpace(site 1-8) -> brocasRoomInfo(the room as it is now)
+        // AskKickOutSpace / AskCloseSpace / AskReOpenSapce / AskJoinSpace(site 1-8) -> brocasRoomInfo(the room as it is
+        // now), which the room's other players hear too; a kicked player hears pvpbeKickOut(the kicker's name) and is in
+        // no room
         private Reply[] PvpSeatChange(Request r, Action<TeamsData, int> change)
         {
             int site = r.Int32();
-            TeamsData d = Teams(TeamsAccount(r));
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            Seat[] before = (Seat[])d.Seats.Clone();
             if (site >= 1 && site <= 8)
             {
                 change(d, site - 1);
             }
-            return new[] { PvpRoom(TeamIds.brocasRoomInfo, d) };
+            Reply room = PvpRoom(TeamIds.brocasRoomInfo, PvpRoomOf(d));
+            PvpTellRoom(d.Seats, a.UserID, room);
+            foreach (Seat s in before)
+            {
+                Account kicked = s == null || Array.IndexOf(d.Seats, s) >= 0 ? null : FindAccount(s.ID);
+                if (kicked != null)
+                {
+                    PvpEmptyRoom(Teams(kicked)).RoomID = 0;
+                    SendToPlayer(kicked.UserID, new Reply(TeamIds.pvpbeKickOut).String(a.DisName));
+                }
+            }
+            return new[] { room };
+        }
+
+        // AskEndPVPRoom / PVP_ExitRoom: the player leaves the room, and its other players hear the room as it is now
+        // (brocasRoomInfo); a leader's room passes to the next player in it, or is listed no more
+        private Reply[] PvpLeave(Request r)
+        {
+            Account a = TeamsAccount(r);
+            TeamsData d = Teams(a);
+            TeamsData room = PvpRoomOf(d);
+            int place = Array.FindIndex(d.Seats, s => s != null && s.ID == a.UserID);
+            if (place >= 0)
+            {
+                Seat[] seats = d.Seats;
+                seats[place] = null;
+                Seat next = Array.Find(seats, s => s != null && FindAccount(s.ID) != null);
+                if (room == d && next != null)
+                {
+                    next.Leader = true;
+                    TeamsData led = Teams(FindAccount(next.ID));
+                    led.RoomID = d.RoomID;
+                    led.RoomName = d.RoomName;
+                    room = led;
+                }
+                PvpEmptyRoom(d).RoomID = 0;
+                PvpTellRoom(seats, a.UserID, PvpRoom(TeamIds.brocasRoomInfo, room));
+            }
+            d.RoomID = 0;
+            return null;
+        }
+
+        // A player's seat in a room: the hero the player picked and its level
+        private Seat PvpSeat(Account a)
+        {
+            int hero = SelectedHero(a);
+            return new Seat { ID = a.UserID, Name = a.DisName, Hero = hero, Level = HeroLevel(a, hero) };
+        }
+
+        // The data holding the number and name of the player's room: the leader's (a player who joined a player's room
+        // shares its places, not them)
+        private TeamsData PvpRoomOf(TeamsData d)
+        {
+            lock (mTeamsData)
+            {
+                foreach (TeamsData x in mTeamsData.Values)
+                {
+                    if (x.Seats == d.Seats && x.RoomID != 0)
+                    {
+                        return x;
+                    }
+                }
+            }
+            return d;
+        }
+
+        // The room's players on line (the stand-in's own have no account) but the one asking hear the reply.
+        private void PvpTellRoom(Seat[] seats, long self, Reply reply)
+        {
+            foreach (Seat s in seats)
+            {
+                if (s != null && s.ID != self && FindAccount(s.ID) != null)
+                {
+                    SendToPlayer(s.ID, reply);
+                }
+            }
         }
 
         // pvpRoominfomation: name[], PlayerID[] (Int32), heroID[], faceID[], isleader[], SpaceInfo[] (1 open), Level[], roomID, roomName

@@ -469,14 +469,17 @@ public class TeamsTests
 			Assert.Equal(2, carolsMap.ReadInt16());                                   // the player and Bob
 			Assert.Equal(GameServer.Stand.BattlePlayerID + 1, carolsMap.ReadInt32()); // the player, place 1
 
-			// the hero walks up to Bob; the hammer's skill hits him by the hero's attack (24 at level 1) until he dies
+			// the hero walks up to Bob; the hammer's skill hits him by the hero's attack (24 at level 1), Carol's once
+			// (cast at him: x 4), until the hero's skill kills him
 			ActorDB bobDB = Client.FindObj(bob).GetComponent<ActorDB>();
 			game.TapAt(new UnityEngine.Vector3(2f, 0f, 0f));
 			WaitFor(game, () => UnityEngine.Vector3.Distance(Client.s_self.transform.position, new UnityEngine.Vector3(2f, 0f, 0f)) < 0.5f, "not walked");
 			string skill = "RootOfAllUI/Panel/PanelOther/Anchor-Right/offset/SkillGrid/Skill1";
 			game.Click(skill);
 			WaitFor(game, () => bobDB.getHP() == 76, "Bob not hit");
-			for (int hp = 52; hp >= 4; hp -= 24)
+			Send(carol, 47, w => { w.Write(1); w.Write(1); w.Write(400); w.Write(0); w.Write(bob); w.Write(0); w.Write(0); });
+			WaitFor(game, () => bobDB.getHP() == 52, "Bob not hit by Carol");
+			for (int hp = 28; hp >= 4; hp -= 24)
 			{
 				game.Frames(75);
 				game.Click(skill);
@@ -496,7 +499,9 @@ public class TeamsTests
 			Assert.Equal("Bob", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
 			Assert.Equal("0", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/KillNumber"));
 			Assert.Equal("1", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/DeathNumber"));
+			Assert.Equal("0", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/assistsNumber"));
 			Assert.Equal("Carol", game.Label(end + "Team_1_2/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("1", game.Label(end + "Team_1_2/PVPDataInfo(Clone)/Info/assistsNumber"));      // she hit Bob too
 			Received(carol, 173);                                                      // Carol's end screen too
 			Assert.Equal(1, Client.getResult());
 			// a win's exp (data/PVPMapInfo.txt: 400; level.csv's bars: 100 to level 2, 300 of its 400) and honour are the account's
@@ -527,6 +532,101 @@ public class TeamsTests
 			game.Click(Boxes + "BatchBuyBox/Items/BtnConfirm");
 			WaitFor(game, () => Client.getPlayerInfo().honor == 0, "honour not spent");
 			Assert.Equal(1, PlayerItemManager.Instance().getPlayerItemByID(1310).count);
+			NoErrors(game);
+		}
+	}
+
+	// The room as the other player's game hears it (brocasRoomInfo): its places' player ids [0] and levels [5]
+	// (the lists after the names: ids, heroes, faces, leaders, open places, levels)
+	static int[][] RoomHeard(TcpClient other)
+	{
+		BinaryReader r = Received(other, 210);
+		for (int n = r.ReadInt16(); n > 0; n--) r.ReadBytes(r.ReadInt16());
+		int[][] lists = new int[6][];
+		for (int l = 0; l < 6; l++)
+		{
+			lists[l] = new int[r.ReadInt16()];
+			for (int i = 0; i < lists[l].Length; i++) lists[l][i] = r.ReadInt32();
+		}
+		return lists;
+	}
+
+	[Fact]
+	public void TwoPlayersInARoomSeeEachOthersSeatChangesAndFightFromBothSides()
+	{
+		using (GameHarness game = LogIn())
+		using (TcpClient carol = OnlinePlayer(game, "Carol"))
+		{
+			game.RaiseHero(6);
+			Send(carol, 153);	// PVP_NewRoom: Carol leads her room, Bob at place 5
+			WaitFor(game, () => Sent(game, "PVP_NewRoom"), "no room created");
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
+			game.Click(Pvp + "Button_Type_2");
+			string carols = Rooms + "RoomPos/RoomRPoint_3/RoomRecord(Clone)";
+			WaitFor(game, () => game.Shown(carols), "no room list");
+			// a room number not listed is refused
+			game.Type(Rooms + "Input", "99999");
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Note) == "[ff0000]The room is full.", "unknown room not refused");
+			Assert.False(game.Shown("RootOfAllUI/PanelPVPRoomInfo"));
+
+			// the player joins Carol's room at place 2 with the hero's own level: Carol hears it
+			game.Type(Rooms + "Input", "");
+			game.Click(carols);
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not in Carol's room");
+			Assert.Equal("LV:6", game.Label(Seat(2) + "OnHavePlayer/Lv"));
+			Assert.Equal("LV:1", game.Label(Seat(1) + "OnHavePlayer/Lv"));
+			int self = (int)Client.getPlayerInfo().getUserID();
+			int[][] heard = RoomHeard(carol);
+			Assert.Equal(self, heard[0][1]);
+			Assert.Equal(6, heard[5][1]);
+
+			// Carol kicks the player, who is told and back at the main menu; the player joins again
+			Send(carol, 137, w => w.Write(2));
+			WaitFor(game, () => game.Label(Note) == "Carol kicked you out.", "the player not told of the kick");
+			WaitFor(game, () => game.Shown(GameHarness.MainMenu) && !game.Shown("RootOfAllUI/PanelPVPRoomInfo"), "still in the room");
+			Assert.Equal(0, RoomHeard(carol)[0][1]);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
+			game.Click(Pvp + "Button_Type_2");
+			WaitFor(game, () => game.Shown(carols), "no room list again");
+			game.Click(carols);
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not in Carol's room again");
+			RoomHeard(carol);
+
+			// Carol kicks Bob: the player sees the place empty; the player moves to it, on the red side: Carol hears it
+			Send(carol, 137, w => w.Write(5));
+			WaitFor(game, () => game.Shown(Seat(5) + "OnNull"), "Bob not kicked");
+			RoomHeard(carol);                                                          // her kick's answer
+			game.Click(Seat(5) + "OnNull/Button_Join");
+			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == Net.disName, "not moved");
+			heard = RoomHeard(carol);
+			Assert.Equal(0, heard[0][1]);
+			Assert.Equal(self, heard[0][4]);
+
+			// Carol starts: the player enters the map on the red side, Carol (place 1) is on the blue
+			Send(carol, 156);
+			Assert.Equal(1, Received(carol, 150).ReadInt32());
+			Send(carol, 38, w => { w.Write((short)0); w.Write(1); w.Write(1); w.Write(0); w.Write(0); });
+			WaitForMap(game, GameServer.Stand.BattlePlayerID + 1);
+			Assert.Equal(2, Client.PVPflag);
+
+			// Carol's skill, cast where the player stands (x 4), hits by 24 until the player dies: the blue side wins
+			ActorDB hero = Client.s_self.GetComponent<ActorDB>();
+			for (int i = 1; i <= 5; i++)
+			{
+				int serial = i;
+				Send(carol, 47, w => { w.Write(1); w.Write(serial); w.Write(400); w.Write(0); w.Write(GameServer.Stand.BattlePlayerID + 5); w.Write(0); w.Write(0); });
+			}
+			WaitFor(game, () => !hero.IsAlive, "the player not killed");
+			string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";
+			WaitFor(game, () => game.Shown(end + "Team_2_1/PVPDataInfo(Clone)"), "no end screen");
+			Assert.Equal("Carol", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("1", game.Label(end + "Team_1_1/PVPDataInfo(Clone)/Info/KillNumber"));
+			Assert.Equal(Net.disName, game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/PlayerName"));
+			Assert.Equal("1", game.Label(end + "Team_2_1/PVPDataInfo(Clone)/Info/DeathNumber"));
+			Assert.Equal(2, Client.getResult());
 			NoErrors(game);
 		}
 	}

@@ -582,6 +582,15 @@ public class TeamsTests
 			Assert.Equal(self, heard[0][1]);
 			Assert.Equal(6, heard[5][1]);
 
+			// the player leaves (the room's end button): Carol hears the place empty; the player joins again
+			game.Click(Room + "Button_EndGame");
+			WaitFor(game, () => game.Shown(carols), "no room list after leaving");
+			Assert.Equal(0, RoomHeard(carol)[0][1]);
+			game.Click(carols);
+			game.Click(Rooms + "Button_StartGame");
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not in Carol's room again");
+			Assert.Equal(self, RoomHeard(carol)[0][1]);
+
 			// Carol kicks the player, who is told and back at the main menu; the player joins again
 			Send(carol, 137, w => w.Write(2));
 			WaitFor(game, () => game.Label(Note) == "Carol kicked you out.", "the player not told of the kick");
@@ -592,7 +601,7 @@ public class TeamsTests
 			WaitFor(game, () => game.Shown(carols), "no room list again");
 			game.Click(carols);
 			game.Click(Rooms + "Button_StartGame");
-			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not in Carol's room again");
+			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not back in Carol's room");
 			RoomHeard(carol);
 
 			// Carol kicks Bob: the player sees the place empty; the player moves to it, on the red side: Carol hears it

@@ -550,8 +550,8 @@ namespace GameServer
         }
 
         // AskJoinRoom(roomID) of a room a player created (PVP_NewRoom): the player takes its first free place in the
-        // leader's room (the places shared) -> pvpOngetInRoom(the room); its other players hear brocasRoomInfo(the room).
-        // null: no player's room.
+        // leader's room (the places shared) -> pvpOngetInRoom(the room); its other players hear brocasRoomInfo(the room);
+        // a full room is refused (pvpRoomFull). null: no player's room.
         private Reply[] JoinPlayersRoom(Request r, int room)
         {
             TeamsData led = null;
@@ -571,9 +571,13 @@ namespace GameServer
             }
             Account a = TeamsAccount(r);
             TeamsData d = Teams(a);
+            int place = Array.FindIndex(led.Seats, x => x == null);
+            if (place < 0)
+            {
+                return new[] { new Reply(TeamIds.pvpRoomFull).Int32(room) };
+            }
             d.Seats = led.Seats;
             d.Open = led.Open;
-            int place = Array.FindIndex(d.Seats, x => x == null);
             d.Seats[place] = PvpSeat(a);
             PvpTellRoom(d.Seats, a.UserID, PvpRoom(TeamIds.brocasRoomInfo, led));
             return new[] { PvpRoom(TeamIds.pvpOngetInRoom, led) };
@@ -618,7 +622,8 @@ namespace GameServer
                     return;
                 }
                 PvpEmptyRoom(d);
-                d.Seats[0] = new Seat { ID = a.UserID, Name = a.DisName, Hero = 1, Level = 1, Leader = !team || d.ArenaLeaderID == a.UserID };
+                d.Seats[0] = PvpSeat(a);
+                d.Seats[0].Leader = !team || d.ArenaLeaderID == a.UserID;
                 if (team && d.ArenaLeaderID == AliceID)
                 {
                     d.Seats[1] = new Seat { ID = AliceID, Name = "Alice", Hero = 3, Level = 30, Leader = true };

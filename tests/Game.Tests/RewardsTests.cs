@@ -419,6 +419,36 @@ public class RewardsTests
 		}
 	}
 
+	// Job 22's string tables: in 简体 and 繁體 each string with an English text has its own, with no English word left
+	// but the marks that are the same in every language.
+	[Fact]
+	public void TheChineseStringTablesLeaveNoEnglishText()
+	{
+		using (GameHarness game = new GameHarness())
+		try
+		{
+			StringImport.Instance().ImportBaseString();
+			string[] english = StringImport.Instance().gameAllStringTable;
+			foreach (int language in new[] { Language.LanguageIndex_SimplifiedChinese, Language.LanguageIndex_TraditionalChinese })
+			{
+				Client.languageFlag = language;
+				StringImport.Instance().ImportBaseString();
+				string[] table = StringImport.Instance().gameAllStringTable;
+				Assert.Equal(english.Length, table.Length);
+				for (int id = 0; id < english.Length; id++)
+				{
+					string words = System.Text.RegularExpressions.Regex.Replace(table[id], "DPS|ID|Facebook", "");
+					Assert.False(english[id].Trim() != "" && System.Text.RegularExpressions.Regex.IsMatch(words, "[A-Za-z]{2}"), id + ": " + table[id]);
+				}
+			}
+		}
+		finally
+		{
+			Client.languageFlag = Language.LanguageIndex_English;
+			StringImport.Instance().ImportBaseString();
+		}
+	}
+
 	// Jobs 20 and 21: a button whose collider the game switched off takes no tap: the level 20 gift at hero level 16,
 	// and the offline exp a second time during its wait.
 	[Fact]

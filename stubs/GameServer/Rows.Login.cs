@@ -176,8 +176,9 @@ namespace GameServer
 
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
         // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the map progress the heroes
-        // won and the chapters' bonuses they took (the stand's map progress at first; Rows.Battle.cs), the levels and experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the
-        // weapons they wear (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
+        // won and the chapters' bonuses they took (the stand's map progress at first; Rows.Battle.cs), the levels and
+        // experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the weapons they
+        // wear (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;

@@ -432,8 +432,10 @@ namespace GameServer
                         hit.Add(f);
                         f.HP = Math.Max(0, f.HP - damage);
                         me.Damage += damage;
-                        f.HitBy.Remove(me);
-                        f.HitBy.Add(me);
+                        if (!f.HitBy.Contains(me))
+                        {
+                            f.HitBy.Add(me);
+                        }
                         if (f.HP == 0)
                         {
                             f.Deaths++;

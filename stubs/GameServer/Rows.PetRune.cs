@@ -23,7 +23,8 @@ namespace GameServer
         }
 
         // The reply table's plain data (from the client's data/pet.csv, petFood.csv and runecfg.csv rows):
-        // what a pet evolves into, the experience a food gives, the element an elixir adds one to (2 fire, 3 water, 4 nature), the rune six runes fuse into, the rune a rune package holds.
+        // what a pet evolves into, the experience a food gives, the element an elixir adds one to (2 fire, 3 water,
+        // 4 nature), the rune six runes fuse into, the rune a rune package holds.
         static readonly Dictionary<int, int> gPetEvolvesTo = new Dictionary<int, int> { { 1, 3 } };
         static readonly Dictionary<int, int> gFoodExp = new Dictionary<int, int> { { 50, 100 } };
         static readonly Dictionary<int, int> gFoodElements = new Dictionary<int, int> { { 51, 2 }, { 52, 3 }, { 53, 4 } };

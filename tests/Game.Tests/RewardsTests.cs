@@ -86,35 +86,6 @@ public class RewardsTests
 		}
 	}
 
-	// Issue 34: a treasure map bought is held at the next login: its open and sell buttons, not its buy button, and the
-	// gold it cost stays spent.
-	[Fact]
-	public void ABoughtTreasureMapIsKeptAtTheNextLogin()
-	{
-		const string market = "RootOfAllUI/PanelBlackMarket";
-		const string map1 = market + "/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap1";
-		using (GameHarness game = new GameHarness())
-		{
-			game.LoginAsGuest();
-			game.RaiseHero(15);
-			game.Click(BtnGrid + "/BtnShort07");
-			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnBuy/Label") == "100"));
-			game.Click(map1 + "/BtnBuy");
-			Assert.True(game.WaitFor(() => PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(1).mapID == 3));
-
-			game.Restart();
-			game.LoginAsGuest();
-			game.Click(BtnGrid + "/BtnShort07");
-			Assert.True(game.WaitFor(() => game.Label(map1 + "/BtnSell/LabelValue") == "50"));
-			Assert.True(game.Shown(map1 + "/BtnOpen"));
-			Assert.False(game.Shown(map1 + "/BtnBuy"));
-			Assert.Equal("1/3", game.Label(map1 + "/LabelStockValue"));
-			Assert.Equal("900", game.Label(market + "/PanelFrame/Anchor-Center/offset/Money/Gold"));
-			Assert.Equal(3, PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(1).mapID);
-			NoErrors(game);
-		}
-	}
-
 	const string Charge = Boxes + "/ChargePanel";
 	const string ChargeLeft = Charge + "/LeftItem";
 	const string ChargePages = Charge + "/RightItem/RightPage";

@@ -289,7 +289,8 @@ public class TavernShopTests
 	}
 
 	// Issue 34: the black market's stock stays as the first look shows it (the common map's wait started) at the next
-	// looks and the next login; only a map bought takes one.
+	// looks and the next login; only a map bought takes one. The map bought is held at the next login: its open and sell
+	// buttons, not its buy button, and the gold it cost stays spent.
 	[Fact]
 	public void BlackMarketStockStaysUntilAMapIsBought()
 	{
@@ -322,6 +323,15 @@ public class TavernShopTests
 			Assert.True(game.WaitFor(() => game.Label(maps + "1/LabelStockValue") == "1/3"));
 			Assert.Equal("2/2", game.Label(maps + "2/LabelStockValue"));
 			Assert.Equal("1/1", game.Label(maps + "3/LabelStockValue"));
+
+			game.Restart();
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Label(maps + "1/BtnSell/LabelValue") == "50"));
+			Assert.True(game.Shown(maps + "1/BtnOpen"));
+			Assert.False(game.Shown(maps + "1/BtnBuy"));
+			Assert.Equal("1/3", game.Label(maps + "1/LabelStockValue"));
+			Assert.Equal("900", game.Label(market + "/PanelFrame/Anchor-Center/offset/Money/Gold"));
 			NoErrors(game);
 		}
 	}

@@ -216,6 +216,7 @@ public class ArmorTalentTests
 			Assert.Equal("Training", game.Label(panel + "/LeftItem/Checkbox2/Label"));
 			game.Click(panel + "/LeftItem/Checkbox2");
 			string cell = panel + "/RightItem/page2/dragPos/DragPanel/Pos/Cell2";
+			Assert.Equal("Heroes under level [00ff00]16[-] can be trained.", game.Label(panel + "/RightItem/page2/Label_des_3"));
 			Assert.Equal("Exp:0", game.Label(cell + "/ExpBar/PotenNum"));
 			game.Click(cell + "/TrainBtn");
 			PlayerHero archer = PlayerHeroManager.Instance().getHero(2);

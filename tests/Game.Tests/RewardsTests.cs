@@ -390,15 +390,16 @@ public class RewardsTests
 		}
 	}
 
-	// Job 22's string tables: in 简体 and 繁體 each string with an English text has its own, with no English word left
-	// but the marks that are the same in every language.
+	// Job 22's string tables, skill and rune strings: in 简体 and 繁體 each string with an English text has its own, with
+	// no English word left but the marks that are the same in every language.
 	[Fact]
 	public void TheChineseStringTablesLeaveNoEnglishText()
 	{
 		using (GameHarness game = new GameHarness())
 		try
 		{
-			StringImport.Instance().ImportBaseString();
+			StringImport.Instance().UnInitial();
+			StringImport.Instance().ImportAllString();
 			string[] english = StringImport.Instance().gameAllStringTable;
 			foreach (int language in new[] { Language.LanguageIndex_SimplifiedChinese, Language.LanguageIndex_TraditionalChinese })
 			{
@@ -411,6 +412,14 @@ public class RewardsTests
 					string words = System.Text.RegularExpressions.Regex.Replace(table[id], "DPS|ID|Facebook", "");
 					Assert.False(english[id].Trim() != "" && System.Text.RegularExpressions.Regex.IsMatch(words, "[A-Za-z]{2}"), id + ": " + table[id]);
 				}
+				foreach (string[] strings in new[] { english, table })
+					Assert.All(new[] { 3420, 3470 }, id => Assert.Contains("{0}", strings[id]));	// the pet food's name, the rank
+				for (int id = 1; id <= 300; id++)
+					foreach (string text in new[] { StringImport.GetSkillText(id), StringImport.GetRuneText(id) })
+						Assert.False(text != "null" && System.Text.RegularExpressions.Regex.IsMatch(text, "[A-Za-z]{2}"), id + ": " + text);
+				string name = "", desc = "";
+				StringImport.GetSkillName("bite", ref name, ref desc);
+				Assert.False(System.Text.RegularExpressions.Regex.IsMatch(name + desc, "[A-Za-z]"), name + desc);
 			}
 		}
 		finally

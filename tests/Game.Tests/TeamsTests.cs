@@ -358,6 +358,9 @@ public class TeamsTests
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 			Assert.Equal("Room Battle", game.Label(Pvp + "Button_Type_2/Name"));
 			Assert.DoesNotContain(game.Find(Boxes + "PVPUI").GetComponentsInChildren<UILabel>(), l => l.text == "");	// the rank labels come with the rank queue
+			game.Click(Pvp + "QuitButton");	// the box is gone once its end effect is over, and opens again
+			Assert.True(game.WaitFor(() => !game.Shown(Boxes + "PVPUI")), "the box stays after Quit");
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnPVP");
 
 			// the ranks
 			game.Click(Pvp + "Button_Rank");

@@ -85,14 +85,8 @@ namespace GameServer
                 return new[] { new Reply(ArmorTalentId.unUseOrnamentAck).Byte(0).Int32(hero).Int32(orna).Byte(slot) };
             };
             Game[ArmorTalentId.sellOrnament] = SellOrnament;
-            Game[ArmorTalentId.makeFashion] = r =>
-            {
-                int hero = r.Int32();
-                int index = r.Int32();
-                MakeSkin(r, hero, index);
-                return new[] { new Reply(ArmorTalentId.makeFashionAck).Byte(0).Int32(hero).Int32(index) };
-            };
-            Game[ArmorTalentId.makeFashionWithGem] = MakeFashionWithGem;
+            Game[ArmorTalentId.makeFashion] = r => MakeFashion(r, ArmorTalentId.makeFashionAck);
+            Game[ArmorTalentId.makeFashionWithGem] = r => MakeFashion(r, ArmorTalentId.makeFashionWithGemAck);
 
             // talents (result 0, heroID) and potential (the new value, then succeeded)
             Game[ArmorTalentId.talentChangeConfirm] = ConfirmTalents;
@@ -325,9 +319,9 @@ namespace GameServer
             return new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(heroID) };
         }
 
-        // makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, what is missing
-        // paid in gems; makeFashionWithGemAck(result 0, heroID, index)
-        private Reply[] MakeFashionWithGem(Request r)
+        // makeFashion / makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, what
+        // is missing paid in gems; makeFashionAck / makeFashionWithGemAck(result 0, heroID, index)
+        private Reply[] MakeFashion(Request r, short ack)
         {
             int heroID = r.Int32();
             int index = r.Int32();
@@ -348,7 +342,7 @@ namespace GameServer
                 gems += (cost[0] - gold) / GoldPerGem;
             }
             MakeSkin(r, heroID, index);
-            return AddMoney(r, -gold, -gems, new Reply(ArmorTalentId.makeFashionWithGemAck).Byte(0).Int32(heroID).Int32(index));
+            return AddMoney(r, -gold, -gems, new Reply(ack).Byte(0).Int32(heroID).Int32(index));
         }
 
         // gotLootItem(playerEquipID, equipID, level, isNew, hole1..4, dps): a new equip in the backpack

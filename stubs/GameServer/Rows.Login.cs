@@ -128,7 +128,11 @@ namespace GameServer
             }
             replies[replies.Length - 4] = new Reply(ID_sendUserFinishGuide).Int32(FinishGuide);
             replies[replies.Length - 3] = new Reply(ID_sendTimeLimitData).Int32s().Bytes();   // no time-limited bonus
-            replies[replies.Length - 2] = new Reply(ID_LevelGiftInit).Int16s();               // no level gift taken yet
+            RewardsAccount rewards = RewardsOf(account.UserID);
+            lock (rewards)
+            {
+                replies[replies.Length - 2] = new Reply(ID_LevelGiftInit).Int16s(rewards.LevelGifts.ToArray());   // the level gifts taken (Rows.Rewards.cs)
+            }
             replies[replies.Length - 1] = new Reply(ID_playerHeroSkin).Int32(0).Int32s();   // hero 0: login data done
             return replies;
         }
@@ -137,7 +141,7 @@ namespace GameServer
         //          ventureMap, exclusiveMap, selectedHero, movieData[])
         private static Reply LoginAck(byte result, Account a)
         {
-            int selected = a.Heroes.Count > 0 ? a.Heroes[0] : 0;
+            int selected = a.Heroes.Count > 0 ? SelectedHero(a) : 0;
             return new Reply(ID_LoginAck).Byte(result).Int64(a.UserID).String("").String(a.DisName)
                 .String(a.Name).String(a.Password).Int32(1000).Int32(100).Int32(a.LootSlots).Int32(10).Int32(a.PetSlots).Int32(20)
                 .Int32(1).Int32(1).Int32(selected).Int64s();
@@ -177,18 +181,18 @@ namespace GameServer
         // playerHeroInit(heroIDs, level, exp, maxExp, equip1..4, talent1..4, battleItem1..2, mapProgress, curSkin, mapBonus):
         // the values InitNameAck gives a new hero (level 1, its weapon in equip2, skin 1), with the map progress the heroes
         // won and the chapters' bonuses they took (the stand's map progress at first; Rows.Battle.cs), the levels and
-        // experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the weapons they
-        // wear (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
+        // experience the heroes reached and the skins they wear (Rows.TavernShop.cs, Rows.Battle.cs), the weapons and
+        // power items they wear (Rows.Storage.cs) and their talents (Rows.ArmorTalent.cs)
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
             int[] ones = new int[n];
-            int[] zeros = new int[n];
             int[] progress = new int[n], bonuses = new int[n];
             int[] levels = new int[n], exps = new int[n], bars = new int[n];
             int[] skins = new int[n];
             int[][] equips = { new int[n], new int[n], new int[n], new int[n] };
             int[][] talents = { new int[n], new int[n], new int[n], new int[n] };
+            int[][] items = { new int[n], new int[n] };
             for (int i = 0; i < n; i++)
             {
                 ones[i] = 1;
@@ -203,13 +207,16 @@ namespace GameServer
                     equips[k][i] = worn[k];
                     talents[k][i] = talent[k];
                 }
+                int[] power = HeroPowerItems(a, a.Heroes[i]);
+                items[0][i] = power[0];
+                items[1][i] = power[1];
                 a.Exps.TryGetValue(a.Heroes[i], out exps[i]);
                 bars[i] = LevelExp(levels[i]);
             }
             return new Reply(ID_playerHeroInit).Int32s(a.Heroes.ToArray()).Int32s(levels).Int32s(exps).Int32s(bars)
                 .Int32s(equips[0]).Int32s(equips[1]).Int32s(equips[2]).Int32s(equips[3])
                 .Int32s(talents[0]).Int32s(talents[1]).Int32s(talents[2]).Int32s(talents[3])
-                .Int32s(zeros).Int32s(zeros).Int32s(progress).Int32s(skins).Int32s(bonuses);
+                .Int32s(items[0]).Int32s(items[1]).Int32s(progress).Int32s(skins).Int32s(bonuses);
         }
 
         // InitName(name, heroID) -> the hero's weapon, then InitNameAck(name, heroID, equipID, mapID of the first battle)

@@ -537,10 +537,12 @@ namespace GameServer
             return new Reply(RewardsId.sendEntrustInitData).Int32(a.EntrustsDone).Int32(0).Int32(a.EntrustID).Int32(a.EntrustCount).Int32(a.EntrustState);
         }
 
-        // refreshEntrust -> refreshEntrustAck(result, the next entrust); the client spends its refresh token itself
+        // refreshEntrust -> refreshEntrustAck(result, the next entrust); the refresh token (the Entrust Token, 3202) is spent,
+        // as the client spends it
         private Reply[] RefreshEntrust(Request r)
         {
             RewardsAccount a = RewardsOf(r);
+            StorageTake(r, 3202, 1);
             lock (a)
             {
                 a.EntrustID = a.EntrustID % gEntrusts.Count + 1;

@@ -94,11 +94,12 @@ namespace GameServer
             Game.TryGetValue(StorageId.RequestExtraData, out before);
             Game[StorageId.RequestExtraData] = r => StorageJoin(before == null ? null : before(r), StorageInit(r));
 
-            // equip and unequip: the ack repeats the request (result 0, hero, player item id, position); the hero keeps the weapon
+            // equip and unequip: the ack repeats the request (result 0, hero, player item id, position); the hero keeps the
+            // weapon or power item
             Game[StorageId.heroEquipWeapon] = r => StorageWear(r, StorageId.heroEquipWeaponAck, true);
             Game[StorageId.heroUnEquipWeapon] = r => StorageWear(r, StorageId.heroUnEquipWeaponAck, false);
-            Game[StorageId.heroEquipPowerItem] = r => new[] { new Reply(StorageId.heroEquipPowerItemAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
-            Game[StorageId.heroUnEquipPowerItem] = r => new[] { new Reply(StorageId.heroUnEquipPowerItemAck).Int32(0).Int32(r.Int32()).Int32(r.Int32()).Int32(r.Int32()) };
+            Game[StorageId.heroEquipPowerItem] = r => StorageWear(r, StorageId.heroEquipPowerItemAck, true, true);
+            Game[StorageId.heroUnEquipPowerItem] = r => StorageWear(r, StorageId.heroUnEquipPowerItemAck, false, true);
 
             Game[StorageId.sellItem] = StorageSellItem;
             Game[StorageId.abandonItem] = r => { StorageRemoveEquip(r, r.Int32()); return new Reply[0]; };   // the client removes it itself
@@ -207,21 +208,22 @@ namespace GameServer
             }
         }
 
-        // heroEquipWeapon / heroUnEquipWeapon(heroID, playerEquipID, position 1-4) -> the ack with the request's fields
-        private Reply[] StorageWear(Request r, short ack, bool on)
+        // heroEquipWeapon / heroUnEquipWeapon(heroID, playerEquipID, position 1-4), heroEquipPowerItem /
+        // heroUnEquipPowerItem(heroID, itemID, position 1-2) -> the ack with the request's fields
+        private Reply[] StorageWear(Request r, short ack, bool on, bool power = false)
         {
             int hero = r.Int32();
             int equip = r.Int32();
             int pos = r.Int32();
             Account a = r.Session.Account;
             int i = a.Heroes.IndexOf(hero);
-            if (i >= 0 && pos >= 1 && pos <= 4)
+            if (i >= 0 && pos >= 1 && pos <= (power ? 2 : 4))
             {
                 lock (a)
                 {
-                    int[] worn = HeroEquips(a, i);
+                    int[] worn = power ? HeroPowerItems(a, hero) : HeroEquips(a, i);
                     worn[pos - 1] = on ? equip : 0;
-                    a.Worn[hero] = worn;
+                    (power ? a.PowerItems : a.Worn)[hero] = worn;
                 }
             }
             return new[] { new Reply(ack).Int32(0).Int32(hero).Int32(equip).Int32(pos) };
@@ -244,6 +246,16 @@ namespace GameServer
                     left[k] = a.Gone.Contains(worn[k]) ? 0 : worn[k];
                 }
                 return left;
+            }
+        }
+
+        // battleItem1..2 of the account's hero (playerHeroInit): none until the player puts power items on
+        public static int[] HeroPowerItems(Account a, int hero)
+        {
+            lock (a)
+            {
+                int[] items;
+                return a.PowerItems.TryGetValue(hero, out items) ? (int[])items.Clone() : new int[2];
             }
         }
 

@@ -22,8 +22,9 @@ namespace GameServer
         // The reply table's plain data. What a new account has (LoginAck's gold and gems; hero 1 also owns skin 2),
         // what asking for gold or gems gives, what a hero costs (gold, gems), the shop's list (sendAllShopExItemToPlayer:
         // id, item, box, prop, pet pack, honor item), the items' prices and storage places (gold, gem, position; from the
-        // client's data/item.csv rows) and honour prices, the recommended items (item, left, most, price, discount price in gems), the gem
-        // packs (real money, gems) and the treasure maps' waiting times (seconds).
+        // client's data/item.csv rows; the pet foods at 6, where the pet's Feed page lists them) and honour prices, the
+        // recommended items (item, left, most, price, discount price in gems), the gem packs (real money, gems) and the
+        // treasure maps' waiting times (seconds).
         const int StartGold = 1000, StartGem = 100, AskGold = 100000, AskGem = 1000;
         static readonly int[] gStartSkins = { 1, 2 };
         static readonly Dictionary<int, int[]> gHeroPrices = new Dictionary<int, int[]>
@@ -32,15 +33,16 @@ namespace GameServer
         };
         static readonly int[][] gShopRows =
         {
-            new[] { 1, 30, 20, 3202, 52, 1310 },
+            new[] { 1, 30, 20, 0, 52, 1310 },
             new[] { 2, 31, 21, 0, 53, 1321 },
             new[] { 3, 1310, 0, 0, 0, 34 },
             new[] { 4, 1321, 0, 0, 0, 0 },
+            new[] { 5, 3202, 0, 0, 0, 0 },
         };
         static readonly Dictionary<int, int[]> gItemPrices = new Dictionary<int, int[]>
         {
             { 20, new[] { 2000, 0, 0 } }, { 21, new[] { 1000, 0, 0 } }, { 22, new[] { 0, 10, 0 } }, { 30, new[] { 100, 0, 2 } },
-            { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 0 } }, { 53, new[] { 200, 0, 0 } }, { 1310, new[] { 0, 10, 2 } },
+            { 31, new[] { 100, 0, 2 } }, { 52, new[] { 200, 0, 6 } }, { 53, new[] { 200, 0, 6 } }, { 1310, new[] { 0, 10, 2 } },
             { 1321, new[] { 0, 30, 2 } }, { 3202, new[] { 0, 5, 0 } }, { 1100, new[] { 100, 5, 8 } }, { 1101, new[] { 200, 10, 8 } },
             { 1102, new[] { 400, 20, 8 } }, { 1504, new[] { 0, 45, 8 } }, { 1505, new[] { 0, 90, 8 } }, { 34, new[] { 0, 10, 2 } },
             { 40, new[] { 50, 3, 8 } }, { 41, new[] { 80, 4, 8 } },
@@ -264,20 +266,24 @@ namespace GameServer
             return Math.Max(value, 1);
         }
 
-        // askHeroAddLevel(heroID, levels) -> askHeroAddLevelAck(result 0, heroID, the hero's new level)
+        // askHeroAddLevel(heroID, levels) -> askHeroAddLevelAck(result 0, heroID, the hero's new level), then its bar as a win
+        // sends it (heroExpChange: the new level, the exp kept, the new level's max; Rows.Battle.cs)
         private Reply[] AskHeroAddLevel(Request r)
         {
             TavernShopAccount a = TavernShopOf(r);
             int heroID = r.Int32();
             int levels = r.Int32();
+            Reply ack;
             lock (a)
             {
                 int level;
                 if (!a.HeroLevels.TryGetValue(heroID, out level)) level = 1;
                 level += levels;
                 a.HeroLevels[heroID] = level;
-                return new[] { new Reply(TavernShopId.askHeroAddLevelAck).Int32(0).Int32(heroID).Int32(level) };
+                ack = new Reply(TavernShopId.askHeroAddLevelAck).Int32(0).Int32(heroID).Int32(level);
             }
+            int was, had;
+            return new[] { ack, HeroExp(r, heroID, 0, out was, out had) };
         }
 
         // shopBuyExItem(itemID, count, buyType) -> the new gold and gems, gotPowerItem(item, its count now, position, new)
@@ -314,19 +320,17 @@ namespace GameServer
                 }
                 else
                 {
-                    replies.Add(GotItem(a, itemID, count, price[2]));
+                    replies.Add(GotItem(r, itemID, count, price[2]));
                 }
                 replies.Add(new Reply(TavernShopId.shopBuyExItemAck).Int32(0).Int32(itemID).Int32(buyType).Int32(count));
                 return replies.ToArray();
             }
         }
 
-        private static Reply GotItem(TavernShopAccount a, int itemID, int count, int position)
+        // the item into the storage at its place, kept for the next login (Rows.Storage.cs)
+        private Reply GotItem(Request r, int itemID, int count, int position)
         {
-            int have;
-            a.Items.TryGetValue(itemID, out have);
-            a.Items[itemID] = have + count;
-            return new Reply(TavernShopId.gotPowerItem).Int32(itemID).Int32(have + count).Int32(position).Int32(1);
+            return new Reply(TavernShopId.gotPowerItem).Int32(itemID).Int32(StoragePut(r, itemID, count, position)).Int32(position).Int32(1);
         }
 
         // Black market stock: buyStockAdd(mapType) -> the new gems, then buyStockAddAck(result 0, mapType). A buy costs the
@@ -407,7 +411,7 @@ namespace GameServer
                 if (!a.RecommendLeft.TryGetValue(index, out left)) left = row[1];
                 a.RecommendLeft[index] = left - count;
                 a.Gem -= row[4] * count;
-                return new[] { GoldGem(a), GotItem(a, itemID, count, price == null ? 0 : price[2]),
+                return new[] { GoldGem(a), GotItem(r, itemID, count, price == null ? 0 : price[2]),
                     new Reply(TavernShopId.buyRecommendItemAck).Byte(0).Int32(index).Int32(itemID).Int32(count) };
             }
         }

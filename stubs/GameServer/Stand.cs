@@ -348,6 +348,7 @@ namespace GameServer
         public readonly Dictionary<int, int> Exps = new Dictionary<int, int>();   // hero id -> experience on its level (Rows.Battle.cs)
         public int Hero;                                            // the hero selected (0: the first)
         public readonly Dictionary<int, int[]> Worn = new Dictionary<int, int[]>();   // hero id -> equip1..4, once changed (Rows.Storage.cs)
+        public readonly Dictionary<int, int[]> PowerItems = new Dictionary<int, int[]>();   // hero id -> battleItem1..2 (Rows.Storage.cs)
         public readonly List<int> Gone = new List<int>();           // player equip ids sold, destroyed or abandoned
 
         public int AddHero(int heroID)

@@ -339,6 +339,31 @@ public class ArmorTalentTests
 		}
 	}
 
+	// Job 7: a fashion made from what is held (the third: 5000 gold, 10 ore and 8 dust) takes them, at the next login too.
+	[Fact]
+	public void AFashionFromHeldMaterialsTakesItsGoldAndMaterials()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Click(GameHarness.TopBar + "/BtnAskGold");
+			Assert.True(game.WaitFor(() => game.Label(GameHarness.TopBar + "/Gold") == "101000"));
+			OpenArmor(game);
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			game.Click(Right + "/PageItem2/BtnMake");
+			Assert.True(game.WaitFor(() => game.Label(Armor + "/Money/Gold") == "96000"), "fashion not charged");
+			Assert.Equal(3, PlayerHeroManager.Instance().getHero(1).curSkin);
+
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal("96000", game.Label(GameHarness.TopBar + "/Gold"));
+			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(40));
+			Assert.Equal(2, PlayerItemManager.getPlayerItemCount(41));
+			NoErrors(game);
+		}
+	}
+
 	// A box kept on the account screen goes to the backpack; opened later from its treasure slot it gives its own weapon.
 	[Fact]
 	public void AKeptBoxOpensAsItsWeapon()

@@ -255,8 +255,8 @@ public class BattleTests
 		}
 	}
 
-	// The battle's exp bar starts at the hero's own exp, on the bar of the hero's level: 300 of a level 6 hero's 3600,
-	// from the day's entrust (open at map progress 6; 50 times the top hero level).
+	// The battle's exp bar starts at the hero's own exp, on the bar of the hero's level: 300 from the day's entrust (open
+	// at map progress 6; 50 times the top hero level, 6), then the tavern's level-up to 11: 300 of 12100.
 	[Fact]
 	public void TheBattlesExpBarStartsAtTheHerosExp()
 	{
@@ -276,9 +276,10 @@ public class BattleTests
 			game.Click(page + "/BtnConfirm");
 			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 300));
 			game.Click(panel + "/BtnClose");
+			game.RaiseHero(11);
 
 			EnterMap(game, 1);
-			Assert.Equal(300f / 3600f, Slider(game, PlayerState + "/PlayerJY"), 3);
+			Assert.Equal(300f / 12100f, Slider(game, PlayerState + "/PlayerJY"), 3);
 			Assert.Empty(game.Errors);
 		}
 	}

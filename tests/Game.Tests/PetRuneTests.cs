@@ -89,25 +89,36 @@ public class PetTests
 		}
 	}
 
-	// Issue 34: the element a fire elixir (item 51) adds is the account's at the next login
+	// Issue 34: the element a fire elixir (item 51) adds is the account's at the next login; water elixirs (52) bought in
+	// the shop are on the feed page then and feed the pet
 	[Fact]
 	public void AnElixirsElementIsKeptAtTheNextLogin()
 	{
 		using (GameHarness game = OpenPets())
 		{
 			string fire = Left + "/ElementAttrs/Attr1/Value";
+			string water = Left + "/ElementAttrs/Attr2/Value";
 			game.Click(Pets + "/PetSlot02");
 			Assert.Equal("1/10", game.Label(fire));
 			game.Click(Right + "/PageLabels/Page2");
 			game.Click(ExpFoodSlot(51));
 			game.Click(Left + "/DiffPageItem/Page2/BtnFeed");
 			Assert.True(game.WaitFor(() => game.Label(fire) == "2/10"), "not fed");
+			game.Click(Base + "/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.BuyInShop("Btn5", "ShopScrollItem01", "BtnGold", 3);
 
 			game.Restart();
 			game.LoginAsGuest();
 			ShowPets(game);
 			game.Click(Pets + "/PetSlot02");
 			Assert.Equal("2/10", game.Label(fire));
+			string was = game.Label(water);
+			game.Click(Right + "/PageLabels/Page2");
+			game.Click(ExpFoodSlot(52));
+			Assert.Equal("3/1", game.Label(ExpFoodSlot(52) + "/FoodInfo/Label"));
+			game.Click(Left + "/DiffPageItem/Page2/BtnFeed");
+			Assert.True(game.WaitFor(() => game.Label(water) != was), "not fed");
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -187,6 +187,14 @@ public class RewardsTests
 			game.Frames(1);
 			Assert.False(game.Shown(Charge));
 			NoErrors(game);
+
+			// the next login shows the level gift taken
+			game.Restart();
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox05");
+			Assert.True(game.Shown(gift + "/Obtained"));
+			Assert.False(game.Shown(gift + "/BtnGetLevelGift"));
 		}
 	}
 
@@ -295,7 +303,7 @@ public class RewardsTests
 
 	// Job 21: the day's entrust is accepted, counted by the server, its bonus taken (500 gold, 2 iron ores and the exp it
 	// shows: level.csv's 50 a level at 16); then the offline experience (300 a level): both go to the hero, who has them
-	// at the next login too.
+	// at the next login too. An Entrust Token bought in the shop refreshes the entrust and is spent.
 	[Fact]
 	public void EntrustIsAcceptedAndRewardedAndOfflineExperienceTaken()
 	{
@@ -340,12 +348,23 @@ public class RewardsTests
 			Assert.Equal(800 + exp, hero.exp);
 			Assert.Equal(16, hero.level);
 			Assert.Equal("23 : 0 : 0", game.Label(offline + "/RestTime"));
+
+			game.Click(panel + "/BtnClose");
+			game.BuyInShop("Btn4", "ShopScrollItem05", "BtnGem", 1);
+			Assert.Equal(1, PlayerItemManager.getPlayerItemCount(3202));
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
+			game.Click(panel + "/LeftItem/Checkbox2");
+			game.Click(page + "/BtnRefresh");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => EntrustSysMgr.playerEntrust.entrustID == 3));
 			NoErrors(game);
 			game.Restart();
 			game.LoginAsGuest();
 			hero = PlayerHeroManager.Instance().getHero(1);
 			Assert.Equal(800 + exp, hero.exp);
 			Assert.Equal(LevelMgr.Instance().GetLevelCfg(16).exp, hero.maxExp);
+			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(3202));
 		}
 	}
 

@@ -91,12 +91,13 @@ public class StorageTests
 			Assert.True(game.Shown(GameHarness.MainMenu), "not back in the main menu");
 			Assert.True(game.WaitFor(() => { lock (game.Server.Seen) return game.Server.Seen.Contains("game:clearStorageNew"); }));
 
-			// the next login shows the hammer where it was put
+			// the next login shows the hammer where it was put, and the potion worn
 			game.Restart();
 			game.LoginAsGuest();
 			hero = PlayerHeroManager.Instance().getHero(1);
 			Assert.Equal(101, hero.equip1);
 			Assert.Equal(0, hero.equip2);
+			Assert.Equal(32, hero.battleItem1);
 			Assert.Empty(game.Errors);
 		}
 	}

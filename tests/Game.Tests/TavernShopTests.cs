@@ -59,6 +59,11 @@ public class TavernShopTests
 			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
 			Assert.Equal("71000", game.Label(GameHarness.TopBar + "/Gold"));
 			NoErrors(game);
+
+			// the next login keeps the Archer picked
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Equal(2, Client.getSelectedHeroID());
 		}
 	}
 

@@ -375,26 +375,27 @@ namespace GameServer
         }
 
         // The four WeaponData (id, equipID, level, skill, holes[4], stones[4], dps) of a player's hero that WinData comes
-        // with: the account's first weapon is in the second slot (as playerHeroInit puts it).
-        public static void AccountWeapons(Reply reply, Account a)
+        // with: the hero's weapon is in the second slot (as playerHeroInit puts it).
+        public static void AccountWeapons(Reply reply, Account a, int hero)
         {
+            int i = a.Heroes.IndexOf(hero);
             reply.Int16(4);
             for (int slot = 0; slot < 4; slot++)
             {
-                bool weapon = slot == 1 && a.EquipIDs.Count > 0;
-                reply.Int32(weapon ? a.EquipIDs[0] : 0).Int32(weapon ? a.EquipCfgs[0] : 0).Int32(1).String("")
+                bool weapon = slot == 1 && i >= 0;
+                reply.Int32(weapon ? a.EquipIDs[i] : 0).Int32(weapon ? a.EquipCfgs[i] : 0).Int32(1).String("")
                     .Bytes(0, 0, 0, 0).Int16s(0, 0, 0, 0).Single(0f);
             }
         }
 
-        // A player's strength: their (first, the login's selected) hero's, its armor's and the ornaments it wears.
+        // A player's strength: their picked hero's, its armor's and the ornaments it wears.
         public int Strength(Account account)
         {
             if (account == null || account.Heroes.Count == 0)
             {
                 return 0;
             }
-            int hero = account.Heroes[0];
+            int hero = SelectedHero(account);
             ArmorTalentAccount a = ArmorTalentOf(account);
             int fs = FsHero * HeroLevel(account, hero);
             lock (a)
@@ -426,12 +427,23 @@ namespace GameServer
             {
                 return null;
             }
-            int hero = SelectedHero(a);
-            Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(hero).Byte((byte)HeroSkin(a, hero))
-                .Byte((byte)a.Heroes.Count).Int32(Strength(a)).Int32(HeroLevel(a, hero)).Int32(0).Int32(100).Int32(0).Int32(MapProgressOf(a.UserID, hero))
+            (int Hero, int Face, int Level, int Map) shown = PlayerShown(a);
+            Reply info = new Reply(ArmorTalentId.ChatUserInfo).String(a.DisName).Int64(a.UserID).Int32(shown.Hero).Byte((byte)shown.Face)
+                .Byte((byte)a.Heroes.Count).Int32(Strength(a)).Int32(shown.Level).Int32(0).Int32(100).Int32(0).Int32(shown.Map)
                 .Int32s().Int32s().Int32s();
-            AccountWeapons(info, a);
+            AccountWeapons(info, a, shown.Hero);
             return new[] { info };
+        }
+
+        // What a player's info, friend and mail rows show of them: the hero they picked, its skin and level, its furthest map.
+        private (int Hero, int Face, int Level, int Map) PlayerShown(Account a)
+        {
+            if (a == null)
+            {
+                return (1, 1, 1, 1);
+            }
+            int hero = SelectedHero(a);
+            return (hero, HeroSkin(a, hero), HeroLevel(a, hero), MapProgressOf(a.UserID, hero));
         }
     }
 }

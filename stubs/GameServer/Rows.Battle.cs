@@ -476,7 +476,7 @@ namespace GameServer
             Reply end = new Reply(BattleId.EndBattle).Int32(0).Int16(1)
                 .String(a.DisName).Int64(a.UserID).Int32(hero).Byte((byte)HeroSkin(a, hero)).Byte((byte)a.Heroes.Count).Int32(Strength(a))
                 .Int32(level).Int32(won).Int32(LevelExp(level)).Int32(1).Int32(b.MapID).Int32s().Int32s().Int32s(AccountBoxes);
-            AccountWeapons(end, a);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
+            AccountWeapons(end, a, hero);   // the won boxes and the four weapons the account screen shows (Rows.ArmorTalent.cs)
             end.Int32(BattleGold).Int32s().Int32s();
             Reply gold;
             lock (money)

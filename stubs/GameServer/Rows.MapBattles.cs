@@ -511,6 +511,7 @@ namespace GameServer
                 Account a = v.Session.Account;
                 TeamsData d = Teams(a);
                 d.Battle = 0;
+                d.ArenaStep = Math.Min(d.ArenaStep, 2);   // an arena match's team is no longer ready
                 int won = v.Side == winner ? 1 : 0;
                 Reply end = new Reply(TeamIds.pvpEndBattle).Int16((short)all.Length);
                 foreach (MapFighter f in all)

@@ -390,14 +390,16 @@ namespace GameServer
             };
         }
 
-        // The wait before the stock is full again (the account's, Rows.TavernShop): a map bought adds one map's wait
-        // (one map fewer in stock), a map sold back takes one off.
+        // The wait before the stock is full again (the account's, Rows.TavernShop), counted down from when it started: a
+        // map bought adds one map's wait (one map fewer in stock), a map sold back takes one off.
         private int TreasureMapWait(Request r, int type, int maps)
         {
             TavernShopAccount t = TavernShopOf(r);
+            long now = Now();
             lock (t)
             {
-                return t.MapWaits[type - 1] = Math.Max(0, t.MapWaits[type - 1] + maps * gTreasureMapWaits[type - 1]);
+                t.MapsFull[type - 1] = Math.Max(now, t.MapsFull[type - 1]) + maps * gTreasureMapWaits[type - 1];
+                return (int)Math.Max(0, t.MapsFull[type - 1] - now);
             }
         }
 

@@ -690,11 +690,16 @@ namespace GameServer
             }
         }
 
-        // GuildMemberInfo(userID, name, job, sumLevel, isOnline, pvpScore, challengeScore, memberFs)
+        // GuildMemberInfo(userID, name, job, sumLevel (the heroes' levels added), isOnline, pvpScore, challengeScore, memberFs)
         private void GuildMemberData(Reply reply, long userID, byte job)
         {
             Account a = FindAccount(userID);
-            reply.Int64(userID).String(Name(a)).Byte(job).Int16((short)(a == null ? 0 : a.Heroes.Count))
+            int sum = 0;
+            for (int i = 0; a != null && i < a.Heroes.Count; i++)
+            {
+                sum += HeroLevel(a, a.Heroes[i]);
+            }
+            reply.Int64(userID).String(Name(a)).Byte(job).Int16((short)sum)
                 .Byte(IsOnline(userID) ? (byte)1 : (byte)0).Int32(0).Int32(0).Int32(0);
         }
 
@@ -755,8 +760,8 @@ namespace GameServer
         private Reply FriendData(Reply reply, long userID)
         {
             Account a = FindAccount(userID);
-            byte hero = (byte)(a != null && a.Heroes.Count > 0 ? a.Heroes[0] : 1);
-            return reply.Int64(userID).String(Name(a)).Byte(hero).Byte(1).Byte(1).Byte(1)
+            (int Hero, int Face, int Level, int Map) shown = PlayerShown(a);
+            return reply.Int64(userID).String(Name(a)).Byte((byte)shown.Hero).Byte((byte)shown.Face).Byte((byte)shown.Level).Byte((byte)shown.Map)
                 .Byte(IsOnline(userID) ? (byte)1 : (byte)0).Int16(0).Int32(Strength(a));
         }
 
@@ -768,11 +773,11 @@ namespace GameServer
         }
 
         // MsgData(id, fromUserID, type, heroID, faceID, bestLevel, bestMap, fromName, data)
-        private static Reply MailData(Reply reply, Mail m, Account from)
+        private Reply MailData(Reply reply, Mail m, Account from)
         {
-            byte hero = (byte)(from != null && from.Heroes.Count > 0 ? from.Heroes[0] : 1);
-            return reply.Int64(m.Id).Int64(m.From).Byte(m.Type).Byte(hero).Byte(1).Byte(1).Byte(1)
-                .String(m.FromName).String(m.Data);
+            (int Hero, int Face, int Level, int Map) shown = PlayerShown(from);
+            return reply.Int64(m.Id).Int64(m.From).Byte(m.Type).Byte((byte)shown.Hero).Byte((byte)shown.Face).Byte((byte)shown.Level)
+                .Byte((byte)shown.Map).String(m.FromName).String(m.Data);
         }
     }
 }

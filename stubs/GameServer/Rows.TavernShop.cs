@@ -60,7 +60,7 @@ namespace GameServer
             public readonly Dictionary<int, int> HeroLevels = new Dictionary<int, int>();   // hero id -> level (1 when not listed)
             public readonly Dictionary<int, int> RecommendLeft = new Dictionary<int, int>(); // recommended index -> left
             public readonly int[] StockBuys = new int[3];                                   // treasure map type - 1 -> stock bought
-            public readonly int[] MapWaits = new int[3];                                    // its wait till the stock is full (none at first)
+            public readonly long[] MapsFull = new long[3];                                  // when its stock is full again (Now's seconds; none at first)
             public int MapsInit;                                                            // 1: the black market's first look set the maps going
             public readonly Dictionary<int, List<int>> Skins = new Dictionary<int, List<int>>(); // hero id -> skins made
             public readonly Dictionary<int, int> CurSkins = new Dictionary<int, int>();     // hero id -> skin worn (1 when not listed)
@@ -102,7 +102,7 @@ namespace GameServer
                 lock (a)
                 {
                     a.MapsInit = 1;
-                    a.MapWaits[0] = gTreasureMapWaits[0];
+                    a.MapsFull[0] = Now() + gTreasureMapWaits[0];
                 }
                 return new[] { new Reply(TavernShopId.initTreasureMapAck).Int32(0) };
             };
@@ -352,22 +352,30 @@ namespace GameServer
             {
                 a.Gem -= (int)Math.Round(gStockPrices[type - 1] * Math.Pow(1.5, a.StockBuys[type - 1]));
                 a.StockBuys[type - 1]++;
-                a.MapWaits[type - 1] = Math.Max(0, a.MapWaits[type - 1] - gTreasureMapWaits[type - 1]);
+                TreasureMapWait(r, type, -1);
                 return new[] { GoldGem(a), new Reply(BuyStockAddAckId).Byte(0).Int32(type) };
             }
         }
 
-        private static int[] StockWaits(TavernShopAccount a)
+        private int[] StockWaits(TavernShopAccount a)
         {
             int[] waits = new int[3];
             lock (a)
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    waits[i] = a.MapWaits[i];
+                    waits[i] = (int)Math.Max(0, a.MapsFull[i] - Now());
                 }
             }
             return waits;
+        }
+
+        // The stand-in's clock (seconds): the real one and the time a test's own call let pass.
+        public long TimePassed;
+
+        private long Now()
+        {
+            return DateTimeOffset.UtcNow.ToUnixTimeSeconds() + TimePassed;
         }
 
         // sendShopRecommendItems(seconds left, [itemID, remainCount, maxCount, originPrice, discountPrice])

@@ -31,6 +31,20 @@ public class SocialTests
 		return a;
 	}
 
+	// Another player who picked his second hero, the Archer, at level 6 in her second skin (her furthest map 1-2, the
+	// server's map progress).
+	static Account Archer(GameHarness game, string name)
+	{
+		Account a = Other(game, name);
+		a.AddHero(2);
+		a.Hero = 2;
+		Stand.TavernShopAccount kept = new Stand.TavernShopAccount();
+		kept.HeroLevels[2] = 6;
+		kept.CurSkins[2] = 2;
+		game.Server.TavernShopAccounts[a.UserID] = kept;
+		return a;
+	}
+
 	static long Me()
 	{
 		return Message.Client.getPlayerInfo().getUserID();
@@ -90,7 +104,7 @@ public class SocialTests
 	{
 		using (GameHarness game = new GameHarness())
 		{
-			Account bob = Other(game, "Bob");
+			Account bob = Archer(game, "Bob");
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-TopRight/offset/BtnFriend");
 			Assert.True(game.WaitFor(() => game.Shown(NoFriendTips)), string.Join("\n", game.Errors));
@@ -106,6 +120,8 @@ public class SocialTests
 			Assert.Contains(Me(), game.Server.SocialOf(bob.UserID).Friends);
 			game.Click(FriendTabs + "/Page1");
 			Assert.Equal("Bob", game.Label(FriendPage + "/DragItem/GridDouble/Friend01/Name"));
+			Assert.Equal("6", game.Label(FriendPage + "/DragItem/GridDouble/Friend01/LevelValue"));
+			Assert.Equal("1-2", game.Label(FriendPage + "/DragItem/GridDouble/Friend01/DungeonValue"));
 
 			game.Click(FriendTabs + "/Page2");
 			game.Click(FriendPage + "/DragItem/GridSingle/Friend01/BtnGift1");
@@ -117,6 +133,8 @@ public class SocialTests
 			game.Click(Center + "/FriendOpBox/BtnGrid/Btn1View");
 			Assert.True(game.WaitFor(() => game.Label(Center + "/AccountPlayerInfo/StateItem/Name") == "Bob"));
 			Assert.Equal("Strength:", game.Label(Center + "/AccountPlayerInfo/StateItem/PlayerFsDesc"));
+			Assert.Equal("63", game.Label(Center + "/AccountPlayerInfo/StateItem/PlayerFs"));   // PlayerFs.csv: a level 6 hero 60, its armor 3
+			Assert.Equal("Bow1", game.Find(Center + "/AccountPlayerInfo/EquipItem/EquipGrid/Equip2/Icon").GetComponent<UISprite>().spriteName);
 			Assert.Equal("Close", game.Label(Center + "/AccountPlayerInfo/BtnClose/Label"));
 			game.Click(Center + "/AccountPlayerInfo/BtnClose");
 			game.Frames(1);
@@ -135,7 +153,7 @@ public class SocialTests
 	{
 		using (GameHarness game = new GameHarness())
 		{
-			Account bob = Other(game, "Bob");
+			Account bob = Archer(game, "Bob");
 			game.LoginAsGuest();
 			// the mail badge counts the welcome note and gift from the login, then each mail as it arrives
 			string badge = GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg/NumCount";
@@ -146,6 +164,9 @@ public class SocialTests
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/BtnMsg");
 			Assert.True(game.WaitFor(() => game.Shown(MailList + "/Friend2")), string.Join("\n", game.Errors));
 			Assert.Equal("Bob", game.Label(MailList + "/Friend1/Name"));
+			Assert.Equal("6", game.Label(MailList + "/Friend1/LevelValue"));
+			Assert.Equal("1-2", game.Label(MailList + "/Friend1/DungeonValue"));
+			Assert.Equal("hskin2_2", game.Find(MailList + "/Friend1/HeadIcon").GetComponent<UISprite>().spriteName);
 
 			game.Click(MailList + "/Friend2/BtnReceive");
 			Assert.True(game.WaitFor(() => !game.Shown(MailList + "/Friend2")));
@@ -189,7 +210,7 @@ public class SocialTests
 		{
 			Account bob = Other(game, "Bob");
 			Stand.Guild knights = game.Server.CreateGuild(bob, "Knights");
-			Account ann = Other(game, "Ann");
+			Account ann = Archer(game, "Ann");
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort08");
 			string found = GuildPages + "/PageItem3/Item1/DragItem/DragPanel/Grid/Guild01";
@@ -221,6 +242,7 @@ public class SocialTests
 			game.Click(GuildTabs + "/Page6");
 			string apply = GuildPages + "/PageItem6/Item1/DragItem/DragPanel/Grid/Apply01";
 			Assert.Equal("Ann", game.Label(apply + "/Name"));
+			Assert.Equal("7", game.Label(apply + "/SumLvl"));   // her two heroes: levels 1 and 6
 			game.Click(apply + "/BtnAgree");
 			Assert.True(game.WaitFor(() => Config.GuildMgr.s_selfGuild.members.Length == 2));
 			game.Click(GuildTabs + "/Page1");

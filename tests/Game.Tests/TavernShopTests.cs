@@ -290,7 +290,7 @@ public class TavernShopTests
 
 	// Issue 34: the black market's stock stays as the first look shows it (the common map's wait started) at the next
 	// looks and the next login; only a map bought takes one. The map bought is held at the next login: its open and sell
-	// buttons, not its buy button, and the gold it cost stays spent.
+	// buttons, not its buy button, and the gold it cost stays spent. Issue 38: once the waits are over the stock is full.
 	[Fact]
 	public void BlackMarketStockStaysUntilAMapIsBought()
 	{
@@ -332,6 +332,13 @@ public class TavernShopTests
 			Assert.False(game.Shown(maps + "1/BtnBuy"));
 			Assert.Equal("1/3", game.Label(maps + "1/LabelStockValue"));
 			Assert.Equal("900", game.Label(market + "/PanelFrame/Anchor-Center/offset/Money/Gold"));
+
+			// the waits over (two common maps', 4 hours each), the stock is full again
+			game.Click(market + "/PanelFrame/Anchor-Center/offset/BtnBack");
+			Assert.True(game.WaitFor(() => game.Shown(GameHarness.TopBar)));
+			game.Server.TimePassed = 2 * 14400;
+			game.Click(GameHarness.MainMenu + "/PanelOther/Anchor-Right/offset/PopItems/BtnGrid/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Label(maps + "1/LabelStockValue") == "3/3"));
 			NoErrors(game);
 		}
 	}

@@ -274,6 +274,14 @@ public class TeamsTests
 			Assert.Equal(3, ArenaSysMgr.Instance().selfTeam.members[0].state);
 			Assert.Equal("313", game.Label(ArenaTeam + "Members/Member1/Fs"));   // PlayerFs.csv: a level 31 hero 310, its armor 3
 			ArenaMatchEnds(game, 1);
+
+			// the match over, the team is not ready at the next login
+			game.Restart();
+			game.LoginAsGuest();
+			WaitFor(game, () => ArenaSysMgr.Instance().curChampions != null, "no login data");
+			game.Click(Menu + "BtnShort05");
+			game.Click(matches + "BtnArena");
+			WaitFor(game, () => game.Shown(ArenaTeam + "BtnReady"), "still ready after the match");
 			NoErrors(game);
 		}
 	}

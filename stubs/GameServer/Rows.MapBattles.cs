@@ -163,7 +163,7 @@ namespace GameServer
                         if (s != null && FindAccount(s.ID) == null)
                         {
                             b.Fighters.Add(new MapFighter { UserID = s.ID, Name = s.Name, Hero = s.Hero, Level = s.Level, Place = i,
-                                Side = i < 4 ? 1 : 2, X = i < 4 ? -4f : 4f, Y = i % 4 * 2f });
+                                Side = i < 4 ? 1 : 2, X = PvpStartX(i), Y = PvpStartY(i) });
                         }
                     }
                     if (key.StartsWith("gate:") && d.BobInGate)
@@ -175,7 +175,8 @@ namespace GameServer
                 {
                     me.Place = Array.FindIndex(d.Seats, s => s != null && s.ID == a.UserID);
                     me.Side = me.Place < 4 ? 1 : 2;
-                    me.X = me.Side == 1 ? -4f : 4f;
+                    me.X = PvpStartX(me.Place);
+                    me.Y = PvpStartY(me.Place);
                 }
                 else
                 {

@@ -373,20 +373,31 @@ namespace GameServer
             }
             EndBattleState(r.Session);
             int self = Array.FindIndex(d.Seats, s => s != null && s.ID == a.UserID);
-            Reply ack = new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(self < 4 ? -4f : 4f).Single(0f)
+            Reply ack = new Reply(BattleId.EnterMapAck).Single(0f).Int32(BattlePlayerID).Single(PvpStartX(self)).Single(PvpStartY(self))
                 .Int32(100).Int32(100).Single(6.5f).Int16((short)Array.FindAll(d.Seats, s => s != null && s.ID != a.UserID).Length);
             for (int i = 0; i < 8; i++)
             {
                 Seat s = d.Seats[i];
                 if (s != null && s.ID != a.UserID)
                 {
-                    ack.Int32(BattlePlayerID + 1 + i).Int32(0).String("Hero" + s.Hero + "_Normal").Single(i < 4 ? -4f : 4f).Single(i % 4 * 2f).Int32(0);
+                    ack.Int32(BattlePlayerID + 1 + i).Int32(0).String("Hero" + s.Hero + "_Normal").Single(PvpStartX(i)).Single(PvpStartY(i)).Int32(0);
                 }
             }
             ack.Int32(self < 4 ? 1 : 2);
             List<Reply> replies = new List<Reply> { ack };
             replies.AddRange(HeroEnterInfo(r, heroID));
             return replies.ToArray();
+        }
+
+        // a PVP map's start of a room's place (0-7): the blue side (0-3) at x -4, the red at x 4, the places 2 apart on y
+        private static float PvpStartX(int place)
+        {
+            return place < 4 ? -4f : 4f;
+        }
+
+        private static float PvpStartY(int place)
+        {
+            return place % 4 * 2f;
         }
 
         // Collect of the last loot in a gate's battle (Rows.Battle.cs): the gate is won, and instead of a level's EndBattle

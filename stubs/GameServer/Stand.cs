@@ -214,6 +214,11 @@ namespace GameServer
             }
             Print("[" + session.Role + "] client closed");
             session.Close();
+            if (table == Game)
+            {
+                // a game closed leaves its map and battle as a player who quits them (clickEndBattle)
+                Game[BattleId.clickEndBattle](new Request(this, session, BattleId.clickEndBattle, new byte[0], 0));
+            }
             lock (mSessions)
             {
                 mSessions.Remove(session);

@@ -126,7 +126,8 @@ public class BattleTests
 		}
 	}
 
-	// Issue 34: the level a won battle opens for the hero is open at the next login (a new hero: 1-1 only).
+	// Issue 34: the level a won battle opens for the hero is open at the next login (a new hero: 1-1 only). Issue 38:
+	// a battle left by closing the game starts fresh at the next login (no ghost of the player's hero) and its win counts.
 	[Fact]
 	public void AWonBattlesMapProgressIsKeptAtTheNextLogin()
 	{
@@ -134,6 +135,13 @@ public class BattleTests
 		{
 			game.LoginAsGuest();
 			EnterMap(game, 1);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
+			game.Restart();
+			game.LoginAsGuest();
+			EnterMap(game, 1);
+			Assert.Equal(100, Monster().getHP());
+			Assert.Null(Client.FindObj(GameServer.Stand.BattlePlayerID + 1));
 			game.Click(Skill1);
 			Assert.True(game.WaitFor(() => Monster().getHP() == 40));
 			game.Frames(70);

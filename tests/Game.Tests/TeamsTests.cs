@@ -636,29 +636,31 @@ public class TeamsTests
 			WaitFor(game, () => game.Label(Seat(2) + "OnHavePlayer/Name") == Net.disName, "not back in Carol's room");
 			RoomHeard(carol);
 
-			// Carol kicks Bob: the player sees the place empty; the player moves to it, on the red side: Carol hears it
+			// Carol kicks Bob: the player sees the place empty; the player moves to the red side's last place: Carol hears it
 			Send(carol, 137, w => w.Write(5));
 			WaitFor(game, () => game.Shown(Seat(5) + "OnNull"), "Bob not kicked");
 			RoomHeard(carol);                                                          // her kick's answer
-			game.Click(Seat(5) + "OnNull/Button_Join");
-			WaitFor(game, () => game.Label(Seat(5) + "OnHavePlayer/Name") == Net.disName, "not moved");
+			game.Click(Seat(8) + "OnNull/Button_Join");
+			WaitFor(game, () => game.Label(Seat(8) + "OnHavePlayer/Name") == Net.disName, "not moved");
 			heard = RoomHeard(carol);
 			Assert.Equal(0, heard[0][1]);
-			Assert.Equal(self, heard[0][4]);
+			Assert.Equal(self, heard[0][7]);
 
-			// Carol starts: the player enters the map on the red side, Carol (place 1) is on the blue
+			// Carol starts: the player enters the map on the red side at its place's start (x 4, y 6, as Carol sees
+			// the player), Carol (place 1) is on the blue
 			Send(carol, 156);
 			Assert.Equal(1, Received(carol, 150).ReadInt32());
 			Send(carol, 38, w => { w.Write((short)0); w.Write(1); w.Write(1); w.Write(0); w.Write(0); });
 			WaitForMap(game, GameServer.Stand.BattlePlayerID + 1);
 			Assert.Equal(2, Client.PVPflag);
+			Assert.Equal(6f, Client.s_self.transform.position.z, 2);
 
-			// Carol's skill, cast where the player stands (x 4), hits by 24 until the player dies: the blue side wins
+			// Carol's skill, cast where the player stands, hits by 24 until the player dies: the blue side wins
 			ActorDB hero = Client.s_self.GetComponent<ActorDB>();
 			for (int i = 1; i <= 5; i++)
 			{
 				int serial = i;
-				Send(carol, 47, w => { w.Write(1); w.Write(serial); w.Write(400); w.Write(0); w.Write(GameServer.Stand.BattlePlayerID + 5); w.Write(0); w.Write(0); });
+				Send(carol, 47, w => { w.Write(1); w.Write(serial); w.Write(400); w.Write(600); w.Write(GameServer.Stand.BattlePlayerID + 8); w.Write(0); w.Write(0); });
 			}
 			WaitFor(game, () => !hero.IsAlive, "the player not killed");
 			string end = "RootOfAllUI/PVPendbattleUI/POSSystem/";

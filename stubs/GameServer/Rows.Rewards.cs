@@ -78,7 +78,7 @@ namespace GameServer
             public bool DailyBonus = true;
             public readonly byte[] TimeLimitGot = new byte[2];
             public int EntrustID = 1, EntrustCount, EntrustState, EntrustsDone;   // the day's entrust (0: none), state 0 new, 1 taken, 2 done
-            public int OffLineRest;
+            public long OffLineReady;                                          // when the offline exp can be taken again (Now's seconds)
         }
 
         public readonly Dictionary<long, RewardsAccount> RewardsAccounts = new Dictionary<long, RewardsAccount>();
@@ -112,7 +112,7 @@ namespace GameServer
             Game[RewardsId.readEntrust] = r => { int id = r.Int32(); return Remember(r, a => a.EntrustState = 1, new Reply(RewardsId.readEntrustAck).Int32(0).Int32(id)); };
             Game[RewardsId.refreshEntrust] = RefreshEntrust;
             Game[RewardsId.getEntrustBonus] = EntrustBonus;
-            Game[RewardsId.requestOffLineExp] = r => { int exp = OffLineExpPerLevel * TopHeroLevel(r); int l, h; return Remember(r, a => a.OffLineRest = OffLineWait,
+            Game[RewardsId.requestOffLineExp] = r => { int exp = OffLineExpPerLevel * TopHeroLevel(r); int l, h; return Remember(r, a => a.OffLineReady = Now() + OffLineWait,
                 HeroExp(r, SelectedHero(r.Session.Account), exp, out l, out h), new Reply(RewardsId.requestOffLineExpAck).Boolean(true).Int32(exp).Int32(OffLineWait)); };
         }
 
@@ -169,7 +169,7 @@ namespace GameServer
                 replies.Add(new Reply(RewardsId.sendMonthCardStatus).Int32(a.MonthCardDays > 0 ? 2 : 0).Int32(a.MonthCardDays).Boolean(a.MonthCardDays > 0));
                 replies.Add(new Reply(RewardsId.sendTimeLimitData).Int32s(gTimeLimitLeft).Bytes(a.TimeLimitGot));
                 replies.Add(EntrustInit(a));
-                replies.Add(new Reply(RewardsId.offLineExpRestTimeChange).Int32(a.OffLineRest));
+                replies.Add(new Reply(RewardsId.offLineExpRestTimeChange).Int32((int)Math.Max(0, a.OffLineReady - Now())));
             }
             // the activity board: what ended (none the client still shows), what is on, its scores
             replies.Add(new Reply(RewardsId.sendPassedActIDs).Int32s(1));

@@ -769,7 +769,8 @@ namespace GameServer
         private Reply BlockData(Reply reply, long userID)
         {
             Account a = FindAccount(userID);
-            return reply.Int64(userID).String(Name(a)).Int32(a != null && a.Heroes.Count > 0 ? a.Heroes[0] : 1).Int32(1);
+            (int Hero, int Face, int Level, int Map) shown = PlayerShown(a);
+            return reply.Int64(userID).String(Name(a)).Int32(shown.Hero).Int32(shown.Face);
         }
 
         // MsgData(id, fromUserID, type, heroID, faceID, bestLevel, bestMap, fromName, data)

@@ -449,7 +449,7 @@ public class RewardsTests
 	}
 
 	// Jobs 20 and 21: a button whose collider the game switched off takes no tap: the level 20 gift at hero level 16,
-	// and the offline exp a second time during its wait.
+	// and the offline exp a second time during its wait, taken again once the wait is over.
 	[Fact]
 	public void GiftNotReachedAndOfflineExpTakenAreNotSentAgain()
 	{
@@ -478,6 +478,15 @@ public class RewardsTests
 			game.Click(offline + "/BtnGet");
 			game.Frames(5);
 			Assert.Single(game.Seen().FindAll(s => s == "game:requestOffLineExp"));
+
+			game.Server.TimePassed = 82800;	// the wait is over at the next login
+			game.Restart();
+			game.LoginAsGuest();
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox3")));
+			game.Click(panel + "/LeftItem/Checkbox3");
+			game.Click(offline + "/BtnGet");
+			Assert.True(game.WaitFor(() => game.Seen().FindAll(s => s == "game:requestOffLineExp").Count == 2), "the wait never ends");
 			NoErrors(game);
 		}
 	}

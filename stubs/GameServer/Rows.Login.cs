@@ -186,7 +186,6 @@ namespace GameServer
         private Reply HeroInit(Account a)
         {
             int n = a.Heroes.Count;
-            int[] ones = new int[n];
             int[] progress = new int[n], bonuses = new int[n];
             int[] levels = new int[n], exps = new int[n], bars = new int[n];
             int[] skins = new int[n];
@@ -195,7 +194,6 @@ namespace GameServer
             int[][] items = { new int[n], new int[n] };
             for (int i = 0; i < n; i++)
             {
-                ones[i] = 1;
                 progress[i] = MapProgressOf(a.UserID, a.Heroes[i]);
                 bonuses[i] = HeroMapBonuses(a.UserID, a.Heroes[i]);
                 levels[i] = HeroLevel(a, a.Heroes[i]);

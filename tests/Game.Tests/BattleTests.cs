@@ -263,31 +263,26 @@ public class BattleTests
 		}
 	}
 
-	// The battle's exp bar starts at the hero's own exp, on the bar of the hero's level: 300 from the day's entrust (open
-	// at map progress 6; 50 times the top hero level, 6), then the tavern's level-up to 11: 300 of 12100.
+	// The battle's exp bar starts at the hero's own exp, on the bar of the hero's level: the offline exp (300 a level, open
+	// at map progress 6 and hero level 16) gives the hero 4800, then the tavern's level-up to 21: 4800 of 44100.
 	[Fact]
 	public void TheBattlesExpBarStartsAtTheHerosExp()
 	{
 		const string panel = "RootOfAllUI/MsgPanel/Anchor-Center/offset/EntrustPanel";
-		const string page = panel + "/RightItem/RightPage2/Items";
 		using (GameHarness game = new GameHarness("Hero", 30, 6))
 		{
 			game.LoginAsGuest();
-			game.RaiseHero(6);
+			game.RaiseHero(15);
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");
-			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox2")));
-			game.Click(panel + "/LeftItem/Checkbox2");
-			game.Click(page + "/BtnAccept");
-			game.Server.EntrustCounted(Client.getPlayerInfo().getUserID(), 10);
-			Assert.True(game.WaitFor(() => Config.EntrustSysMgr.playerEntrust.state == 2));
-			game.Click(panel + "/LeftItem/Checkbox2");
-			game.Click(page + "/BtnConfirm");
-			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 300));
+			Assert.True(game.WaitFor(() => game.Shown(panel + "/LeftItem/Checkbox3")));
+			game.Click(panel + "/LeftItem/Checkbox3");
+			game.Click(panel + "/RightItem/RightPage5/Items/BtnGet");
+			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).exp == 4800));
 			game.Click(panel + "/BtnClose");
-			game.RaiseHero(11);
+			game.RaiseHero(21);
 
 			EnterMap(game, 1);
-			Assert.Equal(300f / 12100f, Slider(game, PlayerState + "/PlayerJY"), 3);
+			Assert.Equal(4800f / 44100f, Slider(game, PlayerState + "/PlayerJY"), 3);
 			Assert.Empty(game.Errors);
 		}
 	}

@@ -16,7 +16,8 @@ namespace GameServer
                 sendEntrustCount = 259, sendEntrustInitData = 260, sendPassedActIDs = 261, sendAddedActs = 262,
                 sendActsScores = 263, getOnlineRewardAck = 275, readEntrustAck = 281, requestOffLineExpAck = 310,
                 sendPoolTipsList = 318, offLineExpRestTimeChange = 319, sendPoolResult = 320, sendMonthCardStatus = 327,
-                getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335, ErrorNote = 280;
+                getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335, ErrorNote = 280,
+                sendChargeInfo = 303, sendRankBonusCfg = 309, sendFirstChargeGiftPackInfo = 324, sendTimeLimitChargeInfo = 362;
 
             public const short sellTreasureMap = 0, requestTreasureBonus = 1, BonusLottery = 17, buyTreasureMap = 93,
                 requestPlayerAchieve = 107, requestPlayerAchieveAward = 108, requestExhangeGift = 110, GetAccuBonus = 117,
@@ -65,6 +66,14 @@ namespace GameServer
         const int OffLineExpPerLevel = 300;
         const int OffLineWait = 82800;
         static readonly int[] gTimeLimitLeft = { 3600, 25200 };
+        // The charge gifts (nothing is ever paid, so every amount charged is 0): the first charge's gift {item, count, ...},
+        // the gems the accumulated charge's gift needs, the charge rank's five tiers {first rank, last rank, item}, the
+        // time-limited charge's tiers {gems, item, count, ...}; the rank's and the time-limited charge's times left (seconds).
+        static readonly int[] gFirstChargeGift = { 30, 10, 1310, 2, 1101, 1 };
+        const int AccuChargeGems = 1000;
+        static readonly int[][] gChargeRanks = { new[] { 1, 1, 1321 }, new[] { 2, 5, 1102 }, new[] { 6, 10, 1101 }, new[] { 11, 20, 1310 }, new[] { 21, 50, 30 } };
+        static readonly int[][] gTimeLimitCharges = { new[] { 100, 30, 5 }, new[] { 500, 1310, 1, 22, 2 }, new[] { 1000, 1321, 1, 1102, 1 } };
+        const int ChargeRankLeft = 7 * 24 * 3600, TimeLimitChargeLeft = 3 * 24 * 3600;
 
         // What the stand-in keeps of an account for these jobs.
         public class RewardsAccount
@@ -152,7 +161,7 @@ namespace GameServer
         }
 
         // After login: the achievements, the login bonuses, the month card, the time-limited bonus, the activity board,
-        // the pool's prizes, the entrust and the offline experience's wait.
+        // the pool's prizes, the entrust, the offline experience's wait and the charge gifts.
         private Reply[] RewardsInit(Request r)
         {
             RewardsAccount a = RewardsOf(r);
@@ -179,7 +188,42 @@ namespace GameServer
                 .Int32s(30).Int32s(3).Int32s(22).Int32s(1).Int32s(20).Int32s(1));
             replies.Add(new Reply(RewardsId.sendActsScores).Int32s(1).Int32s(150));
             replies.Add(new Reply(RewardsId.sendPoolTipsList).Int32s(22, 31, 40).Int32s(30));
+            replies.AddRange(ChargeGifts());
             return replies.ToArray();
+        }
+
+        // sendChargeInfo(ChargeInfo {type, gifts[], remainTime, money}, amount charged) for the first charge (type 1, money:
+        // charged) and the accumulated charge (type 2, money: the gems its gift needs), sendFirstChargeGiftPackInfo(ItemUnit
+        // {item, count}[]), sendRankBonusCfg(RankBonus {index, type, minRank, maxRank, item}[], time left) and
+        // sendTimeLimitChargeInfo(amount charged, TimeLimitChargeInfo {index, gems, giftPackID, ItemUnit[]}[], time left)
+        private static Reply[] ChargeGifts()
+        {
+            Reply gift = new Reply(RewardsId.sendFirstChargeGiftPackInfo).Int16((short)(gFirstChargeGift.Length / 2));
+            foreach (int v in gFirstChargeGift)
+            {
+                gift.Int32(v);
+            }
+            Reply ranks = new Reply(RewardsId.sendRankBonusCfg).Int16((short)gChargeRanks.Length);
+            for (int i = 0; i < gChargeRanks.Length; i++)
+            {
+                ranks.Int32(i + 1).Int32(1).Int32(gChargeRanks[i][0]).Int32(gChargeRanks[i][1]).Int32(gChargeRanks[i][2]);
+            }
+            Reply limit = new Reply(RewardsId.sendTimeLimitChargeInfo).Int32(0).Int16((short)gTimeLimitCharges.Length);
+            for (int i = 0; i < gTimeLimitCharges.Length; i++)
+            {
+                int[] t = gTimeLimitCharges[i];
+                limit.Int32(i + 1).Int32(t[0]).Int32(0).Int16((short)(t.Length / 2));
+                for (int k = 1; k < t.Length; k++)
+                {
+                    limit.Int32(t[k]);
+                }
+            }
+            return new[]
+            {
+                new Reply(RewardsId.sendChargeInfo).Byte(1).Int16(0).Int32(0).Int32(0).Int32(0),
+                new Reply(RewardsId.sendChargeInfo).Byte(2).Int16(0).Int32(0).Int32(AccuChargeGems).Int32(0),
+                gift, ranks.Int32(ChargeRankLeft), limit.Int32(TimeLimitChargeLeft),
+            };
         }
 
         // requestPlayerAchieveAck(ids[], values[], steps[], gotSteps[], isPlayUI)

@@ -198,6 +198,51 @@ public class RewardsTests
 		}
 	}
 
+	// Job 20: the charge pages show the server's gifts with nothing charged: the first charge's gift, the accumulated
+	// charge's target, the charge rank's tiers and the time-limited charge's tiers with their times left. "Charge now"
+	// opens the gem shop, whose purchase stays unpaid.
+	[Fact]
+	public void ChargePagesShowTheirGiftsAndChargeNowOpensTheGemShop()
+	{
+		const string gem = "RootOfAllUI/PanelShop/PanelOther/Anchor-Center/offset/GemDragPos/DragPanel/GemGrid/ShopScrollItem1";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox07");
+			string first = ChargePages + "7/Items/ChargeItems";
+			Assert.Equal("x10", game.Label(first + "/GiftContains/Item1/Count"));
+			Assert.Equal("Key2", game.Find(first + "/GiftContains/Item3/Icon").GetComponent<UISprite>().spriteName);
+			Assert.True(game.Shown(first + "/BtnCharge"));
+			game.Click(ChargeLeft + "/Checkbox08");
+			Assert.Equal("Charged: 0", game.Label(ChargePages + "8/Items/AccuCount"));
+			Assert.Equal("1000", game.Label(ChargePages + "8/Items/MaxCount"));
+			game.Click(ChargeLeft + "/Checkbox09");
+			game.Frames(1);
+			string rank = ChargePages + "9/Items";
+			Assert.Equal("Rank 1", game.Label(rank + "/Grid/Bonus1/Rank"));
+			Assert.Equal("Rank 2-5", game.Label(rank + "/Grid/Bonus2/Rank"));
+			Assert.Equal("Rank 21-50:Restores health in battle.", game.Label(rank + "/RankBonus5"));
+			Assert.StartsWith("Ends in 167:", game.Label(rank + "/RemainTime"));
+			game.Click(ChargeLeft + "/Checkbox10");
+			game.Frames(1);
+			string tier = ChargePages + "10/DragPos/DragPanel/Pos/Bonus02";
+			Assert.Equal("500", game.Label(tier + "/CreditItems/Label"));
+			Assert.Equal("x2", game.Label(tier + "/BonusItems/Item2/Num"));
+			Assert.Equal("0", game.Label(ChargePages + "10/AccuValue"));
+			Assert.StartsWith("71:", game.Label(ChargePages + "10/FinishTime"));
+
+			game.Click(ChargePages + "10/BtnCharge");
+			Assert.True(game.WaitFor(() => game.Shown(gem + "/BtnCost")));
+			Assert.False(game.Shown(Charge));
+			game.Click(gem + "/BtnCost");
+			game.Frames(10);
+			Assert.Equal(100, Client.getPlayerInfo().gem);
+			Assert.Equal(0, ChargeGiftMgr.Instance().accuChargeCount);
+			NoErrors(game);
+		}
+	}
+
 	// Job 20: an achievement's step bonus is taken from the list the top bar opens.
 	[Fact]
 	public void AchievementBonusIsTaken()

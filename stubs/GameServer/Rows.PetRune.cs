@@ -24,12 +24,13 @@ namespace GameServer
 
         // The reply table's plain data (from the client's data/pet.csv, petFood.csv and runecfg.csv rows):
         // what a pet evolves into, the experience a food gives, the element an elixir adds one to (2 fire, 3 water,
-        // 4 nature), the rune six runes fuse into, the rune a rune package holds.
+        // 4 nature), the rune a drawing makes from six runes of the quality below (data/RuneDrawingCfg.csv's output by that
+        // quality), the rune a rune package holds.
         static readonly Dictionary<int, int> gPetEvolvesTo = new Dictionary<int, int> { { 1, 3 } };
         static readonly Dictionary<int, int> gFoodExp = new Dictionary<int, int> { { 50, 100 } };
         static readonly Dictionary<int, int> gFoodElements = new Dictionary<int, int> { { 51, 2 }, { 52, 3 }, { 53, 4 } };
         static readonly int[] gFoodNeedCount = { 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6 };   // the elixirs a feed takes by the element's tens (the client's PetDataCfg.PetFoodNeedCount)
-        static readonly Dictionary<int, int> gRuneFusesTo = new Dictionary<int, int> { { 1, 4 }, { 2, 4 }, { 3, 4 } };
+        static readonly Dictionary<int, int> gDrawingOutputs = new Dictionary<int, int> { { 1, 4 }, { 2, 5 }, { 3, 6 }, { 4, 7 } };
         const int PackageRune = 2;
         const int OpenedHoleType = 1;
 
@@ -100,7 +101,8 @@ namespace GameServer
         }
 
         // A new account's pets and runes: a fire fox at its top level (two crystals evolve it), a water turtle to feed,
-        // seven attack runes and two others, a weapon with three holes, a pet package and a rune package.
+        // seven attack runes and two others, six good, rare and epic attack runes each (for the drawings), a weapon with
+        // three holes, a pet package and a rune package.
         public PetRuneAccount PetRuneOf(Request r)
         {
             Account account = r.Session.Account ?? NewAccount("", "");
@@ -116,6 +118,9 @@ namespace GameServer
                     a.Runes.Add(new RuneRecord { Id = 2001, RuneID = 1, Count = 7 });
                     a.Runes.Add(new RuneRecord { Id = 2002, RuneID = 2, Count = 2 });
                     a.Runes.Add(new RuneRecord { Id = 2003, RuneID = 3, Count = 1 });
+                    a.Runes.Add(new RuneRecord { Id = 2004, RuneID = 4, Count = 6 });
+                    a.Runes.Add(new RuneRecord { Id = 2005, RuneID = 5, Count = 6 });
+                    a.Runes.Add(new RuneRecord { Id = 2006, RuneID = 6, Count = 6 });
                     PetRuneAccounts[account.UserID] = a;
                 }
                 return a;
@@ -377,7 +382,7 @@ namespace GameServer
             return replies.ToArray();
         }
 
-        // runeFuse(playerRuneIDs[6], quality, itemID) -> the fused rune, then runeFuseAck(0, playerRuneID, itemID)
+        // runeFuse(playerRuneIDs[6], quality, itemID) -> the drawing's rune, then runeFuseAck(0, playerRuneID, itemID)
         private Reply[] RuneFuse(Request r)
         {
             short n = r.Int16();
@@ -392,10 +397,10 @@ namespace GameServer
                     UseRune(a, rune);
                 }
             }
-            r.Int32();
+            int quality = r.Int32();
             int itemID = r.Int32();
             int fused;
-            if (!gRuneFusesTo.TryGetValue(runeID, out fused))
+            if (!gDrawingOutputs.TryGetValue(quality, out fused))
             {
                 fused = runeID;
             }

@@ -286,7 +286,8 @@ public class RuneTests
 	const string Center = "RootOfAllUI/MsgPanel/Anchor-Center/offset";
 	const int Weapon = 901;   // the account's battle axe with a red, a yellow and a blue hole
 
-	// the account's runes: 2001 seven attack runes (red), 2002 two life runes (blue), 2003 a skill rune (yellow)
+	// the account's runes: 2001 seven attack runes (red), 2002 two life runes (blue), 2003 a skill rune (yellow),
+	// 2004-2006 six good, rare and epic attack runes each
 	static GameHarness OpenRunes()
 	{
 		GameHarness game = new GameHarness();
@@ -366,30 +367,41 @@ public class RuneTests
 		}
 	}
 
+	// the four drawings turn runes of the quality below into their own, Good from Normal up to Legend from Epic
 	[Fact]
 	public void SixRunesFuseIntoOneOfTheNextQuality()
 	{
 		using (GameHarness game = OpenRunes())
 		{
 			game.Click(MainPages + "/Page3");
-			game.Click(Slots + "/RuneSlot02/Quality");   // the second drawing: good runes from normal ones
+			string[] qualities = { "Normal", "Good", "Rare", "Epic", "Legend" };
+			for (int i = 1; i <= 4; i++)
+			{
+				game.Click(Slots + "/RuneSlot0" + i + "/Quality");
+				Assert.Equal("A " + qualities[i - 1] + " rune", game.Label(Left + "/PageItem3/Items/Require"));
+				Assert.Equal("A " + qualities[i] + " rune", game.Label(Left + "/PageItem3/Items/Craft"));
+			}
 			Assert.Equal("Quick make", game.Label(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake/Label"));
-			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnMake");
+			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnMake");   // the Legend drawing: six epic attack runes
 			for (int i = 0; i < 6; i++)
 			{
 				game.Click(Slots + "/RuneSlot01/Quality");
 			}
 			// a rune taken off the roulette goes back to the list
 			game.Click(Left + "/PageItem5/Roulette/BridgeSlot/Item6/BeMoved");
-			Assert.Equal("x2", game.Label(Slots + "/RuneSlot01/Item/Count"));
+			Assert.Equal("x1", game.Label(Slots + "/RuneSlot01/Item/Count"));
 			game.Click(Slots + "/RuneSlot01/Quality");
-			Assert.Equal("Rune4", game.Find(Left + "/PageItem5/Roulette/CenterItem/Icon").GetComponent<UISprite>().spriteName);
+			Assert.Equal("Rune7", game.Find(Left + "/PageItem5/Roulette/CenterItem/Icon").GetComponent<UISprite>().spriteName);
 
 			game.Click(Left + "/PageItem5/BtnMake");
 
 			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1")), "no fused rune");
-			Assert.Equal("Rune4", game.Find(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1/Icon").GetComponent<UISprite>().spriteName);
-			Assert.NotNull(PlayerRuneMgr.Instance().GetPlayerRuneByRuneID(4));
+			Assert.Equal("Rune7", game.Find(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1/Icon").GetComponent<UISprite>().spriteName);
+			// at the next login the legend rune is there, the epic runes and a ticket gone
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.True(game.WaitFor(() => PlayerRuneMgr.Instance().GetPlayerRuneByRuneID(7) != null), "no legend rune");
+			Assert.Null(PlayerRuneMgr.Instance().GetPlayerRune(2006));
 			Assert.Equal(2, PlayerItemManager.getPlayerItemCount(3001));
 			Assert.Empty(game.Errors);
 		}
@@ -471,7 +483,7 @@ public class RuneTests
 		using (GameHarness game = OpenRunes())
 		{
 			game.Click(MainPages + "/Page3");
-			game.Click(Slots + "/RuneSlot02/Quality");
+			game.Click(Slots + "/RuneSlot01/Quality");   // the Good drawing
 			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnMake");
 			for (int i = 0; i < 6; i++)
 			{
@@ -497,7 +509,7 @@ public class RuneTests
 		using (GameHarness game = OpenRunes())
 		{
 			game.Click(MainPages + "/Page3");
-			game.Click(Slots + "/RuneSlot02/Quality");
+			game.Click(Slots + "/RuneSlot01/Quality");
 			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake");
 			Assert.True(game.WaitFor(() => game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1")), "no fused rune");
 			game.Click(Center + "/InfoBox");

@@ -50,6 +50,7 @@ namespace GameServer
             public const short SpecialMove = 40;
             public const short borcastUseSkill = 46;
             public const short useSkill = 47;
+            public const short useItem = 50;
             public const short revive_SelfUseItem = 77;
             public const short revive_SaveTeam = 78;
             public const short selectedHeroChanged = 58;
@@ -118,6 +119,9 @@ namespace GameServer
         private readonly Random mRandomMap = new Random();
         private readonly HashSet<(long, int, int)> mMapBonusesTaken = new HashSet<(long, int, int)>();   // user id, hero, chapter
         private static readonly int[] MapMinLevels = { 1, 1, 2, 3, 4, 5, 6 };   // map id - 1 -> the hero level it needs (data/map.csv's minLvl)
+        // The power items' effects in battle (data/item.csv's skill: hp or mp, by data/itemEffect.csv's value of it):
+        // item id -> {hit points, mana}
+        static readonly Dictionary<int, int[]> gItemEffects = new Dictionary<int, int[]> { { 30, new[] { 50, 0 } }, { 31, new[] { 0, 10 } } };
 
         // The maps' bonuses for finishing them, sent after login: mapBonusInit(index[], type[], item1[], count1[], ... item4[],
         // count4[]); type 3 (items): items 1 and 2 for heroes 1-2, items 3 and 4 for heroes 3-4. Map 1: two potions, or a
@@ -172,6 +176,7 @@ namespace GameServer
             Game[BattleId.DamageSelf] = r => new[] { new Reply(BattleId.upDataHpInfo).Int16((short)BattlePlayerID).Int32(r.Int32()) };
             Game[BattleId.revive_SelfUseItem] = r => Revive(r, r.Int16(), BattleId.CastSelfRelifItem, 1310);
             Game[BattleId.revive_SaveTeam] = r => Revive(r, r.Int16(), BattleId.CastTeamRelifItem, 1321);
+            Game[BattleId.useItem] = UseItem;
             Game[BattleId.clickEndBattle] = r => { EndBattleState(r.Session); return null; };
         }
 
@@ -378,7 +383,7 @@ namespace GameServer
 
         // revive_SelfUseItem(id) / revive_SaveTeam(id) -> the scroll used (CastSelfRelifItem / CastTeamRelifItem(count)), or
         // without one the new gems (the scroll's gem price, as the death screen shows), renascence(id, hp); refused with too
-        // few gems (the death screen stays)
+        // few gems (the death screen stays); the hero's hit points on the map are full again
         private Reply[] Revive(Request r, short id, short used, int scroll)
         {
             int held = Math.Min(1, StorageCount(r, scroll));
@@ -388,8 +393,50 @@ namespace GameServer
                 return new[] { note };
             }
             StorageTake(r, scroll, held);
+            MapFighter me;
+            if (MapOf(r.Session, out me) != null) me.HP = MapHP;
             return new[] { AddGoldGem(r, 0, -(1 - held) * gItemPrices[scroll][1]), new Reply(used).Int32(held),
                 new Reply(BattleId.renascence).Int16(id).Int32(100) };
+        }
+
+        // useItem(index) -> one of the power item the selected hero wears (battleItem index + 1) taken from the storage, the
+        // slot emptied when it is used up; its effect: the hero's hit points on the map (up to its max) to everyone on the
+        // map, upDataHpInfo(id, hp), and its mana, which no skill spends here: full, upDataMPInfo(id, 100)
+        private Reply[] UseItem(Request r)
+        {
+            int index = r.Int32();
+            Account a = r.Session.Account;
+            int hero = SelectedHero(a);
+            int[] worn = HeroPowerItems(a, hero);
+            int item = worn[index];
+            if (StorageCount(r, item) == 0)
+            {
+                return null;
+            }
+            if (StorageTake(r, item, 1) == 0)
+            {
+                lock (a)
+                {
+                    worn[index] = 0;
+                    a.PowerItems[hero] = worn;
+                }
+            }
+            int[] effect;
+            if (!gItemEffects.TryGetValue(item, out effect))
+            {
+                return null;
+            }
+            MapFighter me;
+            MapBattle b = MapOf(r.Session, out me);
+            if (effect[0] > 0 && b != null)
+            {
+                me.HP = Math.Min(MapHP, me.HP + effect[0]);
+                foreach (MapFighter f in FightersOf(b))
+                {
+                    SendTo(f, new Reply(BattleId.upDataHpInfo).Int16((short)SeenID(f, me)).Int32(me.HP));
+                }
+            }
+            return effect[1] > 0 ? new[] { new Reply(BattleId.upDataMPInfo).Int16((short)BattlePlayerID).Int32(100) } : null;
         }
 
         // getMapBonus(heroID, chapter) -> the hero's items of the chapter's bonus (mapBonusInit), getMapBonusAck(result,

@@ -371,6 +371,10 @@ namespace GameServer
                 return replies;
             }
             int[] row = s.Hits > hits ? s.Script.Hits[hits] : null;
+            if (row != null && row[2] > 0)
+            {
+                me.HP = row[3];   // the monster's strike on the hero
+            }
             foreach (MapFighter f in FightersOf(b))
             {
                 if (f == me)

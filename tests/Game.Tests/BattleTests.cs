@@ -225,6 +225,43 @@ public class BattleTests
 		}
 	}
 
+	// Issue 42: two Health Potions bought and worn; in battle a tap on one heals the hero (data/item.csv's hp) and its
+	// count drops; both used, they are gone from the storage at the next login and no longer worn.
+	[Fact]
+	public void AWornPotionTappedInBattleHealsTheHero()
+	{
+		const string storage = "RootOfAllUI/PanelStorage";
+		const string item = Hud + "/PanelOther/Anchor-Left/offset/PlayerItem1";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.BuyInShop("Btn4", "ShopScrollItem01", "BtnGold", 2);
+			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Bottom/offset/BtnShort01");
+			game.Click(storage + "/PanelFrame/Anchor-Center/offset/BaseFrame/RightFrame/Pages/Page2");
+			game.Click(StorageTests.Slot(30));
+			game.Click(storage + "/PanelOther/Anchor-Center/offset/BaseItem/LeftItem/ItemDescFrame/Detail4/ButtonEquip");
+			Assert.True(game.WaitFor(() => Config.PlayerHeroManager.Instance().getHero(1).battleItem1 == 30));
+			game.Click(storage + "/PanelFrame/Anchor-Center/offset/BaseFrame/BtnBack");
+			EnterMap(game, 1);
+			game.Click(Skill1);
+			Assert.True(game.WaitFor(() => Slider(game, PlayerState + "/PlayerHP") == 0.7f));
+
+			game.Click(item);
+			Assert.True(game.WaitFor(() => Slider(game, PlayerState + "/PlayerHP") == 1f));
+			Assert.Equal("x1", game.Label(Hud + "/PanelOther/Anchor-Left/offset/Image Button/Count1"));
+			game.Frames(95);	// the item's cool-down (3 s)
+			game.Click(item);
+			Assert.False(game.Shown(item));
+			Assert.True(game.WaitFor(() => Requests(game, "useItem") == 2));
+
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.Null(Config.PlayerItemManager.Instance().getPlayerItemByID(30));
+			Assert.Equal(0, Config.PlayerHeroManager.Instance().getHero(1).battleItem1);
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	// A boss level (1-3, for a level 2 hero) shows its boss bonus, an Equipment Box, with the times it can still be got;
 	// its win puts the box in the storage and counts one down, at the next login too.
 	[Fact]

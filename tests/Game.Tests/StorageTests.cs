@@ -29,7 +29,7 @@ public class StorageTests
 	}
 
 	// the storage slot that shows the player equip (weapons page) or the item (other pages), in the screen's order
-	static string Slot(int id)
+	internal static string Slot(int id)
 	{
 		UIStorageUpdate storage = Client.getStorageUIInstance();
 		ArrayList list = new ArrayList();

@@ -319,19 +319,22 @@ namespace GameServer
             return new[] { new Reply(ArmorTalentId.talentChangedConfirmAck).Int32(0).Int32(heroID) };
         }
 
-        // makeFashion / makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, what
-        // is missing paid in gems; makeFashionAck / makeFashionWithGemAck(result 0, heroID, index)
+        // makeFashion / makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, with
+        // gems what is missing; makeFashionAck / makeFashionWithGemAck(result 0, heroID, index). A plain Make short of gold or
+        // items is refused (result 1, the note when it is the gold), a Make with gems short of gems by the note alone (the
+        // client makes the skin on any makeFashionWithGemAck); nothing is taken then
         private Reply[] MakeFashion(Request r, short ack)
         {
             int heroID = r.Int32();
             int index = r.Int32();
+            bool plain = ack == ArmorTalentId.makeFashionAck;
             int[] cost = index >= 2 && index <= gFashionCosts.Length ? gFashionCosts[index - 1] : new[] { 0 };
-            int gems = 0;
+            int gems = 0, lacking = 0;
             for (int i = 1; i + 1 < cost.Length; i += 2)
             {
                 int missing = System.Math.Max(0, cost[i + 1] - StorageCount(r, cost[i]));
                 int[] price;
-                StorageTake(r, cost[i], cost[i + 1] - missing);
+                lacking += missing;
                 if (gItemPrices.TryGetValue(cost[i], out price)) gems += price[1] * missing;
             }
             TavernShopAccount money = TavernShopOf(r);
@@ -340,6 +343,16 @@ namespace GameServer
             {
                 gold = System.Math.Min(money.Gold, cost[0]);
                 gems += (cost[0] - gold) / GoldPerGem;
+            }
+            Reply note = plain ? Short(r, cost[0], 0) : Short(r, 0, gems);
+            if (note != null || plain && lacking > 0)
+            {
+                Reply refused = new Reply(ack).Byte(1).Int32(heroID).Int32(index);
+                return !plain ? new[] { note } : note == null ? new[] { refused } : new[] { note, refused };
+            }
+            for (int i = 1; i + 1 < cost.Length; i += 2)
+            {
+                StorageTake(r, cost[i], System.Math.Min(cost[i + 1], StorageCount(r, cost[i])));
             }
             MakeSkin(r, heroID, index);
             return AddMoney(r, -gold, -gems, new Reply(ack).Byte(0).Int32(heroID).Int32(index));
@@ -369,15 +382,15 @@ namespace GameServer
         }
 
         // The four WeaponData (id, equipID, level, skill, holes[4], stones[4], dps) of a player's hero that WinData comes
-        // with: the hero's weapon is in the second slot (as playerHeroInit puts it).
-        public static void AccountWeapons(Reply reply, Account a, int hero)
+        // with: the weapons the hero wears, in their slots (as playerHeroInit puts them).
+        public void AccountWeapons(Reply reply, Account a, int hero)
         {
             int i = a.Heroes.IndexOf(hero);
+            int[] worn = i >= 0 ? HeroEquips(a, i) : new int[4];
             reply.Int16(4);
             for (int slot = 0; slot < 4; slot++)
             {
-                bool weapon = slot == 1 && i >= 0;
-                reply.Int32(weapon ? a.EquipIDs[i] : 0).Int32(weapon ? a.EquipCfgs[i] : 0).Int32(1).String("")
+                reply.Int32(worn[slot]).Int32(EquipCfg(a, worn[slot])).Int32(1).String("")
                     .Bytes(0, 0, 0, 0).Int16s(0, 0, 0, 0).Single(0f);
             }
         }

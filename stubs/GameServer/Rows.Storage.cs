@@ -347,21 +347,34 @@ namespace GameServer
             return AddMoney(r, gold, 0, new Reply(StorageId.equipDeAck).Int32(0).Int32(equip).Int32s().Int32(0).Int32(gold).Int32(0));
         }
 
-        // What selling a player equip gives: the sell price of its config (a storage equip, a hero's weapon or the runes' weapon).
+        // What selling a player equip gives: the sell price of its config.
         private int StorageEquipPrice(Request r, int playerEquipID)
         {
-            StorageData data = StorageOf(r);
-            int cfg, price;
+            StorageOf(r);
+            PetRuneOf(r);
+            int price;
+            StorageSellPrices.TryGetValue(EquipCfg(r.Session.Account, playerEquipID), out price);
+            return price;
+        }
+
+        // The config id of an account's player equip: a storage equip, a hero's weapon or the runes' weapon (else 0).
+        private int EquipCfg(Account a, int playerEquipID)
+        {
+            StorageData data;
+            PetRuneAccount runes;
+            int cfg, i = a.EquipIDs.IndexOf(playerEquipID);
             lock (mStorage)
             {
-                if (!data.Equips.TryGetValue(playerEquipID, out cfg))
+                if (mStorage.TryGetValue(a.UserID, out data) && data.Equips.TryGetValue(playerEquipID, out cfg))
                 {
-                    int i = r.Session.Account.EquipIDs.IndexOf(playerEquipID);
-                    cfg = i >= 0 ? r.Session.Account.EquipCfgs[i] : PetRuneOf(r).WeaponID == playerEquipID ? PetRuneOf(r).WeaponCfg : 0;
+                    return cfg;
                 }
             }
-            StorageSellPrices.TryGetValue(cfg, out price);
-            return price;
+            lock (PetRuneAccounts)
+            {
+                PetRuneAccounts.TryGetValue(a.UserID, out runes);
+            }
+            return i >= 0 ? a.EquipCfgs[i] : runes != null && runes.WeaponID == playerEquipID ? runes.WeaponCfg : 0;
         }
 
         // The config id of a box (player equip id) in the storage.

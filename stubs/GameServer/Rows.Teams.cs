@@ -323,9 +323,10 @@ namespace GameServer
             TeamsData d = Teams(a);
             d.GateMap = GateMaps[gate - 1];
             d.BobInGate = true;
+            Seat self = PvpSeat(a);
             return new[]
             {
-                MgTeam(new Reply(TeamIds.createMagicGateTeamAck).Int32(0).Int32(team), team, gate, a.UserID, a.DisName, 1, 1),
+                MgTeam(new Reply(TeamIds.createMagicGateTeamAck).Int32(0).Int32(team), team, gate, a.UserID, a.DisName, self.Hero, self.Level),
                 MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), BobID, "Bob", 2, 30),
             };
         }
@@ -338,10 +339,11 @@ namespace GameServer
             TeamsData d = Teams(a);
             d.GateMap = GateMaps[0];                                      // Alice's team (7) is for the first gate
             d.BobInGate = false;
+            Seat self = PvpSeat(a);
             return new[]
             {
                 new Reply(TeamIds.applyJoinTeamAck).Int32(0).Int32(team),
-                MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), a.UserID, a.DisName, 1, 1),
+                MgMember(new Reply(TeamIds.sendMGTeamJoinedMember).Int32(team), a.UserID, a.DisName, self.Hero, self.Level),
             };
         }
 

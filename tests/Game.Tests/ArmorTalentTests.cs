@@ -365,6 +365,44 @@ public class ArmorTalentTests
 		}
 	}
 
+	// Job 7: a plain Make short of gold (the third fashion: 5000, with 1000) is refused and takes nothing; a Make with gems
+	// (2 ore short after the armor) is refused when the account no longer holds the gems shown (another host spent them).
+	[Fact]
+	public void AMakeShortOfGoldOrGemsIsRefusedAndTakesNothing()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(2);
+			OpenArmor(game);
+			GameServer.Stand.TavernShopAccount held = game.Server.TavernShopAccounts[Client.getPlayerInfo().getUserID()];
+			PlayerHero hero = PlayerHeroManager.Instance().getHero(1);
+			string note = "RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label";
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			game.Click(Right + "/PageItem2/BtnMake");
+			Assert.True(game.WaitFor(() => game.Label(note) == "Not enough gold."));
+			Assert.Equal("100", game.Label(Armor + "/Money/Gem"));
+			Assert.Equal(10, held.Items[40]);
+			Assert.NotEqual(3, hero.curSkin);
+
+			game.Click(Right + "/Pages/Page1");
+			game.Click(Right + "/PageItem1/BtnUpgrade");
+			Assert.True(game.WaitFor(() => game.Label(Armor + "/Money/Gold") == "0"));
+			game.Click(Right + "/Pages/Page2");
+			game.Click(Right + "/PageItem2/FashionGrid/Item3");
+			game.Click(Right + "/PageItem2/BtnMake");
+			held.Gem = 50;
+			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Label(note) == "Not enough gems."));
+			game.Frames(5);
+			Assert.Equal(50, held.Gem);
+			Assert.Equal(8, held.Items[40]);
+			Assert.NotEqual(3, hero.curSkin);
+			NoErrors(game);
+		}
+	}
+
 	// A box kept on the account screen goes to the backpack; opened later from its treasure slot it gives its own weapon.
 	[Fact]
 	public void AKeptBoxOpensAsItsWeapon()

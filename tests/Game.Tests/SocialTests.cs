@@ -423,7 +423,7 @@ public class SocialTests
 	}
 
 	// Job 12: a chat line's Info shows the speaker's own hero, the one he picked: Bob, who owns the Archer too, picked her,
-	// raised her to level 6 and changed her skin; her furthest map is 1-2.
+	// raised her to level 6, changed her skin and put a Battle Axe from his storage in her bow's place; her furthest map is 1-2.
 	[Fact]
 	public void AnotherPlayersInfoFromTheChatIsTheirOwn()
 	{
@@ -435,6 +435,8 @@ public class SocialTests
 			Send(bob, 58, 2);	// selectedHeroChanged(the Archer)
 			Send(bob, 23, 2, 5);	// askHeroAddLevel(hero 2, 5 levels)
 			Send(bob, 57, 2, 2);	// heroChangeSkin(hero 2, skin 2)
+			Send(bob, 167);	// RequestExtraData
+			Send(bob, 59, 2, 202, 2);	// heroEquipWeapon(hero 2, the storage's Battle Axe, position 2)
 			game.Click(Chat + "/BtnChat");
 			game.Click(BobSays(game, bob, "hi"));
 			game.Click(Center + "/ChatClick/BtnInfo");
@@ -443,6 +445,7 @@ public class SocialTests
 			Assert.Equal("6", game.Label(info + "/HeroItem/HeroLvl"));
 			Assert.Equal("hskin2_2", game.Find(info + "/HeroItem/HeroIcon").GetComponent<UISprite>().spriteName);
 			Assert.Equal("1-2", game.Label(info + "/HeroItem/Dungeon"));
+			Assert.Equal("Axe1", game.Find(info + "/EquipItem/EquipGrid/Equip2/Icon").GetComponent<UISprite>().spriteName);
 			NoErrors(game);
 		}
 	}

@@ -211,6 +211,35 @@ public class TeamsTests
 		}
 	}
 
+	// Job 14: the player's row in a gate team shows the hero he picked and its level (the Archer at 6), in Alice's team he
+	// joins and in the team he creates.
+	[Fact]
+	public void MagicGateTeamRowsShowThePickedHeroAndItsLevel()
+	{
+		using (GameHarness game = LogIn())
+		{
+			ArmorTalentTests.BuyArcher(game);
+			game.RaiseHero(2);
+			game.Click(Menu + "BtnShort09");
+			game.Click(Gate + "MGPage1/Item2/Btn");
+			string frame = Gate + "MGPage3/TeamItem/TeamLst/DragPanel/Teams/SingleTeam1/Frames/Frame";
+			WaitFor(game, () => game.Shown(frame), "no team list");
+			game.Click(frame);
+			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "not in the team");
+			Assert.Equal("Lv:6", game.Label(Team + "Members/SingleMember2/Level"));
+			Assert.Equal("HeroHead2", game.Find(Team + "Members/SingleMember2/Icon").GetComponent<UISprite>().spriteName);
+
+			game.Click("RootOfAllUI/PanelMagicGate/PanelBack/ScaleCenter/offset/BtnBack");
+			WaitFor(game, () => game.Shown(Gate + "MGPage3"), "still in the team");
+			game.Click(Gate + "MGPage3/DescAndCreate/BtnCreate");
+			game.Click(Gate + "MGPage2/Battles/MGBattle1/Btn");
+			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "no team");
+			Assert.Equal("Lv:6", game.Label(Team + "LeaderItem/Leader/Level"));
+			Assert.Equal("HeroHead2", game.Find(Team + "LeaderItem/Leader/Icon").GetComponent<UISprite>().spriteName);
+			NoErrors(game);
+		}
+	}
+
 	[Fact]
 	public void ChampionshipTeamIsCreatedInvitesAFriendAndReadyGetsItsMatch()
 	{

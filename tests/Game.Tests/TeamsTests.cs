@@ -188,33 +188,10 @@ public class TeamsTests
 		}
 	}
 
+	// The player's row in a gate team shows the hero he picked and its level (the Archer at 6), in Alice's team he joins
+	// and leaves, and in the team he creates then.
 	[Fact]
 	public void MagicGateTeamIsJoinedAndLeft()
-	{
-		using (GameHarness game = LogIn())
-		{
-			game.Click(Menu + "BtnShort09");
-			game.Click(Gate + "MGPage1/Item2/Btn");
-			string frame = Gate + "MGPage3/TeamItem/TeamLst/DragPanel/Teams/SingleTeam1/Frames/Frame";
-			WaitFor(game, () => game.Shown(frame), "no team list");
-			game.Click(frame);
-			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "not in the team");
-			Assert.Equal("Alice", game.Label(Team + "LeaderItem/Leader/Name"));
-			Assert.Equal(Net.disName, game.Label(Team + "Members/SingleMember2/Name"));
-			Assert.False(game.Shown(Team + "LeaderItem/BtnStart"));                    // only the leader starts
-
-			game.Click("RootOfAllUI/PanelMagicGate/PanelBack/ScaleCenter/offset/BtnBack");
-			WaitFor(game, () => game.Shown(Gate + "MGPage3"), "still in the team");
-			Assert.Equal("You left the team.", game.Label(Note));
-			Assert.Equal(1, MagicGateMgr.Instance().GetTeam(7).memberLst.Length);
-			NoErrors(game);
-		}
-	}
-
-	// Job 14: the player's row in a gate team shows the hero he picked and its level (the Archer at 6), in Alice's team he
-	// joins and in the team he creates.
-	[Fact]
-	public void MagicGateTeamRowsShowThePickedHeroAndItsLevel()
 	{
 		using (GameHarness game = LogIn())
 		{
@@ -226,11 +203,16 @@ public class TeamsTests
 			WaitFor(game, () => game.Shown(frame), "no team list");
 			game.Click(frame);
 			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "not in the team");
+			Assert.Equal("Alice", game.Label(Team + "LeaderItem/Leader/Name"));
+			Assert.Equal(Net.disName, game.Label(Team + "Members/SingleMember2/Name"));
 			Assert.Equal("Lv:6", game.Label(Team + "Members/SingleMember2/Level"));
 			Assert.Equal("HeroHead2", game.Find(Team + "Members/SingleMember2/Icon").GetComponent<UISprite>().spriteName);
+			Assert.False(game.Shown(Team + "LeaderItem/BtnStart"));                    // only the leader starts
 
 			game.Click("RootOfAllUI/PanelMagicGate/PanelBack/ScaleCenter/offset/BtnBack");
 			WaitFor(game, () => game.Shown(Gate + "MGPage3"), "still in the team");
+			Assert.Equal("You left the team.", game.Label(Note));
+			Assert.Equal(1, MagicGateMgr.Instance().GetTeam(7).memberLst.Length);
 			game.Click(Gate + "MGPage3/DescAndCreate/BtnCreate");
 			game.Click(Gate + "MGPage2/Battles/MGBattle1/Btn");
 			WaitFor(game, () => game.Shown(Team + "Members/SingleMember2"), "no team");

@@ -225,7 +225,7 @@ public class BattleTests
 		}
 	}
 
-	// Issue 42: two Health Potions bought and worn; in battle a tap on one heals the hero (data/item.csv's hp) and its
+	// Job 18: two Health Potions bought and worn; in battle a tap on one heals the hero (data/item.csv's hp) and its
 	// count drops; both used, they are gone from the storage at the next login and no longer worn.
 	[Fact]
 	public void AWornPotionTappedInBattleHealsTheHero()

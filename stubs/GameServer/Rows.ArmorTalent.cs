@@ -347,8 +347,10 @@ namespace GameServer
             Reply note = plain ? Short(r, cost[0], 0) : Short(r, 0, gems);
             if (note != null || plain && lacking > 0)
             {
-                Reply refused = new Reply(ack).Byte(1).Int32(heroID).Int32(index);
-                return !plain ? new[] { note } : note == null ? new[] { refused } : new[] { note, refused };
+                List<Reply> refused = new List<Reply>();
+                if (note != null) refused.Add(note);
+                if (plain) refused.Add(new Reply(ack).Byte(1).Int32(heroID).Int32(index));
+                return refused.ToArray();
             }
             for (int i = 1; i + 1 < cost.Length; i += 2)
             {

@@ -384,16 +384,24 @@ namespace GameServer
         }
 
         // The four WeaponData (id, equipID, level, skill, holes[4], stones[4], dps) of a player's hero that WinData comes
-        // with: the weapons the hero wears, in their slots (as playerHeroInit puts them).
+        // with: the weapons the hero wears, in their slots (as playerHeroInit puts them), the holed one with its holes and
+        // runes (as playerEquipInit sends them).
         public void AccountWeapons(Reply reply, Account a, int hero)
         {
             int i = a.Heroes.IndexOf(hero);
             int[] worn = i >= 0 ? HeroEquips(a, i) : new int[4];
+            PetRuneAccount runes;
+            lock (PetRuneAccounts)
+            {
+                PetRuneAccounts.TryGetValue(a.UserID, out runes);
+            }
             reply.Int16(4);
             for (int slot = 0; slot < 4; slot++)
             {
+                bool holed = runes != null && worn[slot] != 0 && worn[slot] == runes.WeaponID;
+                int[] holes = holed ? runes.Holes : new int[4], stones = holed ? runes.WeaponRunes : new int[4];
                 reply.Int32(worn[slot]).Int32(EquipCfg(a, worn[slot])).Int32(1).String("")
-                    .Bytes(0, 0, 0, 0).Int16s(0, 0, 0, 0).Single(0f);
+                    .Bytes(System.Array.ConvertAll(holes, h => (byte)h)).Int16s(System.Array.ConvertAll(stones, s => (short)s)).Single(0f);
             }
         }
 

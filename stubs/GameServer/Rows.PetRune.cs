@@ -382,23 +382,33 @@ namespace GameServer
             return replies.ToArray();
         }
 
-        // runeFuse(playerRuneIDs[6], quality, itemID) -> the drawing's rune, then runeFuseAck(0, playerRuneID, itemID)
+        // runeFuse(playerRuneIDs[6], quality, itemID) -> the drawing's rune, then runeFuseAck(0, playerRuneID, itemID);
+        // runeFuseAck(1, 0, itemID) and nothing taken without the drawing's item
         private Reply[] RuneFuse(Request r)
         {
             short n = r.Int16();
             PetRuneAccount a = PetRuneOf(r);
-            int runeID = 0;
+            int[] ids = new int[n];
             for (int i = 0; i < n; i++)
             {
-                RuneRecord rune = FindRune(a, r.Int32());
+                ids[i] = r.Int32();
+            }
+            int quality = r.Int32();
+            int itemID = r.Int32();
+            if (StorageCount(r, itemID) < 1)
+            {
+                return new[] { new Reply(PetRuneId.runeFuseAck).Int32(1).Int32(0).Int32(itemID) };
+            }
+            int runeID = 0;
+            foreach (int id in ids)
+            {
+                RuneRecord rune = FindRune(a, id);
                 if (rune != null)
                 {
                     runeID = rune.RuneID;
                     UseRune(a, rune);
                 }
             }
-            int quality = r.Int32();
-            int itemID = r.Int32();
             int fused;
             if (!gDrawingOutputs.TryGetValue(quality, out fused))
             {

@@ -65,15 +65,17 @@ namespace GameServer
         static readonly int[] gEntrustExps = { 50, 80, 120, 160, 200 };
         const int OffLineExpPerLevel = 300;
         const int OffLineWait = 82800;
-        static readonly int[] gTimeLimitLeft = { 3600, 25200 };
+        static readonly int[] gTimeLimitLengths = { 3600, 25200 };
         // The charge gifts (nothing is ever paid, so every amount charged is 0): the first charge's gift {item, count, ...},
         // the gems the accumulated charge's gift needs, the charge rank's five tiers {first rank, last rank, item}, the
-        // time-limited charge's tiers {gems, item, count, ...}; the rank's and the time-limited charge's times left (seconds).
+        // time-limited charge's tiers {gems, item, count, ...}; the rank's and the time-limited charge's lengths (seconds).
         static readonly int[] gFirstChargeGift = { 30, 10, 1310, 2, 1101, 1 };
         const int AccuChargeGems = 1000;
         static readonly int[][] gChargeRanks = { new[] { 1, 1, 1321 }, new[] { 2, 5, 1102 }, new[] { 6, 10, 1101 }, new[] { 11, 20, 1310 }, new[] { 21, 50, 30 } };
         static readonly int[][] gTimeLimitCharges = { new[] { 100, 30, 5 }, new[] { 500, 1310, 1, 22, 2 }, new[] { 1000, 1321, 1, 1102, 1 } };
         const int ChargeRankLeft = 7 * 24 * 3600, TimeLimitChargeLeft = 3 * 24 * 3600;
+        // The stand-in's start, which the time-limited bonus and charges count their ends from.
+        private readonly long mEventsStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
         // What the stand-in keeps of an account for these jobs.
         public class RewardsAccount
@@ -176,7 +178,7 @@ namespace GameServer
                 replies.Add(a.AccuGot < a.AccuDays ? new Reply(RewardsId.HaveAccuBonus).Int32(a.AccuDays)
                     : new Reply(RewardsId.sendAccuAddGotDays).Int32(a.AccuDays).Int32(a.AccuGot));
                 replies.Add(new Reply(RewardsId.sendMonthCardStatus).Int32(a.MonthCardDays > 0 ? 2 : 0).Int32(a.MonthCardDays).Boolean(a.MonthCardDays > 0));
-                replies.Add(new Reply(RewardsId.sendTimeLimitData).Int32s(gTimeLimitLeft).Bytes(a.TimeLimitGot));
+                replies.Add(new Reply(RewardsId.sendTimeLimitData).Int32s(Array.ConvertAll(gTimeLimitLengths, EventLeft)).Bytes(a.TimeLimitGot));
                 replies.Add(EntrustInit(a));
                 replies.Add(new Reply(RewardsId.offLineExpRestTimeChange).Int32((int)Math.Max(0, a.OffLineReady - Now())));
             }
@@ -196,7 +198,7 @@ namespace GameServer
         // charged) and the accumulated charge (type 2, money: the gems its gift needs), sendFirstChargeGiftPackInfo(ItemUnit
         // {item, count}[]), sendRankBonusCfg(RankBonus {index, type, minRank, maxRank, item}[], time left) and
         // sendTimeLimitChargeInfo(amount charged, TimeLimitChargeInfo {index, gems, giftPackID, ItemUnit[]}[], time left)
-        private static Reply[] ChargeGifts()
+        private Reply[] ChargeGifts()
         {
             Reply gift = new Reply(RewardsId.sendFirstChargeGiftPackInfo).Int16((short)(gFirstChargeGift.Length / 2));
             foreach (int v in gFirstChargeGift)
@@ -222,8 +224,14 @@ namespace GameServer
             {
                 new Reply(RewardsId.sendChargeInfo).Byte(1).Int16(0).Int32(0).Int32(0).Int32(0),
                 new Reply(RewardsId.sendChargeInfo).Byte(2).Int16(0).Int32(0).Int32(AccuChargeGems).Int32(0),
-                gift, ranks.Int32(ChargeRankLeft), limit.Int32(TimeLimitChargeLeft),
+                gift, ranks.Int32(EventLeft(ChargeRankLeft)), limit.Int32(EventLeft(TimeLimitChargeLeft)),
             };
+        }
+
+        // The seconds left of an event that lasts that long from the stand-in's start (none once it ended).
+        private int EventLeft(int lasts)
+        {
+            return (int)Math.Max(0, mEventsStart + lasts - Now());
         }
 
         // requestPlayerAchieveAck(ids[], values[], steps[], gotSteps[], isPlayUI)

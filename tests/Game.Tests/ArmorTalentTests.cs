@@ -366,7 +366,8 @@ public class ArmorTalentTests
 	}
 
 	// Job 7: a plain Make short of gold (the third fashion: 5000, with 1000) is refused and takes nothing; a Make with gems
-	// (2 ore short after the armor) is refused when the account no longer holds the gems shown (another host spent them).
+	// (2 ore short after the armor) is refused when the account no longer holds the gems shown (another host spent them),
+	// and its box then closes with its close button.
 	[Fact]
 	public void AMakeShortOfGoldOrGemsIsRefusedAndTakesNothing()
 	{
@@ -393,12 +394,16 @@ public class ArmorTalentTests
 			game.Click(Right + "/PageItem2/FashionGrid/Item3");
 			game.Click(Right + "/PageItem2/BtnMake");
 			held.Gem = 50;
-			game.Click("RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem/AnimItem/BtnConfirm");
+			string box = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem";
+			game.Click(box + "/AnimItem/BtnConfirm");
 			Assert.True(game.WaitFor(() => game.Label(note) == "Not enough gems."));
 			game.Frames(5);
 			Assert.Equal(50, held.Gem);
 			Assert.Equal(8, held.Items[40]);
 			Assert.NotEqual(3, hero.curSkin);
+			game.Click(box + "/AnimItem/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(box));
 			NoErrors(game);
 		}
 	}

@@ -524,4 +524,29 @@ public class RuneTests
 			Assert.Empty(game.Errors);
 		}
 	}
+
+	// without a Roulette Ticket Quick Make (which the client sends unchecked) makes nothing and takes nothing
+	[Fact]
+	public void QuickMakeWithoutATicketMakesNothing()
+	{
+		using (GameHarness game = OpenRunes())
+		{
+			GameServer.Stand.TavernShopAccount held = game.Server.TavernShopAccounts[Client.getPlayerInfo().getUserID()];
+			held.Items[3001] = 0;
+			game.Click(MainPages + "/Page3");
+			game.Click(Slots + "/RuneSlot01/Quality");
+			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake");
+			Assert.True(game.WaitFor(() => game.Seen().Contains("game:runeFuse")));
+			game.Frames(10);
+			Assert.False(game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1"));
+			Assert.Equal(7, PlayerRuneMgr.Instance().GetPlayerRune(2001).count);
+			game.Restart();
+			game.LoginAsGuest();
+			Assert.True(game.WaitFor(() => PlayerRuneMgr.Instance().GetPlayerRune(2001) != null), "no runes");
+			Assert.Equal(7, PlayerRuneMgr.Instance().GetPlayerRune(2001).count);
+			Assert.Equal(6, PlayerRuneMgr.Instance().GetPlayerRune(2004).count);
+			Assert.Equal(0, PlayerItemManager.getPlayerItemCount(3001));
+			Assert.Empty(game.Errors);
+		}
+	}
 }

@@ -243,6 +243,31 @@ public class RewardsTests
 		}
 	}
 
+	// Job 20: the charge rank, the time-limited charge and the time-limited bonus end at fixed times: after 50 minutes and a
+	// re-login each shows 50 minutes less left.
+	[Fact]
+	public void ChargeCountdownsGoOnAcrossALogin()
+	{
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Server.TimePassed = 3000;
+			game.Restart();
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox02");
+			game.Frames(1);
+			Assert.StartsWith("00:09:", game.Label(ChargePages + "2/RemainTime"));
+			game.Click(ChargeLeft + "/Checkbox09");
+			game.Frames(1);
+			Assert.StartsWith("Ends in 167:09:", game.Label(ChargePages + "9/Items/RemainTime"));
+			game.Click(ChargeLeft + "/Checkbox10");
+			game.Frames(1);
+			Assert.StartsWith("71:09:", game.Label(ChargePages + "10/FinishTime"));
+			NoErrors(game);
+		}
+	}
+
 	// Job 20: an achievement's step bonus is taken from the list the top bar opens.
 	[Fact]
 	public void AchievementBonusIsTaken()

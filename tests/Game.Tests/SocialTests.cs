@@ -78,6 +78,7 @@ public class SocialTests
 				w.Write(Encoding.UTF8.GetBytes(text));
 			}
 			else if (field is byte b) w.Write(b);
+			else if (field is short n) w.Write(n);
 			else w.Write((int)field);
 		}
 		BinaryWriter net = new BinaryWriter(player.GetStream());
@@ -423,7 +424,8 @@ public class SocialTests
 	}
 
 	// Job 12: a chat line's Info shows the speaker's own hero, the one he picked: Bob, who owns the Archer too, picked her,
-	// raised her to level 6, changed her skin and put a Battle Axe from his storage in her bow's place; her furthest map is 1-2.
+	// raised her to level 6, changed her skin and put his holed Battle Axe, an attack rune in its first hole, in her bow's
+	// place; her furthest map is 1-2.
 	[Fact]
 	public void AnotherPlayersInfoFromTheChatIsTheirOwn()
 	{
@@ -436,7 +438,8 @@ public class SocialTests
 			Send(bob, 23, 2, 5);	// askHeroAddLevel(hero 2, 5 levels)
 			Send(bob, 57, 2, 2);	// heroChangeSkin(hero 2, skin 2)
 			Send(bob, 167);	// RequestExtraData
-			Send(bob, 59, 2, 202, 2);	// heroEquipWeapon(hero 2, the storage's Battle Axe, position 2)
+			Send(bob, 105, 901, (short)1, 2001);	// equipMosaic(the holed Battle Axe, the attack rune)
+			Send(bob, 59, 2, 901, 2);	// heroEquipWeapon(hero 2, the holed Battle Axe, position 2)
 			game.Click(Chat + "/BtnChat");
 			game.Click(BobSays(game, bob, "hi"));
 			game.Click(Center + "/ChatClick/BtnInfo");
@@ -446,6 +449,10 @@ public class SocialTests
 			Assert.Equal("hskin2_2", game.Find(info + "/HeroItem/HeroIcon").GetComponent<UISprite>().spriteName);
 			Assert.Equal("1-2", game.Label(info + "/HeroItem/Dungeon"));
 			Assert.Equal("Axe1", game.Find(info + "/EquipItem/EquipGrid/Equip2/Icon").GetComponent<UISprite>().spriteName);
+			string holes = info + "/EquipItem/SelectedEquipItem/NotRetainInfo/HoleAndRuneGrid";
+			Assert.True(game.Shown(holes + "/Hole1/RuneItem"));
+			Assert.True(game.Shown(holes + "/Hole3/EmptyHole"));
+			Assert.False(game.Shown(holes + "/Hole4"));
 			NoErrors(game);
 		}
 	}

@@ -73,7 +73,7 @@ namespace GameServer
         const int AccuChargeGems = 1000;
         static readonly int[][] gChargeRanks = { new[] { 1, 1, 1321 }, new[] { 2, 5, 1102 }, new[] { 6, 10, 1101 }, new[] { 11, 20, 1310 }, new[] { 21, 50, 30 } };
         static readonly int[][] gTimeLimitCharges = { new[] { 100, 30, 5 }, new[] { 500, 1310, 1, 22, 2 }, new[] { 1000, 1321, 1, 1102, 1 } };
-        const int ChargeRankLeft = 7 * 24 * 3600, TimeLimitChargeLeft = 3 * 24 * 3600;
+        const int ChargeRankLength = 7 * 24 * 3600, TimeLimitChargeLength = 3 * 24 * 3600;
         // The stand-in's start, which the time-limited bonus and charges count their ends from.
         private readonly long mEventsStart = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 
@@ -224,7 +224,7 @@ namespace GameServer
             {
                 new Reply(RewardsId.sendChargeInfo).Byte(1).Int16(0).Int32(0).Int32(0).Int32(0),
                 new Reply(RewardsId.sendChargeInfo).Byte(2).Int16(0).Int32(0).Int32(AccuChargeGems).Int32(0),
-                gift, ranks.Int32(EventLeft(ChargeRankLeft)), limit.Int32(EventLeft(TimeLimitChargeLeft)),
+                gift, ranks.Int32(EventLeft(ChargeRankLength)), limit.Int32(EventLeft(TimeLimitChargeLength)),
             };
         }
 

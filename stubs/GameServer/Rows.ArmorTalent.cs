@@ -390,11 +390,7 @@ namespace GameServer
         {
             int i = a.Heroes.IndexOf(hero);
             int[] worn = i >= 0 ? HeroEquips(a, i) : new int[4];
-            PetRuneAccount runes;
-            lock (PetRuneAccounts)
-            {
-                PetRuneAccounts.TryGetValue(a.UserID, out runes);
-            }
+            PetRuneAccount runes = PetRuneKept(a);
             reply.Int16(4);
             for (int slot = 0; slot < 4; slot++)
             {

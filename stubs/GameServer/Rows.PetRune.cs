@@ -127,6 +127,17 @@ namespace GameServer
             }
         }
 
+        // What the stand-in keeps of another account's pets and runes (null before its first login asked for them).
+        private PetRuneAccount PetRuneKept(Account account)
+        {
+            lock (PetRuneAccounts)
+            {
+                PetRuneAccount a;
+                PetRuneAccounts.TryGetValue(account.UserID, out a);
+                return a;
+            }
+        }
+
         private Reply[] PetRuneInit(Request r)
         {
             PetRuneAccount a = PetRuneOf(r);

@@ -361,7 +361,6 @@ namespace GameServer
         private int EquipCfg(Account a, int playerEquipID)
         {
             StorageData data;
-            PetRuneAccount runes;
             int cfg, i = a.EquipIDs.IndexOf(playerEquipID);
             lock (mStorage)
             {
@@ -370,10 +369,7 @@ namespace GameServer
                     return cfg;
                 }
             }
-            lock (PetRuneAccounts)
-            {
-                PetRuneAccounts.TryGetValue(a.UserID, out runes);
-            }
+            PetRuneAccount runes = PetRuneKept(a);
             return i >= 0 ? a.EquipCfgs[i] : runes != null && runes.WeaponID == playerEquipID ? runes.WeaponCfg : 0;
         }
 

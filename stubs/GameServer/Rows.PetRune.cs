@@ -394,7 +394,7 @@ namespace GameServer
         }
 
         // runeFuse(playerRuneIDs[6], quality, itemID) -> the drawing's rune, then runeFuseAck(0, playerRuneID, itemID);
-        // runeFuseAck(1, 0, itemID) and nothing taken without the drawing's item
+        // runeFuseAck(1, 0, itemID) and nothing taken without the drawing's item or without each rune as many times as it is sent
         private Reply[] RuneFuse(Request r)
         {
             short n = r.Int16();
@@ -406,7 +406,8 @@ namespace GameServer
             }
             int quality = r.Int32();
             int itemID = r.Int32();
-            if (StorageCount(r, itemID) < 1)
+            bool held = Array.TrueForAll(ids, id => { RuneRecord rune = FindRune(a, id); return rune != null && rune.Count >= Array.FindAll(ids, x => x == id).Length; });
+            if (StorageCount(r, itemID) < 1 || !held)
             {
                 return new[] { new Reply(PetRuneId.runeFuseAck).Int32(1).Int32(0).Int32(itemID) };
             }

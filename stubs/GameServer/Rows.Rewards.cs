@@ -17,7 +17,8 @@ namespace GameServer
                 sendActsScores = 263, getOnlineRewardAck = 275, readEntrustAck = 281, requestOffLineExpAck = 310,
                 sendPoolTipsList = 318, offLineExpRestTimeChange = 319, sendPoolResult = 320, sendMonthCardStatus = 327,
                 getMonthCardBonusAck = 329, gotTimeLimitBonusAck = 330, sendTimeLimitData = 331, GetLevelGiftAck = 335, ErrorNote = 280,
-                sendChargeInfo = 303, sendRankBonusCfg = 309, sendFirstChargeGiftPackInfo = 324, sendTimeLimitChargeInfo = 362;
+                sendChargeInfo = 303, sendRankBonusCfg = 309, sendFirstChargeGiftPackInfo = 324, sendTimeLimitChargeInfo = 362,
+                sendTimeLimitChargeFinish = 363;
 
             public const short sellTreasureMap = 0, requestTreasureBonus = 1, BonusLottery = 17, buyTreasureMap = 93,
                 requestPlayerAchieve = 107, requestPlayerAchieveAward = 108, requestExhangeGift = 110, GetAccuBonus = 117,
@@ -114,7 +115,7 @@ namespace GameServer
                 AddGoldGem(r, DailyGoldPerHero * HeroCount(r), 0), new Reply(RewardsId.BonusLotteryAck).Int32(0)) : null;
             Game[RewardsId.getMonthCardBonus] = r => new[] { new Reply(RewardsId.getMonthCardBonusAck).Boolean(RewardsOf(r).MonthCardDays > 0) };
             Game[RewardsId.GetLevelGift] = LevelGift;
-            Game[RewardsId.gotTimeLimitBonus] = r => Remember(r, a => a.TimeLimitGot[0] = 1, new Reply(RewardsId.gotTimeLimitBonusAck).Byte(0).Int32(1));
+            Game[RewardsId.gotTimeLimitBonus] = TimeLimitBonus;
             Game[RewardsId.requestExhangeGift] = ExchangeGift;
             Game[RewardsId.sendPoolGamble] = PoolGamble;
 
@@ -197,7 +198,8 @@ namespace GameServer
         // sendChargeInfo(ChargeInfo {type, gifts[], remainTime, money}, amount charged) for the first charge (type 1, money:
         // charged) and the accumulated charge (type 2, money: the gems its gift needs), sendFirstChargeGiftPackInfo(ItemUnit
         // {item, count}[]), sendRankBonusCfg(RankBonus {index, type, minRank, maxRank, item}[], time left) and
-        // sendTimeLimitChargeInfo(amount charged, TimeLimitChargeInfo {index, gems, giftPackID, ItemUnit[]}[], time left)
+        // sendTimeLimitChargeInfo(amount charged, TimeLimitChargeInfo {index, gems, giftPackID, ItemUnit[]}[], time left), or
+        // sendTimeLimitChargeFinish() once it ended
         private Reply[] ChargeGifts()
         {
             Reply gift = new Reply(RewardsId.sendFirstChargeGiftPackInfo).Int16((short)(gFirstChargeGift.Length / 2));
@@ -224,8 +226,29 @@ namespace GameServer
             {
                 new Reply(RewardsId.sendChargeInfo).Byte(1).Int16(0).Int32(0).Int32(0).Int32(0),
                 new Reply(RewardsId.sendChargeInfo).Byte(2).Int16(0).Int32(0).Int32(AccuChargeGems).Int32(0),
-                gift, ranks.Int32(EventLeft(ChargeRankLength)), limit.Int32(EventLeft(TimeLimitChargeLength)),
+                gift, ranks.Int32(EventLeft(ChargeRankLength)),
+                EventLeft(TimeLimitChargeLength) > 0 ? limit.Int32(EventLeft(TimeLimitChargeLength)) : new Reply(RewardsId.sendTimeLimitChargeFinish),
             };
+        }
+
+        // gotTimeLimitBonus() -> gotTimeLimitBonusAck(0, window) marks the window open now (under 2 hours left) and not taken;
+        // gotTimeLimitBonusAck(1, 0) when there is none
+        private Reply[] TimeLimitBonus(Request r)
+        {
+            RewardsAccount a = RewardsOf(r);
+            lock (a)
+            {
+                for (int i = 0; i < gTimeLimitLengths.Length; i++)
+                {
+                    int left = EventLeft(gTimeLimitLengths[i]);
+                    if (left > 0 && left < 7200 && a.TimeLimitGot[i] == 0)
+                    {
+                        a.TimeLimitGot[i] = 1;
+                        return new[] { new Reply(RewardsId.gotTimeLimitBonusAck).Byte(0).Int32(i + 1) };
+                    }
+                }
+            }
+            return new[] { new Reply(RewardsId.gotTimeLimitBonusAck).Byte(1).Int32(0) };
         }
 
         // The seconds left of an event that lasts that long from the stand-in's start (none once it ended).

@@ -525,18 +525,30 @@ public class RuneTests
 		}
 	}
 
-	// without a Roulette Ticket Quick Make (which the client sends unchecked) makes nothing and takes nothing
+	// Quick Make (which the client sends unchecked) makes nothing and takes nothing with runes not held as many times as it
+	// sends them, or without a Roulette Ticket
 	[Fact]
-	public void QuickMakeWithoutATicketMakesNothing()
+	public void QuickMakeWithoutItsRunesOrATicketMakesNothing()
 	{
+		const string quickMake = Left + "/PageItem3/Items/BtnBranch/BtnQuickMake";
 		using (GameHarness game = OpenRunes())
 		{
-			GameServer.Stand.TavernShopAccount held = game.Server.TavernShopAccounts[Client.getPlayerInfo().getUserID()];
-			held.Items[3001] = 0;
+			long userID = Client.getPlayerInfo().getUserID();
+			GameServer.Stand.TavernShopAccount held = game.Server.TavernShopAccounts[userID];
+			GameServer.Stand.RuneRecord rare = game.Server.PetRuneAccounts[userID].Runes.Find(x => x.Id == 2001);
+			held.Items[3001] = 1;
+			rare.Count = 1;
 			game.Click(MainPages + "/Page3");
 			game.Click(Slots + "/RuneSlot01/Quality");
-			game.Click(Left + "/PageItem3/Items/BtnBranch/BtnQuickMake");
+			game.Click(quickMake);
 			Assert.True(game.WaitFor(() => game.Seen().Contains("game:runeFuse")));
+			game.Frames(10);
+			Assert.Equal(1, rare.Count);
+			Assert.Equal(1, held.Items[3001]);
+			rare.Count = 7;
+			held.Items[3001] = 0;
+			game.Click(quickMake);
+			Assert.True(game.WaitFor(() => game.Seen().FindAll(x => x == "game:runeFuse").Count == 2));
 			game.Frames(10);
 			Assert.False(game.Shown(Center + "/InfoBox/InherentRuneItem/RuneGrid/Rune1"));
 			Assert.Equal(7, PlayerRuneMgr.Instance().GetPlayerRune(2001).count);

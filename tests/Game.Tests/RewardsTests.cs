@@ -244,7 +244,7 @@ public class RewardsTests
 	}
 
 	// Job 20: the charge rank, the time-limited charge and the time-limited bonus end at fixed times: after 50 minutes and a
-	// re-login each shows 50 minutes less left.
+	// re-login each shows 50 minutes less left; after the time-limited charge's 3 days its tab is gone.
 	[Fact]
 	public void ChargeCountdownsGoOnAcrossALogin()
 	{
@@ -264,6 +264,45 @@ public class RewardsTests
 			game.Click(ChargeLeft + "/Checkbox10");
 			game.Frames(1);
 			Assert.StartsWith("71:09:", game.Label(ChargePages + "10/FinishTime"));
+			game.Server.TimePassed = 3 * 24 * 3600;
+			game.Restart();
+			game.LoginAsGuest();
+			OpenCharge(game);
+			Assert.True(game.Shown(ChargeLeft + "/Checkbox09"));
+			Assert.False(game.Shown(ChargeLeft + "/Checkbox10"));
+			NoErrors(game);
+		}
+	}
+
+	// Job 20: the time-limited bonus's second window, open from 5 hours after the start, is taken once: a second Get (sent
+	// unchecked) is refused and the next login shows it taken.
+	[Fact]
+	public void TheSecondTimeLimitBonusIsTakenOnce()
+	{
+		const string got = ChargePages + "2/BtnGot";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.Server.TimePassed = 18600;
+			game.Restart();
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox02");
+			game.Frames(1);
+			Assert.StartsWith("1:49:", game.Label(ChargePages + "2/RemainTime"));
+			Assert.Equal("Get", game.Label(got + "/Label"));
+			game.Click(got);
+			Assert.True(game.WaitFor(() => game.Label(got + "/Label") == "Taken"));
+			Message.Server.gotTimeLimitBonus();
+			Assert.True(game.WaitFor(() => game.Seen().FindAll(x => x == "game:gotTimeLimitBonus").Count == 2));
+			game.Frames(10);
+			Assert.Equal(new byte[] { 0, 1 }, game.Server.RewardsAccounts[Client.getPlayerInfo().getUserID()].TimeLimitGot);
+			game.Restart();
+			game.LoginAsGuest();
+			OpenCharge(game);
+			game.Click(ChargeLeft + "/Checkbox02");
+			game.Frames(1);
+			Assert.Equal("Taken", game.Label(got + "/Label"));
 			NoErrors(game);
 		}
 	}

@@ -222,12 +222,13 @@ namespace GameServer
                     limit.Int32(t[k]);
                 }
             }
+            int limitLeft = EventLeft(TimeLimitChargeLength);
             return new[]
             {
                 new Reply(RewardsId.sendChargeInfo).Byte(1).Int16(0).Int32(0).Int32(0).Int32(0),
                 new Reply(RewardsId.sendChargeInfo).Byte(2).Int16(0).Int32(0).Int32(AccuChargeGems).Int32(0),
                 gift, ranks.Int32(EventLeft(ChargeRankLength)),
-                EventLeft(TimeLimitChargeLength) > 0 ? limit.Int32(EventLeft(TimeLimitChargeLength)) : new Reply(RewardsId.sendTimeLimitChargeFinish),
+                limitLeft > 0 ? limit.Int32(limitLeft) : new Reply(RewardsId.sendTimeLimitChargeFinish),
             };
         }
 

@@ -415,11 +415,8 @@ namespace GameServer
             foreach (int id in ids)
             {
                 RuneRecord rune = FindRune(a, id);
-                if (rune != null)
-                {
-                    runeID = rune.RuneID;
-                    UseRune(a, rune);
-                }
+                runeID = rune.RuneID;
+                UseRune(a, rune);
             }
             int fused;
             if (!gDrawingOutputs.TryGetValue(quality, out fused))

@@ -44,8 +44,10 @@ static class Program
             if (cmd == "quit") break;
             if (cmd == "wait" && parts.Length > 1)
             {
-                float seconds = float.Parse(parts[1], CultureInfo.InvariantCulture);
-                Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+                float seconds;
+                if (float.TryParse(parts[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out seconds))
+                    Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+                else Console.WriteLine("usage: wait <seconds>");
                 continue;
             }
             if (cmd == "show" && parts.Length == 1)

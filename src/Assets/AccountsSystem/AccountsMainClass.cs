@@ -93,6 +93,12 @@ public class AccountsMainClass  : MonoBehaviour
 		float initDly = 0  ; // 初始化延时
 		GameObject CoinInitPoint = GameObject.Find(CoinInitPointName) ; // 创建金币点
 		List<GameObject> CreatedCoinList = new List<GameObject>() ; // 最先创建的金币列表
+		for(int i = 0 ;i < Coins.Count ;i ++)
+		{
+			if(Coins[i])
+				GameObject.Destroy(Coins[i].gameObject) ;
+		}
+		Coins.Clear() ;
 		for(int i =0 ;i < 4 ;i ++)
 		{
 			GameObject coin= K17Tools.NewResObj("Effect/Other/" ,coinObjectNAME) ; // 创建金币

@@ -1398,7 +1398,11 @@ public class Skill : MonoBehaviour {
                 {
                     if (IsPlayOnBip.Length > 0 && IsPlayOnBip[j])
                     {
-                        GameObject bipObj = K17Tools.findBip(HitTarget[i].gameObject, m_useEffectPlayBip);
+                        GameObject bipObj = K17Tools.findBip(HitTarget[i].gameObject, m_HitEffectPlayBip);
+                        if (bipObj == null)
+                        {
+                            continue;
+                        }
                         EffectObjChild[j].transform.parent = bipObj.transform;
                         EffectObjChild[j].transform.localPosition = Vector3.zero;
                     }

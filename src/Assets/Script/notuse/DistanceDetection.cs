@@ -43,7 +43,7 @@ public class DistanceDetection : MonoBehaviour
 
         float s_x = CheckPoint.x - obj.transform.position.x;
         float s_y = CheckPoint.y - obj.transform.position.y;
-        if ( (s_x * s_x +s_y*s_y) < czDis) {
+        if ( (s_x * s_x +s_y*s_y) < czDis * czDis) {
             return true;
         }
         return false;

@@ -139,7 +139,7 @@ public class AttackAnimState : MonoBehaviour {
         EndTime = m_playInClip.length;
 
         MarkTime /= m_anim.getModerate();
-        m_cratTime /= m_anim.getModerate();
+        ChantTime /= m_anim.getModerate();
         EndTime /= m_anim.getModerate();
 
         //这些请求是有延迟的,如果施法者发出一个附挂在自己身上的buff技能.当收到响应并传送君主命令后目标可能已经移动.

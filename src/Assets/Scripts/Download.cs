@@ -102,7 +102,7 @@ public class Download : UnityEngine.MonoBehaviour {
 	public static List<int> GetAllInitDownIds ()
 	{
 		List<int> tIds = new List<int> ();
-		for (int i = 0; i < gServerLevelVer.Length; i++) {
+		for (int i = 0; i < gServerLevelVer.Length && i < gCurLevelVer.Length; i++) {
 			if (gServerLevelVer [i] < 200) {
 				continue;
 			}
@@ -379,11 +379,7 @@ public class Download : UnityEngine.MonoBehaviour {
 		int size = e.BytesTransferred;
 		
 		if (size == 0) {
-			SocketAsyncEventArgs recive = new SocketAsyncEventArgs ();
-
-			recive.SetBuffer (gBuffer, oldLen, gBuffer.Length - oldLen);
-			recive.Completed += RecieveCompleted;
-			((Socket)sender).ReceiveAsync (recive);
+			mDownError = NetError.NetIsDown;
 			return;
 		}
 		if (size < 0) {
@@ -672,7 +668,7 @@ public class Download : UnityEngine.MonoBehaviour {
 		} else {
 			gPackLevelVer = new int[mem.Length / 4];
 			for (int i = 0; i < gPackLevelVer.Length; i++) {
-				gPackLevelVer [i] = BitConverter.ToInt32 (mem, i * 2);
+				gPackLevelVer [i] = BitConverter.ToInt32 (mem, i * 4);
 			}
 			InitLocalConfig ();
 			for (int i = 0; i < gPackLevelVer.Length; i++) {
@@ -688,6 +684,9 @@ public class Download : UnityEngine.MonoBehaviour {
 			NetSingletonInit.mDatas = new System.Collections.Hashtable ();
 			for (int i = 0; i < 3; i++) {
 				UnityEngine.WWW www = LoadDataRes (i);
+				if (www == null) {
+					continue;
+				}
 				yield return www;
 				for (int j = 0; j < ObjectConfig.dymDirs[i].Length; j++) {
 					string path = ObjectConfig.dymDirs[i][j];
@@ -727,10 +726,10 @@ public class Download : UnityEngine.MonoBehaviour {
 		string localVerFile = gDownPath + "ver";
 		if (File.Exists (localVerFile)) {
 			fs = File.OpenRead (localVerFile);
-			byte[] tmp = new byte[2];
+			byte[] tmp = new byte[4];
 			for (int i = 0; i < gCurLevelVer.Length; i++) {
-				if (fs.Read (tmp, 0, 2) == 2) {
-					Int16 iTmp = BitConverter.ToInt16 (tmp, 0);
+				if (fs.Read (tmp, 0, 4) == 4) {
+					int iTmp = BitConverter.ToInt32 (tmp, 0);
 					gCurLevelVer [i] = iTmp;
 				} else
 					break;

@@ -161,7 +161,7 @@ public class Bullet : MonoBehaviour {
 				}
 			}
 			if(hit){
-				if (mNeedBeatback) {
+				if (mNeedBeatback && mColl != null) {
 
                     //这里有点失望！我的子弹不能用真实的偏移量来击退，只能自己创造一个偏移量
                     Vector3 direct = this.transform.position - lastPostion;
@@ -201,7 +201,7 @@ public class Bullet : MonoBehaviour {
                             offert = testPos - mDamgeObj.transform.position;
                             float dirMoveTime = Mathf.Sqrt(offert.x * offert.x + offert.z * offert.z) / AccelerateTime;
 
-                            Message.Server.JumpMove(forward.x, forward.z, dirMoveTime, 1.0f); break;
+                            Message.Server.JumpMove(testPos.x, testPos.z, dirMoveTime, 1.0f); break;
                         }
                     }
 				}

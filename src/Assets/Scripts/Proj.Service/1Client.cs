@@ -762,10 +762,7 @@ namespace Message
 
                 PlayerInfo cPlayerInfo = getPlayerInfo();
 
-                for (int i = 1; i <= 3; i++)
-                {
-                    UINewWroldMapUpdata.SetTreasureMapIndex(i, 0);
-                }
+                UINewWroldMapUpdata.SetTreasureMapIndex(mapType, 0);
 
                 UIBlackMarketUpdate cBlackMarketUI = getBlackMarketUIInstance();
                 if (cBlackMarketUI != null)

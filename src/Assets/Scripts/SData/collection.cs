@@ -65,7 +65,7 @@ public class collection : MonoBehaviour
 						if (AD.m_HP >= 100)
 						{
 							Message.Client.ErrorNote("FullHP");
-							lastColl = coll;
+							lastColl = true;
 							return;
 							
 						}
@@ -76,7 +76,7 @@ public class collection : MonoBehaviour
 						if (AD.m_MP >= 100)
 						{
 							Message.Client.ErrorNote("FullMP");
-							lastColl = coll;
+							lastColl = true;
 							return;
 							
 						}
@@ -87,7 +87,7 @@ public class collection : MonoBehaviour
 						if (PD.getAnger() >= 100)
 						{
 							Message.Client.ErrorNote("Tips_AngerFual");
-							lastColl = coll;
+							lastColl = true;
 							return ;
 						}
 					}

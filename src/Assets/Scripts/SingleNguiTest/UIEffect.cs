@@ -173,7 +173,7 @@ public class UIEffect : MonoBehaviour
             {
                 Hashtable args = new Hashtable();
                 args.Add("position", LineStartPos[k]);
-                args.Add("speed", EffectTime);
+                args.Add("time", EffectTime);
                 args.Add("easetype", WayType);
                 args.Add("islocal", true);
                 args = MakeItweenCallFuntionHash(args, Way);

@@ -180,7 +180,7 @@ public class D3D2 : UnityEngine.MonoBehaviour
                     float dy = (float)y / h;
                     if (UnityEngine.Mathf.Abs(dx) < UnityEngine.Mathf.Abs(dy))
                     {
-                        x = w / 2 + (h / 2 * dx / UnityEngine.Mathf.Abs(dy));
+                        x = w / 2 + (w / 2 * dx / UnityEngine.Mathf.Abs(dy));
                         y = h / 2 + (h / 2 * dy / UnityEngine.Mathf.Abs(dy));
                         if (dy < 0)
                         {
@@ -194,7 +194,7 @@ public class D3D2 : UnityEngine.MonoBehaviour
                     else
                     {
                         x = w / 2 + (w / 2 * dx / UnityEngine.Mathf.Abs(dx));
-                        y = h / 2 + (w / 2 * dy / UnityEngine.Mathf.Abs(dx));
+                        y = h / 2 + (h / 2 * dy / UnityEngine.Mathf.Abs(dx));
                         if (dx < 0)
                         {
                             x = x + b;

@@ -678,7 +678,7 @@ public class UITavernUpdate : MonoBehaviour {
                 strAttr = string.Format(Config.StringImport.GetText(753 + v.type), string.Empty);
             }
 
-            int value = v.infos[selectedFasionStyle - 1].value;
+            int value = v.infos[Mathf.Max(selectedFasionStyle - 1, 0)].value;
             string strState = string.Format(Config.StringImport.GetText(764 + v.type), value);
             if (value == 0)
             {
@@ -696,7 +696,7 @@ public class UITavernUpdate : MonoBehaviour {
             {
                 K17Tools.SetLabel(attr, "Attr", "[00ff00]" + strAttr + "[-]");
 
-                if (v.infos[selectedFasionStyle - 1].isActive)
+                if (v.infos[Mathf.Max(selectedFasionStyle - 1, 0)].isActive)
                 {
                     K17Tools.SetLabel(attr, "State", "( [00ff00]" + strState + "[-] )");
                 }

@@ -635,7 +635,7 @@ public class anim : MonoBehaviour
 
     public void KeepFrame()
     {
-        if (m_PlayIngAnime != null)
+        if (m_PlayIngAnime != null && animation[m_PlayIngAnime.name].speed != 0)
         {
             StringFloatDelayRun.Create(gameObject, 0.2f, DelaySetAnimSpeed, m_PlayIngAnime.name, animation[m_PlayIngAnime.name].speed);
             animation[m_PlayIngAnime.name].speed = 0;

@@ -453,10 +453,13 @@ public class SkillManager : MonoBehaviour
 			ActorDB mydb = gameObject.GetComponent<ActorDB>();
 			GameObject TarGetObj = Message.Client.FindObj(TargetID);
 			
+			if(TarGetObj != null)
+			{
 			float AnimX = TarGetObj.transform.position.x;
 		  	float AnimZ = TarGetObj.transform.position.z;
 			if(mydb !=null && mydb.IslookAt == true && TarGetObj != gameObject)
 			gameObject.transform.forward = new Vector3(AnimX-gameObject.transform.position.x,0, AnimZ - gameObject.transform.position.z);
+			}
 		}
 		
 	

@@ -72,7 +72,7 @@ public class PhyMove : MonoBehaviour {
 				
 					if(selfPlayer)
 					{
-						gameObject.transform.forward = new Vector3(selfPlayer.transform.position.x,0,selfPlayer.transform.position.z);
+						gameObject.transform.forward = new Vector3(selfPlayer.transform.position.x - gameObject.transform.position.x,0,selfPlayer.transform.position.z - gameObject.transform.position.z);
 					}
 				}
 				

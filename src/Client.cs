@@ -498,7 +498,7 @@ namespace Message
         {
             PlayerHero hero = PlayerHeroManager.Instance().getHero(heroID);
             PlayerInfo playerInfo = getPlayerInfo();
-            if (hero != null && playerInfo != null)
+            if (result == 0 && hero != null && playerInfo != null)
             {
                 hero.talent1 = 0;
                 hero.talent2 = 0;
@@ -537,6 +537,8 @@ namespace Message
             if (storageItemCfg == null)
                 return;
 
+            if (result != 0)
+                return;
             int curEquipID = hero.GetEquip(position);
             if (curEquipID != 0)
             {
@@ -699,6 +701,8 @@ namespace Message
             if (equipMgr == null)
                 return;
 
+            if (result != 0)
+                return;
             PlayerEquip heroBox = equipMgr.getPlayerEquip(heroBoxID);
             if (heroBox != null)
             {
@@ -728,6 +732,8 @@ namespace Message
         {
             PlayerInfo playerInfo = getPlayerInfo();
 
+            if (result != 0)
+                return;
             PlayerEquip heroBox = PlayerEquipManager.Instance().getPlayerEquip(heroBoxID);
             if (heroBox != null)
             {

@@ -608,7 +608,7 @@ public class UIMainMenuUpdate : MonoBehaviour
     }
     public void CloseNewUserSetting()
     {
-        GameObject objPrefab = GameObject.Find("PanelMainMenu/Anchor-Center/offset/GameSetting/SettingNewUser");
+        GameObject objPrefab = GameObject.Find("PanelMainMenu/PanelOther/Anchor-Center/offset/GameSetting/SettingNewUser");
         if (objPrefab != null)
         {
             GameObject.Destroy(objPrefab);

@@ -172,13 +172,23 @@ namespace Message
 
         public static void petStartBattleAck(byte result, int prebattlePetID, int petID)
         {
+            if (result != 0)
+            {
+                return;
+            }
             PlayerPet ppet = PlayerPetManager.Instance().GetPlayerPet(petID);
-            ppet.isFight = 1;
+            if (ppet != null)
+            {
+                ppet.isFight = 1;
+            }
 
             if (prebattlePetID != 0)
             {
                 PlayerPet preBattlePet = PlayerPetManager.Instance().GetPlayerPet(prebattlePetID);
-                preBattlePet.isFight = 0;
+                if (preBattlePet != null)
+                {
+                    preBattlePet.isFight = 0;
+                }
             }
             UIPetUpdate pet = getPetUIInstance();
             if (pet != null)

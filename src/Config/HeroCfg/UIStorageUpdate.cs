@@ -1067,7 +1067,8 @@ public class UIStorageUpdate : MonoBehaviour {
 	}
 	
 	public void OpenedPetClose() {
-		GameObject goPet = Client.s_uiRoot.transform.FindChild("OpenedPet").gameObject;
+		Transform transPet = Client.s_uiRoot.transform.FindChild("OpenedPet");
+		GameObject goPet = transPet != null ? transPet.gameObject : null;
 		if (goPet != null) GameObject.DestroyImmediate(goPet);
 	}
 

@@ -87,7 +87,7 @@ namespace Config
             equipSub1 = EquipSub1;
             equipSub2 = EquipSub2;
             equipSub3 = EquipSub3;
-            job = WeaponType;
+            job = Job;
             goldcost = Goldcost;
             gemcost = Gemcost;
             Talents.CopyTo(talents, 0);

@@ -290,14 +290,14 @@ namespace Message
             //确保进入场景
             if (PlatformAPI.loadedLevel < 2)
                 return;
-            if (obj.name[0] < '0')
+            if (obj.name.Length <= 3 || obj.name[3] < '0')
                 return;
 
-            if (obj.name[0] > '9')
+            if (obj.name[3] > '9' || !obj.name.StartsWith("ID_"))
                 return;
 
             string name = obj.name.Substring(3);
-            int ID = Convert.ToInt32(name);
+            long ID = Convert.ToInt64(name);
 
             if (objHash.Contains(ID))
             {

@@ -78,6 +78,7 @@ public class UIPetUpdate : MonoBehaviour
 		{
 			transLeftItems.gameObject.SetActive(false);
 			UnloadPetModule();
+			prePetCfgID = 0;
 			return;
 		}
 		transLeftItems.gameObject.SetActive(true);
@@ -257,6 +258,7 @@ public class UIPetUpdate : MonoBehaviour
 		{
 			return;
 		}
+		LoadPetModule();
 		int childCount = 0;
 		while( childCount < transPetModuleParent.childCount )
 		{
@@ -456,10 +458,14 @@ public class UIPetUpdate : MonoBehaviour
 			}
 			transFoodSlot.SetChildActive( "FoodInfo/SelectFrame", ( selectFoodFrame == i ) );
 			PlayerPet selectPlayerPet = PlayerPetManager.Instance().GetPlayerPet( selectPetID );
-			PetCfg selectPetCfg = PetSysMgr.Instance().GetPetCfg( selectPlayerPet.petID );
+			PetCfg selectPetCfg = ( selectPlayerPet != null ) ? PetSysMgr.Instance().GetPetCfg( selectPlayerPet.petID ) : null;
 			string countStr = "/" + petFood.consume;
 			string redStr = "{0}";
-			if( petFood.type == 1 )
+			if( selectPetCfg == null )
+			{
+				// 未选中宠物.
+			}
+			else if( petFood.type == 1 )
 			{
 				if( selectPlayerPet.level >= selectPetCfg.maxLvl )
 				{

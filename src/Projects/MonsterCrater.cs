@@ -79,13 +79,13 @@ public class MonsterCrater : MonoBehaviour
 			if (_monsterCrater.m_Effect==null&&_monsterCrater.CraterEffect!=null)
 			{
 
-				_monsterCrater.m_Effect= (GameObject) Instantiate(_monsterCrater.CraterEffect,new Vector3(_tempObj.transform.position.x,K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.y)+0.5f,_tempObj.transform.position.z),
+				_monsterCrater.m_Effect= (GameObject) Instantiate(_monsterCrater.CraterEffect,new Vector3(_tempObj.transform.position.x,K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.z)+0.5f,_tempObj.transform.position.z),
 				                                                  new Quaternion());
 			}
 			if(_monsterCrater.FlashEffect)
 			{
 				GameObject _FShEffect = (GameObject) Instantiate(_monsterCrater.FlashEffect,new Vector3(_tempObj.transform.position.x,
-					K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.y)+0.5f,
+					K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.z)+0.5f,
 			           _tempObj.transform.position.z),new Quaternion());
 			}
 			for(int i =0 ;i<_monsterCrater.WaveMonster.Length;i++)
@@ -155,7 +155,7 @@ public class MonsterCrater : MonoBehaviour
 				}
 				if(FlagofFreashType ==0 && i ==0 &&_monsterCrater.CraterEffect!=null && _monsterCrater.m_Effect == null)
 				{
-					_monsterCrater.m_Effect= (GameObject) Instantiate(_monsterCrater.CraterEffect,new Vector3(_tempObj.transform.position.x,K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.y)+0.5f,_tempObj.transform.position.z),
+					_monsterCrater.m_Effect= (GameObject) Instantiate(_monsterCrater.CraterEffect,new Vector3(_tempObj.transform.position.x,K17Tools.RayNavMeshY(_tempObj.transform.position.x,_tempObj.transform.position.z)+0.5f,_tempObj.transform.position.z),
 				                                                  new Quaternion());
 
 				}
@@ -233,7 +233,7 @@ public class MonsterCrater : MonoBehaviour
 	
 			if (CraterEffect)
 			{	
-				m_Effect= (GameObject) Instantiate(CraterEffect,new Vector3(transform.position.x,K17Tools.RayNavMeshY(transform.position.x,transform.position.y)+0.5f,transform.position.z),
+				m_Effect= (GameObject) Instantiate(CraterEffect,new Vector3(transform.position.x,K17Tools.RayNavMeshY(transform.position.x,transform.position.z)+0.5f,transform.position.z),
 				              new Quaternion());
 			}
 		}

@@ -426,8 +426,8 @@ public class PlayerDB : ActorDB
 			for (int i = 0; i < CurSkillComponent.comboSkillName.Length; ++i)
 			{
 				GameObject TmpSkilConboObj = K17Tools.NewResObj("Skill/",CurSkillComponent.comboSkillName[i]); 
-				CurSkillComponent = TmpSkilConboObj.GetComponent<Skill>();
-				CurSkillComponent.PreLoadEffect();
+				Skill TmpComboComponent = TmpSkilConboObj.GetComponent<Skill>();
+				TmpComboComponent.PreLoadEffect();
 				GameObject.Destroy(TmpSkilConboObj);
 			}
 			MaxbattleAnlge = CurSkillComponent.m_angle;
@@ -766,6 +766,7 @@ public class TransformPT : MonoBehaviour
 	public Object effectApper;
 	public float moveTime = 0.5f;
 	GameObject mDamgeObj;
+	bool mTransporting = false;
 	
 
 	void Start()
@@ -811,8 +812,9 @@ public class TransformPT : MonoBehaviour
 			}
 		}
 		
-		if (isAtMine)
+		if (isAtMine && !mTransporting)
 		{
+			mTransporting = true;
 			DisablePlayer();
 			SoundEeffect tmp = GetComponent<SoundEeffect>();
 			if (tmp)
@@ -875,6 +877,7 @@ public class TransformPT : MonoBehaviour
 		answer.enabled = true;
 		ActionMaker actionMaker = Message.Client.s_self.GetComponent<ActionMaker>();
 		actionMaker.enabled = true;
+		mTransporting = false;
 	}
 
 	IEnumerator MoveEnd(float time,GameObject obj)

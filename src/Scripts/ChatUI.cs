@@ -181,7 +181,7 @@ public class ChatUI : MonoBehaviour
 				GameObject now = (GameObject)Instantiate(mMsgLabels[0].transform.parent.gameObject) as GameObject;
 				mMsgLabels[j] = now.transform.FindChild("Label").GetComponent<UILabel>();
 				OnMessage msg = now.GetComponent<OnMessage>();
-				msg.id = i;
+				msg.id = j;
 				now.transform.parent = mMsgLabels[0].transform.parent.parent;
 				now.transform.localScale = Vector3.one;
 				now.transform.localPosition = Vector3.zero;

@@ -440,7 +440,7 @@ namespace Config
 				dps = rare;
 				break;
 			case 5:
-				dps = legend;
+				dps = epic;
 				break;
 			case 4:
 				dps = legend;

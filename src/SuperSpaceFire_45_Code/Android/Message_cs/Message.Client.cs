@@ -103,6 +103,10 @@ namespace Message
 		public static void BattleMaps(byte ret, Message.BattleMapInfo[] frieldMaps, Message.BattleMapInfo[] eventMaps)
 		{
 			UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("PanelBattleMsg");
+			if (gameObject == null)
+			{
+				return;
+			}
 			UIBattleMsgUpdate component = gameObject.GetComponent<UIBattleMsgUpdate>();
 			component.FrieldMaps = frieldMaps;
 			component.EventMaps = eventMaps;
@@ -340,6 +344,10 @@ namespace Message
 		public static void CointPickFall(int PlayerID, int CoinID)
 		{
 			UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("AccountsSystem");
+			if (gameObject == null)
+			{
+				return;
+			}
 			AccountsMainClass component = gameObject.GetComponent<AccountsMainClass>();
 		}
 

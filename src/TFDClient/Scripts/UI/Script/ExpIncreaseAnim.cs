@@ -57,13 +57,13 @@ public class ExpIncreaseAnim : MonoBehaviour
 			{
 				expTotal = levelInfo.exp - startExpValue;
 			}
-			else if (i == increaseCount - 1)
-			{
-				expTotal += endExpValue;
-			}
 			else
 			{
 				expTotal += levelInfo.exp;
+			}
+			if (i == increaseCount - 1)
+			{
+				expTotal += endExpValue;
 			}
 		}
 		if (0 == increaseCount)

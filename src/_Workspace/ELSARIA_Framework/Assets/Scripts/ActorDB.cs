@@ -832,6 +832,12 @@ public class ActorDB : MonoBehaviour
 			{
 				if(m_DeBuffList[i].BuffCom.BuffName==BuffName)
 				{
+					if(m_DeBuffList[i].OldAttribute.Contains(attribute.Swoon))
+					{
+						ActionMaker tempDeAM=this.GetComponent<ActionMaker>();
+						if(tempDeAM!=null){tempDeAM.setSkillState(SkillState.normal);}
+						IsSwoon=false;
+					}
 					m_DeBuffList[i].Clear();
 					m_DeBuffList.RemoveAt(i);
 				}

@@ -86,6 +86,37 @@ public class RewardsTests
 		}
 	}
 
+	// Job 19: selling one treasure map keeps the world map's mark of another map still held.
+	[Fact]
+	public void SellingOneTreasureMapKeepsAnotherOnTheWorldMap()
+	{
+		const string maps = "RootOfAllUI/PanelBlackMarket/PanelOther/Anchor-Center/offset/BlackMarketMarket/TreasureMap";
+		const string indexMap = Boxes + "/BlackMarketIndexMap/Anchor-Center/offset/IndexMapItem";
+		using (GameHarness game = new GameHarness())
+		{
+			game.LoginAsGuest();
+			game.RaiseHero(26);
+			game.Click(BtnGrid + "/BtnShort07");
+			Assert.True(game.WaitFor(() => game.Shown(maps + "2/BtnBuy")));
+			PlayerTreasureMap map2 = PlayerTreasureMapManager.Instance().GetPlayerTreasureMap(2);
+			foreach (string map in new[] { "1", "2" })
+			{
+				game.Click(maps + map + "/BtnBuy");
+				Assert.True(game.WaitFor(() => game.Shown(indexMap + "/BtnGo")));
+				game.Click(indexMap + "/BtnClose");
+				game.Frames(1);
+			}
+			Assert.NotEqual(0, map2.mapID);
+
+			game.Click(maps + "1/BtnSell");
+			game.Click(Boxes + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => game.Shown(maps + "1/BtnBuy")));
+			Assert.Equal(0, UINewWroldMapUpdata.GetTreasureMapIndex(1));
+			Assert.Equal(map2.mapID, UINewWroldMapUpdata.GetTreasureMapIndex(2));
+			NoErrors(game);
+		}
+	}
+
 	const string Charge = Boxes + "/ChargePanel";
 	const string ChargeLeft = Charge + "/LeftItem";
 	const string ChargePages = Charge + "/RightItem/RightPage";

@@ -208,6 +208,31 @@ public class PetTests
 		}
 	}
 
+	// with the selected pet released, the feed page opens and the next pet picked shows its model
+	[Fact]
+	public void AfterTheSelectedPetIsReleasedTheNextOneIsShown()
+	{
+		using (GameHarness game = OpenPets())
+		{
+			game.Click(Pets + "/PetSlot02");
+			game.Frames(5);
+			game.Click(Left + "/DiffPageItem/Page1/BtnRelease");
+			game.Click(Center + "/MessageBox/BtnConfirm");
+			Assert.True(game.WaitFor(() => PlayerPetManager.Instance().getPlayerPetCount() == 1), "not released");
+			Assert.False(game.Shown(Left));
+
+			game.Click(Right + "/PageLabels/Page2");
+			Assert.Equal("5/1", game.Label(ExpFoodSlot() + "/FoodInfo/Label"));
+			game.Click(Right + "/PageLabels/Page1");
+			game.Click(Pets + "/PetSlot01");
+			game.Frames(5);
+			GameObject module = GameObject.Find("UIPetModule/Anchor-Center/offset/ModuleItem/Module");
+			Assert.NotNull(module);
+			Assert.Equal(1, module.transform.childCount);
+			Assert.Empty(game.Errors);
+		}
+	}
+
 	[Fact]
 	public void PetSlotsAreBoughtWithGems()
 	{

@@ -126,7 +126,7 @@ public class BattleTests
 		}
 	}
 
-	// Issue 34: the level a won battle opens for the hero is open at the next login (a new hero: 1-1 only). Issue 38:
+	// Job 18: the level a won battle opens for the hero is open at the next login (a new hero: 1-1 only). And
 	// a battle left by closing the game starts fresh at the next login (no ghost of the player's hero) and its win counts.
 	[Fact]
 	public void AWonBattlesMapProgressIsKeptAtTheNextLogin()
@@ -352,7 +352,7 @@ public class BattleTests
 			Assert.Equal("Bonus received!", game.Label("RootOfAllUI/MsgPanel/Anchor-Center/offset/TemporaryInfoBox/Label"));
 			Assert.True(Config.PlayerHeroManager.Instance().getHero(Client.getSelectedHeroID()).isGotBonus(1));
 
-			// issue 34: taken at the next login too, no badge
+			// taken at the next login too, no badge
 			game.Restart();
 			game.LoginAsGuest();
 			game.Click(GameHarness.MainMenu + "/PanelFrame/Anchor-Left/offset/EntrustInfo");

@@ -225,7 +225,7 @@ public class GuideTests
 		}
 	}
 
-	// Job 26 (issue 5): the top bar's gem button opens the gem shop; buying a pack goes to the platform
+	// Job 26: the top bar's gem button opens the gem shop; buying a pack goes to the platform
 	// (PlatformAPI.Buy), which answers unpaid: nothing is sent for billing, nothing is credited.
 	[Fact]
 	public void GemPurchaseEndsUnpaidWithNothingCredited()

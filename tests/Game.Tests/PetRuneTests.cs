@@ -89,7 +89,7 @@ public class PetTests
 		}
 	}
 
-	// Issue 34: the element a fire elixir (item 51) adds is the account's at the next login; water elixirs (52) bought in
+	// the element a fire elixir (item 51) adds is the account's at the next login; water elixirs (52) bought in
 	// the shop are on the feed page then and feed the pet
 	[Fact]
 	public void AnElixirsElementIsKeptAtTheNextLogin()
@@ -158,7 +158,7 @@ public class PetTests
 		}
 	}
 
-	// Issue 34: a fighting pet evolved still fights, at the next login too
+	// a fighting pet evolved still fights, at the next login too
 	[Fact]
 	public void AnEvolvedPetKeepsFighting()
 	{

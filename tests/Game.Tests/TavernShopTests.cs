@@ -293,9 +293,9 @@ public class TavernShopTests
 		}
 	}
 
-	// Issue 34: the black market's stock stays as the first look shows it (the common map's wait started) at the next
+	// Job 19: the black market's stock stays as the first look shows it (the common map's wait started) at the next
 	// looks and the next login; only a map bought takes one. The map bought is held at the next login: its open and sell
-	// buttons, not its buy button, and the gold it cost stays spent. Issue 38: once the waits are over the stock is full.
+	// buttons, not its buy button, and the gold it cost stays spent. Once the waits are over the stock is full.
 	[Fact]
 	public void BlackMarketStockStaysUntilAMapIsBought()
 	{

@@ -297,7 +297,7 @@ public class TeamsTests
 		}
 	}
 
-	// Issue 34: the player's championship team is the player's at the next login: the arena button opens its page.
+	// Job 15: the player's championship team is the player's at the next login: the arena button opens its page.
 	[Fact]
 	public void ChampionshipTeamIsKeptAtTheNextLogin()
 	{

@@ -307,7 +307,7 @@ namespace Message
             return false;
         }
 
-        public bool isStorageLootFull()
+        public bool hasStorageLootRoom()
         {
             int count = getLootSlotCount();
             if (count >= PlayerEquipManager.Instance().GetEquipCount((int)StorageType.TYPE_LOOT) + 1)

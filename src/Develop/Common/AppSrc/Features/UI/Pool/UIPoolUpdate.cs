@@ -272,7 +272,7 @@ public class UIPoolUpdate : MonoBehaviour {
 
             if (playerInfo.gem >= needGem)
             {
-				if(!playerInfo.isStorageLootFull())
+				if(!playerInfo.hasStorageLootRoom())
 				{
                     InfoBox.CreateTemporaryInfoBox(Config.StringImport.GetText(470));
 					return;
@@ -293,7 +293,7 @@ public class UIPoolUpdate : MonoBehaviour {
         {
             if (playerInfo.poolGuildTry)
             {
-                if(!playerInfo.isStorageLootFull())
+                if(!playerInfo.hasStorageLootRoom())
 				{
                     InfoBox.CreateTemporaryInfoBox(Config.StringImport.GetText(470));
 					return;
@@ -302,7 +302,7 @@ public class UIPoolUpdate : MonoBehaviour {
             }
             else if (playerInfo.money >= PoolCostGold)
             {
-				if(!playerInfo.isStorageLootFull())
+				if(!playerInfo.hasStorageLootRoom())
 				{
                     InfoBox.CreateTemporaryInfoBox(Config.StringImport.GetText(470));
 					return;

@@ -810,6 +810,7 @@ namespace Message
                 unlockItemBoxCustom(storageBox, unlockType, quality);
 
                 PlayerPet pet = new PlayerPet();
+                pet.Init(id, petID, level, 0, 0, 0, 0, 0, 0, 0, 0, (byte)isNew);
                 PlayerPetManager.Instance().AddPlayerPet(id, pet);
                 PlayerEquipManager.Instance().removePlayerEquip(boxID);
                 UIStorageUpdate storageUI = getStorageUIInstance();

@@ -321,8 +321,8 @@ namespace GameServer
 
         // makeFashion / makeFashionWithGem(heroID, index) -> the new gold and gems: the items held and the gold are used, with
         // gems what is missing; makeFashionAck / makeFashionWithGemAck(result 0, heroID, index). A plain Make short of gold or
-        // items is refused (result 1, the note when it is the gold), a Make with gems short of gems by the note alone (the
-        // client makes the skin on any makeFashionWithGemAck); nothing is taken then
+        // items is refused (result 1, the note when it is the gold), a Make with gems short of gems too (result 1, the note);
+        // nothing is taken then
         private Reply[] MakeFashion(Request r, short ack)
         {
             int heroID = r.Int32();
@@ -349,7 +349,7 @@ namespace GameServer
             {
                 List<Reply> refused = new List<Reply>();
                 if (note != null) refused.Add(note);
-                if (plain) refused.Add(new Reply(ack).Byte(1).Int32(heroID).Int32(index));
+                refused.Add(new Reply(ack).Byte(1).Int32(heroID).Int32(index));
                 return refused.ToArray();
             }
             for (int i = 1; i + 1 < cost.Length; i += 2)

@@ -366,8 +366,8 @@ public class ArmorTalentTests
 	}
 
 	// Job 7: a plain Make short of gold (the third fashion: 5000, with 1000) is refused and takes nothing; a Make with gems
-	// (2 ore short after the armor) is refused when the account no longer holds the gems shown (another host spent them),
-	// and its box then closes with its close button.
+	// (2 ore short after the armor) is refused when the account no longer holds the gems shown (another host spent them):
+	// its box closes without the fashion. The box also closes with its close button.
 	[Fact]
 	public void AMakeShortOfGoldOrGemsIsRefusedAndTakesNothing()
 	{
@@ -393,16 +393,18 @@ public class ArmorTalentTests
 			game.Click(Right + "/Pages/Page2");
 			game.Click(Right + "/PageItem2/FashionGrid/Item3");
 			game.Click(Right + "/PageItem2/BtnMake");
-			held.Gem = 50;
 			string box = "RootOfAllUI/MsgPanel/Anchor-Center/offset/MakeSkinWithGem";
+			game.Click(box + "/AnimItem/BtnClose");
+			game.Frames(1);
+			Assert.False(game.Shown(box));
+			game.Click(Right + "/PageItem2/BtnMake");
+			held.Gem = 50;
 			game.Click(box + "/AnimItem/BtnConfirm");
 			Assert.True(game.WaitFor(() => game.Label(note) == "Not enough gems."));
 			game.Frames(5);
 			Assert.Equal(50, held.Gem);
 			Assert.Equal(8, held.Items[40]);
 			Assert.NotEqual(3, hero.curSkin);
-			game.Click(box + "/AnimItem/BtnClose");
-			game.Frames(1);
 			Assert.False(game.Shown(box));
 			NoErrors(game);
 		}

@@ -22,6 +22,7 @@ public class Download : UnityEngine.MonoBehaviour {
 	bool mDownloading;
 
 	static Download gSelf;
+	static readonly object gLock = new object ();
 	int mProgress;
 	int mFileIndex;
 	public delegate void OnNext (string name, int[] state);
@@ -40,7 +41,8 @@ public class Download : UnityEngine.MonoBehaviour {
 	
 	void OnDestroy ()
 	{
-		gSelf = null;
+		lock (gLock)
+			gSelf = null;
 		ClearHttpDownload ();
 		mFiles.Clear ();
 		if (!HasDownLevel ()) {
@@ -52,14 +54,16 @@ public class Download : UnityEngine.MonoBehaviour {
 	
 	void Update ()
 	{
-		if (!mDownloading && mFileIndex < mFiles.Count) {
-			DownNext ();
-			mDownloading = true;
-		}
-		if (mMapName != null) {
-			if (onNext != null)
-				onNext (mMapName, mMapState);
-			mMapName = null;
+		lock (gLock) {
+			if (!mDownloading && mFileIndex < mFiles.Count) {
+				DownNext ();
+				mDownloading = true;
+			}
+			if (mMapName != null) {
+				if (onNext != null)
+					onNext (mMapName, mMapState);
+				mMapName = null;
+			}
 		}
 	}
 	
@@ -468,16 +472,20 @@ public class Download : UnityEngine.MonoBehaviour {
 		}
 		long progress = mLen;
 		progress = progress * 100 / mMaxLen;
-		if (mLen < mMaxLen) {
-			gSelf.OnDownloadProgressChanged ((int)progress);
-			SocketAsyncEventArgs recive = new SocketAsyncEventArgs ();
-			recive.SetBuffer (gBuffer, 0, gBuffer.Length);
-			recive.Completed += RecieveCompleted;
-			((Socket)sender).ReceiveAsync (recive);
-		} else {
-			gSocket.Close ();
-			gSocket = null;
-			gSelf.OnDownloadProgressChanged ((int)progress);
+		lock (gLock) {
+			if (gSelf == null)
+				return;
+			if (mLen < mMaxLen) {
+				gSelf.OnDownloadProgressChanged ((int)progress);
+				SocketAsyncEventArgs recive = new SocketAsyncEventArgs ();
+				recive.SetBuffer (gBuffer, 0, gBuffer.Length);
+				recive.Completed += RecieveCompleted;
+				((Socket)sender).ReceiveAsync (recive);
+			} else {
+				gSocket.Close ();
+				gSocket = null;
+				gSelf.OnDownloadProgressChanged ((int)progress);
+			}
 		}
 	}
 

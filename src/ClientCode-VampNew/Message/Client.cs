@@ -511,6 +511,8 @@ namespace Message
         public static void makeFashionWithGemAck(byte result, int heroID, int fashionIndex)
         {
             MessageBoxSpace.InfoBox.RemovePointBox("MakeSkinWithGem");
+            if (result != 0)
+                return;
 			UIMainMenuUpdate.gChangePlayer = true;
             SkinCost skin = HeroSkinMgr.Instance().getSkinCost(heroID);
             PlayerHero curHero = PlayerHeroManager.Instance().getHero(heroID);

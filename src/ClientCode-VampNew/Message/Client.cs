@@ -512,7 +512,9 @@ namespace Message
         {
             MessageBoxSpace.InfoBox.RemovePointBox("MakeSkinWithGem");
             if (result != 0)
+            {
                 return;
+            }
 			UIMainMenuUpdate.gChangePlayer = true;
             SkinCost skin = HeroSkinMgr.Instance().getSkinCost(heroID);
             PlayerHero curHero = PlayerHeroManager.Instance().getHero(heroID);
